@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Shows the skill tooltip while held; releasing sends null to hide it.
+/// </summary>
+public class FightSkillPanelHandler : MonoBehaviour
+
+{
+    private SkillBaseData mData;
+	// Use this for initialization
+	void Start () {
+        EventTriggerManager.SetDownHandler(this.gameObject, OnTouchDown);
+        EventTriggerManager.SetUpHandler(this.gameObject, OnTouchUp);
+	}
+    void OnTouchDown(GameObject obj, PointerEventData data)
+    {
+        Messenger.Broadcast<SkillBaseData>("SHOW_SKILL_DETAIL_TIP", mData);
+    }
+
+    void OnTouchUp(GameObject obj, PointerEventData data)
+    {
+        Messenger.Broadcast<SkillBaseData>("SHOW_SKILL_DETAIL_TIP", null);
+    }
+
+    public void Init(SkillBaseData data)
+    {
+        mData = data;
+    }
+}

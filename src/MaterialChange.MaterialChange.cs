@@ -1,0 +1,73 @@
+using UnityEngine;
+using Common.Base;
+using Common.Utils;
+
+/// <summary>
+/// Swaps every material on the listed renderers for one shared material and can restore the saved
+/// originals.
+/// </summary>
+public class MaterialChange : MonoBehaviour
+{
+    public Renderer[] Material;
+
+    bool isChanged = false;
+
+    Material[][] ormaterials;
+	// Use this for initialization
+	void Start () 
+    {
+        // Sized once from the array, so renderers added to Material after Start have no save slot.
+        ormaterials = new Material[Material.Length][];
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+    public void ChangeMaterial(string materialName)
+    {
+        // A second change before a reset is ignored, so the first saved originals are never
+        // overwritten.
+        if (isChanged) return;
+        Material material = ResourcePreCacheManager.GetInstance().GetMaterialCache("Materials/" + materialName);
+        if(material == null)
+        {
+            material = Util.LoadResource<Material>("Materials/" + materialName);
+        }
+        if (material != null)
+        {
+            for (int i = 0; i < Material.Length; i++)
+            {
+                ormaterials[i] = new Material[Material[i].materials.Length];
+                // Renderer.materials returns a copy, so assigning into its elements does not reach
+                // the renderer; only the material assignment below takes effect.
+                for (int j = 0; j < Material[i].materials.Length; j++)
+                {
+                    ormaterials[i][j] = Material[i].materials[j];
+                    Material[i].materials[j] = material;
+                }
+                Material[i].material = material;
+            }
+        }
+        // Set even when the material failed to load, so ResetMaterial still restores the saved
+        // arrays.
+        isChanged = true;
+    }
+
+    public void ResetMaterial()
+    {
+        if (isChanged)
+        {
+            for (int i = 0; i < Material.Length; i++)
+            {
+                Material[i].materials = ormaterials[i];
+                // Restores the first slot as well, since the change replaced only the main
+                // material.
+                if (ormaterials[i].Length > 0)
+                    Material[i].material = ormaterials[i][0];
+            }
+            isChanged = false;
+        }
+    }
+}

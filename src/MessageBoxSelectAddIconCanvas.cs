@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Common.Base;
+
+public class MessageBoxSelectAddIconCanvas : MonoBehaviour
+{
+    public Text ContextText;
+    public Text OkText;
+    private Callback<bool> mHandler;
+    public void Init(string context, Callback<bool> handler, SourceType type,int value)
+    {
+        ContextText.text = context;
+        mHandler = handler;
+        // The amount shows in red when the player holds less of that currency than the cost.
+        if (value <= Singleton<PlayerManager>.GetInstance().GetMoney(type))
+        {
+            OkText.text = value.ToString();
+        }
+        else
+        {
+            OkText.text = string.Format("<color=#DC0A0AFF>{0}</color>", value);
+        }
+
+    }
+
+    public void OnSubmit(bool ok)
+    {
+        if (null != mHandler)
+            mHandler(ok);
+
+
+        GameObject.Destroy(gameObject);
+
+    }
+}

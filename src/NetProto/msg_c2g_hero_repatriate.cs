@@ -1,0 +1,33 @@
+#pragma warning disable CS1591, CS0612
+ 
+#region Designer generated code
+ 
+using pb = global::ProtoBuf;
+using scg = global::System.Collections.Generic;
+namespace NetProto {
+  
+  [global::System.Serializable, pb::ProtoContract(Name=@"msg_c2g_hero_repatriate")]
+  public partial class msg_c2g_hero_repatriate : pb::IExtensible {
+    private ulong _guid;
+    private uint _heroid;
+    [pb::ProtoMember(1, IsRequired = true, Name=@"guid", DataFormat = pb::DataFormat.TwosComplement)]
+    public ulong guid {
+      get { return _guid; }
+      set { _guid = value; }
+    }
+    [pb::ProtoMember(2, IsRequired = true, Name=@"heroid", DataFormat = pb::DataFormat.TwosComplement)]
+    public uint heroid {
+      get { return _heroid; }
+      set { _heroid = value; }
+    }
+    
+    private pb::IExtension extensionObject;
+    global::ProtoBuf.IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+      { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}
+
+#endregion
+ 
+#pragma warning restore CS1591, CS0612

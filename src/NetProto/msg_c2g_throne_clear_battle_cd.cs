@@ -1,0 +1,31 @@
+using System;
+using ProtoBuf;
+
+// Generate by protogenexe.exe,Don't Edit !
+namespace NetProto
+{
+	/// <summary>
+	/// Asks to clear the arena battle cooldown, with the guid as the only field.
+	/// </summary>
+	[Serializable, ProtoContract(Name=@"msg_c2g_throne_clear_battle_cd")]
+	public class msg_c2g_throne_clear_battle_cd : IExtensible
+	{
+		public msg_c2g_throne_clear_battle_cd() {}
+		
+		private ulong _guid;
+		/// <summary>
+		/// Required, so it is always encoded, even when it holds 0.
+		/// </summary>
+		[ProtoMember(1, IsRequired = true, Name=@"guid", DataFormat = DataFormat.TwosComplement)]
+		public ulong guid
+		{
+			get { return _guid; }
+			set { _guid = value; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}
