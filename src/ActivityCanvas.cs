@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Common;
-using Common.ExtendComponent;
 using NetProto;
 using Common.Base;
 using System.Collections.Generic;

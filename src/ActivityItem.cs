@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ExcelData;
 using Common.Base;
 using UnityEngine.UI;
 using Common.Tools;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 using Common.Base;
-using Logic;
 using System.Text;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ExtendComponent;
 using Common;
 using System.Collections.Generic;
 using Common.Utils;

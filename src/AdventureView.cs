@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ExtendComponent;
 using System.Collections.Generic;
 using Common;
 using Common.Utils;

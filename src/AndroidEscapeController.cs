@@ -3,9 +3,7 @@ using DG;
 using DG.Tweening;
 using Common.Base;
 using LitJson;
-using UI.InApp;
 using UnityEngine.UI;
-using LRTM;
 
 /// <summary>
 /// Runs as a single shared instance through MonoSingleton.

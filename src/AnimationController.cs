@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.Timer;
 using Common.Base;
 
 public enum AnimationState

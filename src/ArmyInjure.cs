@@ -3,7 +3,6 @@ using GameProto;
 using UnityEngine.UI;
 using Common.Tools;
 using Common.Base;
-using Common.ResMgr;
 
 public class ArmyInjure : MonoBehaviour
 {

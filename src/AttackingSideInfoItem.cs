@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Common.Tools;
 using Common.Base;
-using Common.ResMgr;
 
 public class AttackingSideInfoItem : MonoBehaviour {
 

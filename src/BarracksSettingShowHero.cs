@@ -1,14 +1,12 @@
 using System;
 using UnityEngine;
 using Common.Base;
-using Common.ResMgr;
 using Common.Tools;
 using NetProto;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Common.Utils;
-using CSProtocol;
 
 public class BarracksSettingShowHero : MonoBehaviour
 {

@@ -6,12 +6,6 @@ using UnityEngine.UI;
 using Common.Base;
 using Common.Utils;
 
-public struct CloudStruct
-{
-    public GameObject CloudGO;
-    public int NeedRadarLevel;
-}
-
 /// <summary>
 /// Owns the fog clouds of the world map, keyed by cloud ID, and positions tips over map points on
 /// the UI canvas.

@@ -1,8 +1,5 @@
 using Common.Base;
-using Common.ResMgr;
-using Common.UI;
 using UnityEngine;
-using Common.Sound;
 
 /// <summary>
 /// 绑定平台控制器

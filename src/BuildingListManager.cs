@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Common.Base;
-using Common.ResMgr;
-using Common.ServerConfig;
-using Systems.LuaSupport;
-using DataCenter;
-using NewResourceSolution;
 using Common.Utils;
 
 /// <summary>

@@ -5,12 +5,8 @@ using NetProto;
 using UnityEngine.EventSystems;
 using Common.Base;
 using Common.Utils;
-using Common.ResMgr;
 using Common.Tools;
-using Common.FrameSync;
-using Common.ExtendComponent;
 using DG.Tweening;
-using Props;
 
 /// <summary>
 /// Side panel for a commander the player does not own: shows how to obtain it and, when it is sold,

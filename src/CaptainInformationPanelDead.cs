@@ -4,10 +4,8 @@ using NetProto;
 using System;
 using UnityEngine.EventSystems;
 using Common.Base;
-using Common.ResMgr;
 using Common.Utils;
 using DG.Tweening;
-using Props;
 
 /// <summary>
 /// Side panel for an owned, dead commander: shows the revival countdown and an item-based instant

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Common.Base;
-using Common.ResMgr;
 using UnityEngine.EventSystems;
 using Common.Tools;
 

@@ -1,5 +1,4 @@
 using Common.Base;
-using GameUtils;
 using NetProto;
 using System;
 using System.Collections.Generic;

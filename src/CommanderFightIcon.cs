@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResMgr;
 using Common.Tools;
 using Common.Base;
 using UnityEngine.UI;

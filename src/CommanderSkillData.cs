@@ -1,17 +1,6 @@
 using System;
 using Common.Base;
-using Common.ResPath;
-using DataTable;
 using UnityEngine;
-
-/// <summary>
-/// Values match the "skilltype" column of the captain skill table.
-/// </summary>
-public enum CommanderAreaType
-{
-    Circle = 1,
-    Road = 2,
-}
 
 public class CommanderSkillData : SkillBaseData
 {

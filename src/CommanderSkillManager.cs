@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Common.Base;
-using Common.ResPath;
-using Pathfinding;
 using UnityEngine;
 using Debug = Common.Utils.DebugHelper;
 

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Common.Utils;
 using Common.Base;
-using Common.ExtendComponent;
 
 /// <summary>
 /// One milestone box in the completion panel: shows its claim state, its progress threshold and up

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common.Base;
-using Logic;
 using System;
 using NetProto;
 using Common.Utils;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Common.Base.UI;
 using Common.Base;
-using Logic;
 using NetProto;
 
 public class CreateBuildingConfirmPanel : UIPanel

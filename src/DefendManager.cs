@@ -1,9 +1,7 @@
-using GameStateController;
 using UnityEngine;
 using LitJson;
 using Common.Base;
 using NetProto;
-using Constants;
 using DG.Tweening;
 using System.Timers;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using Common.Base;
-using Common.ResMgr;
 
 public class DefenseRewardPanel : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 using NetProto;
 using Common.Base;
 using UnityEngine.UI;

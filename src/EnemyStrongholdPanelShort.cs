@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common.Base;
 using Common.Tools;
-using DataTable;
 using NetProto;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -5,8 +5,6 @@ using System.Text;
 using NetProto;
 using Common.Utils;
 using Common.Base;
-using Common.Structs.ProtoBuf;
-using Global;
 using DG.Tweening;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common.ResMgr;
 using GameProto;
 using Common.Tools;
 using Common.Base;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LitJson;
 using Common.Base;
-using Common.ResCheck;
 using Facebook.Unity;
-using Common.Hotfix;
 
 /// <summary>
 /// Login success reaches the rest of the game only through the Messenger SDK_LOGIN_RESULT broadcast

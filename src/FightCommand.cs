@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using NetProto;
 using Common.Base;
-using GameStateController;
 
 // 战斗指令基类
 public class FightCommand : IComparable

@@ -4,7 +4,6 @@ using Common.Utils;
 using UnityEngine;
 using NetProto;
 using Common.Base;
-using ScoutMapStruct;
 
 /// <summary>
 /// Singleton that keeps a received fight video and runs its commands once replay starts. It also

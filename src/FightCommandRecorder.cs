@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common.Base;
-using ScoutMapStruct;
 using UnityEngine;
 
 /// <summary>

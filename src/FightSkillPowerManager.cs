@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common.Base;
-using DataTable;
 using UnityEngine;
 
 public class FightSkillPowerManager : MonoSceneSingleton<FightSkillPowerManager>

@@ -1,5 +1,3 @@
-using Common.ResourceManagement;
-using Common.ResourceManagement.ResourceLoader;
 using Common.Utils;
 using LitJson;
 using UnityEngine;

@@ -1,15 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
 using Common.Base;
-using Common.ResLoader;
 using Common.Tools;
-using Common.Structs;
 using Common.Utils;
-using Common.Structs.ProtoBuf;
-using Common.Structs.TDBean;
-using Common.ExtendComponent;
-using Common.Structs.Enum;
-using Common.CustomData;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

@@ -2,7 +2,6 @@ using Common.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using Common.Utils;
-using Common.ServerConfig;
 public class GeneralGetObjsItem : MonoBehaviour
 {
     public AtlasImage ImageObjIcon;

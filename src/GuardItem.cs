@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Common.Base;
-using Common.EventTrigger;
 
 /// <summary>
 /// Bonus definition loaded from the guarditem table row itemid.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using Common.DataBase;
 using Common.Base;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using Common.Base;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Common.DataBase;
 
 //引导时3D视角移动到该物体
 public class GuideAgentMoveToTar : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Common.DataBase;
 using Common.Base;
 
 /// <summary>

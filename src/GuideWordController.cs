@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Common.Base;
-using Common.Sound;
 using Common.Tools;
 using UnityEngine.EventSystems;
 

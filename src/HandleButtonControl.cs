@@ -1,9 +1,7 @@
 using UnityEngine;
-using GameDefine;
 using Common.Base;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Logic;
 using NetProto;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Common.Base;
 using Common;
-using Common.ResCode;
 using Common.Tools;
 using UnityEngine.EventSystems;
 using Common.Utils;

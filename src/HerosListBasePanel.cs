@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using NetProto;
 using Common.Base;
-using Common.ResData;
 using DG.Tweening;
 
 /// <summary>

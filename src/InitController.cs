@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ExcelData;
 using Common.Base;
 /// <summary>
 /// Startup setup: it sets the frame rate and log switch on awake and loads the global config once

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common.ResMgr;
 
 public class ItemSlotTips : MonoBehaviour {
 	

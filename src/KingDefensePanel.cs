@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 
 using DG.Tweening;
 using Common.Base;
-using Common.Res;
 
 /// <summary>
 /// Panel for choosing a difficulty once the cooldown has run out, or paying diamonds to clear it. A

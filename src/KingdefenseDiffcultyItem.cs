@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Common.Base;
-using Common.EventTrigger;
-using Common.Res;
 
 /// <summary>
 /// Difficulty item with an image reference. It has no behaviour of its own.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common.Base;
-using Common.ClientConfig;
 /// <summary>
 /// Keeps at most one full-screen lock canvas alive.
 /// </summary>

@@ -1,5 +1,4 @@
 using Common.Base;
-using getDiamondSpace;
 using NetProto;
 using UnityEngine;
 using UnityEngine.EventSystems;

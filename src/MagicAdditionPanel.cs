@@ -1,5 +1,4 @@
 using Common.Base;
-using Common.Res;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -9,7 +9,6 @@ using System.Text;
 using Common.Base;
 using Protocol;
 using Common.Tools;
-using Common.ResMgr;
 using NetProto;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common.Base;
 using Common.Tools;
-using Common.ResMgr;
 using UnityEngine.UI;
 public class MailOpenViewItem : MonoBehaviour
 {

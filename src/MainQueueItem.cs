@@ -6,13 +6,6 @@ using Common.Base;
 using Common.Tools;
 using System;
 
-public enum MainQueueType
-{
-    NONE = 0,
-    INTERIOR_QUEUE = 1,
-    BLACKSMITH_SHOP_QUEUE = 2
-}
-
 public class MainQueueItem : MonoBehaviour {
     public AtlasImage mIcon;
 

@@ -1,12 +1,6 @@
 using System;
 using Common.Base;
 using Common.Utils;
-using Confuser.Utils.Security.Cryptography;
-using GameMain.GlobalManager;
-using WeldaNix;
-using WeldaNix.ClientClass;
-using WeldaNix.NetWork;
-using library.PlatformSDK;
 using NetProto;
 using UnityEngine;
 

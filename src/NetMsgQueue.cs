@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Common.Net;
 public class NetMsgQueue:Common.Base.MonoSingleton<NetMsgQueue>
 {
 	/// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
-using Common.ResData;
 using Common.Base;
 using System;
-using Data.ActorData;
-using Data;
 
 /// <summary>
 /// Carries the tapped placement area; built in the tap handler, though only its area field is

@@ -6,7 +6,6 @@ using NetProto;
 using UnityEngine.EventSystems;
 using Common.Base;
 using Common.Tools;
-using Hero;
 
 /// <summary>
 /// Shows the result of a pull. A single hero goes to the shared full-screen reveal. Multiple

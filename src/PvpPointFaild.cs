@@ -6,8 +6,6 @@ using UnityEngine.UI;
 using Common.Base;
 using Common.Utils;
 using Common.Tools;
-using Common.ResMgr;
-using Common.Language;
 using NetProto;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;

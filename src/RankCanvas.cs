@@ -1,6 +1,5 @@
 using Common.Base;
 using Common.Tools;
-using GameUtils;
 using NetProto;
 using System.Collections.Generic;
 using UnityEngine;

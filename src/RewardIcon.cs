@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ExtendComponent;
 using Common.Utils;
 using Common.Tools;
 

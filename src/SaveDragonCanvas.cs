@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common.Base;
-using GameUtils;
 using NetProto;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResData;
 using Common.Base;
 
 /// <summary>

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Common.Utils;
 using Common.Base;
-using Common.ExtendComponent;
 
 /// <summary>
 /// One task row for a day: name, step progress, claim state and up to four reward slots.

@@ -1,5 +1,4 @@
 using Common.Base;
-using DataTable;
 using UnityEngine;
 
 /// <summary>

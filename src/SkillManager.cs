@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Common.ResMgr;
 using Common.Utils;
 using System;
 using Common.Base;

@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Net;
 using Common.Base;
 using NetProto;
-using Logic;
 
 /// <summary>
 /// Owns one TCP connection plus a receive thread and a send thread; both threads read the same

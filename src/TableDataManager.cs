@@ -1,13 +1,8 @@
 using LitJson;
 
-using Data;
-using Data.ActorData;
-using Data;
-using Common.ResData;
 using Common;
 using Common.Tools;
 using UnityEngine;
-using Common.TMap;
 
 /// <summary>
 /// Holds every data table, one TableInfo per table name, kept on a single shared instance.

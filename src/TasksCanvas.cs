@@ -1,6 +1,5 @@
 using Common.Base;
 using Common.Utils;
-using GameKernel;
 using NetProto;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using SDK;
 using LitJson;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using Common;
 using Common.Base;
 using Common.Tools;
-using Common.ServerConfig;
-using CosmosTable;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
 using Common;
-using Common.ServerConfig;
-using CosmosTable;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -6,7 +6,6 @@ using Common.Tools;
 using NetProto;
 using Common.Utils;
 using Common.Base;
-using StyleConfig;
 using UnityEngine.UI;
 
 

@@ -6,8 +6,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Common.Entity;
-using Common.Interface;
 using Common.Utils;
 using NetProto;
 

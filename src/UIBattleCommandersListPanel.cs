@@ -4,8 +4,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Common.Entity;
-using Common.Interface;
 using Common.Utils;
 using NetProto;
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Common.Base;
-using Common.ResData;
 using Common.Tools;
 using NetProto;
 

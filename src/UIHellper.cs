@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Common.Base;
-using Common.ResMgr;
-using ObbeRo;
 using NetProto;
 using UnityEngine;
 

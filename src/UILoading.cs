@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Common.Base;
-using Common.ResMgr;
 
 /// <summary>
 /// 加载界面

@@ -3,13 +3,11 @@ using Common.Utils;
 using Common.Base;
 using UnityEngine.UI;
 using NetProto;
-using Common.DataManager;
 using Common.Tools;
 using DG.Tweening;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.EventSystems;
-using Common.ResMgr;
 
 public class UIMainUpdateDatas : MonoSceneSingleton<UIMainUpdateDatas>
 {

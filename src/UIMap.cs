@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Common.Base;
 using Common.Tools;
 using DG.Tweening;
-using EventDispatch;
 using NetProto;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -4,7 +4,6 @@ using NetProto;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Common.ExcelData;
 using Common.Tools;
 using Common;
 using Common.Base;

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 using Common.Base;
-using Common.Res               ;
 /// <summary>
 /// Parent panel that routes open and close messages from its four sub-panels. Index 0 is the
 /// overview, and 1 to 3 are the captain, hero and treasure panels.

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using Common.ResourceManager;
 using Common.Tools;
 using EventHandler = System.EventHandler;
 using EventArgs = System.EventArgs;

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 using Common.Base;
-using Common.ResData;
 
 using Common.Tools;
 

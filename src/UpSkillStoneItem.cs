@@ -2,7 +2,6 @@ using Common.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Common.ResMgr;
 using Common.Base;
 
 public class UpSkillStoneItem : MonoBehaviour

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using NetProto;
 using DG.Tweening;
-using Protocols;
 using Firebase.Analytics;
 using Common.Base;
 

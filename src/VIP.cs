@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Common.Base;
 using Common.Utils;
-using WeldaNix;
-using WeldaNix.ClientClass;
 using NetProto;
 using UnityEngine;
 

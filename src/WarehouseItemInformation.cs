@@ -1,8 +1,6 @@
 using Common.Base;
-using Common.ExcelData;
 using Common.Tools;
 using Common.Utils;
-using ResoureManage;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common.Base;
-using Common.ExcelData;
 using Common.Tools;
 using Common.Utils;
 using ProtoBuf;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Common.Base;
 using Common.Utils;
-using GameMain.GlobalManager;
-using WeldaNix;
-using WeldaNix.ClientClass;
 using NetProto;
 using UnityEngine;
 using UnityEngine.SceneManagement;
