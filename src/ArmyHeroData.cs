@@ -277,7 +277,7 @@ public class ArmyHeroData : HeroData
             this.grade = heroTable.GetInt(fisrtLevelHeroID, "grade");
             this.type = heroTable.GetInt(fisrtLevelHeroID, "type");
             this.moveAI.MoveSpeed = heroTable.GetInt(fisrtLevelHeroID, "movespeed");
-            this.damage.Type = heroTable.GetInt(fisrtLevelHeroID, "attacktypes") == 1 ? DamageType.PHYSICAL : DamageType.MAGICAL;
+            this.damage.Type = heroTable.GetInt(fisrtLevelHeroID, "attacktypes") == 1 ? DamageType.Physical : DamageType.Magic;
             this.selectivetype = heroTable.GetInt(fisrtLevelHeroID, "selectivetype");
             this.attack.arange = heroTable.GetInt(fisrtLevelHeroID, "attackrange");
             this.attack.ainterval = heroTable.GetInt(fisrtLevelHeroID, "attacktime");

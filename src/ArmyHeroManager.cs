@@ -102,7 +102,7 @@ public class ArmyHeroManager : Singleton<ArmyHeroManager>
         mCurBattleHeros.Clear();
         for (int i = 0; i < info.fightingids.Count; i++)
         {
-            mCurBattleHeros.Add(info.fightingids[i]);
+            mCurBattleHeros.Add((int)info.fightingids[i]);
         }
 
         for (int i = 0; i < info.herosArray.Count; i++)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameProto;
 using UnityEngine.UI;
 using Common.Tools;
 using Common.Base;
@@ -42,7 +41,7 @@ public class ArmyInjure : MonoBehaviour
         }
 
         HeroLevelText.text = "Lv." + data.level.ToString();
-        HeroQuality.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((GameProto.QualityEnum)(data.grade));
+        HeroQuality.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((QualityEnum)(data.grade));
         HeroType.spriteName = UIHellper.GetSpriteNameDependOnHeroType(data.type);
 
         // State 1 hides the death label; any other value shows it.

@@ -414,7 +414,7 @@ public class Attackable : MonoBehaviour
         {
             // While the king-defence camera shot is in its START state, hero death talents are
             // skipped. The events and sound above still fire.
-            if (MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().mState == CameraShotState.START)
+            if (MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().mState == KingDefState.Start)
             {
                 return ;
             }

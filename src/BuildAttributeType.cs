@@ -123,4 +123,19 @@ public enum BuildAttributeType
     /// 驻扎图腾上限
     /// </summary>
     DiaoXiangBaiFangShuLiang,
+    /// <summary>
+    /// The attribute rows of the building upgrade panel (MainBaseBuildingUpgrade). They follow
+    /// DiaoXiangBaiFangShuLiang, from 30 on.
+    /// </summary>
+    Damage,
+    DamagePerSec,
+    IncreaseFrequency,
+    ArmorReduce,
+    DeathTrgRange,
+    SwitchTargetProbabilty,
+    SummonDamage,
+    SummonHP,
+    SummonNum,
+    XianJingRange,
+    Range,
 }

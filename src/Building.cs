@@ -408,7 +408,7 @@ public class Building : MonoBehaviour, IPointerUpHandler {
             }
         }
         // 战斗结束时不走路
-        if (MonoSceneSingleton<SceneConfig>.GetInstance().GetSceneType() == SceneType.NULL) return;
+        if (MonoSceneSingleton<SceneConfig>.GetInstance().GetSceneType() == SceneType.NONE) return;
         // Marks no press as active, so OnMouseDrag ignores movement until the next OnMouseDown
         // sets a real start point.
         mouseDragBeginPosition = new Vector2(-1, -1);

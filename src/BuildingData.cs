@@ -5,6 +5,15 @@ using Common.Utils;
 /// </summary>
 public class BuildingData
 {
+    /// <summary>
+    /// type of a trap or totem row, on the MapBuildingType numbers (Flag is a pitfall, Snare a totem).
+    /// </summary>
+    public enum BUILDING_TYPE
+    {
+        PITFALL = (int)MapBuildingType.Flag,
+        DEFENSE = (int)MapBuildingType.Snare,
+    }
+
     public int id;
     public int dataId;
     public string name;

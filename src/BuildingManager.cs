@@ -890,7 +890,7 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
             Attackable attackable = it.Current.Value.GetComponent<Attackable>();
             if (attackable != null)
             {
-                attackable.SetHp((float)attackable.GetHpMax(), SetHpSource.NONE);
+                attackable.SetHp(attackable.GetHpMax(), SetHpSource.NONE);
             }
         }
     }

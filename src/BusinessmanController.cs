@@ -63,10 +63,10 @@ public class BusinessmanController : MonoBehaviour {
         // The type is always Shop, so the visibility judgement is always consulted.
         ShowCanClickType type = ShowCanClickType.Shop;
         bool b = false;
-        if (type != ShowCanClickType.CANCEL)
+        if (type != ShowCanClickType.None)
         {
             b = Common.Base.Singleton<BuildingShowTipJudgeMent>.GetInstance().
-                    JudgeBuildTipShowOrNot(type);
+                    JudgeBuildTipShowOrNot(type, 0, 0);
         }
         if (b == true)
         {

@@ -1,7 +1,6 @@
 using NetProto;
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
 using Common.Base;
 
 public class CmdToggle : MonoBehaviour

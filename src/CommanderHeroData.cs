@@ -69,7 +69,7 @@ public class CommanderHeroData : HeroData
 
         // 伤害类型
         damage.Type = (DamageType)(Singleton<TableDataManager>.GetInstance().captainTable.GetInt(heroID, "attacktypes") == (int)DamageType.Physical
-                            ? DamageType.Physical : DamageType.Magical);
+                            ? DamageType.Physical : DamageType.Magic);
 
         // 攻击距离
         attack.arange = Singleton<TableDataManager>.GetInstance().captainTable.GetInt(heroID, "attackrange");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameProto;
 using Common.Tools;
 using Common.Base;
 using System.Collections.Generic;

@@ -2296,7 +2296,7 @@ public class FightManager : MonoSceneSingleton<FightManager>
                 // FightHeroList must already hold this fight's heroes, so GameOver fills it before
                 // any Net* call reaches this method.
                 int soldierNum = ArmyHeroManager.Instance.GetAHeroFromList((int)FightHeroList[i].hero_id).GetTotalSoldierNumber();
-                percent += (FightHeroList[i].die_soldier_num + 0.00005f) / (soldierNum + 0.0001f) + GlobalConfig.Instance.FightCDParameter_x / 1000f * (FightHeroList[i].hero_state == (uint)EFightHeroState.FIGHT_HERO_STATE_DEAD ? 1 : 0);
+                percent += (FightHeroList[i].die_soldier_num + 0.00005f) / (soldierNum + 0.0001f) + GlobalConfig.Instance.FightCDParameter_x / 1000f * (FightHeroList[i].hero_state == (uint)msg_MapFightHeroes.status.hero_die ? 1 : 0);
             }
             // The sum is normalised by 4 times the first "heroslots" value and scaled to a
             // percentage. Example: two heroes, one lost half its soldiers and one lost none, with
@@ -2463,7 +2463,7 @@ public class FightManager : MonoSceneSingleton<FightManager>
 			|| GetMyArmys()[armyID] == null || !mMyArmyDatas[armyID].isHavePlaced)
 		{
 			//英雄没有放置
-			tempHero.hero_state = (uint)EFightHeroState.FIGHT_HERO_STATE_LIVE;
+			tempHero.hero_state = (uint)msg_MapFightHeroes.status.hero_alive;
 			tempHero.die_soldier_num = 0;
 			return tempHero;
 		}
@@ -2478,11 +2478,11 @@ public class FightManager : MonoSceneSingleton<FightManager>
 		}
         if (GetMyArmys()[armyID].GetHero() != null && GetMyArmys()[armyID].GetHero().GetComponent<Attackable>().GetHp() > 0)
         {
-            tempHero.hero_state = (uint)EFightHeroState.FIGHT_HERO_STATE_LIVE;
+            tempHero.hero_state = (uint)msg_MapFightHeroes.status.hero_alive;
         }
         else
         {
-            tempHero.hero_state = (uint)EFightHeroState.FIGHT_HERO_STATE_DEAD;
+            tempHero.hero_state = (uint)msg_MapFightHeroes.status.hero_die;
         }
         // Losses never go below zero, even if summons raise the live count above the starting
         // count.
@@ -3186,7 +3186,7 @@ public class FightManager : MonoSceneSingleton<FightManager>
                     && MonoSceneSingleton<FightManager>.Instance.GetMyArmys()[mMyArmyDatas.Count - 1].GetHero() != null)
                 {
                     UnityEngine.GameObject captainObj = MonoSceneSingleton<FightManager>.Instance.GetMyArmys()[mMyArmyDatas.Count - 1].GetHero();
-                    int tempMinSkillRange = (((ArmyHeroData)(captainObj.GetComponent<HeroController>().GetHeroData())) as CommanderHeroData).MinAttackRange;
+                    int tempMinSkillRange = (captainObj.GetComponent<HeroController>().GetHeroData() as CommanderHeroData).MinAttackRange;
                     CommanderSkillData tempSkillData = MonoSceneSingleton<CommanderSkillManager>.Instance.CurSkillData;
                     if (tempSkillData == null)
                     {

@@ -135,7 +135,7 @@ public class FriendListItem : MonoBehaviour
         }
     }
 
-    public void InitFriendData(FriendData mData, Callback<GameObject,FriendData>[] pFuncs = null)
+    public void InitFriendData(FriendData mData, params Callback<GameObject,FriendData>[] pFuncs)
     {
         // A null value leaves the row's current contents and callbacks unchanged.
         if (mData!=null)

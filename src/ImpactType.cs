@@ -120,6 +120,16 @@ public enum ImpactType
     PauseAttack,
 
     /// <summary>
+    /// 移动速度增加（可替换类：MOVESPEED_ADD..NOT_TAUNT 只保留一个）
+    /// </summary>
+    MOVESPEED_ADD,
+
+    /// <summary>
+    /// 不受嘲讽（可替换类的最后一个）
+    /// </summary>
+    NOT_TAUNT,
+
+    /// <summary>
     /// 护盾类型
     /// </summary>
     SHIELD = 50,

@@ -1,6 +1,7 @@
 using System;
 using Common.Tools;
 using UnityEngine;
+using Common.Base;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

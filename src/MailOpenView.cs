@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using System;
 using System.Text;
 using Common.Base;
-using Protocol;
 using Common.Tools;
 using NetProto;
 

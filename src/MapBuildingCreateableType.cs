@@ -131,6 +131,15 @@ public enum MapBuildingCreateableType
     CRYSTAL_LIBRARY = 31,
 
     /// <summary>
+    /// 陷阱与雕像的范围：Trap1..Trap10 are the ten trap and statue kinds (15–24); the statues
+    /// (totems) run from Totem to ResourceCollectionPre (20–24).
+    /// </summary>
+    Trap1 = DiLeiXianJing,
+    Trap10 = HuiFuDiaoxiang,
+    Totem = GongJiDiaoXiang,
+    ResourceCollectionPre = HuiFuDiaoxiang,
+
+    /// <summary>
     /// No member is 0, so the default names no building. All values are explicit, so reordering
     /// members does not renumber them. BUILDINGEDITOR at 101 sits apart from the building kinds
     /// 1–31.

@@ -79,31 +79,31 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     void Start()
     {
         //和服务器交互地图功能时的消息响应函数添加
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_RES_COLLECT, OnCollectResource);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_POINT_PUSH, OnAppearNewPoint);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_MAP_LOG_PUSH, OnNewLogPush);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_FIGHT_CHANGE_PVP, OnFightChangePVP);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_RES_SPEED_CHANGE, OnResPointProduceSpeedChange);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_PICKUP_DIAMOND, OnOpenBox);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_DIG, OnMapDig);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_ATTACK, OnMapAttack);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_MAP_FIGHT_RESULT, OnFightResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK_RESULT, OnLogFightBackResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_ATTACK_CALC_RESULT, AttackCalculateResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_ADVENTURE_RESULT, OnAdventureResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_PVEACT_RESULT, OnPveActResult);//ps活动
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_DETECT_PVE, OnMapDetectPVE);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_DETECT_PVP, OnMapDetectPVP);
-        NetMsgQueue.AddHandler((UInt32)opcodes.MSG_G2C_MAP_GET_LOG_REWARD, OnGetLogReward);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_MAP_LOG_CHECK, OnLogCheckResponse);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_ATTACK_LOAD_STATUS, OnAttackLoadStatusResponse);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_KINGDEFENCE_RESULT, OnKingDefenseResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_INVADE_RESULT, OnIntrusionDefenseResult);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_ADVENTURE_RANK_LIST, OnRankSingleListResponse);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_RES_COLLECT, OnCollectResource);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_POINT_PUSH, OnAppearNewPoint);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_LOG_PUSH, OnNewLogPush);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_FIGHT_CHANGE_PVP, OnFightChangePVP);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_RES_SPEED_CHANGE, OnResPointProduceSpeedChange);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_PICKUP_DIAMOND, OnOpenBox);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_DIG, OnMapDig);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_ATTACK, OnMapAttack);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_FIGHT_RESULT, OnFightResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK_RESULT, OnLogFightBackResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_ATTACK_CALC_RESULT, AttackCalculateResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_ADVENTURE_RESULT, OnAdventureResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_PVEACT_RESULT, OnPveActResult);//ps活动
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_DETECT_PVE, OnMapDetectPVE);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_DETECT_PVP, OnMapDetectPVP);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_GET_LOG_REWARD, OnGetLogReward);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_MAP_LOG_CHECK, OnLogCheckResponse);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_ATTACK_LOAD_STATUS, OnAttackLoadStatusResponse);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_KINGDEFENCE_RESULT, OnKingDefenseResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_INVADE_RESULT, OnIntrusionDefenseResult);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_ADVENTURE_RANK_LIST, OnRankSingleListResponse);
 
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_THRONE_FIGHT, OnStarFightResponse);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_THRONE_RESULT, OnActivePvpResultRespons);
-        NetMsgQueue.AddHandler((uint)opcodes.MSG_G2C_PVEACT_FIGHT, OnPvefightResponse);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_THRONE_FIGHT, OnStarFightResponse);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_THRONE_RESULT, OnActivePvpResultRespons);
+        NetMsgQueue.AddHandler((int)opcodes.MSG_G2C_PVEACT_FIGHT, OnPvefightResponse);
     }
 
     void Update()
@@ -121,34 +121,34 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     /// </summary>
     public override void OnUninitSingleton()
     {
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_RES_COLLECT, OnCollectResource);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_POINT_PUSH, OnAppearNewPoint);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_MAP_LOG_PUSH, OnNewLogPush);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_FIGHT_CHANGE_PVP, OnFightChangePVP);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_RES_SPEED_CHANGE, OnResPointProduceSpeedChange);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_PICKUP_DIAMOND, OnOpenBox);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_DIG, OnMapDig);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_ATTACK, OnMapAttack);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_PVEACT_RESULT, OnPveActResult);//ps活动
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_ATTACK_CALC_RESULT, AttackCalculateResult);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_ADVENTURE_RESULT, OnAdventureResult);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_MAP_FIGHT_RESULT, OnFightResult);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK_RESULT, OnLogFightBackResult);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_DETECT_PVE, OnMapDetectPVE);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_DETECT_PVP, OnMapDetectPVP);
-        NetMsgQueue.RemoveHandler((UInt32)opcodes.MSG_G2C_MAP_GET_LOG_REWARD, OnGetLogReward);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_MAP_LOG_CHECK, OnLogCheckResponse);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_ATTACK_LOAD_STATUS, OnAttackLoadStatusResponse);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_KINGDEFENCE_RESULT, OnKingDefenseResult);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_INVADE_RESULT, OnIntrusionDefenseResult);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_ADVENTURE_RANK_LIST, OnRankSingleListResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_RES_COLLECT, OnCollectResource);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_POINT_PUSH, OnAppearNewPoint);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_LOG_PUSH, OnNewLogPush);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_FIGHT_CHANGE_PVP, OnFightChangePVP);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_RES_SPEED_CHANGE, OnResPointProduceSpeedChange);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_PICKUP_DIAMOND, OnOpenBox);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_DIG, OnMapDig);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_ATTACK, OnMapAttack);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_PVEACT_RESULT, OnPveActResult);//ps活动
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_ATTACK_CALC_RESULT, AttackCalculateResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_ADVENTURE_RESULT, OnAdventureResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_FIGHT_RESULT, OnFightResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK_RESULT, OnLogFightBackResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_DETECT_PVE, OnMapDetectPVE);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_DETECT_PVP, OnMapDetectPVP);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_GET_LOG_REWARD, OnGetLogReward);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_LOG_CHECK, OnLogCheckResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_ATTACK_LOAD_STATUS, OnAttackLoadStatusResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_KINGDEFENCE_RESULT, OnKingDefenseResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_INVADE_RESULT, OnIntrusionDefenseResult);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_ADVENTURE_RANK_LIST, OnRankSingleListResponse);
 
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_THRONE_FIGHT, OnStarFightResponse);
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_THRONE_RESULT, OnActivePvpResultRespons);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_THRONE_FIGHT, OnStarFightResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_THRONE_RESULT, OnActivePvpResultRespons);
 
         Messenger.RemoveListener("ASSETBUNDLE_DOWNLOAD_COMPLETE", OnAssetLoadComplete);
 
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_PVEACT_FIGHT, OnPvefightResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_PVEACT_FIGHT, OnPvefightResponse);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     {
         msg_c2g_attack_load_status msgAttack = new msg_c2g_attack_load_status();
         msgAttack.charguid = PlayerManager.GetInstance().guid;
-        NetController.Send<msg_c2g_attack_load_status>((uint)opcodes.MSG_C2G_ATTACK_LOAD_STATUS, msgAttack);
+        NetController.Send<msg_c2g_attack_load_status>((int)opcodes.MSG_C2G_ATTACK_LOAD_STATUS, msgAttack);
     }
 
     /// <summary>
@@ -518,7 +518,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     {
         msg_c2g_map_look_over msg = new msg_c2g_map_look_over();
         msg.guid = PlayerManager.GetInstance().guid;
-        NetController.Send<msg_c2g_map_look_over>((uint)opcodes.MSG_C2G_MAP_LOOK_OVER, msg);
+        NetController.Send<msg_c2g_map_look_over>((int)opcodes.MSG_C2G_MAP_LOOK_OVER, msg);
     }
 
     /// <summary>
@@ -528,7 +528,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     {
         msg_c2g_map_log msg = new msg_c2g_map_log();
         msg.guid = PlayerManager.GetInstance().guid;
-        NetController.Send<msg_c2g_map_log>((uint)opcodes.MSG_C2G_MAP_LOG, msg);
+        NetController.Send<msg_c2g_map_log>((int)opcodes.MSG_C2G_MAP_LOG, msg);
     }
     /// <summary>
     /// 获取敌人的陷阱/图腾列表
@@ -1366,7 +1366,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
                 mCaptain = msgAttackCalcResult.captain;
                 CommanderHeroManager.GetInstance().RefreshBattleCommanderInfo(msgAttackCalcResult.captain);
             }
-            if (FightManager.GetInstance().GetFightResult() == FightResultType.WIN)
+            if (FightManager.GetInstance().GetFightResult() == EFightResult.Succese)
             {
                 // The screen stays locked until OnAdventureResult or OnPveActResult arrives. In
                 // the expedition branch nothing is sent, so nothing here releases this lock.
@@ -1845,7 +1845,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
 
         // The request carries only the player guid. The recorded video is handed to FightManager
         // instead of being put into the message.
-        NetController.Send<msg_c2g_pveact_result>((uint)opcodes.MSG_C2G_PVEACT_RESULT, msg);
+        NetController.Send<msg_c2g_pveact_result>((int)opcodes.MSG_C2G_PVEACT_RESULT, msg);
 
     }
 
@@ -1907,7 +1907,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
 
 
         // The video is not attached to this message either. Only the guid and position are sent.
-        NetController.Send<msg_c2g_adventure_result>((uint)opcodes.MSG_C2G_ADVENTURE_RESULT, msg);
+        NetController.Send<msg_c2g_adventure_result>((int)opcodes.MSG_C2G_ADVENTURE_RESULT, msg);
     }
     /// <summary>
     /// 指定位置的PVP据点战斗失败的响应
@@ -2198,7 +2198,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     {
         // This handler removes itself before it does anything else, so it answers exactly one
         // fight-back reply. It is registered by the code that sends the request, not in Start.
-        NetMsgQueue.RemoveHandler((uint)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK, OnFightBackResponse);
+        NetMsgQueue.RemoveHandler((int)opcodes.MSG_G2C_MAP_LOG_FIGHT_BACK, OnFightBackResponse);
         msg_g2c_map_log_fight_back msg = new msg_g2c_map_log_fight_back();
         msg = ((EventArgsNetPackage)Pack).package.GetProtoData<msg_g2c_map_log_fight_back>();
         if (msg.result == msg_g2c_map_log_fight_back.status.OK)
@@ -2297,7 +2297,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
             //切换到战斗场景
             SceneManager.GetInstance().LoadScene(MonoSingleton<MapDataManager>.GetInstance().GetEnterSceneName());
 
-            SDKFactory.GetInterface.LogEvent(FirebaseAnalytics.Event.STEELHTRONE);
+            SDKFactory.GetInterface.LogEvent(FirebaseAnalytics.Event.STEELHTRONE, null);
         }
     }
     /// <summary>
@@ -2827,7 +2827,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
         msg_c2g_map_fight_change_pvp msg = new msg_c2g_map_fight_change_pvp();
         msg.guid = PlayerManager.GetInstance().guid;
         msg.pos = position;
-        NetController.Send<msg_c2g_map_fight_change_pvp>((uint)opcodes.MSG_C2G_MAP_FIGHT_CHANGE_PVP, msg);
+        NetController.Send<msg_c2g_map_fight_change_pvp>((int)opcodes.MSG_C2G_MAP_FIGHT_CHANGE_PVP, msg);
         // The screen stays locked until OnFightChangePVP unlocks it.
         LockCanvasManager.GetInstance().LockScreen(true);
     }
@@ -2839,7 +2839,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
         msg_c2g_map_attack msg = new msg_c2g_map_attack();
         msg.guid = PlayerManager.GetInstance().guid;
         msg.pos = MapPosition;
-        NetController.Send<msg_c2g_map_attack>((uint)opcodes.MSG_C2G_MAP_ATTACK, msg);
+        NetController.Send<msg_c2g_map_attack>((int)opcodes.MSG_C2G_MAP_ATTACK, msg);
         // The attack targets the stored MapPosition. OnMapAttack unlocks the screen whether or not
         // the attack succeeded.
         LockCanvasManager.GetInstance().LockScreen(true);
@@ -2860,7 +2860,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
 
         }
         msg.pos = MapPosition;
-        NetController.Send<msg_c2g_adventure_fight>((uint)opcodes.MSG_C2G_ADVENTURE_FIGHT, msg, true);
+        NetController.Send<msg_c2g_adventure_fight>((int)opcodes.MSG_C2G_ADVENTURE_FIGHT, msg, true);
     }
     /// <summary>
     /// 远征活动战斗
@@ -2878,7 +2878,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
         msg.guid = PlayerManager.GetInstance().guid;
         msg.index = (uint)mCurOnlyId;
         msg.level_id =(uint) mCurID;
-        NetController.Send<msg_c2g_pveact_fight>((uint)opcodes.MSG_C2G_PVEACT_FIGHT, msg);
+        NetController.Send<msg_c2g_pveact_fight>((int)opcodes.MSG_C2G_PVEACT_FIGHT, msg);
     }
     /// <summary>
     /// 请求侦察对应pve点的信息
@@ -2889,7 +2889,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
         msg_c2g_map_detect_pve msg = new msg_c2g_map_detect_pve();
         msg.guid = PlayerManager.GetInstance().guid;
         msg.pos = TempPos;
-        NetController.Send<msg_c2g_map_detect_pve>((uint)opcodes.MSG_C2G_MAP_DETECT_PVE, msg);
+        NetController.Send<msg_c2g_map_detect_pve>((int)opcodes.MSG_C2G_MAP_DETECT_PVE, msg);
         // OnMapDetectPVE unlocks the screen.
         LockCanvasManager.GetInstance().LockScreen(true);
     }
@@ -2904,7 +2904,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
         msg.guid = PlayerManager.GetInstance().guid;
         msg.pos = TempPos;
         msg.dataid = targetGuid;
-        NetController.Send<msg_c2g_map_detect>((uint)opcodes.MSG_C2G_MAP_DETECT, msg);
+        NetController.Send<msg_c2g_map_detect>((int)opcodes.MSG_C2G_MAP_DETECT, msg);
         // OnMapDetectPVP unlocks the screen on both success and failure.
         LockCanvasManager.GetInstance().LockScreen(true);
     }

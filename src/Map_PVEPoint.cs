@@ -106,7 +106,7 @@ public class Map_PVEPoint : MonoBehaviour
             EnemyStrongholdPanelShort UIPointGOScript = UIPointGO.GetComponent<EnemyStrongholdPanelShort>();
             if (UIPointGOScript != null)
             {
-                UIPointGOScript.Init(TempMapID, TempPos);
+                UIPointGOScript.Init(TempMapID, TempPos, 0);
             }
         }
 

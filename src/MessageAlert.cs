@@ -38,7 +38,7 @@ public class MessageAlert : MonoBehaviour
         // Background width follows the text's preferred width plus 130 of padding, so the text
         // must be assigned and the object active before this line.
         tfImg.sizeDelta = new Vector2(txt.preferredWidth + 130, 50);
-        if (mType == MessageAlertType.TOP)
+        if (mType == MessageAlertType.CENTRE)
         {
             tf.localPosition = new Vector3(0, -70, 0);
             img.DOFade(0.4f, 0.4f).SetDelay(3);
@@ -96,7 +96,7 @@ public class MessageAlert : MonoBehaviour
         txt.DOKill();
         img.DOFade(0.4f, 0.4f);
         txt.DOFade(0.4f, 0.4f);
-        if (mType == MessageAlertType.TOP)
+        if (mType == MessageAlertType.CENTRE)
             tf.DOLocalMoveY(yy, 0.4f).OnComplete(OnComplete).SetEase(Ease.InCubic);
         else if (mType == MessageAlertType.BOTTOM)
             OnComplete();

@@ -37,7 +37,7 @@ public class PubHomePage : MonoBehaviour
         vo.ResidueTimes = (int)msg.explore_free_times;
         // Elapsed time since the last free pull, in ms: the server sends milliseconds but the pull
         // time in seconds, hence the factor of 1000.
-        long tempTime = (long)msg.server_timestampms - (msg.explore_free_tm * 1000L);
+        long tempTime = (long)msg.server_timestampms - ((long)msg.explore_free_tm * 1000L);
         PlayerManager.GetInstance().HasTavernFreeTimes = vo.ResidueTimes > 0;
         PlayerManager.GetInstance().TavernFreeCDTime = tempTime;
         // Remaining cooldown in ms is the configured cooldown in seconds times 1000 minus the
@@ -55,7 +55,7 @@ public class PubHomePage : MonoBehaviour
         // The diamond panel always reports one remaining time, so its state depends only on the
         // cooldown.
         pubSummonItemVo.ResidueTimes = 1;
-        tempTime = (long)msg.server_timestampms - (msg.explore_one_tm * 1000L);
+        tempTime = (long)msg.server_timestampms - ((long)msg.explore_one_tm * 1000L);
         PlayerManager.GetInstance().TavernDiamondCDTime = tempTime;
         // This uses the same ms arithmetic as the free panel, with its own cooldown entry and
         // last-pull time.

@@ -53,10 +53,10 @@ public class PvPLoadingCanvas : MonoBehaviour
         int pointNum = pvpPointVo.Info.reward.Count;
         // reward is indexed by SourceType values, so it must hold an entry for each resource type
         // read here.
-        TextGoldCount.text = pvpPointVo.Info.reward[(int)SourceType.Resource_Gold].ToString();
-        TextWoodCount.text = pvpPointVo.Info.reward[(int)SourceType.Resource_Wood].ToString();
-        TextStoneCount.text = pvpPointVo.Info.reward[(int)SourceType.Resource_Stone].ToString();
-        TextObsidianCount.text = pvpPointVo.Info.reward[(int)SourceType.Resource_Obsidian].ToString();
+        TextGoldCount.text = pvpPointVo.Info.reward[(int)SourceType.Gold].ToString();
+        TextWoodCount.text = pvpPointVo.Info.reward[(int)SourceType.Wood].ToString();
+        TextStoneCount.text = pvpPointVo.Info.reward[(int)SourceType.Stone].ToString();
+        TextObsidianCount.text = pvpPointVo.Info.reward[(int)SourceType.Obsidian].ToString();
 
         ImageMyPhoto.spriteName = Singleton<PlayerManager>.GetInstance().PhotoIcon;
         TextMyLevel.text = "Lv." + Singleton<PlayerManager>.GetInstance().GetPlayerLevel().ToString();

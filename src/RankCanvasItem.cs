@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Common.Tools;
 using Common.Base;
 using UnityEngine.EventSystems;
+using NetProto;
 
 /// <summary> 排行list单元 </summary>
 public class RankCanvasItem : MonoBehaviour

@@ -26,8 +26,8 @@ public class RankLookPlayerInfo : MonoBehaviour
             msg_PlayerInfo msg = MonoSingleton<MapDataManager>.GetInstance().GetRankingCheckPlayerBaseInfo();
             txtLevel.text = msg.level.ToString();
             txtName.text = msg.name;
-            // The number shown comes from the TrunTableCup slot of the money array.
-            txtNum.text = msg.money[(int)SourceType.TrunTableCup].ToString();
+            // The number shown comes from the cups slot (KT_CUPS) of the money array.
+            txtNum.text = msg.money[(int)ConstProto.KeyType.KT_CUPS].ToString();
         }
         else
         {

@@ -310,7 +310,7 @@ public class ResLevelUpTimeTask : TimeTask
         {
             NetProto.msg_c2g_map_res_levelup_completed completedRes = new NetProto.msg_c2g_map_res_levelup_completed();
             completedRes.guid = Singleton<PlayerManager>.GetInstance().guid;
-            completedRes.pos = pos;
+            completedRes.pos = (int)pos;
             NetController.Send<msg_c2g_map_res_levelup_completed>((int)C2G.MAP_RES_LEVELUP_COM, completedRes, true);
         }
     }

@@ -546,7 +546,7 @@ public class ShowNowSettingPnl : UIPanel
 				txtSpendNum.text = string.Format("<color=#DC0A0AFF>{0}</color>", mFightNeedGold);
 			}
 		}
-		else if (type == SquadShowType.Default || type == SquadShowType.Defense)
+		else if (type == SquadShowType.OnlySet || type == SquadShowType.Defense)
 		{
 			goSpend.SetActive(false);
 			TextAttackName.alignment = TextAnchor.MiddleCenter;
@@ -574,9 +574,9 @@ public class ShowNowSettingPnl : UIPanel
 
 	private void OnAttack(GameObject go, PointerEventData eventData)
 	{
-		// Default and Defense just close the panel; every other type goes through the gold and
+		// OnlySet and Defense just close the panel; every other type goes through the gold and
 		// revive checks before attacking.
-		if (mPanelType != SquadShowType.Default && mPanelType != SquadShowType.Defense)
+		if (mPanelType != SquadShowType.OnlySet && mPanelType != SquadShowType.Defense)
 		{
 			if (mFightNeedGold > 0)
 			{

@@ -381,7 +381,7 @@ public class SkillManager : Singleton<SkillManager>
         // ready.
         if(MapDataManager.GetInstance().GetEnterMapModle() ==  EnterMapModle.ACTIVITY_KING_DEFENSE || MapDataManager.GetInstance().GetEnterMapModle() ==  EnterMapModle.INTRUSION_KING_DEFENSE)
         {
-            if (ActivityKingDefenseFightScriptManager.GetInstance().mState == DefenseFightState.WAIT_FIGHT_READY)
+            if (ActivityKingDefenseFightScriptManager.GetInstance().mState == KingDefState.Setup)
                 return;
         }
         

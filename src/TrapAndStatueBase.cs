@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using UnityEngine;
+using Common.Base;
 
 [Serializable]
 public class TrapAndStatueBase : MapBuilding

@@ -103,7 +103,7 @@ public class UIBattbleTreasureListPanel : UIPanel
         }
         List<TreasureData> valuelist = Singleton<TreasureManager>.GetInstance().GetTreasures();
         // In-battle treasures sort first, then by quality and level, with equipid as the last key.
-        List<TreasureData> newlist = valuelist.AutoSort(new MemberInfoStringBool("ifInBattle", true), new MemberInfoStringBool("quality", true), new MemberInfoStringBool("level", true), new MemberInfoStringBool("equipid", false));
+        List<TreasureData> newlist = Util.AutoSort(valuelist, new MemberInfoStringBool("ifInBattle", true), new MemberInfoStringBool("quality", true), new MemberInfoStringBool("level", true), new MemberInfoStringBool("equipid", false));
         GameObject temp = Util.LoadResource<GameObject>("Prefab/Control/BattleTreasureListItem");
         StartCoroutine(IEBatttleTreasureListLoad(type, newlist, temp));
         TextTreasureLimit.text = cacheBattleTreasureIDs.Count.ToString() + "/" + CurSlotTreasureNumber.ToString();

@@ -107,7 +107,7 @@ public class UIBattleHerosListPanel : UIPanel
         }
         List<ArmyHeroData> valuelist = Singleton<ArmyHeroManager>.GetInstance().GetHeros();
         // The list is sorted by grade, then level, then type.
-        List<ArmyHeroData> newlist = valuelist.AutoSort(new MemberInfoStringBool("grade", true)
+        List<ArmyHeroData> newlist = Util.AutoSort(valuelist, new MemberInfoStringBool("grade", true)
             , new MemberInfoStringBool("level", true), new MemberInfoStringBool("type", true));
         GameObject temp = Util.LoadResource<GameObject>("Prefab/Control/BattleHeroListItem");
         StartCoroutine(IEBattleHeroListLoad(type, newlist, temp));

@@ -121,7 +121,7 @@ public class UIBuildingScience : UIPanel
                     ulong serverNow = ServerTimer.GetInstance().GetServerTime();
                     // The finish time is the server-side start stamp plus the required duration,
                     // both in the same unit as the server clock.
-                    ulong complateTime = tempBuildingData.levelTM + tempBuildingData.requiretime;
+                    ulong complateTime = tempBuildingData.levelTM + (ulong)tempBuildingData.requiretime;
                     uint leftTime = 0;
                     // Both times are unsigned, so the subtraction is guarded; once the completion
                     // time has passed, leftTime stays at zero and the slider shows full.
@@ -223,7 +223,7 @@ public class UIBuildingScience : UIPanel
             ImageUpLevelLineIconBg.spriteName = UIHellper.GetStrRsBuildingBgNameOnType(tempUpLevelData.producetype);
             ImageUpLevelLineIcon.spriteName = tempUpLevelData.icon;
             ulong serverNow = ServerTimer.GetInstance().GetServerTime();
-            ulong complateTime = tempUpLevelData.levelTM + tempUpLevelData.requiretime;
+            ulong complateTime = tempUpLevelData.levelTM + (ulong)tempUpLevelData.requiretime;
             // Same clamp as in Update: a finished but not yet removed entry counts down from zero
             // rather than wrapping to a huge value.
             uint leftTime = complateTime >= serverNow ? (uint)(complateTime - serverNow) : 0;
@@ -393,7 +393,7 @@ public class UIBuildingScience : UIPanel
                 TextSelectRsBuildingCostSourceNum.text = string.Format("<color=#DC0A0AFF>{0}</color>", mRsSelectBuildingData.upgradecostnumber[0]);
             }
             TextSelectRsBuildingUpLevelTimePmt.gameObject.SetActive(true);
-            TextSelectRsBuildingUpLevelTime.text = Util.GetNeedTimeStr(mRsSelectBuildingData.requiretime);
+            TextSelectRsBuildingUpLevelTime.text = Util.GetNeedTimeStr((ulong)mRsSelectBuildingData.requiretime);
             // Both buttons start disabled and grey; the branches below re-enable them only when an
             // upgrade is possible.
             ButtonSelectRsBuildingUpLevelSpeed.interactable = false;
@@ -571,7 +571,7 @@ public class UIBuildingScience : UIPanel
         LockCanvasManager.GetInstance().UnlockScreen();
         var Package = ((EventArgsNetPackage)pk).package.GetProtoData<NetProto.msg_g2c_map_res_levelup>();
         // On a failed result the lock is already released and nothing else is changed.
-        if (Package.result == (uint)msg_g2c_map_res_levelup.result.ok)
+        if (Package.result == 0)
         {
             ResourceBuildingManager.GetInstance().SendMapData(Package.res_info);
             PlayerManager.GetInstance().SetMoney(Package.money, FirebaseAnalytics.Param.map_res_lvup_res , Package.pos);
@@ -610,7 +610,7 @@ public class UIBuildingScience : UIPanel
         List<ResourceBuildingData> tempUpLevelQueue =ResourceBuildingManager.GetInstance().GetResourceUpLevelQueue();
         ResourceBuildingData tempUpLevelData = tempUpLevelQueue[0];
         ulong serverNow = ServerTimer.GetInstance().GetServerTime();
-        ulong complateTime = tempUpLevelData.levelTM + tempUpLevelData.requiretime;
+        ulong complateTime = tempUpLevelData.levelTM + (ulong)tempUpLevelData.requiretime;
         // Only the remaining time is priced, so speeding up late in an upgrade costs less than an
         // instant upgrade.
         uint leftTime = complateTime >= serverNow ? (uint)(complateTime - serverNow) : 0;
@@ -664,7 +664,7 @@ public class UIBuildingScience : UIPanel
         // response arrives.
         ResourceBuildingData tempUpLevelData = tempUpLevelQueue[0];
         var Package = ((EventArgsNetPackage)pk).package.GetProtoData<NetProto.msg_g2c_map_res_speed_levelup>();
-        if (Package.result == (uint)msg_g2c_map_res_speed_levelup.result.ok)
+        if (Package.result == msg_g2c_map_res_speed_levelup.status.success)
         {
             ResourceBuildingManager.GetInstance().SendMapData(Package.res_info);
             ResourceBuildingManager.GetInstance().ReSetResourceBuildingData(Package.res_info);

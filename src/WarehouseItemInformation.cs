@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using ProtoBuf;
-using Protocol;
 
 /// <summary>
 /// 背包道具介绍

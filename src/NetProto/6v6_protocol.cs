@@ -434,6 +434,8 @@ namespace NetProto {
             
       [global::ProtoBuf.ProtoEnum(Name=@"succeed", Value=0)]
       succeed = 0,
+      /// <summary>Name the callers use for succeed.</summary>
+      OK = succeed,
             
       [global::ProtoBuf.ProtoEnum(Name=@"failed", Value=1)]
       failed = 1,
@@ -580,6 +582,8 @@ namespace NetProto {
             
       [global::ProtoBuf.ProtoEnum(Name=@"succeed", Value=0)]
       succeed = 0,
+      /// <summary>Name the callers use for succeed.</summary>
+      OK = succeed,
             
       [global::ProtoBuf.ProtoEnum(Name=@"failed", Value=1)]
       failed = 1,
@@ -697,6 +701,8 @@ namespace NetProto {
             
       [global::ProtoBuf.ProtoEnum(Name=@"succeed", Value=0)]
       succeed = 0,
+      /// <summary>Name the callers use for succeed.</summary>
+      OK = succeed,
             
       [global::ProtoBuf.ProtoEnum(Name=@"failed", Value=1)]
       failed = 1,

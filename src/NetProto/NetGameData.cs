@@ -321,6 +321,14 @@ namespace NetProto
     [Serializable, ProtoContract(Name = @"msg_ResPoint")]
     public class msg_ResPoint : IExtensible
     {
+        /// <summary>What own_type says of a resource point: 1 the player's own (OWNER_TYPE.RESOURCES); 4 is held by the guards.</summary>
+        [ProtoContract(Name = @"owntype")]
+        public enum owntype
+        {
+            [ProtoEnum(Name = @"player")]
+            player = 1
+        }
+
         private int _pos;
         [ProtoMember(1, IsRequired = true, Name = @"pos", DataFormat = DataFormat.TwosComplement)]
         public int pos
@@ -431,6 +439,18 @@ namespace NetProto
     [Serializable, ProtoContract(Name = @"msg_RobPoint")]
     public class msg_RobPoint : IExtensible
     {
+        /// <summary>What own_type says a rob point is: 2 a resource point, 3 a monster point, 5 the capital.</summary>
+        [ProtoContract(Name = @"owntype")]
+        public enum owntype
+        {
+            [ProtoEnum(Name = @"res")]
+            res = 2,
+            [ProtoEnum(Name = @"mine")]
+            mine = 3,
+            [ProtoEnum(Name = @"huangcheng")]
+            huangcheng = 5
+        }
+
         private int _pos;
         [ProtoMember(1, IsRequired = true, Name = @"pos", DataFormat = DataFormat.TwosComplement)]
         public int pos

@@ -302,6 +302,8 @@ namespace NetProto
 
             [global::ProtoBuf.ProtoEnum(Name = @"succeed", Value = 0)]
             succeed = 0,
+            /// <summary>Name the callers use for succeed.</summary>
+            OK = succeed,
 
             [global::ProtoBuf.ProtoEnum(Name = @"failed", Value = 1)]
             failed = 1
@@ -451,6 +453,8 @@ namespace NetProto
 
             [global::ProtoBuf.ProtoEnum(Name = @"succeed", Value = 0)]
             succeed = 0,
+            /// <summary>Name the callers use for succeed.</summary>
+            OK = succeed,
 
             [global::ProtoBuf.ProtoEnum(Name = @"failed", Value = 1)]
             failed = 1
@@ -784,6 +788,8 @@ namespace NetProto
 
             [global::ProtoBuf.ProtoEnum(Name = @"succeed", Value = 0)]
             succeed = 0,
+            /// <summary>Name the callers use for succeed.</summary>
+            r_success = succeed,
 
             [global::ProtoBuf.ProtoEnum(Name = @"failed", Value = 1)]
             failed = 1

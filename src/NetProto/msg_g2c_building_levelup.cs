@@ -21,6 +21,8 @@ namespace NetProto
 
             [ProtoEnum(Name = "success", Value = 0)]
             success,
+            /// <summary>Name the callers use for success.</summary>
+            ok = success,
 
             [ProtoEnum(Name = "failed", Value = 1)]
             failed,

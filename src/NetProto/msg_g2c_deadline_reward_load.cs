@@ -17,6 +17,8 @@ namespace NetProto
 
 			[ProtoEnum(Name="succeed", Value=0)]
 			succeed,
+			/// <summary>Name the callers use for succeed.</summary>
+			err_no = succeed,
 
 			[ProtoEnum(Name="failed", Value=1)]
 			failed

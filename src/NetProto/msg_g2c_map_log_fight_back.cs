@@ -80,6 +80,8 @@ namespace NetProto
 
             [global::ProtoBuf.ProtoEnum(Name = @"success", Value = 0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            OK = success,
 
             [global::ProtoBuf.ProtoEnum(Name = @"fail", Value = 1)]
             fail = 1,

@@ -90,6 +90,8 @@ namespace NetProto
             
             [global::ProtoBuf.ProtoEnum(Name=@"battle_success", Value=0)]
             battle_success = 0,
+            /// <summary>Name the callers use for battle_success.</summary>
+            battle_win = battle_success,
             [global::ProtoBuf.ProtoEnum(Name=@"battle_fail", Value=1)]
             battle_fail = 1
         }
@@ -100,6 +102,8 @@ namespace NetProto
             
             [global::ProtoBuf.ProtoEnum(Name=@"success", Value=0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            OK = success,
             [global::ProtoBuf.ProtoEnum(Name=@"fail", Value=1)]
             fail = 1,
             /// <summary>

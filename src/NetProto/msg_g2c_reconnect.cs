@@ -18,13 +18,13 @@ namespace NetProto
             get { return _guid; }
             set { _guid = value; }
         }
-        private msg_g2c_reconnect.status _result;
+        private msg_g2c_reconnect.ret_status _result;
         /// <summary>
         /// The enum is written as a varint. A value the client's enum does not list still
         /// deserializes into the field, so handlers should not assume only the two named cases.
         /// </summary>
         [ProtoMember(2, IsRequired = true, Name = @"result", DataFormat = DataFormat.TwosComplement)]
-        public msg_g2c_reconnect.status result
+        public msg_g2c_reconnect.ret_status result
         {
             get { return _result; }
             set { _result = value; }
@@ -52,12 +52,14 @@ namespace NetProto
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 
-        [ProtoContract(Name = @"status")]
-        public enum status
+        [ProtoContract(Name = @"ret_status")]
+        public enum ret_status
         {
 
             [ProtoEnum(Name = @"succeed", Value = 0)]
             succeed = 0,
+            /// <summary>Name the callers use for succeed.</summary>
+            success = succeed,
 
             /// <summary>
             /// The session could not be resumed; the client has to go through the whole login

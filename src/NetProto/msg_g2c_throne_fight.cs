@@ -25,6 +25,8 @@ namespace NetProto
 			
 			[ProtoEnum(Name=@"succeed", Value=0)]
 			succeed = 0,
+			/// <summary>Name the callers use for succeed.</summary>
+			OK = succeed,
 			[ProtoEnum(Name=@"failed", Value=1)]
 			failed = 1,
 			[ProtoEnum(Name=@"money_unenough", Value=2)]

@@ -23,6 +23,8 @@ namespace NetProto
 			
 			[ProtoEnum(Name=@"succeed", Value=0)]
 			succeed = 0,
+			/// <summary>Name the callers use for succeed.</summary>
+			OK = succeed,
 			[ProtoEnum(Name=@"failed", Value=1)]
 			failed = 1,
 			[ProtoEnum(Name=@"no_fight", Value=2)]

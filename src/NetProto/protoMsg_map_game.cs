@@ -24,6 +24,8 @@ namespace NetProto
 
             [ProtoEnum(Name = @"success", Value = 0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            err_no = success,
 
             [ProtoEnum(Name = @"fail", Value = 1)]
             fail = 1,
@@ -325,6 +327,8 @@ namespace NetProto
 
             [ProtoEnum(Name = @"success", Value = 0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            result_success = success,
 
             [ProtoEnum(Name = @"fail", Value = 1)]
             fail = 1
@@ -583,6 +587,8 @@ namespace NetProto
 
             [ProtoEnum(Name = @"success", Value = 0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            ok = success,
 
             [ProtoEnum(Name = @"fail", Value = 1)]
             fail = 1,
@@ -770,6 +776,8 @@ namespace NetProto
 
             [ProtoEnum(Name = @"success", Value = 0)]
             success = 0,
+            /// <summary>Name the callers use for success.</summary>
+            OK = success,
 
             /// <summary>
             /// Spelled failed, unlike fail in the other messages. The ProtoEnum name has to match

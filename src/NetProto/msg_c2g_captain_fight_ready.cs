@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_c2g_captain_fight_ready")]
+    public class msg_c2g_captain_fight_ready : IExtensible
+    {
+        private ulong _guid;
+        [ProtoMember(1, IsRequired = true, Name = @"guid", DataFormat = DataFormat.TwosComplement)]
+        public ulong guid
+        {
+            get { return _guid; }
+            set { _guid = value; }
+        }
+
+        private uint _dataid;
+        [ProtoMember(2, IsRequired = true, Name = @"dataid", DataFormat = DataFormat.TwosComplement)]
+        public uint dataid
+        {
+            get { return _dataid; }
+            set { _dataid = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

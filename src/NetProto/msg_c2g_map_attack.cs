@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_c2g_map_attack")]
+    public class msg_c2g_map_attack : IExtensible
+    {
+        private ulong _guid;
+        [ProtoMember(1, IsRequired = true, Name = @"guid", DataFormat = DataFormat.TwosComplement)]
+        public ulong guid
+        {
+            get { return _guid; }
+            set { _guid = value; }
+        }
+
+        private int _pos;
+        [ProtoMember(2, IsRequired = true, Name = @"pos", DataFormat = DataFormat.TwosComplement)]
+        public int pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_g2c_friend_update_info_push")]
+    public class msg_g2c_friend_update_info_push : IExtensible
+    {
+        [ProtoContract(Name = @"status")]
+        public enum status
+        {
+            [ProtoEnum(Name = @"err_no")]
+            err_no = 0,
+            [ProtoEnum(Name = @"failed")]
+            failed = 1
+        }
+
+        private status _result;
+        [ProtoMember(1, IsRequired = true, Name = @"result", DataFormat = DataFormat.TwosComplement)]
+        public status result
+        {
+            get { return _result; }
+            set { _result = value; }
+        }
+
+        private msg_friend_d _data = null;
+        [DefaultValue(null)]
+        [ProtoMember(2, IsRequired = false, Name = @"data", DataFormat = DataFormat.Default)]
+        public msg_friend_d data
+        {
+            get { return _data; }
+            set { _data = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_g2c_map_check_log")]
+    public class msg_g2c_map_check_log : IExtensible
+    {
+        private ulong _server_timestamps;
+        [ProtoMember(1, IsRequired = true, Name = @"server_timestamps", DataFormat = DataFormat.TwosComplement)]
+        public ulong server_timestamps
+        {
+            get { return _server_timestamps; }
+            set { _server_timestamps = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

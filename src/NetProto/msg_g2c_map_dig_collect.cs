@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_g2c_map_dig_collect")]
+    public class msg_g2c_map_dig_collect : IExtensible
+    {
+        [ProtoContract(Name = @"status")]
+        public enum status
+        {
+            [ProtoEnum(Name = @"map_dig_collect_ok")]
+            map_dig_collect_ok = 0,
+            [ProtoEnum(Name = @"failed")]
+            failed = 1
+        }
+
+        private status _result;
+        [ProtoMember(1, IsRequired = true, Name = @"result", DataFormat = DataFormat.TwosComplement)]
+        public status result
+        {
+            get { return _result; }
+            set { _result = value; }
+        }
+
+        private int _pos;
+        [ProtoMember(2, IsRequired = true, Name = @"pos", DataFormat = DataFormat.TwosComplement)]
+        public int pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
+
+        private ulong _digtm;
+        [ProtoMember(3, IsRequired = true, Name = @"digtm", DataFormat = DataFormat.TwosComplement)]
+        public ulong digtm
+        {
+            get { return _digtm; }
+            set { _digtm = value; }
+        }
+
+        private readonly List<uint> _money = new List<uint>();
+        [ProtoMember(4, Name = @"money", DataFormat = DataFormat.TwosComplement)]
+        public List<uint> money
+        {
+            get { return _money; }
+        }
+
+        private ulong _server_timestamps;
+        [ProtoMember(5, IsRequired = true, Name = @"server_timestamps", DataFormat = DataFormat.TwosComplement)]
+        public ulong server_timestamps
+        {
+            get { return _server_timestamps; }
+            set { _server_timestamps = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

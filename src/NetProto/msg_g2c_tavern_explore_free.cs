@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace NetProto
+{
+    [Serializable, ProtoContract(Name = @"msg_g2c_tavern_explore_free")]
+    public class msg_g2c_tavern_explore_free : IExtensible
+    {
+        private msg_result _result;
+        [ProtoMember(1, IsRequired = true, Name = @"result", DataFormat = DataFormat.TwosComplement)]
+        public msg_result result
+        {
+            get { return _result; }
+            set { _result = value; }
+        }
+
+        private readonly List<msg_Heros> _heroes = new List<msg_Heros>();
+        [ProtoMember(2, Name = @"heroes", DataFormat = DataFormat.Default)]
+        public List<msg_Heros> heroes
+        {
+            get { return _heroes; }
+        }
+
+        private readonly List<msg_item> _items = new List<msg_item>();
+        [ProtoMember(3, Name = @"items", DataFormat = DataFormat.Default)]
+        public List<msg_item> items
+        {
+            get { return _items; }
+        }
+
+        private readonly List<uint> _money = new List<uint>();
+        [ProtoMember(4, Name = @"money", DataFormat = DataFormat.TwosComplement)]
+        public List<uint> money
+        {
+            get { return _money; }
+        }
+
+        private uint _explore_free_times;
+        [ProtoMember(5, IsRequired = true, Name = @"explore_free_times", DataFormat = DataFormat.TwosComplement)]
+        public uint explore_free_times
+        {
+            get { return _explore_free_times; }
+            set { _explore_free_times = value; }
+        }
+
+        private ulong _explore_free_tm;
+        [ProtoMember(6, IsRequired = true, Name = @"explore_free_tm", DataFormat = DataFormat.TwosComplement)]
+        public ulong explore_free_tm
+        {
+            get { return _explore_free_tm; }
+            set { _explore_free_tm = value; }
+        }
+
+        private ulong _server_timestampms;
+        [ProtoMember(7, IsRequired = true, Name = @"server_timestampms", DataFormat = DataFormat.TwosComplement)]
+        public ulong server_timestampms
+        {
+            get { return _server_timestampms; }
+            set { _server_timestampms = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// The building panel of the city: the building's name and level page, its buttons, the
+/// building and trap/totem lists, and the upgrade pages (normal, limited, and the base's).
+/// </summary>
+public class UIBuildingUpgradesList : UIPanel
+{
+    public GameObject BuildingNamePanel;
+    public GameObject BtRoot;
+    public GameObject ListContainerPanel;
+    public GameObject TrapTotemContainerPanel;
+    public GameObject BuildingUpgradesPanel;
+    public GameObject BuildingUpgradesLimitPanel;
+    public MainBaseBuildingUpgrade mainBaseBuildingUpgrade;
+
+    public void CloseUI(GameObject go, PointerEventData eventData)
+    {
+        ClosePanel();
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Ids of the common texts of the message boxes in the text table.
+/// </summary>
+public enum UITextData
+{
+    /// <summary>The OK button.</summary>
+    OK = 10001,
+    /// <summary>The cancel button.</summary>
+    CANCEL = 10002,
+    /// <summary>The line after the value of a message box.</summary>
+    BackToBeijing = 10003,
+}

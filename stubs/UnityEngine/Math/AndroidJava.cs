@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine: AndroidJavaObject / AndroidJavaClass. There is no Java VM here:
+// objects are made, and every call answers the default value of its result type.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void SetStatic<FieldType>(string fieldName, FieldType val)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+}

@@ -1,0 +1,157 @@
+// Stand-in for the Unity engine: Resources, the game's assets read by path from EngineHost.ResourcesRoot.
+// A text file is a TextAsset; a .prefab text file lists its root's component types one per line; the art is
+// missing, so a sprite, texture, material or sound asked for by type is a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
+        static Dictionary<string, Type> sComponentTypes;
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string key = path + "|" + systemTypeInstance.FullName;
+            Object asset;
+            if (sLoaded.TryGetValue(key, out asset) && asset != null)
+                return asset;
+            asset = Read(path, systemTypeInstance);
+            if (asset != null)
+                sLoaded[key] = asset;
+            return asset;
+        }
+
+        /// <summary>Nothing to free here.</summary>
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AsyncOperation op = new AsyncOperation();
+            op.mProgress = 1f;
+            op.mDone = true;
+            return op;
+        }
+
+        static Object Read(string path, Type type)
+        {
+            string file = FindFile(path);
+            string name = Path.GetFileName(path);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject prefab = file != null && file.EndsWith(".prefab") ? (GameObject)Load(path, typeof(GameObject)) : null;
+                return prefab == null ? null : prefab.GetComponent(type);
+            }
+            if (file == null)
+                return IsArt(type) ? Blank(type, name) : null;
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            Object asset;
+            if (ext == ".prefab")
+                asset = ReadPrefab(file, name);
+            else if (IsArt(type))
+                asset = Blank(type, name);
+            else if (ext == ".mat")
+                asset = new Material((Shader)null);
+            else if (ext == ".png" || ext == ".jpg" || ext == ".tga" || ext == ".psd")
+                asset = new Texture2D(2, 2);
+            else if (ext == ".wav" || ext == ".mp3" || ext == ".ogg")
+                asset = new AudioClip();
+            else
+                asset = new TextAsset(File.ReadAllBytes(file));
+            asset.name = name;
+            return type.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        /// <summary>The file at Resources/path with any extension.</summary>
+        static string FindFile(string path)
+        {
+            string full = Path.Combine(EngineHost.ResourcesRoot ?? "", path);
+            string dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir))
+                return null;
+            string stem = Path.GetFileName(full);
+            foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+            {
+                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta"))
+                    return f;
+            }
+            return null;
+        }
+
+        static bool IsArt(Type type)
+        {
+            return type == typeof(Sprite) || typeof(Texture).IsAssignableFrom(type) || type == typeof(Material) || type == typeof(AudioClip);
+        }
+
+        static Object Blank(Type type, string name)
+        {
+            Object art;
+            if (type == typeof(Sprite))
+                art = new Sprite();
+            else if (type == typeof(Material))
+                art = new Material((Shader)null);
+            else if (type == typeof(AudioClip))
+                art = new AudioClip();
+            else
+                art = new Texture2D(2, 2);
+            art.name = name;
+            return art;
+        }
+
+        /// <summary>A prefab asset: a GameObject whose root carries the listed components, wired as a scene would be.</summary>
+        static GameObject ReadPrefab(string file, string name)
+        {
+            GameObject go = new GameObject(name, true);
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string typeName = line.Trim();
+                if (typeName.Length == 0 || typeName.StartsWith("#"))
+                    continue;
+                Type type = FindComponentType(typeName);
+                if (type == null)
+                    Debug.LogError("Prefab " + file + ": no component type " + typeName);
+                else
+                    EngineHost.AddSceneComponent(go, type);
+            }
+            return go;
+        }
+
+        /// <summary>A component type by full or short name, from every loaded assembly.</summary>
+        internal static Type FindComponentType(string typeName)
+        {
+            if (sComponentTypes == null)
+            {
+                sComponentTypes = new Dictionary<string, Type>();
+                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type[] types;
+                    try
+                    {
+                        types = a.GetTypes();
+                    }
+                    catch (System.Reflection.ReflectionTypeLoadException e)
+                    {
+                        types = e.Types;
+                    }
+                    foreach (Type t in types)
+                    {
+                        if (t == null || !typeof(Component).IsAssignableFrom(t) || t.IsAbstract)
+                            continue;
+                        sComponentTypes[t.FullName] = t;
+                        if (!sComponentTypes.ContainsKey(t.Name))
+                            sComponentTypes[t.Name] = t;
+                    }
+                }
+            }
+            Type found;
+            return sComponentTypes.TryGetValue(typeName, out found) ? found : null;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine: fills a scene or prefab component's serialized references with placeholder objects,
+// standing for the references that Unity's scene and prefab files would hold.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class SceneWiring
+    {
+        /// <summary>Each serialized field still null: GameObject / component -> placeholder child named after the field
+        /// (wired in turn, down to depth levels), array / List of those -> empty, string -> "".</summary>
+        public static void Wire(Component component, int depth)
+        {
+            if (component is Transform)
+                return;
+            foreach (FieldInfo f in SerializedFields(component.GetType()))
+            {
+                if (f.GetValue(component) != null)
+                    continue;
+                Type ft = f.FieldType;
+                if (ft == typeof(string))
+                    f.SetValue(component, "");
+                else if (ft.IsArray && IsReferenceType(ft.GetElementType()))
+                    f.SetValue(component, Array.CreateInstance(ft.GetElementType(), 0));
+                else if (IsList(ft) && IsReferenceType(ft.GetGenericArguments()[0]))
+                    f.SetValue(component, Activator.CreateInstance(ft));
+                else if (depth > 0 && IsReferenceType(ft) && !ft.IsAssignableFrom(component.GetType()))
+                    f.SetValue(component, Placeholder(component.gameObject, f.Name, ft, depth - 1));
+            }
+        }
+
+        /// <summary>A GameObject, or a concrete component type (not the owner's own kind).</summary>
+        static bool IsReferenceType(Type t)
+        {
+            return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters);
+        }
+
+        static bool IsList(Type t)
+        {
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+        }
+
+        static object Placeholder(GameObject owner, string name, Type type, int depth)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(owner.transform, false);
+            if (owner.transform is RectTransform)
+                child.ToRectTransform();
+            if (type == typeof(GameObject))
+                return child;
+            Component c = child.AddComponentQuiet(type);
+            Wire(c, depth);
+            return c;
+        }
+
+        /// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>
+        public static List<FieldInfo> SerializedFields(Type type)
+        {
+            List<FieldInfo> result = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (IsSerialized(f))
+                        result.Add(f);
+                }
+            }
+            return result;
+        }
+
+        public static bool IsSerialized(FieldInfo f)
+        {
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
+                return false;
+            return f.IsPublic || HasSerializeField(f);
+        }
+
+        static bool HasSerializeField(FieldInfo f)
+        {
+            foreach (object a in f.GetCustomAttributes(false))
+            {
+                if (a.GetType().Name.StartsWith("SerializeField"))
+                    return true;
+            }
+            return false;
+        }
+    }
+}
