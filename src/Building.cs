@@ -426,10 +426,10 @@ public class Building : MonoBehaviour, IPointerUpHandler {
             MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.DETECT_FROM_RANK) ||
             MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.ACTIVITY_KING_DEFENSE &&
             MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().mState ==
-            ActivityKingDefenseFightScriptManager.KingDefenseState.NoScript ||
+            KingDefState.Setup ||
             MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.INTRUSION_KING_DEFENSE &&
             MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().mState ==
-            ActivityKingDefenseFightScriptManager.KingDefenseState.NoScript)
+            KingDefState.Setup)
         {
             MouseUpInNotFightScene();
         }

@@ -15,7 +15,7 @@ public class DamageData
 
     public int baseDamage = 0;									// 攻击力
     public DamageType Type = DamageType.Physical;				// 伤害类型
-    public DamageDetailType DamageDetailType = DamageDetailType.NORMAL;				// 伤害类型
+    public DamageDetailType DamageDetailType = DamageDetailType.NONE;				// 伤害类型
 
     // 防御部分（目前都是硬编码数值）
     public int guard = 0;										// 物理防御
@@ -42,7 +42,7 @@ public class DamageData
     public Dictionary<int, float> AttackIncreaseParameter = new Dictionary<int, float>();   // 对不同目标附加系数
     public Dictionary<int, float> AttackDecreaseParameter = new Dictionary<int, float>();   // 对不同目标附加系数
 
-    public FightObjectType FightObjectTypeOfOwner = FightObjectType.UNKONW;
+    public FightObjectType FightObjectTypeOfOwner = FightObjectType.NONE;
 
     private int criticalCounter = 0;								// 暴击计数器
     private int dodgeCounter = 0;									// 闪避计数器
@@ -140,7 +140,7 @@ public class DamageData
     {
         //如果是无法闪避的类型 返回false;
 
-        if(from.DamageDetailType == DamageDetailType.NORMAL || from.DamageDetailType == DamageDetailType.SKILL ||
+        if(from.DamageDetailType == DamageDetailType.NONE || from.DamageDetailType == DamageDetailType.SKILL ||
             from.DamageDetailType == DamageDetailType.TOWERPOSITION || from.DamageDetailType == DamageDetailType.PITFALL)
         {
             return false;
@@ -168,7 +168,7 @@ public class DamageData
     public float GetBlockFactor(DamageData from)
     {
         //如果是无法被格挡的类型 返回0;
-        if (from.DamageDetailType == DamageDetailType.NORMAL || from.DamageDetailType == DamageDetailType.SKILL ||
+        if (from.DamageDetailType == DamageDetailType.NONE || from.DamageDetailType == DamageDetailType.SKILL ||
             from.DamageDetailType == DamageDetailType.TOWERPOSITION || from.DamageDetailType == DamageDetailType.PITFALL)
         {
             return 0;

@@ -98,6 +98,11 @@ public class PlayerData : Singleton<PlayerData>
         mNextBuildingID = id;
     }
 
+    public int GetNextBuildingID()
+    {
+        return mNextBuildingID;
+    }
+
     /// <summary>True when a building of the type of dataId (its id without the level digits) exists.</summary>
     public bool HasBuildingType(int dataId)
     {

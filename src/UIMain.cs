@@ -990,7 +990,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
 
     void OnOpenBindAccountPanel()
     {
-        uiPanels[(int)PanelName.BindAccountGet].OpenPanel();
+        uiPanels[(int)PanelName.BindAccountDone].OpenPanel();
     }
 
     void OpenVipCanvas(GameObject go, PointerEventData eventData)

@@ -43,7 +43,7 @@ public class UISquadCanvas : UIPanel
     /// The branches are independent ifs, so a single message can match only its own sender block.
     /// </summary>
     void OnSquadPanelOpenOrClose(SquadCanvasSonPanels from,PanelOperation type) { 
-        if(from==SquadCanvasSonPanels.four)
+        if(from==SquadCanvasSonPanels.showPanel)
         {
             if (type == PanelOperation.OnClose)
             {

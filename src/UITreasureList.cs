@@ -131,7 +131,7 @@ public class UITreasureList : UIPanel
                 mUIButtonsTopParent.OpenIndex = type;
                 // Old rows are destroyed before the rebuild; Destroy takes effect at the end of
                 // the frame, so old and new rows briefly coexist.
-                TreasureListItem[] items = ListContainer.GetComponentsInChildren<TreasureListItem>();
+                global::TreasureListItem[] items = ListContainer.GetComponentsInChildren<global::TreasureListItem>();
 		foreach(var item in items)
 		{
 			Destroy(item.gameObject);
@@ -234,7 +234,7 @@ public class UITreasureList : UIPanel
                                 if (newlist[i].equipid != 0)
                                 {
                                         GameObject TreasureListItem = GameObject.Instantiate(temps, Vector3.zero, Quaternion.identity) as GameObject;
-                                        TreasureListItem.GetComponent<TreasureListItem>().Init(newlist[i]);
+                                        TreasureListItem.GetComponent<global::TreasureListItem>().Init(newlist[i]);
                                         // Local position, rotation and scale are reset after
                                         // parenting so the row sits in the container's layout.
                                         TreasureListItem.transform.SetParent(ListContainer.transform);

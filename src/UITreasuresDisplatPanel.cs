@@ -46,7 +46,7 @@ public class UITreasuresDisplatPanel:MonoBehaviour
             EmptyImg.gameObject.SetActive(false);
             // This reads building rows 60501 to 60520, and index must be within the returned
             // array.
-            int[] lvls = Util.getOpenLevels("heroslots", TableDataManager.GetInstance().buildingsTable, 60501, 60520, 2);
+            int[] lvls = Util.getOpenLevels("heroslots", TableDataManager.GetInstance().buildingsTable, 60501, 60520, 2).ToArray();
             int lvl = lvls[index];
 
             OpenLvlTxt.text = string.Format(Lang.GetUIString(210702), lvl);

@@ -3323,7 +3323,7 @@ public class UserGuideManager : Singleton<UserGuideManager>
 	/// </summary>
 	void OnHeroListPanelOpen(HeroListItemType tempHeroListItemType, bool ifInStart)
 	{
-		if(tempHeroListItemType == HeroListItemType.General)
+		if(tempHeroListItemType == HeroListItemType.Hero)
 		{
 			if(mGuideStepInfo.Group == GuideGroupEnum.UpHeroLevel
 			   && mGuideStepInfo.Step == 2)

@@ -1063,7 +1063,7 @@ public class Util
     public static bool CircleAndBuildingIsOverlap(Vector3 circleCenter, float radius, MapBuilding building)
     {
         // The footprint is a square measured in the XZ plane. Y is ignored.
-        float halfSide = building.BuildingGridSize * Singleton<Client.GlobalConfig>.GetInstance().GridSizeForBuilding * 1.0f / 2;
+        float halfSide = building.BuildingGridSize * Singleton<GlobalConfig>.GetInstance().GridSizeForBuilding * 1.0f / 2;
         float Left = building.CenterPos.x + halfSide;
         float right = building.CenterPos.x - halfSide;
         float top = building.CenterPos.z + halfSide;

@@ -612,7 +612,7 @@ public class VersionManager : MonoSingleton<VersionManager>
         {
             if (SDKFactory.GetInterface != null)
             {
-                SDKFactory.GetInterface.Logout();
+                SDKFactory.GetInterface.Logout(string.Empty);
             }
             PlayerManager.GetInstance().CurPlatfromType = null;
             FaceBookSDK.Logout();
