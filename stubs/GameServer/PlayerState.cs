@@ -1,0 +1,211 @@
+// Stand-in for the game servers' player store: the one player of the run, kept in memory and
+// created as a new player's.
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Ids follow the client's id schemes: a building's dataId is [kind][2-digit type][2-digit level]
+/// (10101 = the base at level 1), a hero's dataid is a 6-digit family plus a 2-digit level
+/// (10010101), a captain's is its table base plus a 2-digit level (100101), a treasure's is its
+/// table row plus a 2-digit quality (10101).
+/// </summary>
+public class PlayerState
+{
+    public class Building
+    {
+        public int Id;
+        public int DataId;
+        public int PosX;
+        public int PosY;
+        public ulong CreateTime;
+        public ulong LevelUpTime;
+    }
+
+    public class Hero
+    {
+        public int Id;
+        public int DataId;
+        public uint SoldierCount;
+        public uint SkillLevel;
+        /// <summary>The barrack id the hero defends, or 100000 for none.</summary>
+        public int DefenceBarrackId = 100000;
+        public long DefencePos = 100000;
+        public bool InBattle;
+        public uint Seq;
+    }
+
+    public class Friend
+    {
+        public ulong Guid;
+        public string Name;
+        public uint PhotoId;
+        public uint Level;
+        public uint Cups;
+    }
+
+    public class Task
+    {
+        public uint DataId;
+        /// <summary>0 under way, 1 done and its reward waiting, 2 reward taken.</summary>
+        public uint State;
+        public uint CurrStep;
+        public uint TotalStep;
+    }
+
+    /// <summary>Money is kept in the client's SourceType order: Diamond, Gold, Wood, Stone, Obsidian, ...</summary>
+    public const int kDiamond = 0;
+    /// <summary>Diamonds a later rename costs (the client shows shareconfig row 100053).</summary>
+    public const int kRenameCost = 100;
+    public const int kMaxNameLength = 16;
+
+    public ulong Guid = 10001;
+    public string Uid = string.Empty;
+    /// <summary>A new player's name holds '#', which makes the client show the name screen.</summary>
+    public string Name;
+    public uint Level = 1;
+    public uint Exp;
+    public uint PhotoId = 1;
+    public uint VipLevel;
+    public uint VipExp;
+    public List<uint> Money = new List<uint>();
+    public List<int> MoneyBound = new List<int>();
+    public List<uint> PhotoIds = new List<uint>();
+    public int NextBuildingId = 1;
+    public ulong AttackCdTime;
+
+    /// <summary>The random id the last login handed out; the gate checks it.</summary>
+    public uint LoginRandId;
+
+    public List<Building> Buildings = new List<Building>();
+    public List<Hero> Heroes = new List<Hero>();
+    /// <summary>Item id to count.</summary>
+    public SortedDictionary<int, uint> Items = new SortedDictionary<int, uint>();
+    /// <summary>Treasure unique id to its dataId.</summary>
+    public SortedDictionary<int, int> Treasures = new SortedDictionary<int, int>();
+    public List<int> EquippedTreasures = new List<int>();
+    public List<NetProto.msg_TrapTotem> TrapTotems = new List<NetProto.msg_TrapTotem>();
+    public List<NetProto.msg_Captain> Captains = new List<NetProto.msg_Captain>();
+    public List<Friend> Friends = new List<Friend>();
+    public List<Friend> FriendRequests = new List<Friend>();
+    public uint FriendPowerReceived;
+    public List<Task> Tasks = new List<Task>();
+    public List<uint> TaskBoxesTaken = new List<uint>();
+    public List<Task> SevenDayTasks = new List<Task>();
+    public List<uint> SevenDayBoxesTaken = new List<uint>();
+    public ulong CreatedAt;
+    public uint SignDays;
+    public ulong LastSignTime;
+    public List<uint> GuideChapters = new List<uint>();
+    public uint DeadlineStatus;
+    public uint TavernFreeTimes = 1;
+    public ulong TavernFreeTime;
+    public ulong TavernOneTime;
+    public List<uint> OpenedClouds = new List<uint>();
+    public List<NetProto.msg_ResPoint> ResPoints = new List<NetProto.msg_ResPoint>();
+    public List<NetProto.msg_BoxPoint> BoxPoints = new List<NetProto.msg_BoxPoint>();
+    public List<NetProto.msg_LogInfos> MapLogs = new List<NetProto.msg_LogInfos>();
+    public uint FightBackRemain = 3;
+
+    public PlayerState()
+    {
+        CreatedAt = Now();
+        Name = "Lord#" + Guid;
+
+        uint[] money = { 500, 5000, 5000, 5000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+        int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, int.MaxValue, int.MaxValue, int.MaxValue,
+            int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue };
+        Money.AddRange(money);
+        MoneyBound.AddRange(bound);
+        PhotoIds.Add(PhotoId);
+
+        // The base, an arrow tower, a barrack and two city buildings, all built and idle.
+        AddBuilding(10101, 20, 20);
+        AddBuilding(20101, 26, 20);
+        AddBuilding(50101, 14, 20);
+        AddBuilding(60101, 20, 26);
+        AddBuilding(60201, 20, 14);
+
+        AddHero(10010101, 10, true);
+        AddHero(10020101, 10, true);
+        AddHero(10030101, 10, false);
+
+        Items[10001] = 5;
+        Items[10002] = 3;
+
+        Treasures[1] = 10101;
+        EquippedTreasures.Add(1);
+
+        NetProto.msg_Captain captain = new NetProto.msg_Captain();
+        captain.dataid = 100101;
+        Captains.Add(captain);
+
+        AddFriend(20001, "Aldric", 2, 3);
+        AddFriend(20002, "Brena", 3, 5);
+
+        AddTask(Tasks, 1001, 1);
+        AddTask(Tasks, 1002, 3);
+        AddTask(SevenDayTasks, 2001, 1);
+        AddTask(SevenDayTasks, 2002, 5);
+
+        OpenedClouds.Add(1);
+    }
+
+    public static ulong Now()
+    {
+        return (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+    }
+
+    public bool IsNewName()
+    {
+        return Name.IndexOf('#') >= 0;
+    }
+
+    public Building AddBuilding(int dataId, int posX, int posY)
+    {
+        Building building = new Building();
+        building.Id = NextBuildingId++;
+        building.DataId = dataId;
+        building.PosX = posX;
+        building.PosY = posY;
+        building.CreateTime = CreatedAt;
+        Buildings.Add(building);
+        return building;
+    }
+
+    private void AddHero(int dataId, uint soldiers, bool inBattle)
+    {
+        Hero hero = new Hero();
+        hero.Id = Heroes.Count + 1;
+        hero.DataId = dataId;
+        hero.SoldierCount = soldiers;
+        hero.SkillLevel = 1;
+        hero.InBattle = inBattle;
+        hero.Seq = (uint)hero.Id;
+        Heroes.Add(hero);
+    }
+
+    private void AddFriend(ulong guid, string name, uint level, uint cups)
+    {
+        Friend friend = new Friend();
+        friend.Guid = guid;
+        friend.Name = name;
+        friend.PhotoId = 1;
+        friend.Level = level;
+        friend.Cups = cups;
+        Friends.Add(friend);
+    }
+
+    private static void AddTask(List<Task> list, uint dataId, uint totalStep)
+    {
+        Task task = new Task();
+        task.DataId = dataId;
+        task.TotalStep = totalStep;
+        list.Add(task);
+    }
+
+    /// <summary>Days since the player was created, counting the first as day 1.</summary>
+    public uint DayNumber()
+    {
+        return (uint)((Now() - CreatedAt) / 86400000UL) + 1;
+    }
+}

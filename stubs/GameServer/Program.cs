@@ -1,0 +1,58 @@
+// Stand-in for the game's login and game servers: starts both on 127.0.0.1 and runs until stopped.
+using System;
+using System.IO;
+using System.Threading;
+
+public static class Program
+{
+    /// <summary>Used when neither --port nor src/Resources/Config/GameConfig.txt names the login port.</summary>
+    private const int kDefaultLoginPort = 8083;
+
+    public static int Main(string[] args)
+    {
+        int loginPort = -1;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--port" && i + 1 < args.Length)
+                loginPort = int.Parse(args[++i]);
+        }
+        if (loginPort < 0)
+            loginPort = ReadConfigPort();
+
+        // The gate listens on the next port; its number goes to the client in the login reply.
+        Server server = Server.Start(loginPort, loginPort == 0 ? 0 : loginPort + 1);
+        Console.WriteLine("login server on 127.0.0.1:{0}, gate on 127.0.0.1:{1}", server.LoginPort, server.GatePort);
+
+        ManualResetEvent stop = new ManualResetEvent(false);
+        Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => stop.Set();
+        stop.WaitOne();
+        server.Stop();
+        return 0;
+    }
+
+    /// <summary>
+    /// LoginServerPort from the client's own GameConfig.txt, found by walking up from the current
+    /// folder to the one that holds src/.
+    /// </summary>
+    private static int ReadConfigPort()
+    {
+        DirectoryInfo dir = new DirectoryInfo(Directory.GetCurrentDirectory());
+        while (dir != null)
+        {
+            string path = Path.Combine(dir.FullName, "src", "Resources", "Config", "GameConfig.txt");
+            if (File.Exists(path))
+            {
+                foreach (string line in File.ReadAllLines(path))
+                {
+                    string[] parts = line.Trim().Split('=');
+                    if (parts.Length == 2 && parts[0] == "LoginServerPort")
+                        return int.Parse(parts[1]);
+                }
+                break;
+            }
+            dir = dir.Parent;
+        }
+        return kDefaultLoginPort;
+    }
+}
