@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: AndroidJavaObject / AndroidJavaClass. There is no Java VM here:
-// objects are made, and every call answers the default value of its result type.
+// objects are made, and every call answers the default value of its result type (a Java object result is a new
+// such object, whose calls answer the same way).
 using System;
 
 namespace UnityEngine
@@ -16,7 +17,7 @@ namespace UnityEngine
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
-            return default(ReturnType);
+            return Answer<ReturnType>();
         }
 
         public void CallStatic(string methodName, params object[] args)
@@ -25,12 +26,19 @@ namespace UnityEngine
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
-            return default(ReturnType);
+            return Answer<ReturnType>();
         }
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            return default(FieldType);
+            return Answer<FieldType>();
+        }
+
+        static T Answer<T>()
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject(null);
+            return default(T);
         }
 
         public void SetStatic<FieldType>(string fieldName, FieldType val)

@@ -1,0 +1,103 @@
+// Helpers for the scene builders: what a scene file holds (root objects, canvases, cameras, the event system).
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class SceneKit
+    {
+        /// <summary>Adds a component as the scene file would: its serialized references get placeholder objects.</summary>
+        public static T Add<T>(GameObject go) where T : Component
+        {
+            return (T)EngineHost.AddSceneComponent(go, typeof(T));
+        }
+
+        /// <summary>A child object; under a UI object it is a UI object too (RectTransform).</summary>
+        public static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            if (parent.transform is RectTransform)
+                go.AddComponent<RectTransform>();
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        /// <summary>Moves the objects (GameObjects or components) under the parent, as the scene's hierarchy nests them.</summary>
+        public static void Nest(Object parent, params Object[] children)
+        {
+            foreach (Object child in children)
+                Go(child).transform.SetParent(Go(parent).transform, false);
+        }
+
+        static GameObject Go(Object o)
+        {
+            return o as GameObject ?? ((Component)o).gameObject;
+        }
+
+        /// <summary>The scene's camera, tagged MainCamera.</summary>
+        public static Camera MainCamera()
+        {
+            GameObject go = new GameObject("Main Camera");
+            go.tag = "MainCamera";
+            return go.AddComponent<Camera>();
+        }
+
+        /// <summary>The scene's event system object (EventSystem.current).</summary>
+        public static void EventSystem()
+        {
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+        }
+
+        /// <summary>A screen canvas of 1280x720 drawn by the camera.</summary>
+        public static GameObject Canvas(string name, Camera camera)
+        {
+            GameObject go = new GameObject(name);
+            Canvas canvas = go.AddComponent<Canvas>();
+            canvas.worldCamera = camera;
+            ((RectTransform)go.transform).sizeDelta = new Vector2(1280f, 720f);
+            return go;
+        }
+
+        /// <summary>A placeholder object becomes a canvas of its own (a prefab or sub-canvas).</summary>
+        public static void MakeCanvas(GameObject go, Camera camera)
+        {
+            Canvas canvas = go.GetComponent<Canvas>() ?? go.AddComponent<Canvas>();
+            canvas.worldCamera = camera;
+            ((RectTransform)go.transform).sizeDelta = new Vector2(1280f, 720f);
+        }
+
+        /// <summary>The scene's settings object.</summary>
+        public static SceneConfig Config(SceneType type)
+        {
+            SceneConfig config = Add<SceneConfig>(new GameObject("SceneConfig"));
+            config.type = type;
+            return config;
+        }
+
+        /// <summary>The scene's notice canvas: AlertMessage with its MessageAlert template (a Text and an Image).</summary>
+        public static void Alerts(Camera camera)
+        {
+            AlertMessage alerts = Add<AlertMessage>(Canvas("AlertCanvas", camera));
+            MessageAlert template = alerts.AlertTemplate;
+            template.tfTxt = template.txt.rectTransform;
+            template.tfImg = template.img.rectTransform;
+            template.gameObject.SetActive(false);
+        }
+
+        /// <summary>A panel canvas of the scene, hidden until opened.</summary>
+        public static T Panel<T>(Camera camera) where T : Component
+        {
+            GameObject go = Canvas(typeof(T).Name, camera);
+            T panel = Add<T>(go);
+            go.SetActive(false);
+            return panel;
+        }
+
+        /// <summary>A text label under the parent.</summary>
+        public static Text Label(GameObject parent, string name)
+        {
+            return Child(parent, name).AddComponent<Text>();
+        }
+    }
+}
