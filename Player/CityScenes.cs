@@ -15,7 +15,8 @@ namespace Player
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             EventSystem();
             Config(SceneType.Main);
-            Add<GridPlane>(new GameObject("GridPlane"));
+            CameraPath(camera);
+            BuildingGrid();
             Add<BuildingManager>(new GameObject("BuildingManager"));
             Canvas("GameObjectHandle", camera);
             MainCanvas(uiCamera);

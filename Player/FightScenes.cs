@@ -14,7 +14,8 @@ namespace Player
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             EventSystem();
             Config(SceneType.Fight);
-            Add<GridPlane>(new GameObject("GridPlane"));
+            CameraPath(camera);
+            BuildingGrid();
             Add<FightManager>(new GameObject("FightManager"));
             Canvas("GameObjectHandle", camera);
             Canvas("EnemyCanvas", uiCamera);

@@ -75,6 +75,22 @@ namespace Player
             return config;
         }
 
+        /// <summary>The camera's path on entering the scene; the scene holds no path points, so the camera stays where it is.</summary>
+        public static CameraPathController CameraPath(Camera camera)
+        {
+            CameraPathController path = Add<CameraPathController>(new GameObject("CameraPath"));
+            path.CameraObject = camera.gameObject;
+            return path;
+        }
+
+        /// <summary>The building grid: a plane whose renderer shows the grid texture.</summary>
+        public static GridPlane BuildingGrid()
+        {
+            GameObject go = new GameObject("GridPlane");
+            go.AddComponent<MeshRenderer>();
+            return Add<GridPlane>(go);
+        }
+
         /// <summary>The scene's notice canvas: AlertMessage with its MessageAlert template (a Text and an Image).</summary>
         public static void Alerts(Camera camera)
         {

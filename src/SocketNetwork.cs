@@ -268,11 +268,13 @@ public class SocketNetwork
             // reconnect handshake are not lost.
             if (mIsConnected || mCurState == SocketState.CONNECT_AGAIN)
             {
+                // An error of a socket that a new Connect has already replaced is not the link's.
+                Socket socket = mSocket;
                 try
                 {
                     // Receives up to 65536 bytes into the buffer's single-read array, which must
                     // be at least that long.
-                    int recLen = mSocket.Receive(mBuffer.receiveOnceBuff, 0, 65536, 0);
+                    int recLen = socket.Receive(mBuffer.receiveOnceBuff, 0, 65536, 0);
                     if (recLen > 0)
                     {
                         if (recLen > 65536)
@@ -286,7 +288,7 @@ public class SocketNetwork
                     else
                     {
                         // 解决登录转主城闪断
-                        if (mIsConnected && mCurState != SocketState.CONNECTING)
+                        if (mIsConnected && mCurState != SocketState.CONNECTING && socket == mSocket)
                         {
                             mSocketErrorCode = SocketError.ConnectionRefused;
                             mErrStr = string.Format("Network package receive 0 size  code:{0}", mSocketErrorCode);
@@ -299,7 +301,7 @@ public class SocketNetwork
                 }
                 catch (SocketException err)
                 {
-                    if (mIsConnected)
+                    if (mIsConnected && socket == mSocket)
                     {
                         mSocketErrorCode = err.SocketErrorCode;
                         mErrStr = string.Format("SocketReceive err:{0} code{1}", err.Message, mSocketErrorCode);

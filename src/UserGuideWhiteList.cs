@@ -10,8 +10,8 @@ public static class UserGuideWhiteList
     public static List<GameObject> WhiteList = new List<GameObject>();
     /// <summary>已完成的引导章节（服务器下发）</summary>
     public static List<uint> guideDoneIDs = new List<uint>();
-    /// <summary>是否执行新手引导</summary>
-    public static bool IfExcuteGuide = true;
+    /// <summary>是否执行新手引导: off unless the login screen's debug toggle turns it on</summary>
+    public static bool IfExcuteGuide = false;
     public static bool IsNowInGuide;
     public static bool IfCanTouchLand = true;
     public static bool IsArrowAmongDrogon = true;

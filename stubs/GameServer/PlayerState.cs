@@ -58,7 +58,10 @@ public class PlayerState
     public const int kRenameCost = 100;
     public const int kMaxNameLength = 16;
 
-    public ulong Guid = 10001;
+    /// <summary>The server's number above the player's serial number: the client's short guid
+    /// (PlayerManager.GetShortGuid) reads more than 12 hex digits.</summary>
+    public ulong Guid = (1UL << 48) | kSerial;
+    public const uint kSerial = 10001;
     public string Uid = string.Empty;
     /// <summary>A new player's name holds '#', which makes the client show the name screen.</summary>
     public string Name;
@@ -109,7 +112,7 @@ public class PlayerState
     public PlayerState()
     {
         CreatedAt = Now();
-        Name = "Lord#" + Guid;
+        Name = "Lord#" + kSerial;
 
         uint[] money = { 500, 5000, 5000, 5000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
         int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, int.MaxValue, int.MaxValue, int.MaxValue,

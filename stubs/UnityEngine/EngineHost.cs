@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<AsyncOperation> sPendingLoads = new List<AsyncOperation>();
         static readonly Dictionary<AsyncOperation, string> sLoadNames = new Dictionary<AsyncOperation, string>();
         static readonly Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
+        static readonly List<string[]> sMessages = new List<string[]>();
 
         static string sActiveScene = "";
         static string sPendingScene;
@@ -93,6 +94,7 @@ namespace UnityEngine
             try
             {
                 Time.Step();
+                RunMessages();
                 foreach (MonoBehaviour mb in ActiveBehaviours())
                 {
                     if (mb.mStarted || !mb.isActiveAndEnabled || mb.mDestroyed)
@@ -120,6 +122,36 @@ namespace UnityEngine
                 string name = sPendingScene;
                 sPendingScene = null;
                 DoLoadScene(name);
+            }
+        }
+
+        /// <summary>
+        /// What a native plugin's UnitySendMessage does: at the next frame, the named method of every script on the
+        /// active object of that name is called with the text.
+        /// </summary>
+        internal static void SendMessageNextFrame(string objectName, string methodName, string value)
+        {
+            sMessages.Add(new string[] { objectName, methodName, value });
+        }
+
+        static void RunMessages()
+        {
+            string[][] messages = sMessages.ToArray();
+            sMessages.Clear();
+            foreach (string[] m in messages)
+            {
+                GameObject go = GameObject.Find(m[0]);
+                if (go == null)
+                {
+                    Debug.LogError("SendMessage: object " + m[0] + " not found");
+                    continue;
+                }
+                foreach (Component c in go.mComponents.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb != null && !mb.mDestroyed)
+                        CallMethod(mb, m[1], m[2], false);
+                }
             }
         }
 
