@@ -10,17 +10,25 @@ namespace Player
         /// <summary>The main city (GameConfig MainSceneName): the city camera and grid, the building manager, UIMain with its panels, the notices.</summary>
         public static void City()
         {
+            Camera uiCamera = CityGround(SceneType.Main);
+            Add<BuildingManager>(new GameObject("BuildingManager"));
+            MainCanvas(uiCamera);
+            Alerts(uiCamera);
+        }
+
+        /// <summary>What the main city and the fight scenes share: the city camera on its path, the UI camera, the event
+        /// system, the scene's settings, the building grid and the canvas of the objects' handles. Answers the UI camera.</summary>
+        public static Camera CityGround(SceneType type)
+        {
             Camera camera = MainCamera();
             Add<CameraController>(camera.gameObject);
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             EventSystem();
-            Config(SceneType.Main);
+            Config(type);
             CameraPath(camera);
             BuildingGrid();
-            Add<BuildingManager>(new GameObject("BuildingManager"));
             Canvas("GameObjectHandle", camera);
-            MainCanvas(uiCamera);
-            Alerts(uiCamera);
+            return uiCamera;
         }
 
         /// <summary>The main canvas: UIMain, the top bar of the player's name and money, and the panels in UIMain's list

@@ -9,15 +9,8 @@ namespace Player
     {
         public static void Fight()
         {
-            Camera camera = MainCamera();
-            Add<CameraController>(camera.gameObject);
-            Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
-            EventSystem();
-            Config(SceneType.Fight);
-            CameraPath(camera);
-            BuildingGrid();
+            Camera uiCamera = CityScenes.CityGround(SceneType.Fight);
             Add<FightManager>(new GameObject("FightManager"));
-            Canvas("GameObjectHandle", camera);
             Canvas("EnemyCanvas", uiCamera);
             Add<UIFight>(Canvas("UIFight", uiCamera));
             CityScenes.MainCanvas(uiCamera);

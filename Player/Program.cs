@@ -35,7 +35,7 @@ namespace Player
         }
 
         /// <summary>src/Resources of the repository: looked for upwards from the program's folder and the working folder.</summary>
-        static string FindResources()
+        public static string FindResources()
         {
             foreach (string start in new string[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
             {

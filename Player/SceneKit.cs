@@ -53,9 +53,7 @@ namespace Player
         public static GameObject Canvas(string name, Camera camera)
         {
             GameObject go = new GameObject(name);
-            Canvas canvas = go.AddComponent<Canvas>();
-            canvas.worldCamera = camera;
-            ((RectTransform)go.transform).sizeDelta = new Vector2(1280f, 720f);
+            MakeCanvas(go, camera);
             return go;
         }
 

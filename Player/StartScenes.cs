@@ -23,7 +23,7 @@ namespace Player
             version.MessageBoxCanvas.SetActive(false);
 
             GameObject canvas = Canvas("SplashCanvas", camera);
-            UISplash splash = Add<UISplash>(canvas);
+            Add<UISplash>(canvas);
             Nest(canvas, version.imgBg, version.imgSplash, version.VersionText, version.TipText, version.ProcessText, version.ProcessSlider);
         }
 

@@ -15,7 +15,6 @@ public class Army
 
     private bool mTargetLock;
     private GameObject mTargetBuilding;
-    private int mTargetArmyID = -1;
     private Vector3 mTargetPositionLock = Vector3.zero;
     private ArmyMoveTargetType mMoveTargetType = ArmyMoveTargetType.NONE;
 
@@ -138,16 +137,11 @@ public class Army
     }
 
     /// <summary>
-    /// The enemy army this one is sent against, -1 for none.
+    /// The enemy army this one is sent against; no order sends an army against another, so -1.
     /// </summary>
     public int GetTargetArmyID()
     {
-        return mTargetArmyID;
-    }
-
-    public void SetTargetArmyID(int armyId)
-    {
-        mTargetArmyID = armyId;
+        return -1;
     }
 
     public Vector3 GetTargetPositionLock()

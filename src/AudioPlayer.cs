@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the background music and the sound effects. There is no sound device here: it keeps the
-/// settings, the music that plays and how long it has played, and the last sound asked for.
+/// settings and the music that plays and how long it has played; a sound effect plays nothing.
 /// </summary>
 public class AudioPlayer : MonoSingleton<AudioPlayer>
 {
@@ -15,8 +15,6 @@ public class AudioPlayer : MonoSingleton<AudioPlayer>
     private string mMusicName;
     /// <summary>Time.time at which the current music would have started from its beginning.</summary>
     private float mMusicStartTime;
-    private string mLastAudioName;
-    private string mLastGuideAudioName;
 
     /// <summary>Starts a background music; it goes on from where it stopped when this scene was left.</summary>
     public void PlayMusic(string name)
@@ -46,29 +44,14 @@ public class AudioPlayer : MonoSingleton<AudioPlayer>
 
     public void PlayAudio(string name)
     {
-        if (!EnableAudio || string.IsNullOrEmpty(name))
-        {
-            return;
-        }
-        mLastAudioName = name;
     }
 
     public void PlayAudio(AudioClip clip)
     {
-        if (clip == null)
-        {
-            return;
-        }
-        PlayAudio(clip.name);
     }
 
     /// <summary>Plays a guide voice; "-1" means the step has none.</summary>
     public void PlayGuideAudio(string name)
     {
-        if (!EnableAudio || string.IsNullOrEmpty(name) || name == "-1")
-        {
-            return;
-        }
-        mLastGuideAudioName = name;
     }
 }

@@ -7,21 +7,15 @@ using UnityEngine;
 /// </summary>
 public class CommanderSkillFloorEffectController : MonoBehaviour
 {
-    private string mEffectName = string.Empty;
     private Vector3 mTarget;
     private float mSpeed;
 
     /// <summary>
-    /// The ground effect prefab name of the skill's level.
+    /// The ground effect prefab name of the skill's level; the effect's art is missing and nothing
+    /// reads the name back.
     /// </summary>
     public void InitEffects(string effectName)
     {
-        mEffectName = effectName;
-    }
-
-    public string GetEffectName()
-    {
-        return mEffectName;
     }
 
     public void Init(Vector3 target, float speed)

@@ -1,19 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// 血条：keeps the shown health fraction, 0 to 1.
+/// 血条：shows the health fraction, 0 to 1. The bar's art is missing and nothing reads the fraction
+/// back, so nothing is kept.
 /// </summary>
 public class HpBarController : MonoBehaviour
 {
-    private float mPercent = 1f;
-
     public void SetHpPercent(float percent)
     {
-        mPercent = Mathf.Clamp01(percent);
-    }
-
-    public float GetHpPercent()
-    {
-        return mPercent;
     }
 }

@@ -18,6 +18,11 @@ public static class LocalStorage
         PlayerPrefs.SetString(PreFix + key, value);
     }
 
+    public static int GetInt(string key, int defaultValue)
+    {
+        return PlayerPrefs.GetInt(PreFix + key, defaultValue);
+    }
+
     public static void SetInt(string key, int value)
     {
         PlayerPrefs.SetInt(PreFix + key, value);

@@ -127,15 +127,6 @@ public static class Messenger
         }
     }
 
-    public static void Broadcast<T, U, V, F>(string eventType, T arg1, U arg2, V arg3, F arg4)
-    {
-        Callback<T, U, V, F> callback = GetListeners<Callback<T, U, V, F>>(eventType);
-        if (callback != null)
-        {
-            callback(arg1, arg2, arg3, arg4);
-        }
-    }
-
     /// <summary>
     /// The answer of the event's return listener (the last one added if several), or null if none.
     /// </summary>

@@ -3,8 +3,6 @@ namespace NetProto
     /// <summary>msg_mail.status: 0 unread, 1 read, 2 attachment received (as MailCanvas sets them).</summary>
     public enum sys_mail_obj_status
     {
-        SMOS_UNREAD = 0,
-        SMOS_READ = 1,
         SMOS_RECEIVED_ATTACHMENT = 2
     }
 }

@@ -20,20 +20,20 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return Add(new TweenerCore<float>(getter, setter, endValue, duration, LerpFloat), null);
+            return Add(null, getter, setter, endValue, duration, LerpFloat);
         }
 
         /// <summary>Tweens one axis of a Vector3 value; the other axes keep what the getter answers.</summary>
         public static Tweener ToAxis(DOGetter<Vector3> getter, DOSetter<Vector3> setter, float endValue, float duration, AxisConstraint axisConstraint = AxisConstraint.X)
         {
-            DOGetter<float> axisGetter = () => GetAxis(getter(), axisConstraint);
-            DOSetter<float> axisSetter = x => setter(SetAxis(getter(), axisConstraint, x));
-            return Add(new TweenerCore<float>(axisGetter, axisSetter, endValue, duration, LerpFloat), null);
+            return ShortcutExtensions.AxisTween(null, getter, setter, axisConstraint, endValue, duration, false);
         }
 
-        internal static T Add<T>(T tween, object target) where T : Tween
+        /// <summary>Starts a tween of the getter's value (read when the tween starts) to endValue; DOKill on target stops it.</summary>
+        internal static Tweener Add<T>(object target, DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)
         {
             EnsureTicker();
+            Tweener tween = new TweenerCore<T>(getter, setter, endValue, duration, lerp);
             tween.mTarget = target;
             sTweens.Add(tween);
             return tween;
@@ -74,22 +74,6 @@ namespace DG.Tweening
         internal static float LerpFloat(float a, float b, float t)
         {
             return a + (b - a) * t;
-        }
-
-        internal static float GetAxis(Vector3 v, AxisConstraint axis)
-        {
-            return axis == AxisConstraint.Y ? v.y : axis == AxisConstraint.Z ? v.z : v.x;
-        }
-
-        internal static Vector3 SetAxis(Vector3 v, AxisConstraint axis, float value)
-        {
-            if (axis == AxisConstraint.Y)
-                v.y = value;
-            else if (axis == AxisConstraint.Z)
-                v.z = value;
-            else
-                v.x = value;
-            return v;
         }
 
         static void EnsureTicker()

@@ -54,24 +54,23 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
+        /// <summary>Resumes a paused tween; nothing pauses one here, so a tween is already playing.</summary>
         public static T Play<T>(this T t) where T : Tween
         {
-            if (t.mIsActive)
-                t.mIsPlaying = true;
             return t;
         }
     }
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return Vector3Tween(target, () => target.position, x => target.position = x, endValue, duration, snapping);
+            return Vector3Tween(target, () => target.position, x => target.position = x, endValue, duration, false);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return AxisTween(target, () => target.position, x => target.position = x, AxisConstraint.X, endValue, duration, snapping);
+            return AxisTween(target, () => target.position, x => target.position = x, AxisConstraint.X, endValue, duration, false);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -79,9 +78,9 @@ namespace DG.Tweening
             return Vector3Tween(target, () => target.localPosition, x => target.localPosition = x, endValue, duration, snapping);
         }
 
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
-            return AxisTween(target, () => target.localPosition, x => target.localPosition = x, AxisConstraint.X, endValue, duration, snapping);
+            return AxisTween(target, () => target.localPosition, x => target.localPosition = x, AxisConstraint.X, endValue, duration, false);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
@@ -104,7 +103,7 @@ namespace DG.Tweening
         {
             Func<Vector3, Vector3, float, Vector3> lerp = (a, b, t) =>
                 a + new Vector3(ShortAngle(b.x - a.x), ShortAngle(b.y - a.y), ShortAngle(b.z - a.z)) * t;
-            return DOTween.Add(new TweenerCore<Vector3>(() => target.localEulerAngles, x => target.localEulerAngles = x, endValue, duration, lerp), target);
+            return DOTween.Add(target, () => target.localEulerAngles, x => target.localEulerAngles = x, endValue, duration, lerp);
         }
 
         /// <summary>Stops every tween started on this target; with complete, they first jump to their end.</summary>
@@ -113,16 +112,17 @@ namespace DG.Tweening
             return DOTween.KillTarget(target, complete);
         }
 
-        internal static Tweener Vector3Tween(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, bool snapping)
+        static Tweener Vector3Tween(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, bool snapping)
         {
             Func<Vector3, Vector3, float, Vector3> lerp = (a, b, t) =>
             {
                 Vector3 v = a + (b - a) * t;
                 return snapping ? new Vector3(Round(v.x), Round(v.y), Round(v.z)) : v;
             };
-            return DOTween.Add(new TweenerCore<Vector3>(getter, setter, endValue, duration, lerp), target);
+            return DOTween.Add(target, getter, setter, endValue, duration, lerp);
         }
 
+        /// <summary>Tweens the X or the Y of a Vector3 value; the other axes keep what the getter answers.</summary>
         internal static Tweener AxisTween(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, AxisConstraint axis, float endValue, float duration, bool snapping)
         {
             Func<float, float, float, float> lerp = (a, b, t) =>
@@ -130,12 +130,20 @@ namespace DG.Tweening
                 float v = DOTween.LerpFloat(a, b, t);
                 return snapping ? Round(v) : v;
             };
-            DOGetter<float> axisGetter = () => DOTween.GetAxis(getter(), axis);
-            DOSetter<float> axisSetter = x => setter(DOTween.SetAxis(getter(), axis, x));
-            return DOTween.Add(new TweenerCore<float>(axisGetter, axisSetter, endValue, duration, lerp), target);
+            DOGetter<float> axisGetter = () => axis == AxisConstraint.Y ? getter().y : getter().x;
+            DOSetter<float> axisSetter = x =>
+            {
+                Vector3 v = getter();
+                if (axis == AxisConstraint.Y)
+                    v.y = x;
+                else
+                    v.x = x;
+                setter(v);
+            };
+            return DOTween.Add(target, axisGetter, axisSetter, endValue, duration, lerp);
         }
 
-        internal static float Round(float v)
+        static float Round(float v)
         {
             return (float)Math.Round(v);
         }
@@ -163,14 +171,9 @@ namespace DG.Tweening
             return FadeTween(target, () => target.color, x => target.color = x, endValue, duration);
         }
 
-        public static Tweener DOValue(this Slider target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOValue(this Slider target, float endValue, float duration)
         {
-            Func<float, float, float, float> lerp = (a, b, t) =>
-            {
-                float v = DOTween.LerpFloat(a, b, t);
-                return snapping ? ShortcutExtensions.Round(v) : v;
-            };
-            return DOTween.Add(new TweenerCore<float>(() => target.value, x => target.value = x, endValue, duration, lerp), target);
+            return DOTween.Add(target, () => target.value, x => target.value = x, endValue, duration, DOTween.LerpFloat);
         }
 
         /// <summary>Writes the new text over the old one, a character at a time; what is left of a longer old text shrinks alike.</summary>
@@ -185,17 +188,12 @@ namespace DG.Tweening
                 int kept = a.Length > b.Length ? a.Length - (int)(a.Length * (float)shown / b.Length) : a.Length - shown;
                 return b.Substring(0, shown) + a.Substring(shown, Math.Min(kept, a.Length - shown));
             };
-            return DOTween.Add(new TweenerCore<string>(() => target.text, x => target.text = x, endValue ?? "", duration, lerp), target);
+            return DOTween.Add(target, () => target.text, x => target.text = x, endValue ?? "", duration, lerp);
         }
 
-        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
         {
-            Func<Vector2, Vector2, float, Vector2> lerp = (a, b, t) =>
-            {
-                Vector2 v = a + (b - a) * t;
-                return snapping ? new Vector2(ShortcutExtensions.Round(v.x), ShortcutExtensions.Round(v.y)) : v;
-            };
-            return DOTween.Add(new TweenerCore<Vector2>(() => target.sizeDelta, x => target.sizeDelta = x, endValue, duration, lerp), target);
+            return DOTween.Add(target, () => target.sizeDelta, x => target.sizeDelta = x, endValue, duration, (a, b, t) => a + (b - a) * t);
         }
 
         static Tweener FadeTween(object target, DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
@@ -207,7 +205,7 @@ namespace DG.Tweening
                 c.a = x;
                 setter(c);
             };
-            return DOTween.Add(new TweenerCore<float>(alphaGetter, alphaSetter, endValue, duration, DOTween.LerpFloat), target);
+            return DOTween.Add(target, alphaGetter, alphaSetter, endValue, duration, DOTween.LerpFloat);
         }
     }
 }

@@ -26,10 +26,8 @@ namespace DG.Tweening
 
     public enum AxisConstraint
     {
-        None = 0,
         X = 2,
         Y = 4,
-        Z = 8,
     }
 
     public enum RotateMode
@@ -49,7 +47,6 @@ namespace DG.Tweening
         internal float mDelay;
         internal Ease mEase = Ease.OutQuad;
         internal bool mAutoKill = true;
-        internal bool mIsPlaying = true;
         internal bool mIsActive = true;
         internal TweenCallback mOnStart;
         internal TweenCallback mOnUpdate;
@@ -69,7 +66,7 @@ namespace DG.Tweening
 
         internal void Update(float deltaTime)
         {
-            if (!mIsActive || !mIsPlaying || mCompleted)
+            if (!mIsActive || mCompleted)
                 return;
             UnityEngine.Object unityTarget = mTarget as UnityEngine.Object;
             if ((object)unityTarget != null && unityTarget == null)
@@ -106,7 +103,6 @@ namespace DG.Tweening
                 Finish();
             }
             mIsActive = false;
-            mIsPlaying = false;
         }
 
         void StartIfNeeded()
@@ -122,7 +118,6 @@ namespace DG.Tweening
         void Finish()
         {
             mCompleted = true;
-            mIsPlaying = false;
             if (mOnStepComplete != null)
                 mOnStepComplete();
             if (mOnComplete != null)

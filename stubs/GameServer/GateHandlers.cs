@@ -9,64 +9,68 @@ public static class GateHandlers
     public static void Register(Server server, Dictionary<int, Server.Handler> handlers)
     {
         PlayerState s = server.State;
-        handlers[10001] = (conn, package) => OnLoginCheck(s, conn, package);
-        handlers[10000] = (conn, package) => OnHeartbeat(s, conn, package);
-        handlers[10098] = (conn, package) => OnReconnect(s, conn, package);
-        handlers[10003] = (conn, package) => OnChangeName(s, conn, package);
-        handlers[10002] = (conn, package) => OnGetRole(s, conn, package);
-        handlers[10100] = (conn, package) => OnGetBuildings(s, conn, package);
-        handlers[10200] = (conn, package) => OnGetHeroes(s, conn, package);
-        handlers[10402] = (conn, package) => OnGetItems(s, conn, package);
-        handlers[10502] = (conn, package) => OnGetTreasures(s, conn, package);
-        handlers[10600] = (conn, package) => OnMapLook(s, conn, package);
-        handlers[10608] = (conn, package) => OnMapLog(s, conn, package);
-        handlers[10700] = (conn, package) => OnGuideLoad(s, conn, package);
-        handlers[10800] = (conn, package) => OnTrapTotemLoad(s, conn, package);
-        handlers[10900] = (conn, package) => OnCaptainLoad(s, conn, package);
-        handlers[11000] = (conn, package) => OnTavernBase(s, conn, package);
-        handlers[11600] = (conn, package) => OnSignLoad(s, conn, package);
-        handlers[11800] = (conn, package) => OnQuestLoad(s, conn, package);
-        handlers[11810] = (conn, package) => OnSevenDayLoad(s, conn, package);
-        handlers[12100] = (conn, package) => OnFriendLoad(s, conn, package);
-        handlers[10012] = (conn, package) => OnDeadlineRewardLoad(s, conn, package);
+        Answer(handlers, 10001, package => LoginCheck(s, package.GetProtoData<msg_c2g_login_check>()));
+        Answer(handlers, 10000, package => Heartbeat());
+        Answer(handlers, 10098, package => Reconnect(s, package.GetProtoData<msg_c2g_reconnect>()));
+        Answer(handlers, 10003, package => ChangeName(s, package.GetProtoData<msg_c2g_change_name>()));
+        Answer(handlers, 10002, package => GetRole(s));
+        Answer(handlers, 10100, package => GetBuildings(s));
+        Answer(handlers, 10200, package => GetHeroes(s));
+        Answer(handlers, 10402, package => GetItems(s));
+        Answer(handlers, 10502, package => GetTreasures(s));
+        Answer(handlers, 10600, package => MapLook(s));
+        Answer(handlers, 10608, package => MapLog(s));
+        Answer(handlers, 10700, package => GuideLoad(s));
+        Answer(handlers, 10800, package => TrapTotemLoad(s));
+        Answer(handlers, 10900, package => CaptainLoad(s));
+        Answer(handlers, 11000, package => TavernBase(s));
+        Answer(handlers, 11600, package => SignLoad());
+        Answer(handlers, 11800, package => QuestLoad(s));
+        Answer(handlers, 11810, package => SevenDayLoad(s));
+        Answer(handlers, 12100, package => FriendLoad(s));
+        Answer(handlers, 10012, package => DeadlineRewardLoad(s));
+    }
+
+    /// <summary>Answers the request with the reply the function makes, under the reply id the game pairs with the
+    /// request's (g2c_packet_id = c2g_packet_id + 10000).</summary>
+    private static void Answer<T>(Dictionary<int, Server.Handler> handlers, int requestId, Func<NetPackage, T> reply)
+    {
+        handlers[requestId] = (conn, package) => conn.Send(requestId + 10000, reply(package));
     }
 
     /// <summary>Passes only the guid and random id that the last login handed out.</summary>
-    private static void OnLoginCheck(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_login_check LoginCheck(PlayerState s, msg_c2g_login_check request)
     {
-        msg_c2g_login_check request = package.GetProtoData<msg_c2g_login_check>();
         msg_g2c_login_check reply = new msg_g2c_login_check();
         bool ok = request.guid == s.Guid && request.rand_id == s.LoginRandId && s.LoginRandId != 0;
         reply.result = ok ? msg_g2c_login_check.ret_status.success : msg_g2c_login_check.ret_status.failed;
-        conn.Send(20001, reply);
+        return reply;
     }
 
-    private static void OnHeartbeat(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_heartbeat Heartbeat()
     {
         msg_g2c_heartbeat reply = new msg_g2c_heartbeat();
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20000, reply);
+        return reply;
     }
 
     /// <summary>A reconnect of this run's player goes on; any other guid must log in anew.</summary>
-    private static void OnReconnect(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_reconnect Reconnect(PlayerState s, msg_c2g_reconnect request)
     {
-        msg_c2g_reconnect request = package.GetProtoData<msg_c2g_reconnect>();
         msg_g2c_reconnect reply = new msg_g2c_reconnect();
         reply.guid = request.guid;
         reply.cli = request.cli;
         reply.result = request.guid == s.Guid ? msg_g2c_reconnect.ret_status.succeed : msg_g2c_reconnect.ret_status.full_login;
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20098, reply);
+        return reply;
     }
 
     /// <summary>
     /// Naming: an empty or too long name, or one holding '#' (the mark of a new player's name), is
     /// refused, as is a friend's name. The first name is free; a rename costs diamonds.
     /// </summary>
-    private static void OnChangeName(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_change_name ChangeName(PlayerState s, msg_c2g_change_name request)
     {
-        msg_c2g_change_name request = package.GetProtoData<msg_c2g_change_name>();
         string name = request.name == null ? string.Empty : request.name.Trim();
         msg_g2c_change_name reply = new msg_g2c_change_name();
         reply.guid = s.Guid;
@@ -90,10 +94,10 @@ public static class GateHandlers
         reply.name = s.Name;
         reply.money.AddRange(s.Money);
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20003, reply);
+        return reply;
     }
 
-    private static void OnGetRole(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_get_role GetRole(PlayerState s)
     {
         msg_g2c_get_role reply = new msg_g2c_get_role();
         reply.guid = s.Guid;
@@ -109,12 +113,10 @@ public static class GateHandlers
         reply.nextBuildingId = s.NextBuildingId;
         reply.money_bound.AddRange(s.MoneyBound);
         reply.photo_ids.AddRange(s.PhotoIds);
-        ulong now = PlayerState.Now();
-        reply.attack_cd_tm = s.AttackCdTime > now ? (uint)((s.AttackCdTime - now) / 1000) : 0;
-        conn.Send(20002, reply);
+        return reply;
     }
 
-    private static void OnGetBuildings(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_get_building_info GetBuildings(PlayerState s)
     {
         msg_g2c_get_building_info reply = new msg_g2c_get_building_info();
         reply.guid = s.Guid;
@@ -131,10 +133,10 @@ public static class GateHandlers
             info.posY = b.PosY;
             reply.buildingArray.Add(info);
         }
-        conn.Send(20100, reply);
+        return reply;
     }
 
-    private static void OnGetHeroes(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_get_all_heros GetHeroes(PlayerState s)
     {
         msg_g2c_get_all_heros reply = new msg_g2c_get_all_heros();
         reply.total = (uint)s.Heroes.Count;
@@ -152,10 +154,10 @@ public static class GateHandlers
             hero.seq = h.Seq;
             reply.herosArray.Add(hero);
         }
-        conn.Send(20200, reply);
+        return reply;
     }
 
-    private static void OnGetItems(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_items_sync_info GetItems(PlayerState s)
     {
         msg_g2c_items_sync_info reply = new msg_g2c_items_sync_info();
         reply.guid = s.Guid;
@@ -168,10 +170,10 @@ public static class GateHandlers
             item.count = pair.Value;
             reply.items.Add(item);
         }
-        conn.Send(20402, reply);
+        return reply;
     }
 
-    private static void OnGetTreasures(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_treasures_sync_info GetTreasures(PlayerState s)
     {
         msg_g2c_treasures_sync_info reply = new msg_g2c_treasures_sync_info();
         reply.equipids.AddRange(s.EquippedTreasures);
@@ -183,54 +185,54 @@ public static class GateHandlers
             treasure.qt = pair.Value % 100;
             reply.treasures.Add(treasure);
         }
-        conn.Send(20502, reply);
+        return reply;
     }
 
-    private static void OnMapLook(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_map_look_over MapLook(PlayerState s)
     {
         msg_g2c_map_look_over reply = new msg_g2c_map_look_over();
         reply.BoxPointArr.AddRange(s.BoxPoints);
         reply.ResPointArr.AddRange(s.ResPoints);
         reply.cloudArr.AddRange(s.OpenedClouds);
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20600, reply);
+        return reply;
     }
 
-    private static void OnMapLog(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_map_log MapLog(PlayerState s)
     {
         msg_g2c_map_log reply = new msg_g2c_map_log();
         reply.logArr.AddRange(s.MapLogs);
         reply.fight_back_remain_n = s.FightBackRemain;
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20608, reply);
+        return reply;
     }
 
-    private static void OnGuideLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_guide_load GuideLoad(PlayerState s)
     {
         msg_g2c_guide_load reply = new msg_g2c_guide_load();
         reply.result = 0;
         reply.chapter.AddRange(s.GuideChapters);
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20700, reply);
+        return reply;
     }
 
-    private static void OnTrapTotemLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_trap_totem_load TrapTotemLoad(PlayerState s)
     {
         msg_g2c_trap_totem_load reply = new msg_g2c_trap_totem_load();
         reply.trap_totem_arr.AddRange(s.TrapTotems);
-        conn.Send(20800, reply);
+        return reply;
     }
 
-    private static void OnCaptainLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_captain_load CaptainLoad(PlayerState s)
     {
         msg_g2c_captain_load reply = new msg_g2c_captain_load();
         reply.result = 0;
         reply.captain_array.AddRange(s.Captains);
         reply.server_timestamps = PlayerState.Now();
-        conn.Send(20900, reply);
+        return reply;
     }
 
-    private static void OnTavernBase(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_tavern_base TavernBase(PlayerState s)
     {
         msg_g2c_tavern_base reply = new msg_g2c_tavern_base();
         reply.result = msg_result.result_success;
@@ -238,35 +240,29 @@ public static class GateHandlers
         reply.explore_free_tm = s.TavernFreeTime;
         reply.explore_one_tm = s.TavernOneTime;
         reply.server_timestampms = PlayerState.Now();
-        conn.Send(21000, reply);
+        return reply;
     }
 
-    /// <summary>Signed days count within the month; today_flag says whether today is signed.</summary>
-    private static void OnSignLoad(PlayerState s, Connection conn, NetPackage package)
+    /// <summary>No sign-in request is served, so no day of the month is signed, today's neither.</summary>
+    private static msg_g2c_sign_load SignLoad()
     {
-        DateTime now = DateTimeOffset.FromUnixTimeMilliseconds((long)PlayerState.Now()).UtcDateTime;
-        DateTime last = DateTimeOffset.FromUnixTimeMilliseconds((long)s.LastSignTime).UtcDateTime;
-        if (s.LastSignTime != 0 && (last.Year != now.Year || last.Month != now.Month))
-            s.SignDays = 0;
         msg_g2c_sign_load reply = new msg_g2c_sign_load();
         reply.result = 0;
-        reply.sign_day = s.SignDays;
-        reply.today_flag = (s.LastSignTime != 0 && last.Date == now.Date) ? 1u : 0u;
-        conn.Send(21600, reply);
+        return reply;
     }
 
-    private static void OnQuestLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_quest_load QuestLoad(PlayerState s)
     {
         msg_g2c_quest_load reply = new msg_g2c_quest_load();
         reply.result = 0;
         reply.quest_arr.AddRange(ToMessages(s.Tasks));
         reply.act_box_arr.AddRange(s.TaskBoxesTaken);
         reply.money.AddRange(s.Money);
-        conn.Send(21800, reply);
+        return reply;
     }
 
     /// <summary>The seven-day tasks run for the player's first seven days.</summary>
-    private static void OnSevenDayLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_new_task_load SevenDayLoad(PlayerState s)
     {
         msg_g2c_new_task_load reply = new msg_g2c_new_task_load();
         reply.result = 0;
@@ -277,10 +273,10 @@ public static class GateHandlers
         ulong now = PlayerState.Now();
         reply.remain_tm = end > now ? (uint)((end - now) / 1000) : 0;
         reply.box_arr.AddRange(s.SevenDayBoxesTaken);
-        conn.Send(21810, reply);
+        return reply;
     }
 
-    private static void OnFriendLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_friend_load_info FriendLoad(PlayerState s)
     {
         msg_g2c_friend_load_info reply = new msg_g2c_friend_load_info();
         reply.result = 0;
@@ -290,17 +286,17 @@ public static class GateHandlers
             reply.req.Add(ToMessage(f));
         reply.recv_times = s.FriendPowerReceived;
         reply.server_timestampms = PlayerState.Now();
-        conn.Send(22100, reply);
+        return reply;
     }
 
-    private static void OnDeadlineRewardLoad(PlayerState s, Connection conn, NetPackage package)
+    private static msg_g2c_deadline_reward_load DeadlineRewardLoad(PlayerState s)
     {
         msg_g2c_deadline_reward_load reply = new msg_g2c_deadline_reward_load();
         reply.guid = s.Guid;
         reply.server_timestamps = PlayerState.Now();
         reply.result = msg_g2c_deadline_reward_load.status.succeed;
         reply.deadline_status = s.DeadlineStatus;
-        conn.Send(20012, reply);
+        return reply;
     }
 
     private static List<msg_NewTask> ToMessages(List<PlayerState.Task> tasks)

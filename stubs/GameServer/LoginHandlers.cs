@@ -11,14 +11,13 @@ public static class LoginHandlers
     public static void Register(Server server, Dictionary<int, Server.Handler> handlers)
     {
         handlers[1000] = (conn, package) => OnLogin(server, conn, package);
-        handlers[1001] = (conn, package) => OnNotice(server, conn, package);
+        handlers[1001] = (conn, package) => OnNotice(conn);
     }
 
-    private static void OnNotice(Server server, Connection conn, NetPackage package)
+    /// <summary>The login server has no notice: an empty one.</summary>
+    private static void OnNotice(Connection conn)
     {
-        msg_l2c_notice reply = new msg_l2c_notice();
-        reply.content = server.Notice;
-        conn.Send(1101, reply);
+        conn.Send(1101, new msg_l2c_notice());
     }
 
     /// <summary>

@@ -74,7 +74,6 @@ public class PlayerState
     public List<int> MoneyBound = new List<int>();
     public List<uint> PhotoIds = new List<uint>();
     public int NextBuildingId = 1;
-    public ulong AttackCdTime;
 
     /// <summary>The random id the last login handed out; the gate checks it.</summary>
     public uint LoginRandId;
@@ -96,8 +95,6 @@ public class PlayerState
     public List<Task> SevenDayTasks = new List<Task>();
     public List<uint> SevenDayBoxesTaken = new List<uint>();
     public ulong CreatedAt;
-    public uint SignDays;
-    public ulong LastSignTime;
     public List<uint> GuideChapters = new List<uint>();
     public uint DeadlineStatus;
     public uint TavernFreeTimes = 1;
@@ -163,7 +160,7 @@ public class PlayerState
         return Name.IndexOf('#') >= 0;
     }
 
-    public Building AddBuilding(int dataId, int posX, int posY)
+    private void AddBuilding(int dataId, int posX, int posY)
     {
         Building building = new Building();
         building.Id = NextBuildingId++;
@@ -172,7 +169,6 @@ public class PlayerState
         building.PosY = posY;
         building.CreateTime = CreatedAt;
         Buildings.Add(building);
-        return building;
     }
 
     private void AddHero(int dataId, uint soldiers, bool inBattle)

@@ -5,22 +5,14 @@ using System.Threading;
 
 public static class Program
 {
-    /// <summary>Used when neither --port nor src/Resources/Config/GameConfig.txt names the login port.</summary>
+    /// <summary>Used when no src/Resources/Config/GameConfig.txt names the login port.</summary>
     private const int kDefaultLoginPort = 8083;
 
     public static int Main(string[] args)
     {
-        int loginPort = -1;
-        for (int i = 0; i < args.Length; i++)
-        {
-            if (args[i] == "--port" && i + 1 < args.Length)
-                loginPort = int.Parse(args[++i]);
-        }
-        if (loginPort < 0)
-            loginPort = ReadConfigPort();
-
+        int loginPort = ReadConfigPort();
         // The gate listens on the next port; its number goes to the client in the login reply.
-        Server server = Server.Start(loginPort, loginPort == 0 ? 0 : loginPort + 1);
+        Server server = Server.Start(loginPort, loginPort + 1);
         Console.WriteLine("login server on 127.0.0.1:{0}, gate on 127.0.0.1:{1}", server.LoginPort, server.GatePort);
 
         ManualResetEvent stop = new ManualResetEvent(false);

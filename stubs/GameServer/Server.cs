@@ -22,8 +22,6 @@ public class Server
     private bool mStopped;
 
     public PlayerState State = new PlayerState();
-    /// <summary>The text of the notice that the login server answers 1001 with; empty means none.</summary>
-    public string Notice = string.Empty;
 
     public int LoginPort
     {

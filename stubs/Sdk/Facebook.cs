@@ -14,16 +14,12 @@ namespace Facebook.Unity
     public enum HttpMethod
     {
         GET,
-        POST,
-        DELETE,
     }
 
     public interface IResult
     {
         string Error { get; }
         IDictionary<string, object> ResultDictionary { get; }
-        string RawResult { get; }
-        bool Cancelled { get; }
     }
 
     public interface ILoginResult : IResult
@@ -64,13 +60,10 @@ namespace Facebook.Unity
         public CancelledResult(string what)
         {
             Error = what + " cancelled: no Facebook account on this device";
-            RawResult = "{\"cancelled\":true}";
         }
 
         public string Error { get; private set; }
         public IDictionary<string, object> ResultDictionary { get { return null; } }
-        public string RawResult { get; private set; }
-        public bool Cancelled { get { return true; } }
         public AccessToken AccessToken { get { return null; } }
         public string PostId { get { return null; } }
     }
@@ -81,7 +74,7 @@ namespace Facebook.Unity
 
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
         {
             IsInitialized = true;
             if (onInitComplete != null)

@@ -8,7 +8,6 @@ namespace UnityEngine
         static string sDataPath;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
-        public static bool isEditor { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         /// <summary>The version and identifier of a project whose player settings were left at Unity's defaults.</summary>

@@ -3,11 +3,6 @@ namespace UnityEngine
 {
     public class AssetBundle : Object
     {
-        public static AssetBundle LoadFromFile(string path) { return null; }
-
-        public Object LoadAsset(string name) { return null; }
-        public T LoadAsset<T>(string name) where T : Object { return null; }
-
         public void Unload(bool unloadAllLoadedObjects) { mDestroyed = true; }
     }
 }

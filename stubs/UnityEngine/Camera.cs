@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Camera. Nothing is drawn; its projection between the world, the viewport and the
-// 1280x720 screen is plain math from its transform, field of view (or orthographic size) and aspect.
+// 1280x720 screen is plain math from its transform, field of view and aspect.
 using System;
 
 namespace UnityEngine
@@ -9,9 +9,6 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public bool orthographic;
-        public float orthographicSize = 5f;
-        public float depth;
         public int cullingMask = -1;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -31,10 +28,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Half the view's height and width at distance 1 (perspective) or in world units (orthographic).</summary>
+        /// <summary>Half the view's width and height at the given distance.</summary>
         Vector2 HalfExtent(float distance)
         {
-            float halfHeight = orthographic ? orthographicSize : distance * (float)Math.Tan(fieldOfView * 0.5f * Math.PI / 180.0);
+            float halfHeight = distance * (float)Math.Tan(fieldOfView * 0.5f * Math.PI / 180.0);
             return new Vector2(halfHeight * aspect, halfHeight);
         }
 

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Component and Behaviour, the parts a GameObject carries.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -19,9 +17,7 @@ namespace UnityEngine
         public bool CompareTag(string value) { return mGameObject.CompareTag(value); }
 
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
         public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
     }

@@ -53,6 +53,5 @@ namespace UnityEngine
         public bool isDone { get { return mDone; } }
         public float progress { get { return mProgress; } }
         public bool allowSceneActivation = true;
-        public int priority;
     }
 }

@@ -92,11 +92,8 @@ namespace UnityEngine
             }
             foreach (RequireComponent need in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new Type[] { need.m_Type0, need.m_Type1, need.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) == null)
-                        AddComponentQuiet(t);
-                }
+                if (GetComponent(need.m_Type0) == null)
+                    AddComponentQuiet(need.m_Type0);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
@@ -126,15 +123,7 @@ namespace UnityEngine
 
         internal void RemoveComponent(Component c) { mComponents.Remove(c); }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in mComponents)
-            {
-                if (c is T && !c.mDestroyed)
-                    return (T)(object)c;
-            }
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {

@@ -16,7 +16,6 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, Color> mColors = new Dictionary<string, Color>();
-        Dictionary<string, float> mFloats = new Dictionary<string, float>();
         Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
 
         public Shader shader;
@@ -29,7 +28,6 @@ namespace UnityEngine
             shader = source.shader;
             mainTextureScale = source.mainTextureScale;
             mColors = new Dictionary<string, Color>(source.mColors);
-            mFloats = new Dictionary<string, float>(source.mFloats);
             mTextures = new Dictionary<string, Texture>(source.mTextures);
             name = source.name;
         }
@@ -52,14 +50,6 @@ namespace UnityEngine
         {
             Color c;
             return mColors.TryGetValue(propertyName, out c) ? c : Color.white;
-        }
-
-        public void SetFloat(string propertyName, float value) { mFloats[propertyName] = value; }
-
-        public float GetFloat(string propertyName)
-        {
-            float f;
-            return mFloats.TryGetValue(propertyName, out f) ? f : 0f;
         }
 
         public void SetTexture(string propertyName, Texture value) { mTextures[propertyName] = value; }

@@ -77,7 +77,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineHost.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static float time { get { return (float)sTime; } }
         public static float deltaTime { get { return sDeltaTime; } }
-        public static float unscaledDeltaTime { get { return (float)kStep; } }
         public static float timeScale = 1f;
         public static int frameCount { get { return sFrameCount; } }
 

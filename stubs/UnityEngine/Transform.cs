@@ -62,9 +62,7 @@ namespace UnityEngine
         /// <summary>Takes the place, values and children of the plain Transform that this RectTransform replaces.</summary>
         internal void TakeOver(Transform old)
         {
-            mLocalPosition = old.mLocalPosition;
-            mLocalRotation = old.mLocalRotation;
-            mLocalScale = old.mLocalScale;
+            CopyValues(old);
             mParent = old.mParent;
             if (mParent != null)
                 mParent.mChildren[mParent.mChildren.IndexOf(old)] = this;

@@ -90,7 +90,7 @@ public class LoginTests : IClassFixture<LoginTests.Session>
         public Session()
         {
             Server = Server.Start(0, 0);
-            PlayerHost.Start(FindResources());
+            PlayerHost.Start(Player.Program.FindResources() ?? throw new DirectoryNotFoundException("src/Resources"));
             // Once the game has read Config/GameConfig, the client is pointed at this run's login port.
             GlobalConfig config = Singleton<GlobalConfig>.GetInstance();
             FramesUntil(() => config.LoginServerHost != null, "GameConfig read");
@@ -105,17 +105,6 @@ public class LoginTests : IClassFixture<LoginTests.Session>
         {
             FramesUntil(() => PlayerHost.Run("show").Contains(path + " [tap]"), path);
             Assert.Equal("", PlayerHost.Run("click " + path));
-        }
-
-        static string FindResources()
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string candidate = Path.Combine(dir.FullName, "src", "Resources");
-                if (Directory.Exists(candidate))
-                    return candidate;
-            }
-            throw new DirectoryNotFoundException("src/Resources");
         }
 
         public void Dispose()

@@ -79,13 +79,6 @@ namespace UnityEngine.EventSystems
             EventSystem system = current;
             PointerEventData data = new PointerEventData(system);
             data.position = position;
-            data.pressPosition = position;
-            data.button = PointerEventData.InputButton.Left;
-            data.clickCount = 1;
-            data.pointerEnter = target;
-            RaycastResult hit = new RaycastResult();
-            hit.gameObject = target;
-            data.pointerCurrentRaycast = hit;
 
             GameObject previousTarget = mPointerTarget;
             mPointerTarget = target;
@@ -102,8 +95,6 @@ namespace UnityEngine.EventSystems
                 {
                     pressed = GetEventHandler<IPointerClickHandler>(target);
                 }
-                data.pointerPress = pressed;
-                data.rawPointerPress = target;
                 if (pressed == null)
                 {
                     return;
@@ -210,8 +201,8 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        // Calls every active T component on the object; answers whether any was called.
-        private static bool Execute<T>(GameObject go, Action<T> call) where T : class
+        // Calls every active T component on the object.
+        private static void Execute<T>(GameObject go, Action<T> call) where T : class
         {
             List<T> handlers = new List<T>();
             foreach (Component component in go.GetComponents<Component>())
@@ -228,7 +219,6 @@ namespace UnityEngine.EventSystems
                     call(handler);
                 }
             }
-            return handlers.Count > 0;
         }
 
         // Executes on the nearest object (the given one or a parent) that has a T handler; answers that object.

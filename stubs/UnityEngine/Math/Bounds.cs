@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public Vector3 center { get { return mCenter; } set { mCenter = value; } }
         public Vector3 size { get { return mExtents * 2f; } set { mExtents = value * 0.5f; } }
-        public Vector3 extents { get { return mExtents; } set { mExtents = value; } }
         public Vector3 min { get { return mCenter - mExtents; } }
         public Vector3 max { get { return mCenter + mExtents; } }
 

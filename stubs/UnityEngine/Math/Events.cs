@@ -16,8 +16,6 @@ namespace UnityEngine.Events
         /// <summary>Removes every registration of this method on this target.</summary>
         public void RemoveListener(UnityAction call) { mListeners.RemoveAll(l => l == call); }
 
-        public void RemoveAllListeners() { mListeners.Clear(); }
-
         public void Invoke()
         {
             // A copy, so that callbacks may add or remove listeners while this runs.
@@ -35,8 +33,6 @@ namespace UnityEngine.Events
 
         /// <summary>Removes every registration of this method on this target.</summary>
         public void RemoveListener(UnityAction<T0> call) { mListeners.RemoveAll(l => l == call); }
-
-        public void RemoveAllListeners() { mListeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

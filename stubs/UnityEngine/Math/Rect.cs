@@ -28,13 +28,8 @@ namespace UnityEngine
         public Vector2 position { get { return new Vector2(mX, mY); } set { mX = value.x; mY = value.y; } }
         public Vector2 size { get { return new Vector2(mWidth, mHeight); } set { mWidth = value.x; mHeight = value.y; } }
         public Vector2 center { get { return new Vector2(mX + mWidth / 2f, mY + mHeight / 2f); } }
-        public Vector2 min { get { return new Vector2(xMin, yMin); } }
-        public Vector2 max { get { return new Vector2(xMax, yMax); } }
-
-        public float xMin { get { return mX; } }
-        public float yMin { get { return mY; } }
-        public float xMax { get { return mX + mWidth; } }
-        public float yMax { get { return mY + mHeight; } }
+        public Vector2 min { get { return new Vector2(mX, mY); } }
+        public Vector2 max { get { return new Vector2(mX + mWidth, mY + mHeight); } }
 
         public bool Equals(Rect other)
         {

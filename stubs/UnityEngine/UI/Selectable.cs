@@ -38,10 +38,6 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerDown(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
             if (interactable && EventSystem.current != null)
             {
                 EventSystem.current.SetSelectedGameObject(gameObject);

@@ -32,10 +32,6 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
             if (!isActiveAndEnabled || !interactable)
             {
                 return;
