@@ -1,6 +1,7 @@
 // The main city scene and the world map scene.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using static Player.SceneKit;
 
 namespace Player
@@ -12,7 +13,13 @@ namespace Player
         {
             Camera uiCamera = CityGround(SceneType.Main);
             Add<BuildingManager>(new GameObject("BuildingManager"));
-            MainCanvas(uiCamera);
+            UIMain main = MainCanvas(uiCamera);
+            GameObject handles = GameObject.Find("GameObjectHandle");
+            BuildingTips(handles, main);
+            // The bar that confirms or cancels a new building's place.
+            CreateBuildingConfirm confirm = Add<CreateBuildingConfirm>(Child(handles, "CreateBuildingConfirm"));
+            Nest(confirm.CreateBuildingConfirmCanvasBtnPanel, confirm.CreateBuildingConfirmOkBtn, confirm.BtnCancel);
+            confirm.CreateBuildingConfirmCanvasBtnPanel.gameObject.SetActive(false);
             Alerts(uiCamera);
         }
 
@@ -21,6 +28,8 @@ namespace Player
         public static Camera CityGround(SceneType type)
         {
             Camera camera = MainCamera();
+            // The city camera looks down on the ground at 45 degrees, as the scene file sets it.
+            camera.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
             Add<CameraController>(camera.gameObject);
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             EventSystem();
@@ -31,12 +40,64 @@ namespace Player
             return uiCamera;
         }
 
+        /// <summary>The buttons over a selected building: BuildingTipUIController's panels, each with the buttons its
+        /// name tells (Info, LevelUP, Enter, Cancel, SpeedUp, Remove, Retrieve), hidden until a building is tapped.</summary>
+        static void BuildingTips(GameObject handleCanvas, UIMain main)
+        {
+            BuildingTipUIController tips = Add<BuildingTipUIController>(handleCanvas);
+            Object.Destroy(tips.BarracksCanvas.gameObject);
+            tips.BarracksCanvas = (UIBarracksList)PanelOf(main, PanelName.Barracks);
+            TipButtons(tips.OneButtonHelp, "InfoButton");
+            TipButtons(tips.TwoButtonBind, "goFacebook", "goGoogle");
+            TipButtons(tips.OneButtonInfo, "InfoButton");
+            TipButtons(tips.OneButtonDel, "RemoveButton");
+            TipButtons(tips.OneButtonPub, "EnterButton");
+            TipButtons(tips.TwoButtonNormalLU, "InfoButton", "LevelUPButton");
+            TipButtons(tips.TwoButtonNormalZM, "InfoButton", "RemoveButton");
+            TipButtons(tips.ThreeButtonNormal, "InfoButton", "LevelUPButton", "EnterButton");
+            TipButtons(tips.TwoButtonNormal, "InfoButton", "EnterButton");
+            TipButtons(tips.ThreeButtonLevelUP, "InfoButton", "CancelButton", "SpeedUpButton");
+            TipButtons(tips.FourButtonLevelUP, "InfoButton", "CancelButton", "SpeedUpButton", "EnterButton");
+            TipButtons(tips.TrapTotemPanelTwoButton, "InfoButton", "RetrieveButton");
+            TipButtons(tips.TrapTotemPanelThreeButton, "InfoButton", "LevelUPButton", "RetrieveButton");
+            TipButtons(tips.TwoButtonNormalBase, "InfoButton", "EnterButton");
+            TipButtons(tips.ThreeButtonNormalBase, "InfoButton", "LevelUPButton", "EnterButton");
+            TipButtons(tips.FourButtonLevelUPBase, "InfoButton", "CancelButton", "SpeedUpButton", "EnterButton");
+            TipButtons(tips.OneButtonKingDefBarracks, "mKingDefBarracksBtn");
+            // The name over the building: its level, and its name below.
+            tips.NamePanel.AddComponent<Text>();
+            Label(tips.NamePanel, "NameText");
+            tips.NamePanel.SetActive(false);
+        }
+
+        static void TipButtons(GameObject panel, params string[] buttons)
+        {
+            HandleButtonControl control = Add<HandleButtonControl>(panel);
+            foreach (FieldInfo field in typeof(HandleButtonControl).GetFields())
+            {
+                Object value = field.GetValue(control) as Object;
+                GameObject go = value as GameObject ?? (value as Button)?.gameObject;
+                if (go == null)
+                    continue;
+                if (System.Array.IndexOf(buttons, field.Name) < 0)
+                {
+                    Object.Destroy(go);
+                    field.SetValue(control, null);
+                }
+                else if (value is Button)
+                    go.AddComponent<Image>();
+            }
+            panel.SetActive(false);
+        }
+
         /// <summary>The main canvas: UIMain, the top bar of the player's name and money, and the panels in UIMain's list
         /// (indexed by PanelName; UIMain itself has no slot).</summary>
         public static UIMain MainCanvas(Camera uiCamera)
         {
             GameObject canvas = Canvas("MainCanvas", uiCamera);
             UIMain main = Add<UIMain>(canvas);
+            // The four bars (top, bottom, left, right) that slide away while a building is placed.
+            Slots(main, "tfLayouts", 4);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             UIPanel[] panels =
             {
@@ -45,7 +106,7 @@ namespace Player
                 Panel<UISailingItemsCanvas>(uiCamera),
                 Panel<UIBuildingScience>(uiCamera),
                 Panel<UITechupgradeCanvas>(uiCamera),
-                Panel<UIBuildingUpgradesList>(uiCamera),
+                Buildings(uiCamera),
                 Panel<UITreasureList>(uiCamera),
                 Panel<SetCanvas>(uiCamera),
                 Panel<UIVIPList>(uiCamera),
@@ -65,6 +126,38 @@ namespace Player
             };
             typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, panels);
             return main;
+        }
+
+        static UIPanel PanelOf(UIMain main, PanelName name)
+        {
+            return ((UIPanel[])typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main))[(int)name];
+        }
+
+        /// <summary>The building panel: the list of buildings to build, a building's page, its upgrade pages.</summary>
+        static UIBuildingUpgradesList Buildings(Camera uiCamera)
+        {
+            UIBuildingUpgradesList list = Panel<UIBuildingUpgradesList>(uiCamera, "BuildingUpgradesCanvas");
+            Add<BuildingNamePanel>(list.BuildingNamePanel);
+            Add<BuildingListPanel>(list.ListContainerPanel);
+            UpgradeSlots(Add<BuildingUpgrade>(list.BuildingUpgradesPanel));
+            UpgradeSlots(list.mainBaseBuildingUpgrade);
+            Add<BuildingUpgradeLimit>(list.BuildingUpgradesLimitPanel);
+            foreach (GameObject page in new GameObject[] { list.BuildingNamePanel, list.BuildingUpgradesPanel, list.BuildingUpgradesLimitPanel, list.mainBaseBuildingUpgrade.gameObject })
+                page.SetActive(false);
+            return list;
+        }
+
+        /// <summary>An upgrade page's rows: six attributes, and two costs each with its amount and icon.</summary>
+        static void UpgradeSlots(Component page)
+        {
+            foreach (string field in new string[] { "AttriButeObj", "BeforeAttriButeText", "AfterAttriButeText", "AttriButeNameTeXT", "AttriButeIcon" })
+                Slots(page, field, 6);
+            Slots(page, "NeedResourse", 2);
+            foreach (GameObject cost in (System.Collections.Generic.List<GameObject>)page.GetType().GetField("NeedResourse").GetValue(page))
+            {
+                Label(cost, "Text");
+                Add<Common.Tools.AtlasImage>(Child(cost, "Image"));
+            }
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -1,6 +1,7 @@
 // The host's part, as Unity's player does it: registers the scene builders, loads the first scene, runs frames and
 // passes on a player's hands, given as commands:
-//   click <object path>          a tap on the object
+//   click <object path>          a tap on the object (a UI object, or a scene object's collider)
+//   drag <object path> <dx> <dy>  a scene object pressed, dragged by dx, dy screen pixels over some frames and released
 //   type <object path> <text>    typing the text into the input field on the object
 //   frames <n>                   runs n frames (at 30 frames a second)
 //   show                         lists the active objects that show text or take taps, with the text they show
@@ -35,7 +36,20 @@ namespace Player
                     GameObject target = FindPath(rest);
                     if (target == null)
                         return "no active object " + rest + "\n";
-                    EventSystem.Click(target);
+                    if (SendMouseEvents.TakesTaps(target))
+                    {
+                        SendMouseEvents.Press(target);
+                        SendMouseEvents.Release(target);
+                    }
+                    else
+                        EventSystem.Click(target);
+                    return "";
+                case "drag":
+                    string[] args = rest.Split(' ');
+                    GameObject dragged = args.Length == 3 ? FindPath(args[0]) : null;
+                    if (dragged == null)
+                        return "no active object " + args[0] + "\n";
+                    Drag(dragged, float.Parse(args[1]), float.Parse(args[2]));
                     return "";
                 case "type":
                     string path = FirstWord(rest, out string text);
@@ -53,7 +67,7 @@ namespace Player
                 case "show":
                     return Show();
                 default:
-                    return "commands: click <path>, type <path> <text>, frames <n>, show, quit\n";
+                    return "commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, frames <n>, show, quit\n";
             }
         }
 
@@ -67,6 +81,18 @@ namespace Player
             }
             rest = line.Substring(space + 1).Trim();
             return line.Substring(0, space);
+        }
+
+        /// <summary>A press on the scene object, the pointer moved in ten steps, one a frame, and the release.</summary>
+        static void Drag(GameObject target, float dx, float dy)
+        {
+            SendMouseEvents.Press(target);
+            for (int i = 0; i < 10; i++)
+            {
+                SendMouseEvents.Drag(target, dx / 10f, dy / 10f);
+                RunFrames(1);
+            }
+            SendMouseEvents.Release(target);
         }
 
         /// <summary>Frames at the player's pace (1/30 s each), so that the network has the time it has on a device.</summary>
@@ -160,6 +186,8 @@ namespace Player
 
         static bool TakesTaps(GameObject go)
         {
+            if (SendMouseEvents.TakesTaps(go))
+                return true;
             foreach (Component c in go.GetComponents<Component>())
             {
                 Behaviour b = c as Behaviour;

@@ -102,10 +102,36 @@ namespace Player
         /// <summary>A panel canvas of the scene, hidden until opened.</summary>
         public static T Panel<T>(Camera camera) where T : Component
         {
-            GameObject go = Canvas(typeof(T).Name, camera);
+            return Panel<T>(camera, typeof(T).Name);
+        }
+
+        /// <summary>A panel canvas of the scene under the name its scene file gives it, hidden until opened.</summary>
+        public static T Panel<T>(Camera camera, string name) where T : Component
+        {
+            GameObject go = Canvas(name, camera);
             T panel = Add<T>(go);
             go.SetActive(false);
             return panel;
+        }
+
+        /// <summary>The component's array or list field gets n objects (children named after the field and their
+        /// index), each carrying the element's component type, as the scene file's list would hold them.</summary>
+        public static void Slots(Component owner, string field, int n)
+        {
+            System.Reflection.FieldInfo f = owner.GetType().GetField(field);
+            System.Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            System.Collections.IList list = f.FieldType.IsArray ? (System.Collections.IList)System.Array.CreateInstance(type, n)
+                : (System.Collections.IList)System.Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < n; i++)
+            {
+                GameObject go = Child(owner.gameObject, field + i);
+                object slot = type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : (object)EngineHost.AddSceneComponent(go, type);
+                if (f.FieldType.IsArray)
+                    list[i] = slot;
+                else
+                    list.Add(slot);
+            }
+            f.SetValue(owner, list);
         }
 
         /// <summary>A text label under the parent.</summary>

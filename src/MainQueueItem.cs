@@ -114,7 +114,7 @@ public class MainQueueItem : MonoBehaviour {
     /// </summary>
     public void UpDataShow(MainQueueType type)
     {
-        if (type == MainQueueType.NONE)
+        if (type == MainQueueType.BUILDING_QUEUE)
         {
             mFreeLabel.text = Lang.GetUIString(210110);
             UpBuildShow();
@@ -139,7 +139,7 @@ public class MainQueueItem : MonoBehaviour {
         {
             return;
         }
-        if (type == MainQueueType.NONE)
+        if (type == MainQueueType.BUILDING_QUEUE)
         {
             mFreeLabel.text = Lang.GetUIString(210110);
             UpBuildShow();
@@ -237,7 +237,7 @@ public class MainQueueItem : MonoBehaviour {
     private void SetFreeQueue()
     {
         mIcon.atlas = Util.LoadResource<Atlas>("Atlas/UIMain");
-        if (mType == MainQueueType.NONE)
+        if (mType == MainQueueType.BUILDING_QUEUE)
         {
             mIcon.spriteName = "prompt_lvup01";
         }

@@ -118,12 +118,13 @@ public class PlayerState
         MoneyBound.AddRange(bound);
         PhotoIds.Add(PhotoId);
 
-        // The base, an arrow tower, a barrack and two city buildings, all built and idle.
+        // The base, an arrow tower, a barrack and two city buildings, all built and idle, and a tree in the way.
         AddBuilding(10101, 20, 20);
         AddBuilding(20101, 26, 20);
         AddBuilding(50101, 14, 20);
         AddBuilding(60101, 20, 26);
         AddBuilding(60201, 20, 14);
+        AddBuilding(90101, 30, 30);
 
         AddHero(10010101, 10, true);
         AddHero(10020101, 10, true);
@@ -160,7 +161,12 @@ public class PlayerState
         return Name.IndexOf('#') >= 0;
     }
 
-    private void AddBuilding(int dataId, int posX, int posY)
+    public Building FindBuilding(int id)
+    {
+        return Buildings.Find(b => b.Id == id);
+    }
+
+    public Building AddBuilding(int dataId, int posX, int posY)
     {
         Building building = new Building();
         building.Id = NextBuildingId++;
@@ -169,6 +175,7 @@ public class PlayerState
         building.PosY = posY;
         building.CreateTime = CreatedAt;
         Buildings.Add(building);
+        return building;
     }
 
     private void AddHero(int dataId, uint soldiers, bool inBattle)

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using UnityEngine;
 
 public static class Program
 {
@@ -24,26 +25,20 @@ public static class Program
     }
 
     /// <summary>
-    /// LoginServerPort from the client's own GameConfig.txt, found by walking up from the current
-    /// folder to the one that holds src/.
+    /// The client's src/Resources, found by walking up from the current folder to the one that holds src/: the
+    /// tables and GameConfig the server reads, in the client's language setting (Chinese, the default).
     /// </summary>
     private static int ReadConfigPort()
     {
-        DirectoryInfo dir = new DirectoryInfo(Directory.GetCurrentDirectory());
-        while (dir != null)
+        for (DirectoryInfo dir = new DirectoryInfo(Directory.GetCurrentDirectory()); dir != null; dir = dir.Parent)
         {
-            string path = Path.Combine(dir.FullName, "src", "Resources", "Config", "GameConfig.txt");
-            if (File.Exists(path))
+            string resources = Path.Combine(dir.FullName, "src", "Resources");
+            if (File.Exists(Path.Combine(resources, "Config", "GameConfig.txt")))
             {
-                foreach (string line in File.ReadAllLines(path))
-                {
-                    string[] parts = line.Trim().Split('=');
-                    if (parts.Length == 2 && parts[0] == "LoginServerPort")
-                        return int.Parse(parts[1]);
-                }
-                break;
+                EngineHost.ResourcesRoot = resources;
+                PlayerPrefs.SetString("language", ELanguage.CHINESE.ToString());
+                return int.Parse(GameData.Config("LoginServerPort"));
             }
-            dir = dir.Parent;
         }
         return kDefaultLoginPort;
     }

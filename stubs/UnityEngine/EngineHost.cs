@@ -383,6 +383,11 @@ namespace UnityEngine
             }
         }
 
+        internal static bool HasMethod(MonoBehaviour target, string methodName)
+        {
+            return FindMethod(target.GetType(), methodName, false) != null;
+        }
+
         static MethodInfo FindMethod(Type type, string methodName, bool withArgument)
         {
             string key = type.FullName + ":" + methodName + ":" + withArgument;

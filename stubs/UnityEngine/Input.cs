@@ -1,12 +1,14 @@
-// Stand-in for the Unity engine: Input and Touch. There is no mouse, keyboard or touch screen; the player's
-// clicks reach the game through the event system instead.
+// Stand-in for the Unity engine: Input and Touch. There is no keyboard or touch screen; the player's clicks reach the
+// game through the event system, and a tap on a scene object moves the pointer there (SendMouseEvents).
 using System;
 
 namespace UnityEngine
 {
     public static class Input
     {
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        internal static Vector3 sMousePosition;
+
+        public static Vector3 mousePosition { get { return sMousePosition; } }
         public static int touchCount { get { return 0; } }
         public static bool simulateMouseWithTouches = true;
 

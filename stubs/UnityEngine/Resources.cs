@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Resources, the game's assets read by path from EngineHost.ResourcesRoot.
-// A text file is a TextAsset; a .prefab text file lists its root's component types one per line; the art is
+// A text file is a TextAsset; a .prefab text file lists its root's component types one per line, and its child
+// objects as "path/of/child: Type, Type" lines (a path alone makes an empty child); the art is
 // missing, so a sprite, texture, material or sound asked for by type is a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -111,16 +112,49 @@ namespace UnityEngine
             GameObject go = new GameObject(name, true);
             foreach (string line in File.ReadAllLines(file))
             {
-                string typeName = line.Trim();
-                if (typeName.Length == 0 || typeName.StartsWith("#"))
+                string entry = line.Trim();
+                if (entry.Length == 0 || entry.StartsWith("#"))
                     continue;
-                Type type = FindComponentType(typeName);
-                if (type == null)
-                    Debug.LogError("Prefab " + file + ": no component type " + typeName);
-                else
-                    EngineHost.AddSceneComponent(go, type);
+                GameObject target = go;
+                int colon = entry.IndexOf(':');
+                if (colon >= 0)
+                {
+                    target = PrefabChild(go, entry.Substring(0, colon).Trim());
+                    entry = entry.Substring(colon + 1);
+                }
+                foreach (string part in entry.Split(','))
+                {
+                    string typeName = part.Trim();
+                    if (typeName.Length == 0)
+                        continue;
+                    Type type = FindComponentType(typeName);
+                    if (type == null)
+                        Debug.LogError("Prefab " + file + ": no component type " + typeName);
+                    else
+                        EngineHost.AddSceneComponent(target, type);
+                }
             }
             return go;
+        }
+
+        /// <summary>The prefab's child at the path, made (with its parents) when missing; a UI prefab's children are UI objects.</summary>
+        static GameObject PrefabChild(GameObject root, string path)
+        {
+            Transform parent = root.transform;
+            foreach (string name in path.Split('/'))
+            {
+                Transform child = parent.Find(name);
+                if (child == null)
+                {
+                    GameObject go = new GameObject(name, true);
+                    if (root.transform is RectTransform)
+                        go.ToRectTransform();
+                    go.transform.SetParent(parent, false);
+                    child = go.transform;
+                }
+                parent = child;
+            }
+            return parent.gameObject;
         }
 
         /// <summary>A component type by full or short name, from every loaded assembly.</summary>

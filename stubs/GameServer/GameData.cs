@@ -1,0 +1,68 @@
+// Stand-in for the game servers' data: the client's own tables (read with the client's TableInfo from src/Resources)
+// and GameConfig settings, so that a cost or a time the server asks is the one the client shows.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static class GameData
+{
+    private static Dictionary<string, TableInfo> mTables = new Dictionary<string, TableInfo>();
+
+    /// <summary>The server's own copy of a client table, loaded on first use.</summary>
+    public static TableInfo Table(string name)
+    {
+        lock (mTables)
+        {
+            TableInfo table;
+            if (!mTables.TryGetValue(name, out table))
+            {
+                table = Common.Base.Singleton<TableDataManager>.GetInstance().GetTableByName(name);
+                mTables[name] = table;
+            }
+            return table;
+        }
+    }
+
+    /// <summary>A GameConfig setting (key=value lines).</summary>
+    public static string Config(string key)
+    {
+        foreach (string line in File.ReadAllLines(Path.Combine(EngineHost.ResourcesRoot, "Config", "GameConfig.txt")))
+        {
+            int eq = line.IndexOf('=');
+            if (eq > 0 && line.Substring(0, eq).Trim() == key)
+                return line.Substring(eq + 1).Trim();
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Diamonds that stand for count of a resource or of seconds, by the diamond table's ranges as the client prices
+    /// them: (count - min) / trans + value, rounded up. column is gold, wood, stone, crystal or time.
+    /// </summary>
+    public static int Diamonds(string column, long count)
+    {
+        if (count <= 0)
+            return 0;
+        TableInfo table = Table("diamond");
+        List<int> ids = table.GetIDList();
+        int row = ids[0];
+        foreach (int id in ids)
+        {
+            if (count >= table.GetInt(id, column + "min") && count <= table.GetInt(id, column + "max"))
+            {
+                row = id;
+                break;
+            }
+        }
+        float need = (count - table.GetInt(row, column + "min")) / table.GetFloat(row, "trans" + column) + table.GetFloat(row, column + "value");
+        return Math.Max(0, (int)Math.Ceiling(need));
+    }
+
+    /// <summary>The diamond table's column for a money kind (SourceType order: diamond, gold, wood, stone, crystal).</summary>
+    public static string DiamondColumn(int moneyType)
+    {
+        string[] columns = { null, "gold", "wood", "stone", "crystal" };
+        return moneyType > 0 && moneyType < columns.Length ? columns[moneyType] : null;
+    }
+}
