@@ -81,12 +81,18 @@ namespace Player
             return path;
         }
 
-        /// <summary>The building grid: a plane whose renderer shows the grid texture.</summary>
+        /// <summary>The building grid: a plane whose renderer shows the grid texture, of the size the scene sets.</summary>
         public static GridPlane BuildingGrid()
         {
             GameObject go = new GameObject("GridPlane");
             go.AddComponent<MeshRenderer>();
-            return Add<GridPlane>(go);
+            GridPlane grid = Add<GridPlane>(go);
+            // 40 x 40 building cells, and the path grid at GameConfig's finer step (GridSizeForPath 50 to 100).
+            grid.XGridCountForBuilding = 40;
+            grid.ZGridCountForBuilding = 40;
+            grid.XGridCountForPath = 80;
+            grid.ZGridCountForPath = 80;
+            return grid;
         }
 
         /// <summary>The scene's notice canvas: AlertMessage with its MessageAlert template (a Text and an Image).</summary>

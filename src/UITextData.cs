@@ -4,9 +4,9 @@
 public enum UITextData
 {
     /// <summary>The OK button.</summary>
-    OK = 10001,
+    OK = 10004,
     /// <summary>The cancel button.</summary>
-    CANCEL = 10002,
+    CANCEL = 10005,
     /// <summary>The line after the value of a message box.</summary>
-    BackToBeijing = 10003,
+    BackToBeijing = 10006,
 }

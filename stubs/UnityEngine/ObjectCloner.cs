@@ -103,10 +103,29 @@ namespace UnityEngine
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (IsEventOrDelegate(f.FieldType))
+                    {
+                        CopyPersistentCalls(f.GetValue(source) as Events.UnityEvent, f.GetValue(target) as Events.UnityEvent, map);
                         continue;
+                    }
                     if (engine || (SceneWiring.IsSerialized(f) && IsSerializable(f.FieldType)))
                         f.SetValue(target, CopyValue(f.GetValue(source), map, 0));
                 }
+            }
+        }
+
+        /// <summary>The calls a prefab wires to an event are copied, their targets pointed into the copy.</summary>
+        static void CopyPersistentCalls(Events.UnityEvent source, Events.UnityEvent target, Dictionary<Object, Object> map)
+        {
+            if (source == null || target == null)
+                return;
+            foreach (Events.PersistentCall call in source.mPersistentCalls)
+            {
+                Events.PersistentCall copy = new Events.PersistentCall();
+                Object mapped;
+                copy.Target = map.TryGetValue(call.Target, out mapped) ? mapped : call.Target;
+                copy.Method = call.Method;
+                copy.Argument = call.Argument;
+                target.mPersistentCalls.Add(copy);
             }
         }
 

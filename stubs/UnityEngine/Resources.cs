@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Resources, the game's assets read by path from EngineHost.ResourcesRoot.
 // A text file is a TextAsset; a .prefab text file lists its root's component types one per line, and its child
-// objects as "path/of/child: Type, Type" lines (a path alone makes an empty child); the art is
+// objects as "path/of/child: Type, Type" lines (a path alone makes an empty child); "-> Method(argument)" after a
+// button's line wires its onClick to that method of a script on the prefab's root, as the prefab file would; the art is
 // missing, so a sprite, texture, material or sound asked for by type is a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -116,6 +117,13 @@ namespace UnityEngine
                 if (entry.Length == 0 || entry.StartsWith("#"))
                     continue;
                 GameObject target = go;
+                string wired = null;
+                int arrow = entry.IndexOf("->");
+                if (arrow >= 0)
+                {
+                    wired = entry.Substring(arrow + 2).Trim();
+                    entry = entry.Substring(0, arrow);
+                }
                 int colon = entry.IndexOf(':');
                 if (colon >= 0)
                 {
@@ -133,8 +141,24 @@ namespace UnityEngine
                     else
                         EngineHost.AddSceneComponent(target, type);
                 }
+                if (wired != null)
+                    WireClick(go, target.GetComponent<UI.Button>(), wired);
             }
             return go;
+        }
+
+        static void WireClick(GameObject root, UI.Button button, string call)
+        {
+            int open = call.IndexOf('(');
+            Events.PersistentCall persistent = new Events.PersistentCall();
+            persistent.Method = call.Substring(0, open).Trim();
+            persistent.Argument = call.Substring(open + 1, call.LastIndexOf(')') - open - 1).Trim();
+            foreach (MonoBehaviour mb in root.GetComponents<MonoBehaviour>())
+            {
+                if (mb.GetType().GetMethod(persistent.Method) != null)
+                    persistent.Target = mb;
+            }
+            button.onClick.mPersistentCalls.Add(persistent);
         }
 
         /// <summary>The prefab's child at the path, made (with its parents) when missing; a UI prefab's children are UI objects.</summary>
