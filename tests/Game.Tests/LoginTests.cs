@@ -12,21 +12,19 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 /// <summary>
-/// The login job as a new player: the server stand-in on free ports, the Player host on src/Resources, and a player's
-/// hands: guest, "continue" on the payment box, then the name screen. The refusal runs first, as both share the one
-/// run of the game.
+/// The login job as a new player, in the run of the game that the Player's tests share (GameSession), walked to the
+/// name screen: the refusal runs first, then the name that takes the player to the main city.
 /// </summary>
+[Collection("Game 1: login")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
-public class LoginTests : IClassFixture<LoginTests.Session>
+public class LoginTests
 {
     const string kNameField = "LoginCanvas/mCreatPanel/mNewName";
     const string kCreate = "LoginCanvas/mCreatPanel/mCreatBtn";
 
-    readonly Session mSession;
-
-    public LoginTests(Session session)
+    public LoginTests()
     {
-        mSession = session;
+        GameSession.Start();
     }
 
     [Fact]
@@ -39,7 +37,7 @@ public class LoginTests : IClassFixture<LoginTests.Session>
         {
             PlayerHost.Run("type " + kNameField);
             PlayerHost.Run("click " + kCreate);
-            FramesUntil(() => reply != null, "the name reply");
+            GameSession.FramesUntil(() => reply != null, "the name reply");
         }
         finally
         {
@@ -56,61 +54,15 @@ public class LoginTests : IClassFixture<LoginTests.Session>
     [Fact]
     public void ANewPlayerNamedGoesToTheMainCityWithTheServersResources()
     {
-        PlayerHost.Run("type " + kNameField + " Aria");
-        PlayerHost.Run("click " + kCreate);
-        string city = Singleton<GlobalConfig>.GetInstance().MainSceneName;
-        FramesUntil(() => EngineHost.ActiveSceneName == city && PlayerHost.Run("show").Contains("MainCanvas/TopBar/playerName \"Aria\""), "the main city");
+        GameSession.EnterCity();
 
         PlayerManager player = Singleton<PlayerManager>.GetInstance();
-        PlayerState state = mSession.Server.State;
-        Assert.Equal("Aria", player.Name);
-        Assert.Equal("Aria", state.Name);
+        PlayerState state = GameSession.Server.State;
+        Assert.Equal(GameSession.kName, player.Name);
+        Assert.Equal(GameSession.kName, state.Name);
         foreach (SourceType type in new SourceType[] { SourceType.Diamond, SourceType.Gold, SourceType.Wood, SourceType.Stone })
             Assert.Equal((int)state.Money[(int)type], player.GetMoney(type));
         Assert.Contains("MainCanvas/TopBar/TextGoldCount \"" + state.Money[(int)SourceType.Gold] + "\"", PlayerHost.Run("show"));
-    }
-
-    /// <summary>Runs frames until the condition holds, for at most 20 seconds.</summary>
-    static void FramesUntil(Func<bool> condition, string what)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!condition())
-        {
-            if (watch.Elapsed.TotalSeconds > 20)
-                Assert.Fail("no " + what + " after 20 s:\n" + PlayerHost.Run("show"));
-            PlayerHost.Run("frames 1");
-        }
-    }
-
-    /// <summary>One run of the game for the class: server and Player started, walked to the name screen.</summary>
-    public class Session : IDisposable
-    {
-        public readonly Server Server;
-
-        public Session()
-        {
-            Server = Server.Start(0, 0);
-            PlayerHost.Start(Player.Program.FindResources() ?? throw new DirectoryNotFoundException("src/Resources"));
-            // Once the game has read Config/GameConfig, the client is pointed at this run's login port.
-            GlobalConfig config = Singleton<GlobalConfig>.GetInstance();
-            FramesUntil(() => config.LoginServerHost != null, "GameConfig read");
-            config.LoginServerPort = Server.LoginPort;
-
-            Tap("LoginCanvas/goSDKPanle/goChoosePlatform/btnGuest");
-            Tap("MessageBoxCanvas(Clone)/btnOK");
-            FramesUntil(() => PlayerHost.Run("show").Contains(kCreate + " [tap]"), "name screen");
-        }
-
-        static void Tap(string path)
-        {
-            FramesUntil(() => PlayerHost.Run("show").Contains(path + " [tap]"), path);
-            Assert.Equal("", PlayerHost.Run("click " + path));
-        }
-
-        public void Dispose()
-        {
-            Server.Stop();
-        }
     }
 }
 

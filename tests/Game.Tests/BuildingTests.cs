@@ -1,0 +1,163 @@
+using System;
+using Common.Base;
+using Player;
+using Xunit;
+
+/// <summary>
+/// The city's building jobs in the shared game, by a player's taps on the buildings and their buttons, against the
+/// server stand-in's state: build, upgrade (the builder queue busy, then the new level), speed up, cancel, remove an
+/// obstacle, move, and an upgrade that can't be paid.
+/// </summary>
+[Collection("Game 2: city")]
+[TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
+public class BuildingTests
+{
+    const string kTips = "GameObjectHandle/";
+    const string kUpgradePage = "BuildingUpgradesCanvas/BuildingUpgradesPanel/";
+    const string kBuilderQueue = "MainCanvas/TopBar/MainQueueGrid/MainQueueItem(Clone)/";
+
+    public BuildingTests()
+    {
+        GameSession.EnterCity();
+    }
+
+    static PlayerState State
+    {
+        get { return GameSession.Server.State; }
+    }
+
+    static PlayerState.Building Find(int kind)
+    {
+        return State.Buildings.Find(b => b.DataId / 100 == kind);
+    }
+
+    static uint Money(SourceType type)
+    {
+        return State.Money[(int)type];
+    }
+
+    /// <summary>Taps the building until its tip panel shows the button (a tap on the selected one unselects it).</summary>
+    static void Select(string building, string button)
+    {
+        for (int i = 0; i < 3 && !GameSession.Shows(kTips + button + " [tap]"); i++)
+        {
+            PlayerHost.Run("click " + building);
+            PlayerHost.Run("frames 5");
+        }
+        Assert.Contains(kTips + button + " [tap]", PlayerHost.Run("show"));
+    }
+
+    static void StartUpgrade(string building, string levelUpButton)
+    {
+        Select(building, levelUpButton);
+        GameSession.Tap(kTips + levelUpButton);
+        GameSession.Tap(kUpgradePage + "BtUpgradeTime");
+    }
+
+    [Fact]
+    public void ABuildingChosenFromTheListIsBuiltAndPaid()
+    {
+        uint gold = Money(SourceType.Gold);
+        GameSession.Tap("MainCanvas/BuildButton");
+        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/Grid/Academy");
+        GameSession.Tap(kTips + "CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/CreateBuildingConfirmOkBtn");
+
+        GameSession.FramesUntil(() => Find(605) != null, "the new academy");
+        Assert.Equal(gold - 400, Money(SourceType.Gold));
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextGoldCount \"" + (gold - 400) + "\""), "the gold paid");
+        Assert.Contains("b_academy(Clone) [tap]", PlayerHost.Run("show"));
+        // Built by time: the client asks for the completion when its 5 seconds are up.
+        GameSession.FramesUntil(() => Find(605).LevelUpTime == 0, "the academy built");
+        Assert.Equal(60501, Find(605).DataId);
+    }
+
+    [Fact]
+    public void AnUpgradeKeepsTheBuilderBusyUntilItsTimeIsUp()
+    {
+        uint gold = Money(SourceType.Gold);
+        StartUpgrade("b_tower(Clone)", "TwoButtonNormalLU/LevelUPButton");
+
+        GameSession.FramesUntil(() => Find(201).LevelUpTime > 0, "the tower's upgrade");
+        Assert.Equal(gold - 500, Money(SourceType.Gold));
+        GameSession.FramesUntil(() => GameSession.Shows(kBuilderQueue + "mTimeText"), "the builder busy");
+
+        GameSession.FramesUntil(() => Find(201).DataId == 20102, "the tower at level 2");
+        GameSession.FramesUntil(() => GameSession.Shows(kBuilderQueue + "mFreeLabel \"Builder idle\""), "the builder idle");
+        Select("b_tower(Clone)", "TwoButtonNormalLU/LevelUPButton");
+        Assert.Contains(kTips + "NamePanel \"Lv.2\"", PlayerHost.Run("show"));
+    }
+
+    [Fact]
+    public void ASpeedUpFinishesTheUpgradeForDiamonds()
+    {
+        StartUpgrade("b_hall(Clone)", "ThreeButtonNormal/LevelUPButton");
+        GameSession.FramesUntil(() => Find(601).LevelUpTime > 0 && GameSession.Shows(kBuilderQueue + "mTimeText"), "the hall's upgrade");
+        uint diamonds = Money(SourceType.Diamond);
+
+        Select("b_hall(Clone)", "FourButtonLevelUP/SpeedUpButton");
+        GameSession.Tap(kTips + "FourButtonLevelUP/SpeedUpButton");
+
+        GameSession.FramesUntil(() => Find(601).DataId == 60102, "the hall at level 2");
+        // Ten minutes less a moment: 600 s at 60 s a diamond, plus one.
+        Assert.Equal(diamonds - 11, Money(SourceType.Diamond));
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds - 11) + "\""), "the diamonds paid");
+    }
+
+    [Fact]
+    public void ACancelledUpgradeGivesBackHalfItsCost()
+    {
+        StartUpgrade("b_smithy(Clone)", "ThreeButtonNormal/LevelUPButton");
+        GameSession.FramesUntil(() => Find(602).LevelUpTime > 0 && GameSession.Shows(kBuilderQueue + "mTimeText"), "the smithy's upgrade");
+        uint stone = Money(SourceType.Stone);
+
+        Select("b_smithy(Clone)", "FourButtonLevelUP/CancelButton");
+        GameSession.Tap(kTips + "FourButtonLevelUP/CancelButton");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+
+        GameSession.FramesUntil(() => Find(602).LevelUpTime == 0, "the upgrade stopped");
+        Assert.Equal(60201, Find(602).DataId);
+        Assert.Equal(stone + 500, Money(SourceType.Stone));
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextStoneCount \"" + (stone + 500) + "\""), "the stone back");
+    }
+
+    [Fact]
+    public void ARemovedTreeCostsGoldAndGivesWood()
+    {
+        uint gold = Money(SourceType.Gold);
+        uint wood = Money(SourceType.Wood);
+        Select("b_tree(Clone)", "OneButtonDel/RemoveButton");
+        GameSession.Tap(kTips + "OneButtonDel/RemoveButton");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+
+        GameSession.FramesUntil(() => Find(901) == null, "the tree removed");
+        Assert.Equal(gold - 200, Money(SourceType.Gold));
+        Assert.Equal(wood + 100, Money(SourceType.Wood));
+        GameSession.FramesUntil(() => !GameSession.Shows("b_tree(Clone)"), "the tree gone from the city");
+    }
+
+    [Fact]
+    public void ADraggedBuildingStaysWhereItIsPut()
+    {
+        int x = Find(501).PosX;
+        Select("b_barracks(Clone)", "ThreeButtonNormal/LevelUPButton");
+        PlayerHost.Run("drag b_barracks(Clone) -40 0");
+        GameSession.FramesUntil(() => Find(501).PosX != x, "the barracks moved");
+        Assert.Equal(x - 3, Find(501).PosX);
+    }
+
+    [Fact]
+    public void AnUpgradeBeyondTheMoneyIsRefusedAndNothingChanges()
+    {
+        string money = string.Join(",", State.Money);
+        StartUpgrade("b_barracks(Clone)", "ThreeButtonNormal/LevelUPButton");
+        // 80000 gold: the rest in diamonds is more than the player has.
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows("MessageBoxSelectCanvas(Clone)/ContextText \"Not enough diamonds. Buy some?\""), "the refusal");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnCancel");
+
+        PlayerHost.Run("frames 10");
+        Assert.Equal(0UL, Find(501).LevelUpTime);
+        Assert.Equal(50101, Find(501).DataId);
+        Assert.Equal(money, string.Join(",", State.Money));
+    }
+}

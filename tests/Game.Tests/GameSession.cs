@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("GameCollectionsLast", "Game.Tests")]
+
+/// <summary>
+/// The one run of the game that the Player's tests share: the server stand-in on free ports and the Player host on
+/// src/Resources, walked by a player's hands to the name screen of a new player; EnterCity names him and waits for
+/// the main city.
+/// </summary>
+public static class GameSession
+{
+    public const string kName = "Aria";
+    const string kNameField = "LoginCanvas/mCreatPanel/mNewName";
+    const string kCreate = "LoginCanvas/mCreatPanel/mCreatBtn";
+
+    static Server sServer;
+
+    public static Server Server
+    {
+        get { return Start(); }
+    }
+
+    public static Server Start()
+    {
+        if (sServer != null)
+            return sServer;
+        sServer = Server.Start(0, 0);
+        PlayerHost.Start(Player.Program.FindResources() ?? throw new DirectoryNotFoundException("src/Resources"));
+        // Once the game has read Config/GameConfig, the client is pointed at this run's login port.
+        GlobalConfig config = Common.Base.Singleton<GlobalConfig>.GetInstance();
+        FramesUntil(() => config.LoginServerHost != null, "GameConfig read");
+        config.LoginServerPort = sServer.LoginPort;
+
+        Tap("LoginCanvas/goSDKPanle/goChoosePlatform/btnGuest");
+        Tap("MessageBoxCanvas(Clone)/btnOK");
+        FramesUntil(() => Shows(kCreate + " [tap]"), "name screen");
+        return sServer;
+    }
+
+    /// <summary>The new player named, in the main city.</summary>
+    public static void EnterCity()
+    {
+        Start();
+        string city = Common.Base.Singleton<GlobalConfig>.GetInstance().MainSceneName;
+        if (EngineHost.ActiveSceneName != city)
+        {
+            PlayerHost.Run("type " + kNameField + " " + kName);
+            PlayerHost.Run("click " + kCreate);
+        }
+        FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + kName + "\""), "the main city");
+    }
+
+    public static bool Shows(string line)
+    {
+        return PlayerHost.Run("show").Contains(line);
+    }
+
+    /// <summary>Taps the object once it takes taps, a few frames after it shows (as a hand would), when its
+    /// scripts have started.</summary>
+    public static void Tap(string path)
+    {
+        FramesUntil(() => Shows(path + " [tap]"), path);
+        PlayerHost.Run("frames 3");
+        Assert.Equal("", PlayerHost.Run("click " + path));
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most 20 seconds.</summary>
+    public static void FramesUntil(Func<bool> condition, string what)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!condition())
+        {
+            if (watch.Elapsed.TotalSeconds > 20)
+                Assert.Fail("no " + what + " after 20 s:\n" + PlayerHost.Run("show"));
+            PlayerHost.Run("frames 1");
+        }
+    }
+}
+
+/// <summary>The engine's own tests first (they load empty scenes), then the game's collections by name.</summary>
+public class GameCollectionsLast : ITestCollectionOrderer
+{
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+    {
+        return testCollections.OrderBy(c => c.DisplayName.StartsWith("Game ") ? 1 : 0).ThenBy(c => c.DisplayName, StringComparer.Ordinal);
+    }
+}
