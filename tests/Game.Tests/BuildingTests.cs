@@ -72,6 +72,24 @@ public class BuildingTests
     }
 
     [Fact]
+    public void ABuildingPastItsCountIsRefusedFromTheList()
+    {
+        int count = State.Buildings.Count;
+        GameSession.Tap("MainCanvas/BuildButton");
+        Assert.Contains("Grid/Barracks/AlreadyCreateNum \"1/1\"", PlayerHost.Run("show"));
+        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/Grid/Barracks");
+
+        GameSession.FramesUntil(() => GameSession.Shows("AlertCanvas/AlertTemplate(Clone)/txt \"No more of this building can be built\""), "the refusal");
+        Assert.Equal(count, State.Buildings.Count);
+        Assert.False(Common.Base.Singleton<BuildingEditor>.GetInstance().IsCreateBuildingConfirmCanvasOpen());
+        // The player takes a tower instead and thinks better of it: nothing is built, and the city is back.
+        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/Grid/Tower");
+        GameSession.Tap(kTips + "CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/BtnCancel");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/playerName"), "the city");
+        Assert.Equal(count, State.Buildings.Count);
+    }
+
+    [Fact]
     public void AnUpgradeKeepsTheBuilderBusyUntilItsTimeIsUp()
     {
         uint gold = Money(SourceType.Gold);
