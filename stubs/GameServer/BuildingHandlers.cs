@@ -9,13 +9,13 @@ public static class BuildingHandlers
     public static void Register(Server server, Dictionary<int, Server.Handler> handlers)
     {
         PlayerState s = server.State;
-        handlers[10101] = (conn, package) => conn.Send(20101, Create(s, package.GetProtoData<msg_c2g_create_build>()));
-        handlers[10102] = (conn, package) => conn.Send(20102, Destroy(s, package.GetProtoData<msg_c2g_destroy_build>()));
-        handlers[10103] = (conn, package) => conn.Send(20103, LevelUp(s, package.GetProtoData<msg_c2g_building_levelup>()));
-        handlers[10104] = (conn, package) => conn.Send(20104, Cancel(s, package.GetProtoData<msg_c2g_cancel_building_levelup>()));
-        handlers[10105] = (conn, package) => conn.Send(20105, SpeedUp(s, package.GetProtoData<msg_c2g_building_speed_levelup>()));
-        handlers[10106] = (conn, package) => conn.Send(20106, SetPos(s, package.GetProtoData<msg_c2g_set_pos>()));
-        handlers[10108] = (conn, package) => conn.Send(20108, Completed(s, package.GetProtoData<msg_c2g_building_levelup_completed>()));
+        GateHandlers.Answer(handlers, 10101, package => Create(s, package.GetProtoData<msg_c2g_create_build>()));
+        GateHandlers.Answer(handlers, 10102, package => Destroy(s, package.GetProtoData<msg_c2g_destroy_build>()));
+        GateHandlers.Answer(handlers, 10103, package => LevelUp(s, package.GetProtoData<msg_c2g_building_levelup>()));
+        GateHandlers.Answer(handlers, 10104, package => Cancel(s, package.GetProtoData<msg_c2g_cancel_building_levelup>()));
+        GateHandlers.Answer(handlers, 10105, package => SpeedUp(s, package.GetProtoData<msg_c2g_building_speed_levelup>()));
+        GateHandlers.Answer(handlers, 10106, package => SetPos(s, package.GetProtoData<msg_c2g_set_pos>()));
+        GateHandlers.Answer(handlers, 10108, package => Completed(s, package.GetProtoData<msg_c2g_building_levelup_completed>()));
     }
 
     private static TableInfo Buildings
@@ -128,7 +128,7 @@ public static class BuildingHandlers
         {
             bool constructing = building.LevelUpTime == building.CreateTime;
             int costRow = constructing ? building.DataId : building.DataId + 1;
-            float rate = float.Parse(GameData.Config("RestoreRate"), System.Globalization.CultureInfo.InvariantCulture);
+            float rate = Common.Base.Singleton<GlobalConfig>.GetInstance().RestoreRate;
             int[] types = Buildings.GetIntArray(costRow, "upgradecosttype");
             int[] amounts = Buildings.GetIntArray(costRow, "upgradecostnumber");
             for (int i = 0; i < types.Length; i++)
@@ -223,7 +223,7 @@ public static class BuildingHandlers
 
     private static bool HasFreeBuilder(PlayerState s)
     {
-        return s.Buildings.FindAll(b => b.LevelUpTime > 0).Count < int.Parse(GameData.Config("WorkerCount"));
+        return s.Buildings.FindAll(b => b.LevelUpTime > 0).Count < Common.Base.Singleton<GlobalConfig>.GetInstance().WorkerCount;
     }
 
     private static int BaseDataId(PlayerState s)

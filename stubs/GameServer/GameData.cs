@@ -1,9 +1,8 @@
-// Stand-in for the game servers' data: the client's own tables (read with the client's TableInfo from src/Resources)
-// and GameConfig settings, so that a cost or a time the server asks is the one the client shows.
+// Stand-in for the game servers' data: the client's own tables (read with the client's TableInfo from src/Resources),
+// so that a cost or a time the server asks is the one the client shows. GameConfig's settings are the client's
+// GlobalConfig.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using UnityEngine;
 
 public static class GameData
 {
@@ -22,18 +21,6 @@ public static class GameData
             }
             return table;
         }
-    }
-
-    /// <summary>A GameConfig setting (key=value lines).</summary>
-    public static string Config(string key)
-    {
-        foreach (string line in File.ReadAllLines(Path.Combine(EngineHost.ResourcesRoot, "Config", "GameConfig.txt")))
-        {
-            int eq = line.IndexOf('=');
-            if (eq > 0 && line.Substring(0, eq).Trim() == key)
-                return line.Substring(eq + 1).Trim();
-        }
-        return null;
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ public static class GateHandlers
 
     /// <summary>Answers the request with the reply the function makes, under the reply id the game pairs with the
     /// request's (g2c_packet_id = c2g_packet_id + 10000).</summary>
-    private static void Answer<T>(Dictionary<int, Server.Handler> handlers, int requestId, Func<NetPackage, T> reply)
+    public static void Answer<T>(Dictionary<int, Server.Handler> handlers, int requestId, Func<NetPackage, T> reply)
     {
         handlers[requestId] = (conn, package) => conn.Send(requestId + 10000, reply(package));
     }

@@ -37,7 +37,9 @@ public static class Program
             {
                 EngineHost.ResourcesRoot = resources;
                 PlayerPrefs.SetString("language", ELanguage.CHINESE.ToString());
-                return int.Parse(GameData.Config("LoginServerPort"));
+                GlobalConfig config = Common.Base.Singleton<GlobalConfig>.GetInstance();
+                config.InitGlobalConfigs();
+                return config.LoginServerPort;
             }
         }
         return kDefaultLoginPort;

@@ -124,7 +124,7 @@ namespace UnityEngine
                 Object mapped;
                 copy.Target = map.TryGetValue(call.Target, out mapped) ? mapped : call.Target;
                 copy.Method = call.Method;
-                copy.Argument = call.Argument;
+                copy.Arguments = call.Arguments;
                 target.mPersistentCalls.Add(copy);
             }
         }

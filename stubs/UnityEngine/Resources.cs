@@ -147,17 +147,31 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>The button's onClick calls "Method(argument)" (argument optional) of the root's script that has it.</summary>
         static void WireClick(GameObject root, UI.Button button, string call)
         {
             int open = call.IndexOf('(');
+            string method = call.Substring(0, open).Trim();
+            string argument = call.Substring(open + 1, call.LastIndexOf(')') - open - 1).Trim();
             Events.PersistentCall persistent = new Events.PersistentCall();
-            persistent.Method = call.Substring(0, open).Trim();
-            persistent.Argument = call.Substring(open + 1, call.LastIndexOf(')') - open - 1).Trim();
             foreach (MonoBehaviour mb in root.GetComponents<MonoBehaviour>())
             {
-                if (mb.GetType().GetMethod(persistent.Method) != null)
-                    persistent.Target = mb;
+                foreach (System.Reflection.MethodInfo m in mb.GetType().GetMethods())
+                {
+                    if (m.Name == method && m.GetParameters().Length == (argument.Length == 0 ? 0 : 1))
+                    {
+                        persistent.Target = mb;
+                        persistent.Method = m;
+                    }
+                }
             }
+            if (persistent.Method == null)
+            {
+                Debug.LogError("Prefab " + root.name + ": no method " + call);
+                return;
+            }
+            if (argument.Length > 0)
+                persistent.Arguments = new object[] { Convert.ChangeType(argument, persistent.Method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
             button.onClick.mPersistentCalls.Add(persistent);
         }
 

@@ -51,7 +51,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
             {
-                if (mb.isActiveAndEnabled && EngineHost.HasMethod(mb, message))
+                if (mb.isActiveAndEnabled)
                     EngineHost.CallMethod(mb, message, null, false);
             }
         }

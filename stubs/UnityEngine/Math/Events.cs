@@ -6,30 +6,17 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    /// <summary>A call that a scene or prefab file wires to an event: a method of a script, by name, with a fixed
-    /// argument written as text (none when empty).</summary>
+    /// <summary>A call that a scene or prefab file wires to an event: a public method of a script with its fixed
+    /// argument, if it takes one. A copy of the object keeps the method and points Target at the copy's script.</summary>
     internal class PersistentCall
     {
         public Object Target;
-        public string Method;
-        public string Argument;
+        public System.Reflection.MethodInfo Method;
+        public object[] Arguments;
 
         public void Invoke()
         {
-            System.Reflection.MethodInfo method = null;
-            foreach (System.Reflection.MethodInfo m in Target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
-            {
-                if (m.Name == Method && m.GetParameters().Length == (Argument.Length == 0 ? 0 : 1))
-                    method = m;
-            }
-            if (method == null)
-            {
-                Debug.LogError("No method " + Method + " on " + Target.GetType().Name);
-                return;
-            }
-            object[] args = Argument.Length == 0 ? null
-                : new object[] { System.Convert.ChangeType(Argument, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-            method.Invoke(Target, System.Reflection.BindingFlags.DoNotWrapExceptions, null, args, null);
+            Method.Invoke(Target, System.Reflection.BindingFlags.DoNotWrapExceptions, null, Arguments, null);
         }
     }
 
