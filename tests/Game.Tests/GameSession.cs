@@ -18,8 +18,8 @@ using Xunit.Abstractions;
 public static class GameSession
 {
     public const string kName = "Aria";
-    const string kNameField = "LoginCanvas/mCreatPanel/mNewName";
-    const string kCreate = "LoginCanvas/mCreatPanel/mCreatBtn";
+    public const string kNameField = "LoginCanvas/mCreatPanel/mNewName";
+    public const string kCreate = "LoginCanvas/mCreatPanel/mCreatBtn";
 
     static Server sServer;
 

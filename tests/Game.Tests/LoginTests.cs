@@ -19,8 +19,8 @@ using Xunit.Sdk;
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
 public class LoginTests
 {
-    const string kNameField = "LoginCanvas/mCreatPanel/mNewName";
-    const string kCreate = "LoginCanvas/mCreatPanel/mCreatBtn";
+    const string kNameField = GameSession.kNameField;
+    const string kCreate = GameSession.kCreate;
 
     public LoginTests()
     {
