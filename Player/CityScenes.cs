@@ -104,7 +104,7 @@ namespace Player
                 null,
                 Panel<HerosListBasePanel>(uiCamera),
                 Panel<UISailingItemsCanvas>(uiCamera),
-                Panel<UIBuildingScience>(uiCamera),
+                Science(uiCamera),
                 Panel<UITechupgradeCanvas>(uiCamera),
                 Buildings(uiCamera),
                 Panel<UITreasureList>(uiCamera),
@@ -158,6 +158,33 @@ namespace Player
                 Label(cost, "Text");
                 Add<Common.Tools.AtlasImage>(Child(cost, "Image"));
             }
+        }
+
+        /// <summary>The resource panel: the filter tabs, the totals, the list, the upgrade queue's row and the selected
+        /// node's page.</summary>
+        static UIBuildingScience Science(Camera uiCamera)
+        {
+            UIBuildingScience science = Panel<UIBuildingScience>(uiCamera);
+            GameObject tabs = Child(science.gameObject, "Tabs");
+            foreach (GameObject tab in new[] { science.BtAll, science.BtCreateGold, science.BtCreateWood, science.BtCreateStone, science.BtCreateObsidian })
+            {
+                Nest(tabs, tab);
+                Add<Common.Tools.AtlasImage>(tab);
+                Add<UIButtonSignal>(tab);
+            }
+            Nest(science.ResValuePanel, science.TextTotalSavetValue, science.TextTotalProductValue, science.ImageTotalSaveIcon, science.ImageTotalProductIcon);
+            Nest(science.UpLevelLineContainer, science.ImageUpLevelLineIconBg, science.ImageUpLevelLineIcon, science.SliderUpLevelLineUpLevel,
+                science.TextUpLevelLineLeftTime, science.ButtonUpLevelLineSpeedUp);
+            Add<CountDown>(science.TextUpLevelLineLeftTime.gameObject);
+            Nest(science.SelectInfosContainer, science.ImageSelectRsBuildingIconBg, science.ImageSelectRsBuildingIcon, science.TextSelectRsBuildingName,
+                science.TextSelectRsBuildingNowLevel, science.TextSelectRsBuildingAfterLevel, science.TextSelectRsBuildingSaveValue,
+                science.TextSelectRsBuildingSaveAdd, science.TextSelectRsBuildingProductValue, science.TextSelectRsBuildingProductAdd,
+                science.ImageSelectRsBuildingCostSourceIcon, science.TextSelectRsBuildingCostSourceNum, science.TextSelectRsBuildingUpLevelTimePmt,
+                science.TextSelectRsBuildingUpLevelTime, science.ButtonSelectRsBuildingUpLevelSpeed, science.ButtonSelectRsBuildingUpLevelTime,
+                science.TextNeedUplevelRsBuildingPmt, science.TextMaxLimitLevelPmt);
+            foreach (Button button in new[] { science.ButtonClose, science.ButtonUpLevelLineSpeedUp, science.ButtonSelectRsBuildingUpLevelSpeed, science.ButtonSelectRsBuildingUpLevelTime })
+                button.gameObject.AddComponent<Image>();
+            return science;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -62,7 +62,7 @@ public static class BuildingHandlers
         PlayerState.Building building = s.FindBuilding((int)request.buildId);
         if (building == null || Buildings.GetInt(building.DataId, "type") != (int)MapBuildingType.Obstacle)
             reply.result = msg_g2c_destroy_build.status.err_not_find;
-        else if (!PayColumns(s, building.DataId, "movecosttype", "movecostamount"))
+        else if (!PayColumns(s, Buildings, building.DataId, "movecosttype", "movecostamount"))
             reply.result = msg_g2c_destroy_build.status.failed;
         else
         {
@@ -238,15 +238,15 @@ public static class BuildingHandlers
 
     private static bool Pay(PlayerState s, int dataId)
     {
-        return PayColumns(s, dataId, "upgradecosttype", "upgradecostnumber");
+        return PayColumns(s, Buildings, dataId, "upgradecosttype", "upgradecostnumber");
     }
 
-    /// <summary>Pays a row's cost: what the player lacks of a resource is paid in diamonds, as the client offers;
-    /// nothing is paid when the diamonds don't reach.</summary>
-    private static bool PayColumns(PlayerState s, int dataId, string typeColumn, string amountColumn)
+    /// <summary>Pays a table row's cost: what the player lacks of a resource is paid in diamonds, as the client
+    /// offers; nothing is paid when the diamonds don't reach.</summary>
+    public static bool PayColumns(PlayerState s, TableInfo table, int dataId, string typeColumn, string amountColumn)
     {
-        int[] types = Buildings.GetIntArray(dataId, typeColumn);
-        int[] amounts = Buildings.GetIntArray(dataId, amountColumn);
+        int[] types = table.GetIntArray(dataId, typeColumn);
+        int[] amounts = table.GetIntArray(dataId, amountColumn);
         int diamonds = 0;
         for (int i = 0; i < types.Length; i++)
         {

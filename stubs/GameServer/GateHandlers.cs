@@ -192,7 +192,7 @@ public static class GateHandlers
     {
         msg_g2c_map_look_over reply = new msg_g2c_map_look_over();
         reply.BoxPointArr.AddRange(s.BoxPoints);
-        reply.ResPointArr.AddRange(s.ResPoints);
+        reply.ResPointArr.AddRange(ResourceHandlers.Owned(s));
         reply.cloudArr.AddRange(s.OpenedClouds);
         reply.server_timestamps = PlayerState.Now();
         return reply;

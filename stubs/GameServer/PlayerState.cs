@@ -118,12 +118,13 @@ public class PlayerState
         MoneyBound.AddRange(bound);
         PhotoIds.Add(PhotoId);
 
-        // The base, an arrow tower, a barrack and two city buildings, all built and idle, and a tree in the way.
+        // The base, an arrow tower, a barrack and three city buildings, all built and idle, and a tree in the way.
         AddBuilding(10101, 20, 20);
         AddBuilding(20101, 26, 20);
         AddBuilding(50101, 14, 20);
         AddBuilding(60101, 20, 26);
         AddBuilding(60201, 20, 14);
+        AddBuilding(60301, 26, 26);
         AddBuilding(90101, 30, 30);
 
         AddHero(10010101, 10, true);

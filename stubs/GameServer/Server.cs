@@ -40,6 +40,7 @@ public class Server
         LoginHandlers.Register(server, server.mLoginHandlers);
         GateHandlers.Register(server, server.mGateHandlers);
         BuildingHandlers.Register(server, server.mGateHandlers);
+        ResourceHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

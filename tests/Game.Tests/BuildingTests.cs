@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The city's building jobs in the shared game, by a player's taps on the buildings and their buttons, against the
 /// server stand-in's state: build, upgrade (the builder queue busy, then the new level), speed up, cancel, remove an
-/// obstacle, move, and an upgrade that can't be paid.
+/// obstacle, move, an upgrade that can't be paid, and the resource nodes' level-ups from the interior hall.
 /// </summary>
 [Collection("Game 2: city")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -177,5 +177,37 @@ public class BuildingTests
         Assert.Equal(0UL, Find(501).LevelUpTime);
         Assert.Equal(50101, Find(501).DataId);
         Assert.Equal(money, string.Join(",", State.Money));
+        GameSession.Tap(kUpgradePage + "BtnClose");
+    }
+
+    [Fact]
+    public void ResourceNodesLevelUpByTimeAndForDiamonds()
+    {
+        const string kPanel = "UIBuildingScience/";
+        uint gold = Money(SourceType.Gold);
+        for (int i = 0; i < 3 && !GameSession.Shows(kTips + "NamePanel/NameText \"Interior Hall\""); i++)
+        {
+            PlayerHost.Run("click b_interior(Clone)");
+            PlayerHost.Run("frames 5");
+        }
+        GameSession.Tap(kTips + "ThreeButtonNormal/EnterButton");
+        // The first node is chosen: the hills' gold mine, not built yet; its level-up takes 5 seconds.
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "SelectInfosContainer/TextSelectRsBuildingName \"Gold Mine of the Hills\""), "the resource panel");
+        GameSession.Tap(kPanel + "SelectInfosContainer/ButtonSelectRsBuildingUpLevelTime");
+        GameSession.FramesUntil(() => State.ResPoints[0].dataid == 10101, "the gold mine at level 1");
+        Assert.Equal(gold - 1000, Money(SourceType.Gold));
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "SelectInfosContainer/TextSelectRsBuildingNowLevel \"Lv.1\""), "the new level shown");
+
+        // The lumber camp's ten minutes are cut short from the queue's row.
+        GameSession.Tap(kPanel + "Tabs/BtCreateWood");
+        GameSession.Tap(kPanel + "SelectInfosContainer/ButtonSelectRsBuildingUpLevelTime");
+        GameSession.Tap(kPanel + "UpLevelLineContainer/ButtonUpLevelLineSpeedUp");
+        uint diamonds = Money(SourceType.Diamond);
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => State.ResPoints[1].dataid == 20101, "the lumber camp at level 1");
+        Assert.Equal(diamonds - 11, Money(SourceType.Diamond));
+        GameSession.Tap(kPanel + "Tabs/BtCreateWood");
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "ResValuePanel/TextTotalProductValue \"600/h\""), "the wood's production");
+        GameSession.Tap(kPanel + "ButtonClose");
     }
 }
