@@ -20,7 +20,19 @@ namespace Player
             CreateBuildingConfirm confirm = Add<CreateBuildingConfirm>(Child(handles, "CreateBuildingConfirm"));
             Nest(confirm.CreateBuildingConfirmCanvasBtnPanel, confirm.CreateBuildingConfirmOkBtn, confirm.BtnCancel);
             confirm.CreateBuildingConfirmCanvasBtnPanel.gameObject.SetActive(false);
+            Rewards(uiCamera);
             Alerts(uiCamera);
+        }
+
+        /// <summary>The canvas that shows what a reward gave: its panel (tapped away when all show) holds the row of
+        /// slots, made from the hidden slot template, and the tap prompt.</summary>
+        static void Rewards(Camera uiCamera)
+        {
+            GeneralGetObjsCanvas rewards = Add<GeneralGetObjsCanvas>(Canvas("GeneralGetObjsCanvas", uiCamera));
+            Nest(rewards.MGeneralGetObjsPanel, rewards.Container, rewards.PosStart, rewards.TextClickPmt);
+            Add<GetObjPos>(rewards.PosStart.gameObject).gameObject.SetActive(false);
+            foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
+                panel.SetActive(false);
         }
 
         /// <summary>What the main city and the fight scenes share: the city camera on its path, the UI camera, the event
@@ -124,6 +136,10 @@ namespace Player
                 Panel<SevenDaysCanvas>(uiCamera),
                 Panel<SaveDragonCanvas>(uiCamera),
             };
+            // The list's panels are base panels: their close brings the main canvas back.
+            foreach (UIPanel panel in panels)
+                if (panel != null)
+                    panel.BasePanel = true;
             typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, panels);
             return main;
         }

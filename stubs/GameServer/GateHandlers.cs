@@ -24,7 +24,7 @@ public static class GateHandlers
         Answer(handlers, 10800, package => TrapTotemLoad(s));
         Answer(handlers, 10900, package => CaptainLoad(s));
         Answer(handlers, 11000, package => TavernBase(s));
-        Answer(handlers, 11600, package => SignLoad());
+        Answer(handlers, 11600, package => SignLoad(s));
         Answer(handlers, 11800, package => QuestLoad(s));
         Answer(handlers, 11810, package => SevenDayLoad(s));
         Answer(handlers, 12100, package => FriendLoad(s));
@@ -243,11 +243,12 @@ public static class GateHandlers
         return reply;
     }
 
-    /// <summary>No sign-in request is served, so no day of the month is signed, today's neither.</summary>
-    private static msg_g2c_sign_load SignLoad()
+    private static msg_g2c_sign_load SignLoad(PlayerState s)
     {
         msg_g2c_sign_load reply = new msg_g2c_sign_load();
         reply.result = 0;
+        reply.sign_day = (uint)RewardHandlers.SignDays(s);
+        reply.today_flag = s.SignedOn == DateTime.Today ? 1u : 0u;
         return reply;
     }
 

@@ -97,6 +97,9 @@ public class PlayerState
     public ulong CreatedAt;
     public List<uint> GuideChapters = new List<uint>();
     public uint DeadlineStatus;
+    /// <summary>The days signed in the month of the last sign-in, and its date.</summary>
+    public int SignDays;
+    public DateTime SignedOn;
     public uint TavernFreeTimes = 1;
     public ulong TavernFreeTime;
     public ulong TavernOneTime;

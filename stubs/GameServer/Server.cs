@@ -41,6 +41,7 @@ public class Server
         GateHandlers.Register(server, server.mGateHandlers);
         BuildingHandlers.Register(server, server.mGateHandlers);
         ResourceHandlers.Register(server, server.mGateHandlers);
+        RewardHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;
