@@ -30,6 +30,7 @@ namespace Player
         {
             GeneralGetObjsCanvas rewards = Add<GeneralGetObjsCanvas>(Canvas("GeneralGetObjsCanvas", uiCamera));
             Nest(rewards.MGeneralGetObjsPanel, rewards.Container, rewards.PosStart, rewards.TextClickPmt);
+            rewards.TextClickPmt.text = "Tap to close";
             Add<GetObjPos>(rewards.PosStart.gameObject).gameObject.SetActive(false);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
@@ -111,6 +112,7 @@ namespace Player
             // The four bars (top, bottom, left, right) that slide away while a building is placed.
             Slots(main, "tfLayouts", 4);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
+            Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
             UIPanel[] panels =
             {
                 null,
@@ -207,6 +209,19 @@ namespace Player
         static TasksCanvas Tasks(Camera uiCamera)
         {
             TasksCanvas tasks = Panel<TasksCanvas>(uiCamera);
+            // The two tabs, achievements and daily tasks, each with its red point and count.
+            GameObject tabs = Child(tasks.gameObject, "Tabs");
+            Slots(tasks, "goRedPoints", 2);
+            Slots(tasks, "txtPointNums", 2);
+            Button[] tabButtons = { tasks.BtnAchievement, tasks.BtnTask };
+            for (int i = 0; i < 2; i++)
+            {
+                Nest(tabs, tabButtons[i]);
+                Add<Common.Tools.AtlasImage>(tabButtons[i].gameObject);
+                Add<UIButtonSignal>(tabButtons[i].gameObject);
+                Nest(tabButtons[i], tasks.goRedPoints[i]);
+                Nest(tasks.goRedPoints[i], tasks.txtPointNums[i]);
+            }
             TasksLiveness liveness = tasks.tasksLiveness;
             liveness.boxes = new ItemSlot[4];
             liveness.goGot = new GameObject[4];

@@ -23,6 +23,8 @@ namespace Player
         {
             EngineHost.ResourcesRoot = Path.GetFullPath(resourcesRoot);
             Scenes.Register(Path.Combine(EngineHost.ResourcesRoot, "Config", "GameConfig.txt"));
+            // The UI's images take their sprites from the main UI atlas.
+            EngineHost.ShareAsset(() => Resources.Load<Common.Tools.Atlas>("Atlas/UIMain"));
             EngineHost.LoadScene(Scenes.First);
         }
 

@@ -256,6 +256,7 @@ public static class GateHandlers
     {
         msg_g2c_quest_load reply = new msg_g2c_quest_load();
         reply.result = 0;
+        RewardHandlers.Progress(s);
         reply.quest_arr.AddRange(ToMessages(s.Tasks));
         reply.act_box_arr.AddRange(s.TaskBoxesTaken);
         reply.money.AddRange(s.Money);
@@ -300,7 +301,7 @@ public static class GateHandlers
         return reply;
     }
 
-    private static List<msg_NewTask> ToMessages(List<PlayerState.Task> tasks)
+    public static List<msg_NewTask> ToMessages(List<PlayerState.Task> tasks)
     {
         List<msg_NewTask> list = new List<msg_NewTask>();
         foreach (PlayerState.Task t in tasks)

@@ -46,8 +46,8 @@ public class PlayerState
     public class Task
     {
         public uint DataId;
-        /// <summary>0 under way, 1 done and its reward waiting, 2 reward taken.</summary>
-        public uint State;
+        /// <summary>The client's TaskState: 1 done and its reward waiting, 2 under way, 3 reward taken.</summary>
+        public uint State = 2;
         public uint CurrStep;
         public uint TotalStep;
     }
@@ -148,7 +148,7 @@ public class PlayerState
         AddFriend(20002, "Brena", 3, 5);
 
         AddTask(Tasks, 1001, 1);
-        AddTask(Tasks, 1002, 3);
+        AddTask(Tasks, 1101, 1);
         AddTask(SevenDayTasks, 2001, 1);
         AddTask(SevenDayTasks, 2002, 5);
 

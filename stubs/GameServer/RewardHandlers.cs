@@ -1,4 +1,5 @@
-// Stand-in for the game server's rewards: the monthly sign-in, by the sign table the client reads.
+// Stand-in for the game server's rewards: the monthly sign-in and the tasks with their liveness boxes, by the sign,
+// task and activitybox tables the client reads.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -9,6 +10,8 @@ public static class RewardHandlers
     {
         PlayerState s = server.State;
         GateHandlers.Answer(handlers, 11601, package => Sign(s));
+        GateHandlers.Answer(handlers, 11801, package => TaskReward(s, package.GetProtoData<msg_c2g_quest_reward>()));
+        GateHandlers.Answer(handlers, 11802, package => LivenessBox(s, package.GetProtoData<msg_c2g_quest_reward_act>()));
     }
 
     /// <summary>The days signed this month (none yet in a new month).</summary>
@@ -38,6 +41,93 @@ public static class RewardHandlers
         Server.Log("sign in (day {0}): {1}", SignDays(s), reply.result);
         reply.sign_day = (uint)SignDays(s);
         reply.money.AddRange(s.Money);
+        return reply;
+    }
+
+    /// <summary>
+    /// A task not yet rewarded is done when the player's state meets it: a building task (guide 101 or 102) by the level
+    /// of the player's highest building of its parameter's kind, a sign-in task by today's sign-in.
+    /// </summary>
+    public static void Progress(PlayerState s)
+    {
+        TableInfo tasks = GameData.Table("task");
+        TableInfo buildings = GameData.Table("buildings");
+        foreach (PlayerState.Task task in s.Tasks)
+        {
+            int id = (int)task.DataId;
+            int target = tasks.GetIntArray(id, "parameter")[0];
+            int guide = tasks.GetInt(id, "guide");
+            if (task.State == (uint)TaskState.DONE)
+                continue;
+            if (guide == (int)TaskGuideType.Building || guide == (int)TaskGuideType.Building_Upgrade)
+            {
+                task.TotalStep = (uint)buildings.GetInt(target, "level");
+                task.CurrStep = 0;
+                foreach (PlayerState.Building b in s.Buildings.FindAll(b => b.DataId / 100 == target / 100))
+                    task.CurrStep = Math.Max(task.CurrStep, (uint)buildings.GetInt(b.DataId, "level"));
+            }
+            else if (guide == (int)TaskGuideType.Registration)
+            {
+                task.TotalStep = 1;
+                task.CurrStep = s.SignedOn == DateTime.Today ? 1u : 0u;
+            }
+            task.State = (uint)(task.CurrStep >= task.TotalStep ? TaskState.FINISHED : TaskState.UN_FINISHED);
+        }
+    }
+
+    /// <summary>A done task's reward; a task with a next one hands over to it.</summary>
+    private static msg_g2c_quest_reward TaskReward(PlayerState s, msg_c2g_quest_reward request)
+    {
+        msg_g2c_quest_reward reply = new msg_g2c_quest_reward();
+        reply.data_id = request.data_id;
+        TableInfo tasks = GameData.Table("task");
+        Progress(s);
+        PlayerState.Task task = s.Tasks.Find(t => t.DataId == request.data_id);
+        reply.result = 1;
+        if (task != null && task.State == (uint)TaskState.FINISHED)
+        {
+            int id = (int)task.DataId;
+            int[] types = tasks.GetIntArray(id, "resourceid");
+            int[] amounts = tasks.GetIntArray(id, "resourcenum");
+            for (int i = 0; i < types.Length; i++)
+                GiveMoney(s, reply.reward_res, types[i], amounts[i]);
+            int[] items = tasks.GetIntArray(id, "itemid");
+            int[] counts = tasks.GetIntArray(id, "itemnum");
+            for (int i = 0; i < items.Length; i++)
+                GiveItem(s, reply.reward_item, items[i], counts[i]);
+            task.State = (uint)TaskState.DONE;
+            int next = tasks.GetInt(id, "post");
+            if (next > 0)
+            {
+                task.DataId = (uint)next;
+                task.State = (uint)TaskState.UN_FINISHED;
+                Progress(s);
+                reply.next = GateHandlers.ToMessages(new List<PlayerState.Task> { task })[0];
+            }
+            reply.result = 0;
+        }
+        Server.Log("task {0} reward: {1}", request.data_id, reply.result);
+        reply.money.AddRange(s.Money);
+        return reply;
+    }
+
+    /// <summary>A liveness box gives its item once, when the player's liveness reaches it.</summary>
+    private static msg_g2c_quest_reward_act LivenessBox(PlayerState s, msg_c2g_quest_reward_act request)
+    {
+        msg_g2c_quest_reward_act reply = new msg_g2c_quest_reward_act();
+        reply.act_id = request.act_id;
+        TableInfo boxes = GameData.Table("activitybox");
+        reply.result = 1;
+        if (boxes.HasId((int)request.act_id) && !s.TaskBoxesTaken.Contains(request.act_id)
+            && s.Money[(int)SourceType.LIVENESS] >= boxes.GetInt((int)request.act_id, "liveness"))
+        {
+            List<msg_item> gift = new List<msg_item>();
+            GiveItem(s, gift, boxes.GetInt((int)request.act_id, "itemid"), 1);
+            reply.reward_item = gift[0];
+            s.TaskBoxesTaken.Add(request.act_id);
+            reply.result = 0;
+        }
+        Server.Log("liveness box {0}: {1}", request.act_id, reply.result);
         return reply;
     }
 

@@ -239,7 +239,14 @@ namespace UnityEngine
             return result;
         }
 
+        /// <summary>Fields of type T that a scene or prefab leaves empty refer to the asset that load gives.</summary>
+        public static void ShareAsset<T>(Func<T> load) where T : Object
+        {
+            SceneWiring.sShared[typeof(T)] = () => load();
+        }
+
         /// <summary>Adds a component as a scene or prefab would: its serialized references get placeholder objects.</summary>
+
         public static Component AddSceneComponent(GameObject go, Type type)
         {
             sDeferActivation++;

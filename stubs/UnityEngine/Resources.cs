@@ -116,6 +116,12 @@ namespace UnityEngine
                 string entry = line.Trim();
                 if (entry.Length == 0 || entry.StartsWith("#"))
                     continue;
+                int assign = entry.IndexOf('=');
+                if (assign >= 0)
+                {
+                    AssignArt(go, entry.Substring(0, assign).Trim(), entry.Substring(assign + 1));
+                    continue;
+                }
                 GameObject target = go;
                 string wired = null;
                 int arrow = entry.IndexOf("->");
@@ -145,6 +151,21 @@ namespace UnityEngine
                     WireClick(go, target.GetComponent<UI.Button>(), wired);
             }
             return go;
+        }
+
+        /// <summary>"Type.field = name, name": the root's component gets blank art of those names in its list field (an
+        /// atlas's sprites).</summary>
+        static void AssignArt(GameObject root, string member, string names)
+        {
+            int dot = member.LastIndexOf('.');
+            Component c = root.GetComponent(FindComponentType(member.Substring(0, dot)));
+            System.Reflection.FieldInfo field = c.GetType().GetField(member.Substring(dot + 1));
+            System.Collections.IList list = (System.Collections.IList)field.GetValue(c);
+            foreach (string name in names.Split(','))
+            {
+                if (name.Trim().Length > 0)
+                    list.Add(Blank(field.FieldType.GetGenericArguments()[0], name.Trim()));
+            }
         }
 
         /// <summary>The button's onClick calls "Method(argument)" (argument optional) of the root's script that has it.</summary>

@@ -8,6 +8,10 @@ namespace UnityEngine
 {
     internal static class SceneWiring
     {
+        /// <summary>Shared assets by type: a field of that type refers to the asset (as a scene refers to an atlas)
+        /// rather than to a placeholder of its own. Set by the host through EngineHost.ShareAsset.</summary>
+        internal static Dictionary<Type, Func<Object>> sShared = new Dictionary<Type, Func<Object>>();
+
         /// <summary>Each serialized field still null: GameObject / component -> placeholder child named after the field
         /// (wired in turn, down to depth levels), array / List of those -> empty, string -> "".</summary>
         public static void Wire(Component component, int depth)
@@ -25,6 +29,8 @@ namespace UnityEngine
                     f.SetValue(component, Array.CreateInstance(ft.GetElementType(), 0));
                 else if (IsList(ft) && IsReferenceType(ft.GetGenericArguments()[0]))
                     f.SetValue(component, Activator.CreateInstance(ft));
+                else if (sShared.ContainsKey(ft))
+                    f.SetValue(component, sShared[ft]());
                 else if (depth > 0 && IsReferenceType(ft) && !ft.IsAssignableFrom(component.GetType()))
                     f.SetValue(component, Placeholder(component.gameObject, f.Name, ft, depth - 1));
             }

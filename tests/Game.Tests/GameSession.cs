@@ -58,6 +58,13 @@ public static class GameSession
         FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + kName + "\""), "the main city");
     }
 
+    /// <summary>Taps the reward canvas away once all its gifts have shown.</summary>
+    public static void CloseRewards()
+    {
+        FramesUntil(() => Shows("GeneralGetObjsCanvas/MGeneralGetObjsPanel/TextClickPmt \"Tap to close\""), "the rewards shown");
+        Tap("GeneralGetObjsCanvas/MGeneralGetObjsPanel");
+    }
+
     public static bool Shows(string line)
     {
         return PlayerHost.Run("show").Contains(line);

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The rewards' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the monthly sign-in.
+/// the monthly sign-in, tasks and liveness boxes.
 /// </summary>
 [Collection("Game 3: rewards")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -30,7 +30,7 @@ public class RewardTests
         // The month's first day gives 1000 gold.
         Assert.Equal(gold + 1000, State.Money[(int)SourceType.Gold]);
         GameSession.FramesUntil(() => GameSession.Shows("GeneralGetObjsCanvas/MGeneralGetObjsPanel/Container/Pos0/test0/TextObjName \"Gold\""), "the gold shown");
-        GameSession.Tap("GeneralGetObjsCanvas/MGeneralGetObjsPanel");
+        GameSession.CloseRewards();
 
         // A second sign-in the same day is refused.
         GameSession.Tap("UISignInList/BtSingIn");
@@ -39,5 +39,36 @@ public class RewardTests
         Assert.Equal(gold + 1000, State.Money[(int)SourceType.Gold]);
         Assert.Contains("UISignInList/TextHaveSignDays \"1\"", PlayerHost.Run("show"));
         GameSession.Tap("UISignInList/BtColse");
+    }
+
+    [Fact]
+    public void DoneTasksAndReachedBoxesAreRewarded()
+    {
+        const string kRow = "TasksCanvas/grid/TasksCanvasItem(Clone)/";
+        uint gold = State.Money[(int)SourceType.Gold];
+        // The main city's shortcut holds the first achievement, done from the start (the player has a hall).
+        GameSession.Tap("MainCanvas/TaskShortcut");
+        GameSession.FramesUntil(() => State.Tasks.Exists(t => t.DataId == 1002), "the next achievement");
+        Assert.Equal(gold + 2000, State.Money[(int)SourceType.Gold]);
+        GameSession.CloseRewards();
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TaskShortcut/txtDesc \"Upgrade the castle to level 2\""), "the shortcut's next task");
+
+        // With no achievement to take, the panel opens on the daily tasks: the sign-in task (signed by the sign-in
+        // job) gives liveness, which opens the first box.
+        GameSession.Tap("MainCanvas/AchievementButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kRow + "txtDesc \"Sign in today\""), "the daily tasks");
+        GameSession.Tap(kRow + "goBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("TasksCanvas/tasksLiveness/txtLiveness \"20\""), "the liveness");
+        uint speedUps = State.Items[10001];
+        GameSession.Tap("TasksCanvas/tasksLiveness/Box1");
+        GameSession.FramesUntil(() => State.TaskBoxesTaken.Contains(1), "the box taken");
+        Assert.Equal(speedUps + 1, State.Items[10001]);
+        GameSession.CloseRewards();
+
+        // The next achievement is under way: its row offers the way there, not the reward.
+        GameSession.Tap("TasksCanvas/Tabs/BtnAchievement");
+        GameSession.FramesUntil(() => GameSession.Shows(kRow + "txtBtn \"Go\""), "the achievement under way");
+        Assert.Contains(kRow + "txtNum \"1/2\"", PlayerHost.Run("show"));
+        GameSession.Tap("TasksCanvas/goClose");
     }
 }

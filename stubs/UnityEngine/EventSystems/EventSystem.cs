@@ -216,7 +216,15 @@ namespace UnityEngine.EventSystems
             {
                 if (ShouldSendTo(handler as Component))
                 {
-                    call(handler);
+                    // As Unity's event execution does, a handler's exception is logged and the event goes on.
+                    try
+                    {
+                        call(handler);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
             }
         }
