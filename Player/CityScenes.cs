@@ -135,7 +135,7 @@ namespace Player
                 Panel<ActivityCanvas>(uiCamera),
                 Panel<FriendCanvas>(uiCamera),
                 Panel<BindAccountSetDoneCanvas>(uiCamera),
-                Panel<SevenDaysCanvas>(uiCamera),
+                SevenDays(uiCamera),
                 Panel<SaveDragonCanvas>(uiCamera),
             };
             // The list's panels are base panels: their close brings the main canvas back.
@@ -203,6 +203,27 @@ namespace Player
             foreach (Button button in new[] { science.ButtonClose, science.ButtonUpLevelLineSpeedUp, science.ButtonSelectRsBuildingUpLevelSpeed, science.ButtonSelectRsBuildingUpLevelTime })
                 button.gameObject.AddComponent<Image>();
             return science;
+        }
+
+        /// <summary>The seven days: five day tabs (each with its lock, name, tip and count) under the tab bar, the
+        /// completion button with its tip, and the completion panel, hidden.</summary>
+        static SevenDaysCanvas SevenDays(Camera uiCamera)
+        {
+            SevenDaysCanvas days = Panel<SevenDaysCanvas>(uiCamera);
+            foreach (string field in new[] { "mTabBtn", "mTableLocImg", "mTableText", "TipObj", "mNum" })
+                Slots(days, field, 5);
+            for (int i = 0; i < 5; i++)
+            {
+                Nest(days.mTopParent, days.mTabBtn[i]);
+                Add<Common.Tools.AtlasImage>(days.mTabBtn[i]);
+                Add<UIButtonSignal>(days.mTabBtn[i]);
+                Nest(days.mTabBtn[i], days.mTableLocImg[i], days.mTableText[i], days.TipObj[i]);
+                Nest(days.TipObj[i], days.mNum[i]);
+                days.mTableText[i].text = "Day " + (i + 1);
+            }
+            Nest(days.mGetBtn, days.mGetBtnTip);
+            days.mCompletionDegreePanel.gameObject.SetActive(false);
+            return days;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

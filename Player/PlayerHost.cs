@@ -132,13 +132,28 @@ namespace Player
             for (int i = 0; i < go.transform.childCount; i++)
             {
                 GameObject child = go.transform.GetChild(i).gameObject;
-                if (child.name != parts[index] || !child.activeInHierarchy)
+                if (ShownName(go, child) != parts[index] || !child.activeInHierarchy)
                     continue;
                 GameObject found = FindBelow(child, parts, index + 1);
                 if (found != null)
                     return found;
             }
             return null;
+        }
+
+        /// <summary>The child's name in a path: the second and later active children of one name get #2, #3, ...</summary>
+        static string ShownName(GameObject parent, GameObject child)
+        {
+            int n = 1;
+            for (int i = 0; i < parent.transform.childCount; i++)
+            {
+                GameObject other = parent.transform.GetChild(i).gameObject;
+                if (other == child)
+                    break;
+                if (other.name == child.name && other.activeSelf)
+                    n++;
+            }
+            return n == 1 ? child.name : child.name + "#" + n;
         }
 
         static string Show()
@@ -171,7 +186,7 @@ namespace Player
             {
                 GameObject child = go.transform.GetChild(i).gameObject;
                 if (child.activeSelf)
-                    ShowTree(child, path + "/" + child.name, sb);
+                    ShowTree(child, path + "/" + ShownName(go, child), sb);
             }
         }
 

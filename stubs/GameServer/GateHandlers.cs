@@ -268,8 +268,9 @@ public static class GateHandlers
     {
         msg_g2c_new_task_load reply = new msg_g2c_new_task_load();
         reply.result = 0;
+        RewardHandlers.SevenDayProgress(s);
         reply.new_task_arr.AddRange(ToMessages(s.SevenDayTasks));
-        reply.done_n = (uint)s.SevenDayTasks.FindAll(t => t.State > 0).Count;
+        reply.done_n = (uint)s.SevenDayTasks.FindAll(t => t.State != 1).Count;
         reply.now_day_num = s.DayNumber();
         ulong end = s.CreatedAt + 7UL * 86400000UL;
         ulong now = PlayerState.Now();

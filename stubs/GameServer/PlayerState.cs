@@ -149,8 +149,8 @@ public class PlayerState
 
         AddTask(Tasks, 1001, 1);
         AddTask(Tasks, 1101, 1);
-        AddTask(SevenDayTasks, 2001, 1);
-        AddTask(SevenDayTasks, 2002, 5);
+        foreach (uint id in new uint[] { 2001, 2002, 2003, 2004, 2005, 2006 })
+            AddTask(SevenDayTasks, id, 1);
 
         OpenedClouds.Add(1);
     }

@@ -1,5 +1,5 @@
-// Stand-in for the game server's rewards: the monthly sign-in and the tasks with their liveness boxes, by the sign,
-// task and activitybox tables the client reads.
+// Stand-in for the game server's rewards: the monthly sign-in, the tasks with their liveness boxes and the seven days
+// with their completion boxes, by the sign, task, activitybox, newtarget and newprogress tables the client reads.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -12,6 +12,8 @@ public static class RewardHandlers
         GateHandlers.Answer(handlers, 11601, package => Sign(s));
         GateHandlers.Answer(handlers, 11801, package => TaskReward(s, package.GetProtoData<msg_c2g_quest_reward>()));
         GateHandlers.Answer(handlers, 11802, package => LivenessBox(s, package.GetProtoData<msg_c2g_quest_reward_act>()));
+        GateHandlers.Answer(handlers, 11811, package => SevenDayReward(s, package.GetProtoData<msg_c2g_new_task_reward>()));
+        GateHandlers.Answer(handlers, 11812, package => CompletionBox(s, package.GetProtoData<msg_c2g_new_task_reward_act>()));
     }
 
     /// <summary>The days signed this month (none yet in a new month).</summary>
@@ -86,17 +88,9 @@ public static class RewardHandlers
         reply.result = 1;
         if (task != null && task.State == (uint)TaskState.FINISHED)
         {
-            int id = (int)task.DataId;
-            int[] types = tasks.GetIntArray(id, "resourceid");
-            int[] amounts = tasks.GetIntArray(id, "resourcenum");
-            for (int i = 0; i < types.Length; i++)
-                GiveMoney(s, reply.reward_res, types[i], amounts[i]);
-            int[] items = tasks.GetIntArray(id, "itemid");
-            int[] counts = tasks.GetIntArray(id, "itemnum");
-            for (int i = 0; i < items.Length; i++)
-                GiveItem(s, reply.reward_item, items[i], counts[i]);
+            Give(s, tasks, (int)task.DataId, reply.reward_res, reply.reward_item);
             task.State = (uint)TaskState.DONE;
-            int next = tasks.GetInt(id, "post");
+            int next = tasks.GetInt((int)task.DataId, "post");
             if (next > 0)
             {
                 task.DataId = (uint)next;
@@ -129,6 +123,71 @@ public static class RewardHandlers
         }
         Server.Log("liveness box {0}: {1}", request.act_id, reply.result);
         return reply;
+    }
+
+    /// <summary>A seven days' task is done once its day (counted from the player's first) has come: in the client's
+    /// codes 1 under way, 2 its reward waiting, 3 taken.</summary>
+    public static void SevenDayProgress(PlayerState s)
+    {
+        TableInfo table = GameData.Table("newtarget");
+        foreach (PlayerState.Task task in s.SevenDayTasks)
+        {
+            if (task.State == 3)
+                continue;
+            task.State = table.GetInt((int)task.DataId, "days") <= s.DayNumber() ? 2u : 1u;
+            task.CurrStep = task.State == 2 ? task.TotalStep : 0;
+        }
+    }
+
+    private static msg_g2c_new_task_reward SevenDayReward(PlayerState s, msg_c2g_new_task_reward request)
+    {
+        msg_g2c_new_task_reward reply = new msg_g2c_new_task_reward();
+        SevenDayProgress(s);
+        PlayerState.Task task = s.SevenDayTasks.Find(t => t.DataId == request.data_id);
+        reply.result = 1;
+        if (task != null && task.State == 2)
+        {
+            Give(s, GameData.Table("newtarget"), (int)task.DataId, reply.reward_res, reply.reward_item);
+            task.State = 3;
+            reply.result = 0;
+        }
+        Server.Log("seven days' task {0} reward: {1}", request.data_id, reply.result);
+        reply.money.AddRange(s.Money);
+        return reply;
+    }
+
+    /// <summary>A completion box gives its reward once, when the share of done seven days' tasks reaches it (its
+    /// completeinformation is that share in hundredths of a percent).</summary>
+    private static msg_g2c_new_task_reward_act CompletionBox(PlayerState s, msg_c2g_new_task_reward_act request)
+    {
+        msg_g2c_new_task_reward_act reply = new msg_g2c_new_task_reward_act();
+        TableInfo boxes = GameData.Table("newprogress");
+        SevenDayProgress(s);
+        int done = s.SevenDayTasks.FindAll(t => t.State != 1).Count * 100 / GameData.Table("newtarget").GetIDList().Count;
+        reply.result = 1;
+        if (boxes.HasId((int)request.act_id) && !s.SevenDayBoxesTaken.Contains(request.act_id)
+            && done >= boxes.GetInt((int)request.act_id, "completeinformation") / 100)
+        {
+            Give(s, boxes, (int)request.act_id, reply.reward_res, reply.reward_item);
+            s.SevenDayBoxesTaken.Add(request.act_id);
+            reply.result = 0;
+        }
+        Server.Log("seven days' box {0}: {1}", request.act_id, reply.result);
+        reply.money.AddRange(s.Money);
+        return reply;
+    }
+
+    /// <summary>Gives a table row's rewards: its resourceid/resourcenum money and itemid/itemnum items.</summary>
+    private static void Give(PlayerState s, TableInfo table, int id, List<msg_RewardRes> money, List<msg_item> items)
+    {
+        int[] types = table.GetIntArray(id, "resourceid");
+        int[] amounts = table.GetIntArray(id, "resourcenum");
+        for (int i = 0; i < types.Length; i++)
+            GiveMoney(s, money, types[i], amounts[i]);
+        int[] ids = table.GetIntArray(id, "itemid");
+        int[] counts = table.GetIntArray(id, "itemnum");
+        for (int i = 0; i < ids.Length; i++)
+            GiveItem(s, items, ids[i], counts[i]);
     }
 
     /// <summary>Gives count of the item (none for id 0) and lists the gift.</summary>

@@ -119,7 +119,7 @@ namespace UnityEngine
                 int assign = entry.IndexOf('=');
                 if (assign >= 0)
                 {
-                    AssignArt(go, entry.Substring(0, assign).Trim(), entry.Substring(assign + 1));
+                    AssignList(go, entry.Substring(0, assign).Trim(), entry.Substring(assign + 1));
                     continue;
                 }
                 GameObject target = go;
@@ -153,18 +153,41 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>"Type.field = name, name": the root's component gets blank art of those names in its list field (an
-        /// atlas's sprites).</summary>
-        static void AssignArt(GameObject root, string member, string names)
+        /// <summary>"Type.field = name, name": the root's component gets, in its list or array field, blank art of those
+        /// names (an atlas's sprites) or the children of those names, made with the element's type.</summary>
+        static void AssignList(GameObject root, string member, string names)
         {
             int dot = member.LastIndexOf('.');
             Component c = root.GetComponent(FindComponentType(member.Substring(0, dot)));
             System.Reflection.FieldInfo field = c.GetType().GetField(member.Substring(dot + 1));
-            System.Collections.IList list = (System.Collections.IList)field.GetValue(c);
-            foreach (string name in names.Split(','))
+            Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
+            List<object> values = new List<object>();
+            foreach (string part in names.Split(','))
             {
-                if (name.Trim().Length > 0)
-                    list.Add(Blank(field.FieldType.GetGenericArguments()[0], name.Trim()));
+                string name = part.Trim();
+                if (name.Length == 0)
+                    continue;
+                if (IsArt(element))
+                    values.Add(Blank(element, name));
+                else
+                {
+                    GameObject child = PrefabChild(root, name);
+                    values.Add(element == typeof(GameObject) ? child : child.GetComponent(element) ?? EngineHost.AddSceneComponent(child, element));
+                }
+            }
+            System.Collections.IList list = (System.Collections.IList)field.GetValue(c);
+            if (field.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(element, list.Count + values.Count);
+                list.CopyTo(array, 0);
+                for (int i = 0; i < values.Count; i++)
+                    array.SetValue(values[i], list.Count + i);
+                field.SetValue(c, array);
+            }
+            else
+            {
+                foreach (object value in values)
+                    list.Add(value);
             }
         }
 

@@ -1,10 +1,11 @@
 using System;
+using System.Linq;
 using Player;
 using Xunit;
 
 /// <summary>
 /// The rewards' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the monthly sign-in, tasks and liveness boxes.
+/// the monthly sign-in, tasks and liveness boxes, the seven days.
 /// </summary>
 [Collection("Game 3: rewards")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -70,5 +71,31 @@ public class RewardTests
         GameSession.FramesUntil(() => GameSession.Shows(kRow + "txtBtn \"Go\""), "the achievement under way");
         Assert.Contains(kRow + "txtNum \"1/2\"", PlayerHost.Run("show"));
         GameSession.Tap("TasksCanvas/goClose");
+    }
+
+    [Fact]
+    public void SevenDaysGiveTheDaysRewardsAndTheCompletionBoxes()
+    {
+        const string kDays = "SevenDaysCanvas/";
+        uint gold = State.Money[(int)SourceType.Gold];
+        // The seven days' entry is one of the function entries beside the city's menu.
+        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"Seven Days\""));
+        GameSession.Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
+        GameSession.FramesUntil(() => GameSession.Shows(kDays + "mGrid/SevenDaysItem(Clone)/mName \"Day one: gold\""), "the first day's tasks");
+        GameSession.Tap(kDays + "mGrid/SevenDaysItem(Clone)/mGrtBtn");
+        GameSession.FramesUntil(() => State.SevenDayTasks[0].State == 3, "the first day's gold taken");
+        Assert.Equal(gold + 500, State.Money[(int)SourceType.Gold]);
+        GameSession.CloseRewards();
+        Assert.Contains(kDays + "mGrid/SevenDaysItem(Clone)/mGetLabel \"Claimed\"", PlayerHost.Run("show"));
+
+        // Two of the six tasks are done on the first day: a third, which opens the first completion box.
+        uint speedUps = State.Items[10001];
+        GameSession.Tap(kDays + "mGetBtn");
+        GameSession.Tap(kDays + "mCompletionDegreePanel/mGrid/CompletionDegreeItem(Clone)/mGrtBtn");
+        GameSession.FramesUntil(() => State.SevenDayBoxesTaken.Contains(1), "the completion box taken");
+        Assert.Equal(speedUps + 2, State.Items[10001]);
+        GameSession.CloseRewards();
+        GameSession.Tap(kDays + "mCompletionDegreePanel/mCloseBtn");
+        GameSession.Tap(kDays + "mCloseBtn");
     }
 }
