@@ -128,7 +128,7 @@ namespace Player
                 Panel<UISignInList>(uiCamera),
                 Panel<UIBarracksList>(uiCamera),
                 Panel<UIPubShowHeroPanel>(uiCamera),
-                Panel<ShopCanvas>(uiCamera),
+                Shop(uiCamera),
                 Panel<UISquadCanvas>(uiCamera),
                 Panel<RankCanvas>(uiCamera),
                 Panel<MailCanvas>(uiCamera),
@@ -224,6 +224,16 @@ namespace Player
             Nest(days.mGetBtn, days.mGetBtnTip);
             days.mCompletionDegreePanel.gameObject.SetActive(false);
             return days;
+        }
+
+        /// <summary>The shop: the shops' tabs, the goods, and the page that buys one, hidden.</summary>
+        static ShopCanvas Shop(Camera uiCamera)
+        {
+            ShopCanvas shop = Panel<ShopCanvas>(uiCamera);
+            Nest(shop.mBuyPanel, shop.mBuyBtn, shop.mAddBtn, shop.mDelBtn, shop.mMaxBtn, shop.mCloseBuyBtn, shop.ItemName, shop.mTotalText,
+                shop.mItemBuyNumText, shop.mItemInfo, shop.mItemHaveNumText, shop.mItemImg, shop.mItemFreamImg, shop.mTotalCostTypeImg);
+            shop.mBuyPanel.SetActive(false);
+            return shop;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -133,6 +133,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
                 OnSevenDaysEntrance(FunctionOpenRemindType.SevenDays, Lang.GetUIString(210130), "hd_dl01");
             }
         }
+        OnShopEntrance(FunctionOpenRemindType.SHOP, Lang.GetUIString(210132), "hd_tb03");
 
 		SendInvadeLoad();
 

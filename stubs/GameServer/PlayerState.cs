@@ -97,6 +97,8 @@ public class PlayerState
     public ulong CreatedAt;
     public List<uint> GuideChapters = new List<uint>();
     public uint DeadlineStatus;
+    /// <summary>Each shop's goods on sale, by shop id, as the shop handlers stocked them.</summary>
+    public Dictionary<uint, List<NetProto.msg_goods>> Shops = new Dictionary<uint, List<NetProto.msg_goods>>();
     /// <summary>The days signed in the month of the last sign-in, and its date.</summary>
     public int SignDays;
     public DateTime SignedOn;

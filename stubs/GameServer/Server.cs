@@ -42,6 +42,7 @@ public class Server
         BuildingHandlers.Register(server, server.mGateHandlers);
         ResourceHandlers.Register(server, server.mGateHandlers);
         RewardHandlers.Register(server, server.mGateHandlers);
+        ShopHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The rewards' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the monthly sign-in, tasks and liveness boxes, the seven days.
+/// the monthly sign-in, tasks and liveness boxes, the seven days, the shop, recharge and VIP.
 /// </summary>
 [Collection("Game 3: rewards")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -19,6 +19,13 @@ public class RewardTests
     static PlayerState State
     {
         get { return GameSession.Server.State; }
+    }
+
+    /// <summary>Taps the function entry beside the city's menu that shows the name.</summary>
+    static void TapEntry(string name)
+    {
+        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"" + name + "\""));
+        GameSession.Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
     }
 
     [Fact]
@@ -78,9 +85,7 @@ public class RewardTests
     {
         const string kDays = "SevenDaysCanvas/";
         uint gold = State.Money[(int)SourceType.Gold];
-        // The seven days' entry is one of the function entries beside the city's menu.
-        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"Seven Days\""));
-        GameSession.Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
+        TapEntry("Seven Days");
         GameSession.FramesUntil(() => GameSession.Shows(kDays + "mGrid/SevenDaysItem(Clone)/mName \"Day one: gold\""), "the first day's tasks");
         GameSession.Tap(kDays + "mGrid/SevenDaysItem(Clone)/mGrtBtn");
         GameSession.FramesUntil(() => State.SevenDayTasks[0].State == 3, "the first day's gold taken");
@@ -97,5 +102,47 @@ public class RewardTests
         GameSession.CloseRewards();
         GameSession.Tap(kDays + "mCompletionDegreePanel/mCloseBtn");
         GameSession.Tap(kDays + "mCloseBtn");
+    }
+
+    [Fact]
+    public void ShopGoodsAreBoughtAndRestocked()
+    {
+        const string kGoods = "ShopCanvas/mListGrid/ShoppingMalItem(Clone)/";
+        uint diamonds = State.Money[(int)SourceType.Diamond];
+        uint speedUps = State.Items[10001];
+        TapEntry("Shop");
+        GameSession.FramesUntil(() => GameSession.Shows(kGoods + "mNumText \"5\""), "the diamond shop's goods");
+        // Two speed-ups at 5 diamonds each.
+        GameSession.Tap(kGoods + "mBuyBtn");
+        GameSession.Tap("ShopCanvas/mBuyPanel/mAddBtn");
+        GameSession.Tap("ShopCanvas/mBuyPanel/mBuyBtn");
+        GameSession.FramesUntil(() => State.Items[10001] == speedUps + 2, "the speed-ups bought");
+        Assert.Equal(diamonds - 10, State.Money[(int)SourceType.Diamond]);
+        GameSession.CloseRewards();
+        GameSession.FramesUntil(() => GameSession.Shows(kGoods + "mNumText \"3\""), "the stock shown");
+
+        // The refresh (10 diamonds) brings the stock back.
+        GameSession.Tap("ShopCanvas/mRefBrn");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows(kGoods + "mNumText \"5\""), "the goods restocked");
+        Assert.Equal(diamonds - 20, State.Money[(int)SourceType.Diamond]);
+        GameSession.Tap("ShopCanvas/mCloseBtn");
+    }
+
+    [Fact]
+    public void ARechargeIsRefusedWithoutTheBillingPlugin()
+    {
+        uint diamonds = State.Money[(int)SourceType.Diamond];
+        GameSession.Tap("MainCanvas/RechargeButton");
+        GameSession.FramesUntil(() => GameSession.Shows("/txt \"Purchases are not available on this device.\""), "the refusal");
+        PlayerHost.Run("frames 10");
+        Assert.Equal(diamonds, State.Money[(int)SourceType.Diamond]);
+    }
+
+    [Fact]
+    public void TheVipButtonSaysVipIsNotOpen()
+    {
+        GameSession.Tap("MainCanvas/VipButton");
+        GameSession.FramesUntil(() => GameSession.Shows("/txt \"VIP is not open yet.\""), "the VIP notice");
     }
 }
