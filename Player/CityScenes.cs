@@ -131,7 +131,7 @@ namespace Player
                 Shop(uiCamera),
                 Panel<UISquadCanvas>(uiCamera),
                 Panel<RankCanvas>(uiCamera),
-                Panel<MailCanvas>(uiCamera),
+                Mail(uiCamera),
                 Panel<ActivityCanvas>(uiCamera),
                 Panel<FriendCanvas>(uiCamera),
                 Panel<BindAccountSetDoneCanvas>(uiCamera),
@@ -234,6 +234,21 @@ namespace Player
                 shop.mItemBuyNumText, shop.mItemInfo, shop.mItemHaveNumText, shop.mItemImg, shop.mItemFreamImg, shop.mTotalCostTypeImg);
             shop.mBuyPanel.SetActive(false);
             return shop;
+        }
+
+        /// <summary>The mail panel: the system and player tabs with their labels, the list, and the open mail with its
+        /// text, gifts and button.</summary>
+        static MailCanvas Mail(Camera uiCamera)
+        {
+            MailCanvas mail = Panel<MailCanvas>(uiCamera);
+            Slots(mail, "tabs", 2);
+            Slots(mail, "txts", 2);
+            for (int i = 0; i < 2; i++)
+                Nest(mail.tabs[i], mail.txts[i]);
+            MailOpenView open = mail.mailOpenView;
+            Nest(open.GoIngos, open.txtTitel, open.txtSender, open.txtTime, open.txtContent, open.tfAccessory, open.goGet, open.imgAlready);
+            Nest(open.goGet, open.imgBtnGet, open.txtBtnName);
+            return mail;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -88,6 +88,8 @@ public class PlayerState
     public List<NetProto.msg_TrapTotem> TrapTotems = new List<NetProto.msg_TrapTotem>();
     public List<NetProto.msg_Captain> Captains = new List<NetProto.msg_Captain>();
     public List<Friend> Friends = new List<Friend>();
+    /// <summary>The player's mails: status 0 unread, 1 read, 2 attachment taken.</summary>
+    public List<NetProto.msg_mail> Mails = new List<NetProto.msg_mail>();
     public List<Friend> FriendRequests = new List<Friend>();
     public uint FriendPowerReceived;
     public List<Task> Tasks = new List<Task>();
@@ -146,6 +148,11 @@ public class PlayerState
         captain.dataid = 100101;
         Captains.Add(captain);
 
+        // Two mails with gifts (1000 gold and a gold chest; 500 wood) and a letter.
+        AddMail("Council", "Welcome", "Welcome to the realm. Take these to build your city.", 1UL << 48 | 1000UL << 16, 102UL << 48 | 10002UL << 16 | 1);
+        AddMail("Quartermaster", "Supplies", "Wood for the walls.", 2UL << 48 | 500UL << 16);
+        AddMail("Aldric", "Greetings", "Good luck with your city, neighbour.");
+
         AddFriend(20001, "Aldric", 2, 3);
         AddFriend(20002, "Brena", 3, 5);
 
@@ -194,6 +201,21 @@ public class PlayerState
         hero.InBattle = inBattle;
         hero.Seq = (uint)hero.Id;
         Heroes.Add(hero);
+    }
+
+    /// <summary>A mail with its attachments in the protocol's form: a money kind (SourceType) &lt;&lt; 48 | count &lt;&lt; 16,
+    /// or a kind of 100 and more (102 an item) &lt;&lt; 48 | its id &lt;&lt; 16 | count.</summary>
+    private void AddMail(string sender, string title, string text, params ulong[] attachments)
+    {
+        NetProto.msg_mail mail = new NetProto.msg_mail();
+        mail.mailid = (uint)Mails.Count + 1;
+        mail.type = attachments.Length > 0 ? 1u : 0u;
+        mail.send_tm = Now() - (ulong)Mails.Count * 3600000UL;
+        mail.sender = sender;
+        mail.title = title;
+        mail.context = "0#" + text;
+        mail.attachments.AddRange(attachments);
+        Mails.Add(mail);
     }
 
     private void AddFriend(ulong guid, string name, uint level, uint cups)

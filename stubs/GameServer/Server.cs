@@ -43,6 +43,7 @@ public class Server
         ResourceHandlers.Register(server, server.mGateHandlers);
         RewardHandlers.Register(server, server.mGateHandlers);
         ShopHandlers.Register(server, server.mGateHandlers);
+        MailHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;
