@@ -133,7 +133,7 @@ namespace Player
                 Panel<RankCanvas>(uiCamera),
                 Mail(uiCamera),
                 Panel<ActivityCanvas>(uiCamera),
-                Panel<FriendCanvas>(uiCamera),
+                Friends(uiCamera),
                 Panel<BindAccountSetDoneCanvas>(uiCamera),
                 SevenDays(uiCamera),
                 Panel<SaveDragonCanvas>(uiCamera),
@@ -249,6 +249,25 @@ namespace Player
             Nest(open.GoIngos, open.txtTitel, open.txtSender, open.txtTime, open.txtContent, open.tfAccessory, open.goGet, open.imgAlready);
             Nest(open.goGet, open.imgBtnGet, open.txtBtnName);
             return mail;
+        }
+
+        /// <summary>The friend panel: the three tabs (friends, requests, add), each page's parts, the shared list, the
+        /// row's menu (hidden) and the chat panel (hidden).</summary>
+        static FriendCanvas Friends(Camera uiCamera)
+        {
+            FriendCanvas friends = Panel<FriendCanvas>(uiCamera);
+            Nest(friends.FrdBaseContainer, friends.TextFriendNum, friends.HaveFrdContainer, friends.NoneFrdBg, friends.ButtonFriendOneKeySupplyEnergy,
+                friends.TextTodayGetEnergyPerAll, friends.btnInvite);
+            Nest(friends.RequsetContainer, friends.NoneRequestBg, friends.HaveRequestContainer);
+            Nest(friends.FrdAddContainer, friends.InputFieldFriendName, friends.ButtonFriendSearch);
+            Nest(friends.ButtonFriendAll, friends.ImageFriendAllPoint);
+            Nest(friends.ButtonFriendRequest, friends.ImageReqRedPoint);
+            Nest(friends.MoreContainer, friends.ImageMoreBg, friends.ButtonMoreInfos, friends.ButtonCheckFamily, friends.ButtonDeleteFriend);
+            friends.MoreContainer.SetActive(false);
+            FriendChatsPanel chat = friends.mFriendChatsPanel;
+            Nest(chat.ChatRootContainer, chat.ChatsContainer);
+            chat.gameObject.SetActive(false);
+            return friends;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

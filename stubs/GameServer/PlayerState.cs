@@ -91,6 +91,10 @@ public class PlayerState
     /// <summary>The player's mails: status 0 unread, 1 read, 2 attachment taken.</summary>
     public List<NetProto.msg_mail> Mails = new List<NetProto.msg_mail>();
     public List<Friend> FriendRequests = new List<Friend>();
+    /// <summary>Other players who are not the player's friends: the suggested ones, and those the player asked.</summary>
+    public List<Friend> Strangers = new List<Friend>();
+    public List<ulong> FriendsAsked = new List<ulong>();
+    public List<ulong> PowerSentTo = new List<ulong>();
     public uint FriendPowerReceived;
     public List<Task> Tasks = new List<Task>();
     public List<uint> TaskBoxesTaken = new List<uint>();
@@ -155,6 +159,9 @@ public class PlayerState
 
         AddFriend(20001, "Aldric", 2, 3);
         AddFriend(20002, "Brena", 3, 5);
+        FriendRequests.Add(Other(20003, "Corwin", 4, 2));
+        Strangers.Add(Other(20004, "Dara", 2, 1));
+        Strangers.Add(Other(20005, "Edric", 5, 8));
 
         AddTask(Tasks, 1001, 1);
         AddTask(Tasks, 1101, 1);
@@ -220,13 +227,18 @@ public class PlayerState
 
     private void AddFriend(ulong guid, string name, uint level, uint cups)
     {
+        Friends.Add(Other(guid, name, level, cups));
+    }
+
+    private static Friend Other(ulong guid, string name, uint level, uint cups)
+    {
         Friend friend = new Friend();
         friend.Guid = guid;
         friend.Name = name;
         friend.PhotoId = 1;
         friend.Level = level;
         friend.Cups = cups;
-        Friends.Add(friend);
+        return friend;
     }
 
     private static void AddTask(List<Task> list, uint dataId, uint totalStep)

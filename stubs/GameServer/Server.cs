@@ -44,6 +44,7 @@ public class Server
         RewardHandlers.Register(server, server.mGateHandlers);
         ShopHandlers.Register(server, server.mGateHandlers);
         MailHandlers.Register(server, server.mGateHandlers);
+        FriendHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

@@ -47,17 +47,39 @@ namespace UnityEngine
             return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
         }
 
+        /// <summary>A child (at any depth) already named after the field is the one it refers to, as a prefab file lays
+        /// its children out before its scripts; else a new child under the owner.</summary>
         static object Placeholder(GameObject owner, string name, Type type, int depth)
         {
-            GameObject child = new GameObject(name);
-            child.transform.SetParent(owner.transform, false);
-            if (owner.transform is RectTransform)
-                child.ToRectTransform();
+            GameObject child = FindDescendant(owner.transform, name);
+            if (child == null)
+            {
+                child = new GameObject(name);
+                child.transform.SetParent(owner.transform, false);
+                if (owner.transform is RectTransform)
+                    child.ToRectTransform();
+            }
             if (type == typeof(GameObject))
                 return child;
-            Component c = child.AddComponentQuiet(type);
+            Component c = child.GetComponent(type) ?? child.AddComponentQuiet(type);
             Wire(c, depth);
             return c;
+        }
+
+        /// <summary>Looks through plain containers only: a child with scripts of its own keeps its children to itself.</summary>
+        static GameObject FindDescendant(Transform parent, string name)
+        {
+            foreach (Transform child in parent.mChildren)
+            {
+                if (child.gameObject.name == name)
+                    return child.gameObject;
+                if (child.gameObject.GetComponent<MonoBehaviour>() != null)
+                    continue;
+                GameObject found = FindDescendant(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         /// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>

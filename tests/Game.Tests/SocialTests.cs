@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The social jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// mail.
+/// mail, friends.
 /// </summary>
 [Collection("Game 4: social")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -51,5 +51,51 @@ public class SocialTests
         GameSession.FramesUntil(() => State.Mails.Count == 0, "the mails deleted");
         GameSession.FramesUntil(() => !GameSession.Shows("MailCanvas/tfGrid/MailCanvasItem(Clone)"), "the empty list");
         GameSession.Tap("MailCanvas/goClose");
+    }
+
+    [Fact]
+    public void FriendsAreAnsweredFoundAskedSentPowerChattedWithAndDeleted()
+    {
+        const string kRow = "FriendCanvas/FrdContainerGrid/FriendListItem(Clone)";
+        const string kChat = "FriendCanvas/mFriendChatsPanel/";
+        GameSession.Tap("MainCanvas/FrdButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kRow + "/TextFrdName \"Aldric\""), "the friends");
+
+        // Power to Aldric, then a chat line that he answers.
+        GameSession.Tap(kRow + "/BaseContainer/ButtonGiveEnergy");
+        GameSession.FramesUntil(() => State.PowerSentTo.Contains(20001), "the power sent");
+        GameSession.Tap(kRow + "/BaseContainer/ButtonChat");
+        GameSession.Tap(kChat + "ButtonSendChat");
+        PlayerHost.Run("frames 10");
+        Assert.DoesNotContain("ChatSeltListItem", PlayerHost.Run("show"));
+        PlayerHost.Run("type " + kChat + "InputFieldChat Hello there");
+        GameSession.Tap(kChat + "ButtonSendChat");
+        GameSession.FramesUntil(() => GameSession.Shows("ChatFrdListItem(Clone)/TextChatContent \"Well met, Aria!\""), "Aldric's answer");
+        GameSession.Tap(kChat + "ButtonClose");
+
+        // Corwin's request is agreed to.
+        GameSession.Tap("FriendCanvas/ButtonFriendRequest");
+        GameSession.Tap(kRow + "/ReqContainer/ButtonAgree");
+        GameSession.FramesUntil(() => State.Friends.Exists(f => f.Name == "Corwin"), "Corwin a friend");
+
+        // A name no one has finds no one; Edric's is found and asked.
+        GameSession.Tap("FriendCanvas/ButtonFriendAdd");
+        PlayerHost.Run("type FriendCanvas/FrdAddContainer/InputFieldFriendName Nobody");
+        GameSession.Tap("FriendCanvas/FrdAddContainer/ButtonFriendSearch");
+        PlayerHost.Run("frames 10");
+        Assert.Contains(kRow + "#2/TextFrdName \"Edric\"", PlayerHost.Run("show"));
+        PlayerHost.Run("type FriendCanvas/FrdAddContainer/InputFieldFriendName Edric");
+        GameSession.Tap("FriendCanvas/FrdAddContainer/ButtonFriendSearch");
+        GameSession.FramesUntil(() => !GameSession.Shows(kRow + "#2"), "the search's one row");
+        GameSession.Tap(kRow + "/AddContainer/ButtonAdd");
+        GameSession.FramesUntil(() => State.FriendsAsked.Contains(20005), "Edric asked");
+
+        // Brena is deleted from the row's menu.
+        GameSession.Tap("FriendCanvas/ButtonFriendAll");
+        GameSession.Tap(kRow + "#2");
+        GameSession.Tap("FriendCanvas/MoreContainer/ButtonDeleteFriend");
+        GameSession.FramesUntil(() => !State.Friends.Exists(f => f.Name == "Brena"), "Brena deleted");
+        GameSession.FramesUntil(() => !GameSession.Shows("/TextFrdName \"Brena\""), "Brena gone from the list");
+        GameSession.Tap("FriendCanvas/ButtonClose");
     }
 }
