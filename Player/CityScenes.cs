@@ -113,6 +113,7 @@ namespace Player
             Slots(main, "tfLayouts", 4);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
+            WorldChat(main.goWorldChatCanvas);
             UIPanel[] panels =
             {
                 null,
@@ -268,6 +269,27 @@ namespace Player
             Nest(chat.ChatRootContainer, chat.ChatsContainer);
             chat.gameObject.SetActive(false);
             return friends;
+        }
+
+        /// <summary>The world chat over the main canvas, hidden until the talk button opens it: its ten line slots in
+        /// their column, the speaker's menu (hidden) and the line to send.</summary>
+        static void WorldChat(GameObject go)
+        {
+            WorldChatCanvas chat = Add<WorldChatCanvas>(go);
+            Add<VerticalLayoutGroup>(chat.ChatGroupsContainer.gameObject);
+            Slots(chat, "ChatListPool", 10);
+            foreach (ChatWorldListItem line in chat.ChatListPool)
+            {
+                Add<LayoutElement>(line.gameObject);
+                Nest(chat.ChatGroupsContainer, line);
+                line.DownPos.localPosition = new Vector3(0f, -40f, 0f);
+            }
+            // The view's top and bottom edges, which the lines measure their place against.
+            chat.RootTestPosUp.localPosition = new Vector3(0f, 300f, 0f);
+            chat.RootTestPosDown.localPosition = new Vector3(0f, -300f, 0f);
+            Nest(chat.MoreContainer, chat.ButtonCheckBase, chat.ButtonCheckFamily, chat.ButtonAddFriend);
+            chat.MoreContainer.SetActive(false);
+            go.SetActive(false);
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

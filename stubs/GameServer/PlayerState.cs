@@ -95,6 +95,9 @@ public class PlayerState
     public List<Friend> Strangers = new List<Friend>();
     public List<ulong> FriendsAsked = new List<ulong>();
     public List<ulong> PowerSentTo = new List<ulong>();
+    /// <summary>The world chat's lines, oldest first, and how many of them the player's client has been sent.</summary>
+    public List<NetProto.chat_msg> WorldChat = new List<NetProto.chat_msg>();
+    public int WorldChatSent;
     public uint FriendPowerReceived;
     public List<Task> Tasks = new List<Task>();
     public List<uint> TaskBoxesTaken = new List<uint>();
@@ -162,6 +165,9 @@ public class PlayerState
         FriendRequests.Add(Other(20003, "Corwin", 4, 2));
         Strangers.Add(Other(20004, "Dara", 2, 1));
         Strangers.Add(Other(20005, "Edric", 5, 8));
+        Say(Strangers[0], "Anyone for a raid tonight?");
+        Say(Strangers[1], "The gold mines by the river are rich.");
+        Say(Friends[0], "Welcome to the new lords!");
 
         AddTask(Tasks, 1001, 1);
         AddTask(Tasks, 1101, 1);
@@ -228,6 +234,19 @@ public class PlayerState
     private void AddFriend(ulong guid, string name, uint level, uint cups)
     {
         Friends.Add(Other(guid, name, level, cups));
+    }
+
+    /// <summary>A world chat line by another player; its time is the protocol's, seconds in the high 32 bits.</summary>
+    public void Say(Friend speaker, string text)
+    {
+        NetProto.chat_msg line = new NetProto.chat_msg();
+        line.guid = speaker.Guid;
+        line.name = speaker.Name;
+        line.photo = speaker.PhotoId;
+        line.lv = speaker.Level;
+        line.msg = text;
+        line.send_tm = Now() / 1000 << 32;
+        WorldChat.Add(line);
     }
 
     private static Friend Other(ulong guid, string name, uint level, uint cups)

@@ -1,10 +1,11 @@
 using System;
+using System.Linq;
 using Player;
 using Xunit;
 
 /// <summary>
 /// The social jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// mail, friends.
+/// mail, friends, world chat.
 /// </summary>
 [Collection("Game 4: social")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -97,5 +98,29 @@ public class SocialTests
         GameSession.FramesUntil(() => !State.Friends.Exists(f => f.Name == "Brena"), "Brena deleted");
         GameSession.FramesUntil(() => !GameSession.Shows("/TextFrdName \"Brena\""), "Brena gone from the list");
         GameSession.Tap("FriendCanvas/ButtonClose");
+    }
+
+    [Fact]
+    public void WorldChatLinesAreLoadedSaidAndTheirSpeakersAsked()
+    {
+        const string kChat = "MainCanvas/goWorldChatCanvas/";
+        GameSession.Tap("MainCanvas/TalkButton");
+        GameSession.FramesUntil(() => GameSession.Shows("/TextChatContent \"Anyone for a raid tonight?\""), "the world's lines");
+        // An empty line is not sent.
+        int lines = State.WorldChat.Count;
+        GameSession.Tap(kChat + "ButtonSendChat");
+        PlayerHost.Run("frames 10");
+        Assert.Equal(lines, State.WorldChat.Count);
+        PlayerHost.Run("type " + kChat + "InputFieldChat Hello world");
+        GameSession.Tap(kChat + "ButtonSendChat");
+        GameSession.FramesUntil(() => GameSession.Shows("ChatListPool0/TextChatContent \"Hello world\""), "the line on top");
+        Assert.Equal("Hello world", State.WorldChat[lines].msg);
+
+        // Dara's line asks her to be friends.
+        string dara = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextPersonName \"Dara\""));
+        GameSession.Tap(dara.Substring(0, dara.IndexOf("/TextPersonName")));
+        GameSession.Tap(kChat + "MoreContainer/ButtonAddFriend");
+        GameSession.FramesUntil(() => State.FriendsAsked.Contains(20004), "Dara asked");
+        GameSession.Tap(kChat + "BtTalk");
     }
 }
