@@ -131,7 +131,7 @@ namespace Player
                 Panel<UIPubShowHeroPanel>(uiCamera),
                 Shop(uiCamera),
                 Panel<UISquadCanvas>(uiCamera),
-                Panel<RankCanvas>(uiCamera),
+                Rank(uiCamera),
                 Mail(uiCamera),
                 Panel<ActivityCanvas>(uiCamera),
                 Friends(uiCamera),
@@ -290,6 +290,17 @@ namespace Player
             Nest(chat.MoreContainer, chat.ButtonCheckBase, chat.ButtonCheckFamily, chat.ButtonAddFriend);
             chat.MoreContainer.SetActive(false);
             go.SetActive(false);
+        }
+
+        /// <summary>The rank panel: the single and family tabs and the page arrows.</summary>
+        static RankCanvas Rank(Camera uiCamera)
+        {
+            RankCanvas rank = Panel<RankCanvas>(uiCamera);
+            Slots(rank, "togs", 2);
+            Nest(rank.goChangeTab, rank.goLeft, rank.goRight, rank.mPageNum);
+            Nest(rank.goMyRankList, rank.txtMyRank);
+            rank.goUnopened.SetActive(false);
+            return rank;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -12,7 +12,11 @@ namespace Player
             Camera uiCamera = CityScenes.CityGround(SceneType.Fight);
             Add<FightManager>(new GameObject("FightManager"));
             Canvas("EnemyCanvas", uiCamera);
-            Add<UIFight>(Canvas("UIFight", uiCamera));
+            UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
+            // The fight's own controls, which a look at another city hides.
+            Child(ui.gameObject, "UIPanel");
+            // The looked-at player's name, level and cups, with the way back to the city.
+            Add<RankLookPlayerInfo>(Child(ui.gameObject, "RankLookPlayerInfo"));
             CityScenes.MainCanvas(uiCamera);
             Alerts(uiCamera);
         }

@@ -46,6 +46,7 @@ public class Server
         MailHandlers.Register(server, server.mGateHandlers);
         FriendHandlers.Register(server, server.mGateHandlers);
         ChatHandlers.Register(server, server.mGateHandlers);
+        RankHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

@@ -154,12 +154,21 @@ namespace UnityEngine
         }
 
         /// <summary>"Type.field = name, name": the root's component gets, in its list or array field, blank art of those
-        /// names (an atlas's sprites) or the children of those names, made with the element's type.</summary>
+        /// names (an atlas's sprites) or the children of those names, made with the element's type; a single reference
+        /// field gets the child at the path ("." the root).</summary>
         static void AssignList(GameObject root, string member, string names)
         {
             int dot = member.LastIndexOf('.');
             Component c = root.GetComponent(FindComponentType(member.Substring(0, dot)));
             System.Reflection.FieldInfo field = c.GetType().GetField(member.Substring(dot + 1));
+            if (!field.FieldType.IsArray && !field.FieldType.IsGenericType)
+            {
+                // A single reference: the child at the path, or the root itself for ".".
+                string path = names.Trim();
+                GameObject target = path == "." ? root : PrefabChild(root, path);
+                field.SetValue(c, field.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(field.FieldType));
+                return;
+            }
             Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
             List<object> values = new List<object>();
             foreach (string part in names.Split(','))

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The social jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// mail, friends, world chat.
+/// mail, friends, world chat, rank.
 /// </summary>
 [Collection("Game 4: social")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -122,5 +122,28 @@ public class SocialTests
         GameSession.Tap(kChat + "MoreContainer/ButtonAddFriend");
         GameSession.FramesUntil(() => State.FriendsAsked.Contains(20004), "Dara asked");
         GameSession.Tap(kChat + "BtTalk");
+    }
+
+    [Fact]
+    public void RankListsThePlayersByCupsAndShowsAnothersCity()
+    {
+        const string kRows = "RankCanvas/tfGrid/RankCanvasItem(Clone)(Clone)";
+        GameSession.Tap("MainCanvas/RankButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kRows + "/txtUserName \"Edric\""), "the rank list");
+        Assert.Contains(kRows + "/txtMedalNum \"8\"", PlayerHost.Run("show"));
+        Assert.Contains("RankCanvas/goMyRankList/txtMyRank \"My rank: 6\"", PlayerHost.Run("show"));
+
+        // Edric's row asks to look at his city, which the fight scene shows with his name and cups.
+        GameSession.Tap(kRows);
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/RankLookPlayerInfo/txtName \"Edric\""), "Edric's city");
+        Assert.Contains("b_castle(Clone) [tap]", PlayerHost.Run("show"));
+        Assert.Contains("UIFight/RankLookPlayerInfo/txtNum \"8\"", PlayerHost.Run("show"));
+
+        // Back in the city the rank list opens again where it was.
+        GameSession.Tap("UIFight/RankLookPlayerInfo/goClose");
+        GameSession.FramesUntil(() => GameSession.Shows(kRows + "/txtUserName \"Edric\""), "the rank list again");
+        GameSession.Tap("RankCanvas/btnClose");
+        GameSession.EnterCity();
     }
 }
