@@ -32,6 +32,8 @@ namespace Player
             Nest(rewards.MGeneralGetObjsPanel, rewards.Container, rewards.PosStart, rewards.TextClickPmt);
             rewards.TextClickPmt.text = "Tap to close";
             Add<GetObjPos>(rewards.PosStart.gameObject).gameObject.SetActive(false);
+            // The hero's page slides its two halves in.
+            Slots(rewards.MGeneralGetHeroPanel, "tfLayout", 2);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
         }
@@ -128,7 +130,7 @@ namespace Player
                 Tasks(uiCamera),
                 Panel<UISignInList>(uiCamera),
                 Panel<UIBarracksList>(uiCamera),
-                Panel<UIPubShowHeroPanel>(uiCamera),
+                Pub(uiCamera),
                 Shop(uiCamera),
                 Panel<UISquadCanvas>(uiCamera),
                 Rank(uiCamera),
@@ -301,6 +303,25 @@ namespace Player
             Nest(rank.goMyRankList, rank.txtMyRank);
             rank.goUnopened.SetActive(false);
             return rank;
+        }
+
+        /// <summary>The tavern: its home page with the prestige and diamond summons, and the show of what a summon drew,
+        /// hidden.</summary>
+        static UIPubShowHeroPanel Pub(Camera uiCamera)
+        {
+            UIPubShowHeroPanel pub = Panel<UIPubShowHeroPanel>(uiCamera);
+            Slots(pub.pubHomePage, "pubSummons", 2);
+            foreach (PubSummonItem summon in pub.pubHomePage.pubSummons)
+            {
+                Nest(summon.goExploreOne, summon.imgBtnOne, summon.TextButtonOne, summon.ImageOneCostIcon);
+                Nest(summon.goExploreTen, summon.imgBtnTen, summon.TextButtonTen, summon.ImageTenCostIcon);
+            }
+            PubShowGetHeroView show = pub.pubShowGetHeroView;
+            Nest(show.imgBG, show.tfGrid, show.TextClickPmt, show.goShare);
+            Add<GridLayoutGroup>(show.tfGrid.gameObject);
+            show.girdLayoutGroup = show.tfGrid.GetComponent<GridLayoutGroup>();
+            show.gameObject.SetActive(false);
+            return pub;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

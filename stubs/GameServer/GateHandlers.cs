@@ -144,17 +144,22 @@ public static class GateHandlers
         {
             if (h.InBattle)
                 reply.fightingids.Add((uint)h.Id);
-            msg_Heros hero = new msg_Heros();
-            hero.id = (uint)h.Id;
-            hero.dataid = (uint)h.DataId;
-            hero.pos = h.DefencePos;
-            hero.state = h.DefenceBarrackId;
-            hero.soldiercount = h.SoldierCount;
-            hero.skilllv = h.SkillLevel;
-            hero.seq = h.Seq;
-            reply.herosArray.Add(hero);
+            reply.herosArray.Add(ToMessage(h));
         }
         return reply;
+    }
+
+    public static msg_Heros ToMessage(PlayerState.Hero h)
+    {
+        msg_Heros hero = new msg_Heros();
+        hero.id = (uint)h.Id;
+        hero.dataid = (uint)h.DataId;
+        hero.pos = h.DefencePos;
+        hero.state = h.DefenceBarrackId;
+        hero.soldiercount = h.SoldierCount;
+        hero.skilllv = h.SkillLevel;
+        hero.seq = h.Seq;
+        return hero;
     }
 
     private static msg_g2c_items_sync_info GetItems(PlayerState s)

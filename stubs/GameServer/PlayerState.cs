@@ -125,7 +125,7 @@ public class PlayerState
         CreatedAt = Now();
         Name = "Lord#" + kSerial;
 
-        uint[] money = { 500, 5000, 5000, 5000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+        uint[] money = { 500, 5000, 5000, 5000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1000 };
         int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, int.MaxValue, int.MaxValue, int.MaxValue,
             int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue };
         Money.AddRange(money);
@@ -204,16 +204,17 @@ public class PlayerState
         return building;
     }
 
-    private void AddHero(int dataId, uint soldiers, bool inBattle)
+    public Hero AddHero(int dataId, uint soldiers, bool inBattle)
     {
         Hero hero = new Hero();
-        hero.Id = Heroes.Count + 1;
+        hero.Id = Heroes.Count == 0 ? 1 : Heroes[Heroes.Count - 1].Id + 1;
         hero.DataId = dataId;
         hero.SoldierCount = soldiers;
         hero.SkillLevel = 1;
         hero.InBattle = inBattle;
         hero.Seq = (uint)hero.Id;
         Heroes.Add(hero);
+        return hero;
     }
 
     /// <summary>A mail with its attachments in the protocol's form: a money kind (SourceType) &lt;&lt; 48 | count &lt;&lt; 16,

@@ -47,6 +47,7 @@ public class Server
         FriendHandlers.Register(server, server.mGateHandlers);
         ChatHandlers.Register(server, server.mGateHandlers);
         RankHandlers.Register(server, server.mGateHandlers);
+        TavernHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

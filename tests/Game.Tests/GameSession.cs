@@ -65,6 +65,14 @@ public static class GameSession
         Tap("GeneralGetObjsCanvas/MGeneralGetObjsPanel");
     }
 
+    /// <summary>Taps the function entry beside the city's menu that shows the name.</summary>
+    public static void TapEntry(string name)
+    {
+        FramesUntil(() => Shows("/TextDesDown \"" + name + "\""), "the entry " + name);
+        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"" + name + "\""));
+        Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
+    }
+
     public static bool Shows(string line)
     {
         return PlayerHost.Run("show").Contains(line);

@@ -21,13 +21,6 @@ public class RewardTests
         get { return GameSession.Server.State; }
     }
 
-    /// <summary>Taps the function entry beside the city's menu that shows the name.</summary>
-    static void TapEntry(string name)
-    {
-        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"" + name + "\""));
-        GameSession.Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
-    }
-
     [Fact]
     public void TodaysSignInGivesItsRewardOnce()
     {
@@ -85,7 +78,7 @@ public class RewardTests
     {
         const string kDays = "SevenDaysCanvas/";
         uint gold = State.Money[(int)SourceType.Gold];
-        TapEntry("Seven Days");
+        GameSession.TapEntry("Seven Days");
         GameSession.FramesUntil(() => GameSession.Shows(kDays + "mGrid/SevenDaysItem(Clone)/mName \"Day one: gold\""), "the first day's tasks");
         GameSession.Tap(kDays + "mGrid/SevenDaysItem(Clone)/mGrtBtn");
         GameSession.FramesUntil(() => State.SevenDayTasks[0].State == 3, "the first day's gold taken");
@@ -110,7 +103,7 @@ public class RewardTests
         const string kGoods = "ShopCanvas/mListGrid/ShoppingMalItem(Clone)/";
         uint diamonds = State.Money[(int)SourceType.Diamond];
         uint speedUps = State.Items[10001];
-        TapEntry("Shop");
+        GameSession.TapEntry("Shop");
         GameSession.FramesUntil(() => GameSession.Shows(kGoods + "mNumText \"5\""), "the diamond shop's goods");
         // Two speed-ups at 5 diamonds each.
         GameSession.Tap(kGoods + "mBuyBtn");
