@@ -132,7 +132,7 @@ namespace Player
                 Panel<UIBarracksList>(uiCamera),
                 Pub(uiCamera),
                 Shop(uiCamera),
-                Panel<UISquadCanvas>(uiCamera),
+                Commanders(uiCamera),
                 Rank(uiCamera),
                 Mail(uiCamera),
                 Panel<ActivityCanvas>(uiCamera),
@@ -146,6 +146,8 @@ namespace Player
                 if (panel != null)
                     panel.BasePanel = true;
             typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, panels);
+            // The squad's canvas, which the squad button opens through the bridge.
+            Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Panel<UISquadCanvas>(uiCamera);
             return main;
         }
 
@@ -322,6 +324,22 @@ namespace Player
             show.girdLayoutGroup = show.tfGrid.GetComponent<GridLayoutGroup>();
             show.gameObject.SetActive(false);
             return pub;
+        }
+
+        /// <summary>The commanders' panel: the shown commander's name and level over its background (swiped for the
+        /// next), a point per commander, and its page: not had (with the buy), up, or fallen (with the recovery).</summary>
+        static CaptainShowPanel Commanders(Camera uiCamera)
+        {
+            CaptainShowPanel captains = Panel<CaptainShowPanel>(uiCamera);
+            Slots(captains, "DownPointWhites", 4);
+            Slots(captains, "DownPointBlacks", 4);
+            Nest(captains.ImageBg, captains.ImageDragonIcon);
+            Nest(captains.mNotHavePanel.GoCaptainBuyPath, captains.mNotHavePanel.TextBuyCostValue, captains.mNotHavePanel.ButtonBuy);
+            Nest(captains.mNotHavePanel.GoCaptainGetPathPromt, captains.mNotHavePanel.TextCaptainGetPath);
+            foreach (UIPanel page in new UIPanel[] { captains.mNotHavePanel, captains.mLivePanel, captains.mDeadPanel })
+                page.gameObject.SetActive(false);
+            captains.mGetPanel.gameObject.SetActive(false);
+            return captains;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

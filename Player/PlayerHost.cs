@@ -86,8 +86,14 @@ namespace Player
         }
 
         /// <summary>A press on the scene object, the pointer moved in ten steps, one a frame, and the release.</summary>
+        /// <summary>A scene object is pressed, dragged and let go; a UI object is swiped across.</summary>
         static void Drag(GameObject target, float dx, float dy)
         {
+            if (!SendMouseEvents.TakesTaps(target))
+            {
+                EventSystem.Swipe(target, dx, dy, 10, () => RunFrames(1));
+                return;
+            }
             SendMouseEvents.Press(target);
             for (int i = 0; i < 10; i++)
             {

@@ -151,9 +151,22 @@ public class PlayerState
         Treasures[1] = 10101;
         EquippedTreasures.Add(1);
 
+        // The Frost Dragon leads; the Ember and Stone Dragons fell when the city was founded and recover by their
+        // table's time (a dragon tear speeds one up).
         NetProto.msg_Captain captain = new NetProto.msg_Captain();
         captain.dataid = 100101;
+        captain.state = 1;
+        captain.skill_step = 1;
         Captains.Add(captain);
+        foreach (uint fallen in new uint[] { 100301, 100401 })
+        {
+            captain = new NetProto.msg_Captain();
+            captain.dataid = fallen;
+            captain.skill_step = 1;
+            captain.recover_tm = CreatedAt;
+            Captains.Add(captain);
+        }
+        Items[100004] = 1;
 
         // Two mails with gifts (1000 gold and a gold chest; 500 wood) and a letter.
         AddMail("Council", "Welcome", "Welcome to the realm. Take these to build your city.", 1UL << 48 | 1000UL << 16, 102UL << 48 | 10002UL << 16 | 1);

@@ -48,6 +48,7 @@ public class Server
         ChatHandlers.Register(server, server.mGateHandlers);
         RankHandlers.Register(server, server.mGateHandlers);
         TavernHandlers.Register(server, server.mGateHandlers);
+        CaptainHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

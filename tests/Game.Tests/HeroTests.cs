@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The heroes' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the tavern's summons.
+/// the commanders, the tavern's summons.
 /// </summary>
 [Collection("Game 5: heroes")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -33,6 +33,45 @@ public class HeroTests
         }, "the heroes' pages");
     }
 
+    static NetProto.msg_Captain Captain(uint family)
+    {
+        return State.Captains.Find(c => c.dataid / 100 == family);
+    }
+
+    [Fact]
+    public void CommandersAreBoughtAndRecoverByTimeAndByTheirItem()
+    {
+        const string kPanel = "CaptainShowPanel/";
+        for (int i = 0; i < 3 && !GameSession.Shows("GameObjectHandle/NamePanel/NameText \"Castle\""); i++)
+        {
+            PlayerHost.Run("click b_castle(Clone)");
+            PlayerHost.Run("frames 5");
+        }
+        GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/EnterButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Frost Dragon\""), "the leading commander");
+        // The Ember Dragon, fallen at the city's founding, has recovered by its eight seconds.
+        GameSession.FramesUntil(() => Captain(1003).recover_tm == 0, "the Ember Dragon recovered");
+
+        // The Storm Dragon is bought for 100 diamonds.
+        uint diamonds = State.Money[(int)SourceType.Diamond];
+        PlayerHost.Run("drag " + kPanel + "ImageBg -150 0");
+        GameSession.Tap(kPanel + "mNotHavePanel/GoCaptainBuyPath/ButtonBuy");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => Captain(1002) != null, "the Storm Dragon bought");
+        Assert.Equal(diamonds - 100, State.Money[(int)SourceType.Diamond]);
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Storm Dragon\""), "the Storm Dragon up");
+
+        // The Stone Dragon's hour of recovery is cut short with a dragon tear.
+        PlayerHost.Run("drag " + kPanel + "ImageBg -150 0");
+        PlayerHost.Run("drag " + kPanel + "ImageBg -150 0");
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mDeadPanel/TextCaptainName \"Stone Dragon\""), "the fallen Stone Dragon");
+        GameSession.Tap(kPanel + "mDeadPanel/ButtonRelive");
+        GameSession.FramesUntil(() => Captain(1004).recover_tm == 0, "the Stone Dragon recovered");
+        Assert.Equal(0u, State.Items[100004]);
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Stone Dragon\""), "the Stone Dragon up");
+        GameSession.Tap(kPanel + "BtnClose");
+    }
+
     [Fact]
     public void TavernSummonsDrawHeroesForFreeAndForDiamonds()
     {
@@ -49,11 +88,11 @@ public class HeroTests
         CloseHeroPages(null);
         GameSession.FramesUntil(() => GameSession.Shows(kHome + "pubSummons0/TextLeftTime \"Free 0/1\""), "the free summon used");
 
-        // Ten for 400 diamonds.
+        // Ten for 300 diamonds.
         uint diamonds = State.Money[(int)SourceType.Diamond];
         GameSession.Tap(kHome + "pubSummons1/goExploreTen");
         GameSession.FramesUntil(() => State.Heroes.Count == heroes + 11, "the ten heroes");
-        Assert.Equal(diamonds - 400, State.Money[(int)SourceType.Diamond]);
+        Assert.Equal(diamonds - 300, State.Money[(int)SourceType.Diamond]);
         CloseHeroPages("ShowGetHeroViewItem(Clone)(Clone)#10/txtName");
         GameSession.Tap("UIPubShowHeroPanel/pubShowGetHeroView/imgBG");
 

@@ -60,6 +60,34 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>
+        /// What a player's swipe across the object does: pointer down where it shows, the drag in steps (the pointer's
+        /// and Input.mousePosition's place moving by dx, dy in all, and step run between), then pointer up there.
+        /// </summary>
+        public static void Swipe(GameObject target, float dx, float dy, int steps, Action step)
+        {
+            if (target == null || !target.activeInHierarchy)
+            {
+                return;
+            }
+            Vector2 position = RectTransformUtility.WorldToScreenPoint(EventCamera(target), target.transform.position);
+            PointerEventData data = new PointerEventData(current);
+            data.position = position;
+            Input.sMousePosition = position;
+            GameObject pressed = ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            ExecuteHierarchy<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
+            for (int i = 0; i < steps; i++)
+            {
+                data.position += new Vector2(dx / steps, dy / steps);
+                Input.sMousePosition = data.position;
+                ExecuteHierarchy<IDragHandler>(target, h => h.OnDrag(data));
+                step();
+            }
+            ExecuteHierarchy<IEndDragHandler>(target, h => h.OnEndDrag(data));
+            if (pressed != null)
+                Execute<IPointerUpHandler>(pressed, h => h.OnPointerUp(data));
+        }
+
+        /// <summary>
         /// What a player's tap on the object does: pointer down, up and click to its handlers (Button, Toggle and the
         /// game's own handlers among them). Nothing happens when the object is inactive or a raycast filter on it or
         /// a parent refuses the point.
