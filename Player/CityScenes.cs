@@ -119,7 +119,7 @@ namespace Player
             UIPanel[] panels =
             {
                 null,
-                Panel<HerosListBasePanel>(uiCamera),
+                Heroes(uiCamera),
                 Panel<UISailingItemsCanvas>(uiCamera),
                 Science(uiCamera),
                 Panel<UITechupgradeCanvas>(uiCamera),
@@ -340,6 +340,24 @@ namespace Player
                 page.gameObject.SetActive(false);
             captains.mGetPanel.gameObject.SetActive(false);
             return captains;
+        }
+
+        /// <summary>The hero panel: the job tabs, the four parts (heroes, level-up with the experience pool, grade,
+        /// sending away) and their pages, hidden.</summary>
+        static HerosListBasePanel Heroes(Camera uiCamera)
+        {
+            HerosListBasePanel heroes = Panel<HerosListBasePanel>(uiCamera);
+            GameObject tabs = Child(heroes.gameObject, "Tabs");
+            foreach (Button tab in new[] { heroes.btAll, heroes.btBubing, heroes.btGongjianshou, heroes.btZhongjiabing, heroes.btQibing, heroes.btFashi })
+            {
+                Nest(tabs, tab);
+                Add<Common.Tools.AtlasImage>(tab.gameObject);
+                Add<UIButtonSignal>(tab.gameObject);
+            }
+            Nest(heroes.goUplevelPart, heroes.SliderExpPool, heroes.ImageExpPoolFill, heroes.ImageExpPoolFale, heroes.TextExpPoolNowHavePerLimit, heroes.ButtonExpPoolDetails);
+            foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
+                page.gameObject.SetActive(false);
+            return heroes;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -125,8 +125,8 @@ public class PlayerState
         CreatedAt = Now();
         Name = "Lord#" + kSerial;
 
-        uint[] money = { 500, 5000, 5000, 5000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1000 };
-        int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, int.MaxValue, int.MaxValue, int.MaxValue,
+        uint[] money = { 500, 5000, 5000, 5000, 0, 300, 0, 0, 0, 0, 0, 0, 0, 1000 };
+        int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, 5000, int.MaxValue, int.MaxValue,
             int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue };
         Money.AddRange(money);
         MoneyBound.AddRange(bound);

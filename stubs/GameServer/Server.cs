@@ -49,6 +49,7 @@ public class Server
         RankHandlers.Register(server, server.mGateHandlers);
         TavernHandlers.Register(server, server.mGateHandlers);
         CaptainHandlers.Register(server, server.mGateHandlers);
+        HeroHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

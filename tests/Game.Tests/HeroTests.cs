@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The heroes' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the commanders, the tavern's summons.
+/// the commanders, the tavern's summons, heroes' level-ups.
 /// </summary>
 [Collection("Game 5: heroes")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -103,5 +103,26 @@ public class HeroTests
         GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnCancel");
         Assert.Equal(heroes + 11, State.Heroes.Count);
         GameSession.Tap(kHome + "goClose");
+    }
+
+    [Fact]
+    public void AHeroLevelsUpFromTheExperiencePoolWhileItLasts()
+    {
+        const string kArcher = "HerosListBasePanel/ListContainer/HeroListItem10010101";
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/BtnUpLevel");
+        GameSession.FramesUntil(() => GameSession.Shows(kArcher + "/TextExpValue \"0/200\""), "the archer's level-up price");
+        // The first tap chooses the hero, the second levels it up: 200 of the pool's 300.
+        GameSession.Tap(kArcher);
+        GameSession.Tap(kArcher);
+        GameSession.FramesUntil(() => State.Heroes[0].DataId == 10010102, "the archer at level 2");
+        Assert.Equal(100u, State.Money[(int)SourceType.Hero_EXP]);
+        GameSession.FramesUntil(() => GameSession.Shows(kArcher + "/TextHeroLevel \"Lv.2/10\""), "the new level shown");
+
+        // Level 3 costs 300: the game says the experience is short and nothing changes.
+        GameSession.Tap(kArcher);
+        GameSession.FramesUntil(() => GameSession.Shows("/txt \"Not enough hero experience.\""), "the refusal");
+        Assert.Equal(10010102, State.Heroes[0].DataId);
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
     }
 }

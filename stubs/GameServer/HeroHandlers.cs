@@ -1,0 +1,41 @@
+// Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
+// table the client reads (a hero's dataid ends in its grade's and its level's two digits each).
+using System;
+using System.Collections.Generic;
+using NetProto;
+
+public static class HeroHandlers
+{
+    public static void Register(Server server, Dictionary<int, Server.Handler> handlers)
+    {
+        PlayerState s = server.State;
+        GateHandlers.Answer(handlers, 10203, package => LevelUp(s, package.GetProtoData<msg_c2g_hero_levelup>()));
+    }
+
+    /// <summary>Below its row's maxlv, the next level costs the uplevelid row's q&lt;grade&gt; experience.</summary>
+    static msg_g2c_hero_levelup LevelUp(PlayerState s, msg_c2g_hero_levelup request)
+    {
+        msg_g2c_hero_levelup reply = new msg_g2c_hero_levelup();
+        reply.guid = s.Guid;
+        PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
+        reply.result = hero == null ? msg_g2c_hero_levelup.status.invalid_id : msg_g2c_hero_levelup.status.failed;
+        if (hero != null)
+        {
+            int level = hero.DataId % 100;
+            int grade = hero.DataId % 10000 / 100;
+            int maxLevel = GameData.Table("heroes").GetInt(hero.DataId / 100 * 100 + 1, "maxlv");
+            int cost = level < maxLevel ? GameData.Table("uplevelid").GetInt(level + 1, "q" + grade) : int.MaxValue;
+            if (s.Money[(int)SourceType.Hero_EXP] >= cost)
+            {
+                s.Money[(int)SourceType.Hero_EXP] -= (uint)cost;
+                hero.DataId++;
+                reply.result = msg_g2c_hero_levelup.status.success;
+            }
+            reply.hero = GateHandlers.ToMessage(hero);
+        }
+        Server.Log("hero {0} level up: {1}", request.heroid, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+}
