@@ -355,6 +355,7 @@ namespace Player
                 Add<UIButtonSignal>(tab.gameObject);
             }
             Nest(heroes.goUplevelPart, heroes.SliderExpPool, heroes.ImageExpPoolFill, heroes.ImageExpPoolFale, heroes.TextExpPoolNowHavePerLimit, heroes.ButtonExpPoolDetails);
+            Nest(heroes.MHeroRepatriatePanel, heroes.MHeroRepatriatePanel.ButtonOk, heroes.MHeroRepatriatePanel.ButtonCancel);
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;

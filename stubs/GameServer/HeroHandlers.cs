@@ -1,5 +1,6 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
-// table the client reads (a hero's dataid ends in its grade's and its level's two digits each).
+// table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
+// for its skill stones.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -10,6 +11,7 @@ public static class HeroHandlers
     {
         PlayerState s = server.State;
         GateHandlers.Answer(handlers, 10203, package => LevelUp(s, package.GetProtoData<msg_c2g_hero_levelup>()));
+        GateHandlers.Answer(handlers, 10202, package => Repatriate(s, package.GetProtoData<msg_c2g_hero_repatriate>()));
     }
 
     /// <summary>Below its row's maxlv, the next level costs the uplevelid row's q&lt;grade&gt; experience.</summary>
@@ -34,6 +36,28 @@ public static class HeroHandlers
             reply.hero = GateHandlers.ToMessage(hero);
         }
         Server.Log("hero {0} level up: {1}", request.heroid, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>A hero that neither fights nor defends leaves, and its table's skill stones stay.</summary>
+    static msg_g2c_hero_repatriate Repatriate(PlayerState s, msg_c2g_hero_repatriate request)
+    {
+        msg_g2c_hero_repatriate reply = new msg_g2c_hero_repatriate();
+        reply.guid = s.Guid;
+        reply.heroid = request.heroid;
+        PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
+        reply.result = msg_g2c_hero_repatriate.status.failed;
+        if (hero != null && !hero.InBattle && hero.DefenceBarrackId == 100000)
+        {
+            int row = hero.DataId / 100 * 100 + 1;
+            s.Heroes.Remove(hero);
+            TableInfo heroes = GameData.Table("heroes");
+            RewardHandlers.GiveItem(s, reply.item, heroes.GetInt(row, "skillstoneid"), heroes.GetInt(row, "skillstonenum"));
+            reply.result = msg_g2c_hero_repatriate.status.success;
+        }
+        Server.Log("hero {0} sent away: {1}", request.heroid, reply.result);
         reply.money.AddRange(s.Money);
         reply.server_timestamps = PlayerState.Now();
         return reply;

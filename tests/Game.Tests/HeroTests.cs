@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The heroes' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the commanders, the tavern's summons, heroes' level-ups.
+/// the commanders, the tavern's summons, heroes' level-ups and their sending away.
 /// </summary>
 [Collection("Game 5: heroes")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -123,6 +123,25 @@ public class HeroTests
         GameSession.Tap(kArcher);
         GameSession.FramesUntil(() => GameSession.Shows("/txt \"Not enough hero experience.\""), "the refusal");
         Assert.Equal(10010102, State.Heroes[0].DataId);
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
+
+    [Fact]
+    public void AHeroSentAwayLeavesItsSkillStones()
+    {
+        const string kMage = "HerosListBasePanel/ListContainer/HeroListItem10030101";
+        int heroes = State.Heroes.Count;
+        uint stones;
+        State.Items.TryGetValue(100005, out stones);
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/BtnRepatriate");
+        GameSession.Tap(kMage);
+        GameSession.Tap("HerosListBasePanel/MHeroRepatriatePanel/ButtonOk");
+        GameSession.FramesUntil(() => State.Heroes.Count == heroes - 1, "the mage gone");
+        Assert.DoesNotContain(State.Heroes, h => h.DataId == 10030101);
+        Assert.Equal(stones + 2, State.Items[100005]);
+        GameSession.CloseRewards();
+        GameSession.FramesUntil(() => !GameSession.Shows(kMage), "the mage gone from the list");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
     }
 }
