@@ -115,6 +115,13 @@ namespace Player
             Slots(main, "tfLayouts", 4);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
+            // The GM command box: its toggle shows the field and the send button, as the scene wires them.
+            CmdToggle cmd = Add<CmdToggle>(Child(canvas, "CmdToggle"));
+            cmd.MToggle.isOn = false;
+            cmd.MToggle.onValueChanged.AddListener(on => cmd.OnToggleClick());
+            cmd.MButton.gameObject.AddComponent<Image>();
+            cmd.MButton.onClick.AddListener(cmd.OnSendClick);
+            cmd.OnToggleClick();
             WorldChat(main.goWorldChatCanvas);
             UIPanel[] panels =
             {

@@ -7,8 +7,8 @@ namespace Player
 {
     public static class StartScenes
     {
-        /// <summary>The first scene: the kept MonoSingleton object (VersionManager, InitController, the map's data and the
-        /// pushes' handlers), the splash and the message box.</summary>
+        /// <summary>The first scene: the kept MonoSingleton object (VersionManager, InitController, the map's data, the
+        /// pushes' handlers and the heartbeat), the splash and the message box.</summary>
         public static void Init()
         {
             Camera camera = MainCamera();
@@ -20,6 +20,7 @@ namespace Player
             Add<InitController>(mono);
             Add<MapDataManager>(mono);
             Add<ProtocolReceiveManager>(mono);
+            Add<HeartBeatManager>(mono);
             // The message box canvas the version check shows, kept with the MonoSingleton object; hidden until shown.
             Add<MessageBoxCanvasController>(version.MessageBoxCanvas);
             MakeCanvas(version.MessageBoxCanvas, camera);

@@ -10,7 +10,7 @@ public static class GateHandlers
     {
         PlayerState s = server.State;
         Answer(handlers, 10001, package => LoginCheck(s, package.GetProtoData<msg_c2g_login_check>()));
-        Answer(handlers, 10000, package => Heartbeat());
+        Answer(handlers, 10000, package => Heartbeat(s));
         Answer(handlers, 10098, package => Reconnect(s, package.GetProtoData<msg_c2g_reconnect>()));
         Answer(handlers, 10003, package => ChangeName(s, package.GetProtoData<msg_c2g_change_name>()));
         Answer(handlers, 10002, package => GetRole(s));
@@ -47,8 +47,9 @@ public static class GateHandlers
         return reply;
     }
 
-    private static msg_g2c_heartbeat Heartbeat()
+    private static msg_g2c_heartbeat Heartbeat(PlayerState s)
     {
+        s.Heartbeats++;
         msg_g2c_heartbeat reply = new msg_g2c_heartbeat();
         reply.server_timestamps = PlayerState.Now();
         return reply;
@@ -61,6 +62,8 @@ public static class GateHandlers
         reply.guid = request.guid;
         reply.cli = request.cli;
         reply.result = request.guid == s.Guid ? msg_g2c_reconnect.ret_status.succeed : msg_g2c_reconnect.ret_status.full_login;
+        if (reply.result == msg_g2c_reconnect.ret_status.succeed)
+            s.Reconnects++;
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }

@@ -75,6 +75,10 @@ public class PlayerState
     public List<uint> PhotoIds = new List<uint>();
     public int NextBuildingId = 1;
 
+    /// <summary>The heartbeats and the reconnects the gate has answered.</summary>
+    public int Heartbeats;
+    public int Reconnects;
+
     /// <summary>The random id the last login handed out; the gate checks it.</summary>
     public uint LoginRandId;
 

@@ -50,6 +50,7 @@ public class Server
         TavernHandlers.Register(server, server.mGateHandlers);
         CaptainHandlers.Register(server, server.mGateHandlers);
         HeroHandlers.Register(server, server.mGateHandlers);
+        GmHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;
@@ -65,6 +66,20 @@ public class Server
             foreach (Connection conn in mConnections)
                 conn.Close();
             mConnections.Clear();
+        }
+    }
+
+    /// <summary>Drops the game links (the gate's connections), as a server that loses its clients does; the login
+    /// and gate keep listening.</summary>
+    public void DropGateLinks()
+    {
+        lock (mConnections)
+        {
+            foreach (Connection conn in mConnections.FindAll(c => c.Name == "gate"))
+            {
+                conn.Close();
+                mConnections.Remove(conn);
+            }
         }
     }
 
