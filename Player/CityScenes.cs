@@ -131,7 +131,7 @@ namespace Player
                 Science(uiCamera),
                 Panel<UITechupgradeCanvas>(uiCamera),
                 Buildings(uiCamera),
-                Panel<UITreasureList>(uiCamera),
+                Treasures(uiCamera),
                 Panel<SetCanvas>(uiCamera),
                 Panel<UIVIPList>(uiCamera),
                 Tasks(uiCamera),
@@ -366,6 +366,21 @@ namespace Player
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;
+        }
+
+        /// <summary>The treasure panel: its five kind tabs (all, damage, control, treatment, assistance) under the tab
+        /// bar, and the list.</summary>
+        static UITreasureList Treasures(Camera uiCamera)
+        {
+            UITreasureList treasures = Panel<UITreasureList>(uiCamera);
+            Slots(treasures, "SelectBtns", 5);
+            foreach (Button tab in treasures.SelectBtns)
+            {
+                Nest(treasures.mUIButtonsTopParent, tab);
+                Add<Common.Tools.AtlasImage>(tab.gameObject);
+                Add<UIButtonSignal>(tab.gameObject);
+            }
+            return treasures;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>
