@@ -132,7 +132,7 @@ namespace Player
                 Panel<UITechupgradeCanvas>(uiCamera),
                 Buildings(uiCamera),
                 Treasures(uiCamera),
-                Panel<SetCanvas>(uiCamera),
+                Settings(uiCamera),
                 Panel<UIVIPList>(uiCamera),
                 Tasks(uiCamera),
                 Panel<UISignInList>(uiCamera),
@@ -381,6 +381,16 @@ namespace Player
                 Add<UIButtonSignal>(tab.gameObject);
             }
             return treasures;
+        }
+
+        /// <summary>The settings: the player's page and the basic page, and the rename, photo, gift code and help
+        /// pages, hidden.</summary>
+        static SetCanvas Settings(Camera uiCamera)
+        {
+            SetCanvas set = Panel<SetCanvas>(uiCamera);
+            foreach (Component page in new Component[] { set.MGiftBagForPanel, set.MChangNamePanel, set.MSetHelpView, set.MChangePhotoPanel })
+                page.gameObject.SetActive(false);
+            return set;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -14,6 +14,8 @@ namespace Player
         public static void Register(string gameConfigFile)
         {
             Dictionary<string, string> config = ReadConfig(gameConfigFile);
+            // The build's scene list, the first scene at index 0.
+            EngineHost.ClearScenes();
             EngineHost.RegisterScene(First, StartScenes.Init);
             EngineHost.RegisterScene("login", StartScenes.Login);
             EngineHost.RegisterScene("loading", StartScenes.Loading);

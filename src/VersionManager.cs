@@ -642,9 +642,9 @@ public class VersionManager : MonoSingleton<VersionManager>
 
         DranoNexRestApi.ReXSellPopupAPI();
         QuitSDKHandler(autoLogin);
+        NetController.GetInstance().CloseAll();
         SingletonManager.DestroySingletons();
         SingletonManager.sSingletons.Clear();
-        NetController.GetInstance().CloseAll();
 
         Messenger.Broadcast("UNLOAD_ASSETBUNDLE");
         Messenger.Broadcast("CLEAER_SINGLETION");

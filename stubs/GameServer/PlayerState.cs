@@ -75,6 +75,9 @@ public class PlayerState
     public List<uint> PhotoIds = new List<uint>();
     public int NextBuildingId = 1;
 
+    /// <summary>The gift codes the player has used.</summary>
+    public List<string> GiftCodesUsed = new List<string>();
+
     /// <summary>The heartbeats and the reconnects the gate has answered.</summary>
     public int Heartbeats;
     public int Reconnects;
@@ -135,6 +138,7 @@ public class PlayerState
         Money.AddRange(money);
         MoneyBound.AddRange(bound);
         PhotoIds.Add(PhotoId);
+        PhotoIds.Add(2);
 
         // The base, an arrow tower, a barrack and three city buildings, all built and idle, and a tree in the way.
         AddBuilding(10101, 20, 20);

@@ -35,6 +35,13 @@ namespace UnityEngine
             return index >= 0 && index < sSceneOrder.Count ? sSceneOrder[index] : null;
         }
 
+        /// <summary>Forgets the registered scenes, so the next registrations are the build's list from index 0.</summary>
+        public static void ClearScenes()
+        {
+            sSceneOrder.Clear();
+            sBuilders.Clear();
+        }
+
         public static void RegisterScene(string sceneName, Action build)
         {
             if (!sBuilders.ContainsKey(sceneName))
@@ -215,13 +222,14 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { sObjects.Add(go); }
 
-        /// <summary>Every object of the scene (prefab assets left out), in creation order.</summary>
+        /// <summary>Every object of the scene (prefab assets left out), in creation order. A copy of the list is walked,
+        /// since the game's socket threads look objects up too.</summary>
         internal static List<GameObject> LiveObjects()
         {
             List<GameObject> result = new List<GameObject>();
-            foreach (GameObject go in sObjects)
+            foreach (GameObject go in sObjects.ToArray())
             {
-                if (!go.mDestroyed && !go.transform.root.gameObject.mIsAsset)
+                if (go != null && !go.mDestroyed && !go.transform.root.gameObject.mIsAsset)
                     result.Add(go);
             }
             return result;

@@ -34,15 +34,20 @@ public static class GameSession
             return sServer;
         sServer = Server.Start(0, 0);
         PlayerHost.Start(Player.Program.FindResources() ?? throw new DirectoryNotFoundException("src/Resources"));
-        // Once the game has read Config/GameConfig, the client is pointed at this run's login port.
-        GlobalConfig config = Common.Base.Singleton<GlobalConfig>.GetInstance();
-        FramesUntil(() => config.LoginServerHost != null, "GameConfig read");
-        config.LoginServerPort = sServer.LoginPort;
+        PointAtServer();
 
         Tap("LoginCanvas/goSDKPanle/goChoosePlatform/btnGuest");
         Tap("MessageBoxCanvas(Clone)/btnOK");
         FramesUntil(() => Shows(kCreate + " [tap]"), "name screen");
         return sServer;
+    }
+
+    /// <summary>Once the game has read Config/GameConfig (at its start, and again after a logout), the client is
+    /// pointed at this run's login port.</summary>
+    public static void PointAtServer()
+    {
+        FramesUntil(() => Common.Base.Singleton<GlobalConfig>.GetInstance().LoginServerHost != null, "GameConfig read");
+        Common.Base.Singleton<GlobalConfig>.GetInstance().LoginServerPort = sServer.LoginPort;
     }
 
     /// <summary>The new player named, in the main city.</summary>
@@ -55,7 +60,7 @@ public static class GameSession
             PlayerHost.Run("type " + kNameField + " " + kName);
             PlayerHost.Run("click " + kCreate);
         }
-        FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + kName + "\""), "the main city");
+        FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\""), "the main city");
     }
 
     /// <summary>Taps the reward canvas away once all its gifts have shown.</summary>

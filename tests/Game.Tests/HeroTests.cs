@@ -88,11 +88,11 @@ public class HeroTests
         CloseHeroPages(null);
         GameSession.FramesUntil(() => GameSession.Shows(kHome + "pubSummons0/TextLeftTime \"Free 0/1\""), "the free summon used");
 
-        // Ten for 300 diamonds.
+        // Ten for 250 diamonds.
         uint diamonds = State.Money[(int)SourceType.Diamond];
         GameSession.Tap(kHome + "pubSummons1/goExploreTen");
         GameSession.FramesUntil(() => State.Heroes.Count == heroes + 11, "the ten heroes");
-        Assert.Equal(diamonds - 300, State.Money[(int)SourceType.Diamond]);
+        Assert.Equal(diamonds - 250, State.Money[(int)SourceType.Diamond]);
         CloseHeroPages("ShowGetHeroViewItem(Clone)(Clone)#10/txtName");
         GameSession.Tap("UIPubShowHeroPanel/pubShowGetHeroView/imgBG");
 

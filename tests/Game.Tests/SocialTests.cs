@@ -71,7 +71,7 @@ public class SocialTests
         Assert.DoesNotContain("ChatSeltListItem", PlayerHost.Run("show"));
         PlayerHost.Run("type " + kChat + "InputFieldChat Hello there");
         GameSession.Tap(kChat + "ButtonSendChat");
-        GameSession.FramesUntil(() => GameSession.Shows("ChatFrdListItem(Clone)/TextChatContent \"Well met, Aria!\""), "Aldric's answer");
+        GameSession.FramesUntil(() => GameSession.Shows("ChatFrdListItem(Clone)/TextChatContent \"Well met, " + State.Name + "!\""), "Aldric's answer");
         GameSession.Tap(kChat + "ButtonClose");
 
         // Corwin's request is agreed to.
