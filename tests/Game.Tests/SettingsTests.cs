@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The settings' jobs in the shared game, by a player's taps from the main city, against the server stand-in's
-/// state: a paid rename, the photo, a gift code, and logging out and in again.
+/// state: a paid rename, the photo, a gift code, a binding the SDK stand-in refuses, and logging out and in again.
 /// </summary>
 [Collection("Game 2b: settings")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -68,6 +68,20 @@ public class SettingsTests
         GameSession.Tap(kSet + "MGiftBagForPanel/BtOk");
         PlayerHost.Run("frames 20");
         Assert.Equal(chests + 2, State.Items[10002]);
+        GameSession.Tap(kSet + "CloseUIBtn");
+    }
+
+    [Fact]
+    public void BindingToFacebookGoesNowhereWithoutItsSignIn()
+    {
+        string uid = State.Uid;
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap(kSet + "ButtonFacebook");
+        GameSession.FramesUntil(() => GameSession.Shows("MessageBoxCanvas(Clone)/ContextText \"Bind this account to Facebook?\""), "the question");
+        // The Facebook stand-in signs nobody in, so no binding is asked of the server.
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        PlayerHost.Run("frames 30");
+        Assert.Equal(uid, State.Uid);
         GameSession.Tap(kSet + "CloseUIBtn");
     }
 
