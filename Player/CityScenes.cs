@@ -388,6 +388,9 @@ namespace Player
         static SetCanvas Settings(Camera uiCamera)
         {
             SetCanvas set = Panel<SetCanvas>(uiCamera);
+            // The music and sound switches stand at on, as the game starts with both.
+            set.ScrollbarMusicToggle.value = 1f;
+            set.ScrollbarAudioToggle.value = 1f;
             foreach (Component page in new Component[] { set.MGiftBagForPanel, set.MChangNamePanel, set.MSetHelpView, set.MChangePhotoPanel })
                 page.gameObject.SetActive(false);
             return set;

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The settings' jobs in the shared game, by a player's taps from the main city, against the server stand-in's
-/// state: a paid rename, the photo, a gift code, a binding the SDK stand-in refuses, and logging out and in again.
+/// state: a paid rename, the photo, a gift code, a binding the SDK stand-in refuses, the music switch, and logging out and in again.
 /// </summary>
 [Collection("Game 2b: settings")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -82,6 +82,20 @@ public class SettingsTests
         GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         PlayerHost.Run("frames 30");
         Assert.Equal(uid, State.Uid);
+        GameSession.Tap(kSet + "CloseUIBtn");
+    }
+
+    [Fact]
+    public void TheMusicSwitchTurnsTheMusicOffAndOn()
+    {
+        AudioPlayer audio = Common.Base.MonoSingleton<AudioPlayer>.GetInstance();
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap(kSet + "BtBasic");
+        bool music = audio.EnableMusic;
+        GameSession.Tap(kSet + "ScrollbarMusicToggle");
+        GameSession.FramesUntil(() => audio.EnableMusic != music, "the music switched");
+        GameSession.Tap(kSet + "ScrollbarMusicToggle");
+        GameSession.FramesUntil(() => audio.EnableMusic == music, "the music switched back");
         GameSession.Tap(kSet + "CloseUIBtn");
     }
 
