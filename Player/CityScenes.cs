@@ -136,7 +136,7 @@ namespace Player
                 Panel<UIVIPList>(uiCamera),
                 Tasks(uiCamera),
                 Panel<UISignInList>(uiCamera),
-                Panel<UIBarracksList>(uiCamera),
+                Barracks(uiCamera),
                 Pub(uiCamera),
                 Shop(uiCamera),
                 Commanders(uiCamera),
@@ -394,6 +394,14 @@ namespace Player
             foreach (Component page in new Component[] { set.MGiftBagForPanel, set.MChangNamePanel, set.MSetHelpView, set.MChangePhotoPanel })
                 page.gameObject.SetActive(false);
             return set;
+        }
+
+        /// <summary>The barracks panel with its four defender slots.</summary>
+        static UIBarracksList Barracks(Camera uiCamera)
+        {
+            UIBarracksList barracks = Panel<UIBarracksList>(uiCamera, "BarracksCanvas");
+            Slots(barracks, "barracksSettingShowHeros", 4);
+            return barracks;
         }
 
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the game server's city: building, upgrading (timed, at once, sped up, completed, cancelled),
-// removing an obstacle and moving a building, each by the buildings table the client reads.
+// removing an obstacle, moving a building and setting a barracks' defenders, each by the buildings table the client
+// reads.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -16,6 +17,7 @@ public static class BuildingHandlers
         GateHandlers.Answer(handlers, 10105, package => SpeedUp(s, package.GetProtoData<msg_c2g_building_speed_levelup>()));
         GateHandlers.Answer(handlers, 10106, package => SetPos(s, package.GetProtoData<msg_c2g_set_pos>()));
         GateHandlers.Answer(handlers, 10108, package => Completed(s, package.GetProtoData<msg_c2g_building_levelup_completed>()));
+        GateHandlers.Answer(handlers, 10109, package => SelectHeroes(s, package.GetProtoData<msg_c2g_building_select_hero>()));
     }
 
     private static TableInfo Buildings
@@ -204,6 +206,35 @@ public static class BuildingHandlers
         Server.Log("building {0} moved to {1},{2}", request.buildId, request.posX, request.posY);
         msg_g2c_set_pos reply = new msg_g2c_set_pos();
         reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>The heroes named defend the barracks, up to its level's hero slots; the others it had stand down.</summary>
+    private static msg_g2c_building_select_hero SelectHeroes(PlayerState s, msg_c2g_building_select_hero request)
+    {
+        msg_g2c_building_select_hero reply = new msg_g2c_building_select_hero();
+        PlayerState.Building barracks = s.FindBuilding((int)request.buildId);
+        bool ok = barracks != null && Buildings.GetInt(barracks.DataId, "buildtype") == (int)MapBuildingCreateableType.BingYing
+            && request.heroId.Count <= Buildings.GetIntArray(barracks.DataId, "heroslots")[0]
+            && request.heroId.TrueForAll(id => s.Heroes.Exists(h => h.Id == id));
+        if (ok)
+        {
+            foreach (PlayerState.Hero hero in s.Heroes)
+            {
+                if (request.heroId.Contains((uint)hero.Id))
+                {
+                    hero.DefenceBarrackId = barracks.Id;
+                    hero.DefencePos = barracks.Id;
+                }
+                else if (hero.DefenceBarrackId == barracks.Id)
+                {
+                    hero.DefenceBarrackId = 100000;
+                    hero.DefencePos = 100000;
+                }
+            }
+        }
+        reply.result = ok ? 0u : 1u;
+        Server.Log("barracks {0} defended by {1} heroes: {2}", request.buildId, request.heroId.Count, reply.result);
         return reply;
     }
 

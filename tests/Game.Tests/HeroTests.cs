@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The heroes' jobs in the shared game, by a player's taps from the main city, against the server stand-in's state:
-/// the commanders, the tavern's summons, heroes' level-ups and their sending away.
+/// the commanders, the tavern's summons, heroes' level-ups and their sending away, a barracks' defender.
 /// </summary>
 [Collection("Game 5: heroes")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -143,5 +143,23 @@ public class HeroTests
         GameSession.CloseRewards();
         GameSession.FramesUntil(() => !GameSession.Shows(kMage), "the mage gone from the list");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
+
+    [Fact]
+    public void AHeroTakesTheBarracksOneDefenderSlot()
+    {
+        for (int i = 0; i < 3 && !GameSession.Shows("GameObjectHandle/NamePanel/NameText \"Barracks\""); i++)
+        {
+            PlayerHost.Run("click b_barracks(Clone)");
+            PlayerHost.Run("frames 5");
+        }
+        GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
+        // A level 1 barracks holds one defender; the next slot opens at level 2.
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");
+        GameSession.Tap("BarracksCanvas/ListContainer/BarracksHeroListItem(Clone)10020101");
+        PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020101);
+        GameSession.FramesUntil(() => knight.DefenceBarrackId == State.Buildings.Find(b => b.DataId / 100 == 501).Id, "the knight defending");
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
+        GameSession.Tap("BarracksCanvas/CloseBtn");
     }
 }
