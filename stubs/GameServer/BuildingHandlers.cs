@@ -97,10 +97,8 @@ public static class BuildingHandlers
             reply.result = msg_g2c_building_levelup.status.err_not_find;
         else if (building.LevelUpTime == 0 && request.is_immediately == 1)
         {
-            int diamonds = Buildings.GetInt(building.DataId + 1, "diamondcost");
-            if (s.Money[PlayerState.kDiamond] >= diamonds)
+            if (s.Pay(PlayerState.kDiamond, Buildings.GetInt(building.DataId + 1, "diamondcost")))
             {
-                s.Money[PlayerState.kDiamond] -= (uint)diamonds;
                 building.DataId++;
                 reply.result = msg_g2c_building_levelup.status.success;
             }
@@ -159,10 +157,8 @@ public static class BuildingHandlers
         if (building != null && building.LevelUpTime > 0)
         {
             long left = (long)building.LevelUpTime + RequireTime(building) - (long)PlayerState.Now();
-            int diamonds = GameData.Diamonds("time", (left + 999) / 1000);
-            if (s.Money[PlayerState.kDiamond] >= diamonds)
+            if (s.Pay(PlayerState.kDiamond, GameData.Diamonds("time", (left + 999) / 1000)))
             {
-                s.Money[PlayerState.kDiamond] -= (uint)diamonds;
                 Finish(building);
                 reply.result = msg_g2c_building_speed_levelup.status.ok;
             }

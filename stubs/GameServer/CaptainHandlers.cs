@@ -34,9 +34,8 @@ public static class CaptainHandlers
         int id = (int)request.dataid;
         reply.result = 1;
         if (Captains.HasId(id) && Find(s, request.dataid) == null && Captains.GetInt(id, "access") == (int)CaptainAccess.Purchase
-            && s.Money[PlayerState.kDiamond] >= Captains.GetIntArray(id, "accessindex")[0])
+            && s.Pay(PlayerState.kDiamond, Captains.GetIntArray(id, "accessindex")[0]))
         {
-            s.Money[PlayerState.kDiamond] -= (uint)Captains.GetIntArray(id, "accessindex")[0];
             msg_Captain captain = new msg_Captain();
             captain.dataid = request.dataid;
             captain.skill_step = 1;

@@ -278,7 +278,7 @@ public static class GateHandlers
         reply.result = 0;
         RewardHandlers.SevenDayProgress(s);
         reply.new_task_arr.AddRange(ToMessages(s.SevenDayTasks));
-        reply.done_n = (uint)s.SevenDayTasks.FindAll(t => t.State != 1).Count;
+        reply.done_n = (uint)RewardHandlers.SevenDaysDone(s);
         reply.now_day_num = s.DayNumber();
         ulong end = s.CreatedAt + 7UL * 86400000UL;
         ulong now = PlayerState.Now();

@@ -27,9 +27,8 @@ public static class HeroHandlers
             int grade = hero.DataId % 10000 / 100;
             int maxLevel = GameData.Table("heroes").GetInt(hero.DataId / 100 * 100 + 1, "maxlv");
             int cost = level < maxLevel ? GameData.Table("uplevelid").GetInt(level + 1, "q" + grade) : int.MaxValue;
-            if (s.Money[(int)SourceType.Hero_EXP] >= cost)
+            if (s.Pay((int)SourceType.Hero_EXP, cost))
             {
-                s.Money[(int)SourceType.Hero_EXP] -= (uint)cost;
                 hero.DataId++;
                 reply.result = msg_g2c_hero_levelup.status.success;
             }

@@ -198,6 +198,15 @@ public class PlayerState
         OpenedClouds.Add(1);
     }
 
+    /// <summary>Pays count of a money kind (a SourceType number); nothing is paid when it doesn't reach.</summary>
+    public bool Pay(int type, long count)
+    {
+        if (Money[type] < count)
+            return false;
+        Money[type] -= (uint)count;
+        return true;
+    }
+
     public static ulong Now()
     {
         return (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();

@@ -55,10 +55,8 @@ public static class ResourceHandlers
             int next = (int)node.dataid + 1;
             if (request.is_immediately == msg_c2g_map_res_levelup.opt.immediately)
             {
-                int diamonds = GameData.Diamonds("time", (Nodes.GetInt(next, "requiretime") + 999) / 1000);
-                if (s.Money[PlayerState.kDiamond] >= diamonds)
+                if (s.Pay(PlayerState.kDiamond, GameData.Diamonds("time", (Nodes.GetInt(next, "requiretime") + 999) / 1000)))
                 {
-                    s.Money[PlayerState.kDiamond] -= (uint)diamonds;
                     Finish(node);
                     reply.result = 0;
                 }
@@ -89,10 +87,8 @@ public static class ResourceHandlers
         if (node != null && node.levelTM > 0)
         {
             reply.result = msg_g2c_map_res_speed_levelup.status.err_cost_res;
-            int diamonds = GameData.Diamonds("time", (LeftMs(node) + 999) / 1000);
-            if (s.Money[PlayerState.kDiamond] >= diamonds)
+            if (s.Pay(PlayerState.kDiamond, GameData.Diamonds("time", (LeftMs(node) + 999) / 1000)))
             {
-                s.Money[PlayerState.kDiamond] -= (uint)diamonds;
                 Finish(node);
                 reply.result = msg_g2c_map_res_speed_levelup.status.success;
             }

@@ -56,11 +56,11 @@ public static class RewardHandlers
         TableInfo buildings = GameData.Table("buildings");
         foreach (PlayerState.Task task in s.Tasks)
         {
+            if (task.State == (uint)TaskState.DONE)
+                continue;
             int id = (int)task.DataId;
             int target = tasks.GetIntArray(id, "parameter")[0];
             int guide = tasks.GetInt(id, "guide");
-            if (task.State == (uint)TaskState.DONE)
-                continue;
             if (guide == (int)TaskGuideType.Building || guide == (int)TaskGuideType.Building_Upgrade)
             {
                 task.TotalStep = (uint)buildings.GetInt(target, "level");
@@ -89,10 +89,11 @@ public static class RewardHandlers
         if (task != null && task.State == (uint)TaskState.FINISHED)
         {
             Give(s, tasks, (int)task.DataId, reply.reward_res, reply.reward_item);
-            task.State = (uint)TaskState.DONE;
             int next = tasks.GetInt((int)task.DataId, "post");
+            task.State = (uint)TaskState.DONE;
             if (next > 0)
             {
+                // The next task takes the done one's place, and Progress sets its state.
                 task.DataId = (uint)next;
                 task.State = (uint)TaskState.UN_FINISHED;
                 Progress(s);
@@ -139,6 +140,12 @@ public static class RewardHandlers
         }
     }
 
+    /// <summary>The seven days' tasks done: their reward waiting or taken.</summary>
+    public static int SevenDaysDone(PlayerState s)
+    {
+        return s.SevenDayTasks.FindAll(t => t.State != 1).Count;
+    }
+
     private static msg_g2c_new_task_reward SevenDayReward(PlayerState s, msg_c2g_new_task_reward request)
     {
         msg_g2c_new_task_reward reply = new msg_g2c_new_task_reward();
@@ -163,7 +170,7 @@ public static class RewardHandlers
         msg_g2c_new_task_reward_act reply = new msg_g2c_new_task_reward_act();
         TableInfo boxes = GameData.Table("newprogress");
         SevenDayProgress(s);
-        int done = s.SevenDayTasks.FindAll(t => t.State != 1).Count * 100 / GameData.Table("newtarget").GetIDList().Count;
+        int done = SevenDaysDone(s) * 100 / GameData.Table("newtarget").GetIDList().Count;
         reply.result = 1;
         if (boxes.HasId((int)request.act_id) && !s.SevenDayBoxesTaken.Contains(request.act_id)
             && done >= boxes.GetInt((int)request.act_id, "completeinformation") / 100)

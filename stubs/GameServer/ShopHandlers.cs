@@ -64,10 +64,9 @@ public static class ShopHandlers
         List<msg_goods> goods = Goods(s, request.shop_id);
         msg_goods item = goods != null && request.goods_id < goods.Count ? goods[(int)request.goods_id] : null;
         reply.result = RESULT.FAILED;
-        if (item != null && request.goods_num > 0 && item.goods_n >= request.goods_num
-            && s.Money[(int)item.money_t] >= item.money_v * request.goods_num && item.goods_t == 102)
+        if (item != null && request.goods_num > 0 && item.goods_n >= request.goods_num && item.goods_t == 102
+            && s.Pay((int)item.money_t, item.money_v * request.goods_num))
         {
-            s.Money[(int)item.money_t] -= item.money_v * request.goods_num;
             item.goods_n -= request.goods_num;
             RewardHandlers.GiveItem(s, reply.item, (int)item.goods_v, (int)request.goods_num);
             reply.goods = item;
@@ -86,9 +85,8 @@ public static class ShopHandlers
         int id = (int)request.shop_id;
         reply.result = RESULT.FAILED;
         if (Goods(s, request.shop_id) != null && shops.GetInt(id, "refreshcosttype") >= 0
-            && s.Money[shops.GetInt(id, "refreshcosttype")] >= shops.GetInt(id, "refreshcostnum"))
+            && s.Pay(shops.GetInt(id, "refreshcosttype"), shops.GetInt(id, "refreshcostnum")))
         {
-            s.Money[shops.GetInt(id, "refreshcosttype")] -= (uint)shops.GetInt(id, "refreshcostnum");
             s.Shops[request.shop_id] = Stock(request.shop_id);
             reply.result = RESULT.SUCCEED;
         }

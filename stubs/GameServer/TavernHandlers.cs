@@ -27,15 +27,6 @@ public static class TavernHandlers
         return PlayerState.Now() / 1000;
     }
 
-    /// <summary>Pays count of a money kind; nothing is paid when it doesn't reach.</summary>
-    static bool Pay(PlayerState s, SourceType type, long count)
-    {
-        if (s.Money[(int)type] < count)
-            return false;
-        s.Money[(int)type] -= (uint)count;
-        return true;
-    }
-
     /// <summary>count heroes drawn from the hero table, each at its family's first grade (the row whose grade digits,
     /// the id's hundreds, are 00), join the player's.</summary>
     static List<msg_Heros> Draw(PlayerState s, int count)
@@ -54,7 +45,7 @@ public static class TavernHandlers
         msg_g2c_tavern_explore_free reply = new msg_g2c_tavern_explore_free();
         bool free = s.TavernFreeTimes > 0 && Seconds() >= s.TavernFreeTime + (ulong)Config(100024);
         reply.result = msg_result.result_failed;
-        if (free || Pay(s, SourceType.PRESTIGE, Config(100106)))
+        if (free || s.Pay((int)SourceType.PRESTIGE, Config(100106)))
         {
             if (free)
             {
@@ -78,7 +69,7 @@ public static class TavernHandlers
         msg_g2c_tavern_explore_one reply = new msg_g2c_tavern_explore_one();
         bool free = Seconds() >= s.TavernOneTime + (ulong)Config(100107);
         reply.result = msg_result.result_failed;
-        if (free || Pay(s, SourceType.Diamond, Config(100026)))
+        if (free || s.Pay((int)SourceType.Diamond, Config(100026)))
         {
             if (free)
                 s.TavernOneTime = Seconds();
@@ -95,7 +86,7 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_ten ExploreTen(PlayerState s)
     {
         msg_g2c_tavern_explore_ten reply = new msg_g2c_tavern_explore_ten();
-        reply.result = Pay(s, SourceType.Diamond, Config(100027)) ? msg_result.result_success : msg_result.result_failed;
+        reply.result = s.Pay((int)SourceType.Diamond, Config(100027)) ? msg_result.result_success : msg_result.result_failed;
         if (reply.result == msg_result.result_success)
             reply.heroes.AddRange(Draw(s, 10));
         Server.Log("tavern ten diamond summons: {0}", reply.result);
@@ -106,7 +97,7 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_free_ten ExploreFreeTen(PlayerState s)
     {
         msg_g2c_tavern_explore_free_ten reply = new msg_g2c_tavern_explore_free_ten();
-        reply.result = Pay(s, SourceType.PRESTIGE, Config(100108)) ? msg_result.result_success : msg_result.result_failed;
+        reply.result = s.Pay((int)SourceType.PRESTIGE, Config(100108)) ? msg_result.result_success : msg_result.result_failed;
         if (reply.result == msg_result.result_success)
             reply.heroes.AddRange(Draw(s, 10));
         Server.Log("tavern ten prestige summons: {0}", reply.result);
