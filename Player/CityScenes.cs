@@ -196,12 +196,7 @@ namespace Player
         {
             UIBuildingScience science = Panel<UIBuildingScience>(uiCamera);
             GameObject tabs = Child(science.gameObject, "Tabs");
-            foreach (GameObject tab in new[] { science.BtAll, science.BtCreateGold, science.BtCreateWood, science.BtCreateStone, science.BtCreateObsidian })
-            {
-                Nest(tabs, tab);
-                Add<Common.Tools.AtlasImage>(tab);
-                Add<UIButtonSignal>(tab);
-            }
+            SignalTabs(tabs, science.BtAll, science.BtCreateGold, science.BtCreateWood, science.BtCreateStone, science.BtCreateObsidian);
             Nest(science.ResValuePanel, science.TextTotalSavetValue, science.TextTotalProductValue, science.ImageTotalSaveIcon, science.ImageTotalProductIcon);
             Nest(science.UpLevelLineContainer, science.ImageUpLevelLineIconBg, science.ImageUpLevelLineIcon, science.SliderUpLevelLineUpLevel,
                 science.TextUpLevelLineLeftTime, science.ButtonUpLevelLineSpeedUp);
@@ -224,11 +219,9 @@ namespace Player
             SevenDaysCanvas days = Panel<SevenDaysCanvas>(uiCamera);
             foreach (string field in new[] { "mTabBtn", "mTableLocImg", "mTableText", "TipObj", "mNum" })
                 Slots(days, field, 5);
+            SignalTabs(days.mTopParent, days.mTabBtn);
             for (int i = 0; i < 5; i++)
             {
-                Nest(days.mTopParent, days.mTabBtn[i]);
-                Add<Common.Tools.AtlasImage>(days.mTabBtn[i]);
-                Add<UIButtonSignal>(days.mTabBtn[i]);
                 Nest(days.mTabBtn[i], days.mTableLocImg[i], days.mTableText[i], days.TipObj[i]);
                 Nest(days.TipObj[i], days.mNum[i]);
                 days.mTableText[i].text = "Day " + (i + 1);
@@ -355,12 +348,7 @@ namespace Player
         {
             HerosListBasePanel heroes = Panel<HerosListBasePanel>(uiCamera);
             GameObject tabs = Child(heroes.gameObject, "Tabs");
-            foreach (Button tab in new[] { heroes.btAll, heroes.btBubing, heroes.btGongjianshou, heroes.btZhongjiabing, heroes.btQibing, heroes.btFashi })
-            {
-                Nest(tabs, tab);
-                Add<Common.Tools.AtlasImage>(tab.gameObject);
-                Add<UIButtonSignal>(tab.gameObject);
-            }
+            SignalTabs(tabs, heroes.btAll, heroes.btBubing, heroes.btGongjianshou, heroes.btZhongjiabing, heroes.btQibing, heroes.btFashi);
             Nest(heroes.goUplevelPart, heroes.SliderExpPool, heroes.ImageExpPoolFill, heroes.ImageExpPoolFale, heroes.TextExpPoolNowHavePerLimit, heroes.ButtonExpPoolDetails);
             Nest(heroes.MHeroRepatriatePanel, heroes.MHeroRepatriatePanel.ButtonOk, heroes.MHeroRepatriatePanel.ButtonCancel);
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
@@ -374,12 +362,7 @@ namespace Player
         {
             UITreasureList treasures = Panel<UITreasureList>(uiCamera);
             Slots(treasures, "SelectBtns", 5);
-            foreach (Button tab in treasures.SelectBtns)
-            {
-                Nest(treasures.mUIButtonsTopParent, tab);
-                Add<Common.Tools.AtlasImage>(tab.gameObject);
-                Add<UIButtonSignal>(tab.gameObject);
-            }
+            SignalTabs(treasures.mUIButtonsTopParent, treasures.SelectBtns);
             return treasures;
         }
 
@@ -404,6 +387,18 @@ namespace Player
             return barracks;
         }
 
+        /// <summary>Tabs under their bar, each with the image and the selection signal that mark the chosen one.</summary>
+        static void SignalTabs(Object bar, params Object[] tabs)
+        {
+            foreach (Object tab in tabs)
+            {
+                Nest(bar, tab);
+                GameObject go = tab as GameObject ?? ((Component)tab).gameObject;
+                Add<Common.Tools.AtlasImage>(go);
+                Add<UIButtonSignal>(go);
+            }
+        }
+
         /// <summary>The task panel; its liveness row holds four reward boxes.</summary>
         static TasksCanvas Tasks(Camera uiCamera)
         {
@@ -413,11 +408,9 @@ namespace Player
             Slots(tasks, "goRedPoints", 2);
             Slots(tasks, "txtPointNums", 2);
             Button[] tabButtons = { tasks.BtnAchievement, tasks.BtnTask };
+            SignalTabs(tabs, tabButtons);
             for (int i = 0; i < 2; i++)
             {
-                Nest(tabs, tabButtons[i]);
-                Add<Common.Tools.AtlasImage>(tabButtons[i].gameObject);
-                Add<UIButtonSignal>(tabButtons[i].gameObject);
                 Nest(tabButtons[i], tasks.goRedPoints[i]);
                 Nest(tasks.goRedPoints[i], tasks.txtPointNums[i]);
             }

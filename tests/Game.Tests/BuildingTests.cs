@@ -185,11 +185,7 @@ public class BuildingTests
     {
         const string kPanel = "UIBuildingScience/";
         uint gold = Money(SourceType.Gold);
-        for (int i = 0; i < 3 && !GameSession.Shows(kTips + "NamePanel/NameText \"Interior Hall\""); i++)
-        {
-            PlayerHost.Run("click b_interior(Clone)");
-            PlayerHost.Run("frames 5");
-        }
+        GameSession.SelectBuilding("b_interior(Clone)", "Interior Hall");
         GameSession.Tap(kTips + "ThreeButtonNormal/EnterButton");
         // The first node is chosen: the hills' gold mine, not built yet; its level-up takes 5 seconds.
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "SelectInfosContainer/TextSelectRsBuildingName \"Gold Mine of the Hills\""), "the resource panel");

@@ -70,6 +70,16 @@ public static class GameSession
         Tap("GeneralGetObjsCanvas/MGeneralGetObjsPanel");
     }
 
+    /// <summary>Taps the building's object until its name shows over it (a tap on the selected one unselects it).</summary>
+    public static void SelectBuilding(string building, string name)
+    {
+        for (int i = 0; i < 3 && !Shows("GameObjectHandle/NamePanel/NameText \"" + name + "\""); i++)
+        {
+            PlayerHost.Run("click " + building);
+            PlayerHost.Run("frames 5");
+        }
+    }
+
     /// <summary>Taps the function entry beside the city's menu that shows the name.</summary>
     public static void TapEntry(string name)
     {

@@ -42,11 +42,7 @@ public class HeroTests
     public void CommandersAreBoughtAndRecoverByTimeAndByTheirItem()
     {
         const string kPanel = "CaptainShowPanel/";
-        for (int i = 0; i < 3 && !GameSession.Shows("GameObjectHandle/NamePanel/NameText \"Castle\""); i++)
-        {
-            PlayerHost.Run("click b_castle(Clone)");
-            PlayerHost.Run("frames 5");
-        }
+        GameSession.SelectBuilding("b_castle(Clone)", "Castle");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/EnterButton");
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Frost Dragon\""), "the leading commander");
         // The Ember Dragon, fallen at the city's founding, has recovered by its eight seconds.
@@ -148,11 +144,7 @@ public class HeroTests
     [Fact]
     public void AHeroTakesTheBarracksOneDefenderSlot()
     {
-        for (int i = 0; i < 3 && !GameSession.Shows("GameObjectHandle/NamePanel/NameText \"Barracks\""); i++)
-        {
-            PlayerHost.Run("click b_barracks(Clone)");
-            PlayerHost.Run("frames 5");
-        }
+        GameSession.SelectBuilding("b_barracks(Clone)", "Barracks");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
         // A level 1 barracks holds one defender; the next slot opens at level 2.
         GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");

@@ -18,11 +18,7 @@ public class TreasureTests
     [Fact]
     public void TheAcademyListsTheEquippedTreasures()
     {
-        for (int i = 0; i < 3 && !GameSession.Shows("GameObjectHandle/NamePanel/NameText \"Academy\""); i++)
-        {
-            PlayerHost.Run("click b_academy(Clone)");
-            PlayerHost.Run("frames 5");
-        }
+        GameSession.SelectBuilding("b_academy(Clone)", "Academy");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
         GameSession.FramesUntil(() => GameSession.Shows("UITreasureList/ListContainer/TreasureListItem(Clone)/TextTreasureName \"Amulet\""), "the amulet");
         Assert.Contains("UITreasureList/LimitValueTxt \"" + GameSession.Server.State.Treasures.Count + "/1\"", PlayerHost.Run("show"));
