@@ -114,6 +114,8 @@ namespace Player
             // The four bars (top, bottom, left, right) that slide away while a building is placed.
             Slots(main, "tfLayouts", 4);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
+            Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
+            Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
             Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
             // The GM command box: its toggle shows the field and the send button, as the scene wires them.
             CmdToggle cmd = Add<CmdToggle>(Child(canvas, "CmdToggle"));
@@ -146,7 +148,7 @@ namespace Player
                 Friends(uiCamera),
                 Panel<BindAccountSetDoneCanvas>(uiCamera),
                 SevenDays(uiCamera),
-                Panel<SaveDragonCanvas>(uiCamera),
+                SaveDragon(uiCamera),
             };
             // The list's panels are base panels: their close brings the main canvas back.
             foreach (UIPanel panel in panels)
@@ -156,6 +158,26 @@ namespace Player
             // The squad's canvas, which the squad button opens through the bridge.
             Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Panel<UISquadCanvas>(uiCamera);
             return main;
+        }
+
+        /// <summary>Save the dragon: the seven pieces' frames (named with their index after '_', which the tip reads), each
+        /// with its icon and count, the time left and the take button.</summary>
+        static SaveDragonCanvas SaveDragon(Camera uiCamera)
+        {
+            SaveDragonCanvas panel = Panel<SaveDragonCanvas>(uiCamera);
+            panel.ImageItemKuangs = new Image[7];
+            panel.ImageItemIcon = new Common.Tools.AtlasImage[7];
+            panel.TextItemNeedPerCount = new Text[7];
+            for (int i = 0; i < 7; i++)
+            {
+                GameObject frame = Child(panel.gameObject, "ImageItemKuang_" + i);
+                panel.ImageItemKuangs[i] = frame.AddComponent<Image>();
+                panel.ImageItemIcon[i] = Add<Common.Tools.AtlasImage>(Child(frame, "ImageItemIcon"));
+                panel.TextItemNeedPerCount[i] = Label(frame, "TextItemNeedPerCount");
+            }
+            Add<CountDown>(panel.TextLeftTime.gameObject);
+            panel.ButtonGet.gameObject.AddComponent<Image>();
+            return panel;
         }
 
         static UIPanel PanelOf(UIMain main, PanelName name)

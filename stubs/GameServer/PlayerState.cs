@@ -112,7 +112,10 @@ public class PlayerState
     public List<uint> SevenDayBoxesTaken = new List<uint>();
     public ulong CreatedAt;
     public List<uint> GuideChapters = new List<uint>();
+    /// <summary>The save-the-dragon reward: 1 once taken, else its deadline's start in seconds.</summary>
     public uint DeadlineStatus;
+    /// <summary>The commander that the seven pieces save: the Gold Dragon.</summary>
+    public const uint kSavedDragon = 100501;
     /// <summary>Each shop's goods on sale, by shop id, as the shop handlers stocked them.</summary>
     public Dictionary<uint, List<NetProto.msg_goods>> Shops = new Dictionary<uint, List<NetProto.msg_goods>>();
     /// <summary>The days signed in the month of the last sign-in, and its date.</summary>
@@ -175,6 +178,10 @@ public class PlayerState
             Captains.Add(captain);
         }
         Items[100004] = 1;
+        // The seven pieces that save the dragon, whose deadline starts with the city.
+        for (int piece = 100011; piece <= 100017; piece++)
+            Items[piece] = 1;
+        DeadlineStatus = (uint)(CreatedAt / 1000);
 
         // Two mails with gifts (1000 gold and a gold chest; 500 wood) and a letter.
         AddMail("Council", "Welcome", "Welcome to the realm. Take these to build your city.", 1UL << 48 | 1000UL << 16, 102UL << 48 | 10002UL << 16 | 1);

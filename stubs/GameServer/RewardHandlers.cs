@@ -14,6 +14,7 @@ public static class RewardHandlers
         GateHandlers.Answer(handlers, 11802, package => LivenessBox(s, package.GetProtoData<msg_c2g_quest_reward_act>()));
         GateHandlers.Answer(handlers, 11811, package => SevenDayReward(s, package.GetProtoData<msg_c2g_new_task_reward>()));
         GateHandlers.Answer(handlers, 11812, package => CompletionBox(s, package.GetProtoData<msg_c2g_new_task_reward_act>()));
+        GateHandlers.Answer(handlers, 10011, package => SaveDragon(s));
     }
 
     /// <summary>The days signed this month (none yet in a new month).</summary>
@@ -195,6 +196,39 @@ public static class RewardHandlers
         int[] counts = table.GetIntArray(id, "itemnum");
         for (int i = 0; i < ids.Length; i++)
             GiveItem(s, items, ids[i], counts[i]);
+    }
+
+    /// <summary>Once, before its deadline (shareconfig 100139 seconds from its start): one of each of the seven pieces
+    /// (shareconfig 100140) save the dragon, which joins the player's commanders.</summary>
+    private static msg_g2c_get_deadline_reward SaveDragon(PlayerState s)
+    {
+        msg_g2c_get_deadline_reward reply = new msg_g2c_get_deadline_reward();
+        TableInfo config = GameData.Table("shareconfig");
+        int[] pieces = Array.ConvertAll(config.GetString(100140, "value").Split('|'), int.Parse);
+        ulong deadline = s.DeadlineStatus + ulong.Parse(config.GetString(100139, "value"));
+        reply.result = msg_g2c_get_deadline_reward.status.failed;
+        if (s.DeadlineStatus > 1 && PlayerState.Now() / 1000 <= deadline
+            && Array.TrueForAll(pieces, id => s.Items.ContainsKey(id) && s.Items[id] > 0))
+        {
+            foreach (int id in pieces)
+            {
+                s.Items[id]--;
+                msg_item piece = new msg_item();
+                piece.itemid = id;
+                piece.count = 1;
+                reply.del_item.Add(piece);
+            }
+            msg_Captain dragon = new msg_Captain();
+            dragon.dataid = PlayerState.kSavedDragon;
+            dragon.skill_step = 1;
+            s.Captains.Add(dragon);
+            reply.captain.Add(dragon);
+            s.DeadlineStatus = 1;
+            reply.result = msg_g2c_get_deadline_reward.status.succeed;
+        }
+        Server.Log("save the dragon: {0}", reply.result);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>Gives count of the item (none for id 0) and lists the gift.</summary>
