@@ -129,7 +129,7 @@ namespace Player
             {
                 null,
                 Heroes(uiCamera),
-                Panel<UISailingItemsCanvas>(uiCamera),
+                Warehouse(uiCamera),
                 Science(uiCamera),
                 Panel<UITechupgradeCanvas>(uiCamera),
                 Buildings(uiCamera),
@@ -158,6 +158,19 @@ namespace Player
             // The squad's canvas, which the squad button opens through the bridge.
             Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Panel<UISquadCanvas>(uiCamera);
             return main;
+        }
+
+        /// <summary>The warehouse: its list, the shown item's page with its buttons, and the sell, compose and gains
+        /// panels over it, hidden until opened.</summary>
+        static UIWarehouseList Warehouse(Camera uiCamera)
+        {
+            UIWarehouseList list = Panel<UIWarehouseList>(uiCamera);
+            WarehouseItemInformation page = list.ItemInformation;
+            foreach (Button button in new Button[] { page.ButtonComposeItem, page.ButtonUseItem, page.ButtonSellItem })
+                button.gameObject.AddComponent<Image>();
+            foreach (UIPanel panel in new UIPanel[] { list.SailingItemsCanvas, list.DebrisComposePanel, list.GetingItem })
+                panel.gameObject.SetActive(false);
+            return list;
         }
 
         /// <summary>Save the dragon: the seven pieces' frames (named with their index after '_', which the tip reads), each

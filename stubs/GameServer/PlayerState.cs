@@ -54,6 +54,7 @@ public class PlayerState
 
     /// <summary>Money is kept in the client's SourceType order: Diamond, Gold, Wood, Stone, Obsidian, ...</summary>
     public const int kDiamond = 0;
+    public const int kGold = 1;
     /// <summary>Diamonds a later rename costs (the client shows shareconfig row 100053).</summary>
     public const int kRenameCost = 100;
     public const int kMaxNameLength = 16;
@@ -158,6 +159,7 @@ public class PlayerState
 
         Items[10001] = 5;
         Items[10002] = 3;
+        Items[100021] = 7;
 
         Treasures[1] = 10101;
         EquippedTreasures.Add(1);

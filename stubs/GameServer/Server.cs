@@ -52,6 +52,7 @@ public class Server
         HeroHandlers.Register(server, server.mGateHandlers);
         GmHandlers.Register(server, server.mGateHandlers);
         SettingsHandlers.Register(server, server.mGateHandlers);
+        ItemHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;
