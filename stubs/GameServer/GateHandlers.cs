@@ -55,13 +55,13 @@ public static class GateHandlers
         return reply;
     }
 
-    /// <summary>A reconnect of this run's player goes on; any other guid must log in anew.</summary>
+    /// <summary>A reconnect of this run's player goes on while its login's session lasts; else it must log in anew.</summary>
     private static msg_g2c_reconnect Reconnect(PlayerState s, msg_c2g_reconnect request)
     {
         msg_g2c_reconnect reply = new msg_g2c_reconnect();
         reply.guid = request.guid;
         reply.cli = request.cli;
-        reply.result = request.guid == s.Guid ? msg_g2c_reconnect.ret_status.succeed : msg_g2c_reconnect.ret_status.full_login;
+        reply.result = request.guid == s.Guid && s.LoginRandId != 0 ? msg_g2c_reconnect.ret_status.succeed : msg_g2c_reconnect.ret_status.full_login;
         if (reply.result == msg_g2c_reconnect.ret_status.succeed)
             s.Reconnects++;
         reply.server_timestamps = PlayerState.Now();

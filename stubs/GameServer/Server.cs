@@ -85,6 +85,14 @@ public class Server
         }
     }
 
+    /// <summary>As a server that is stopped and started again: the game links drop and the logins' sessions are
+    /// gone, while the player's state stays (as a server keeps it in its store), so a reconnect must log in anew.</summary>
+    public void Restart()
+    {
+        DropGateLinks();
+        State.LoginRandId = 0;
+    }
+
     public static void Log(string format, params object[] args)
     {
         Console.WriteLine("[server] " + string.Format(format, args));

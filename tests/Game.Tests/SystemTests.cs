@@ -52,4 +52,15 @@ public class SystemTests
         GameSession.FramesUntil(() => State.Money[(int)SourceType.Gold] == gold + 1, "a request over the new link");
         GameSession.Tap("MainCanvas/CmdToggle/MToggle");
     }
+
+    [Fact]
+    public void AReconnectTheServerRefusesBringsTheLoginBack()
+    {
+        GameSession.Server.Restart();
+        GameSession.FramesUntil(() => GameSession.Shows("\"The link to the server was lost. Log in again.\""), "the lost link's notice");
+        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.PointAtServer();
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        GameSession.EnterCity();
+    }
 }
