@@ -73,11 +73,19 @@ namespace Player
             return config;
         }
 
-        /// <summary>The camera's path on entering the scene; the scene holds no path points, so the camera stays where it is.</summary>
+        /// <summary>The camera's path on entering the scene: one leg of half a second, from where the camera is to the
+        /// same place.</summary>
         public static CameraPathController CameraPath(Camera camera)
         {
             CameraPathController path = Add<CameraPathController>(new GameObject("CameraPath"));
             path.CameraObject = camera.gameObject;
+            path.PathPoints = new GameObject[] { new GameObject("PathPoint0"), new GameObject("PathPoint1") };
+            foreach (GameObject point in path.PathPoints)
+            {
+                point.transform.SetParent(path.transform, false);
+                point.transform.position = camera.transform.position;
+            }
+            path.Durations = new float[] { 0.5f };
             return path;
         }
 
