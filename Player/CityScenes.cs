@@ -465,13 +465,24 @@ namespace Player
         public static void Map()
         {
             Camera camera = MainCamera();
-            Add<MapCameraController>(camera.gameObject);
+            MapCameraController cameraController = Add<MapCameraController>(camera.gameObject);
             EventSystem();
             Config(SceneType.Map);
-            GameObject canvas = Canvas("UIMapCanvas", camera);
-            Add<UIMap>(canvas);
-            BigMap map = Add<BigMap>(new GameObject("Map"));
-            map.UIMapCanvasTransform = canvas.transform;
+            // The map's screen: the map plane's points under MapRoot/MapPlane/Map (where Util.SetMapPointPos puts them),
+            // its top bar and buttons; the points' tips go on their own canvas.
+            GameObject root = Canvas("MapRoot", camera);
+            root.AddComponent<ScrollRect>();
+            GameObject plane = Child(root, "MapPlane");
+            UIMap ui = Add<UIMap>(root);
+            ui.MapGameObject.transform.SetParent(plane.transform, false);
+            ui.MapGameObject.name = "Map";
+            foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
+                Child(bar, "Slider").AddComponent<Slider>();
+            BigMap map = Add<BigMap>(new GameObject("BigMap"));
+            map.UIMapCanvasTransform = Canvas("UIMapCanvas", camera).transform;
+            map.UIMapCanvasTransform.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+            Object.DestroyImmediate(cameraController.BigMapComponent.gameObject);
+            cameraController.BigMapComponent = map;
             Alerts(camera);
         }
     }

@@ -200,6 +200,8 @@ public static class GateHandlers
     {
         msg_g2c_map_look_over reply = new msg_g2c_map_look_over();
         reply.BoxPointArr.AddRange(s.BoxPoints);
+        reply.BossPointArr.AddRange(s.BossPoints);
+        reply.PvpPointArr.AddRange(s.PvpPoints);
         reply.ResPointArr.AddRange(ResourceHandlers.Owned(s));
         reply.cloudArr.AddRange(s.OpenedClouds);
         reply.server_timestamps = PlayerState.Now();

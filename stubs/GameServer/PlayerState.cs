@@ -128,6 +128,8 @@ public class PlayerState
     public List<uint> OpenedClouds = new List<uint>();
     public List<NetProto.msg_ResPoint> ResPoints = new List<NetProto.msg_ResPoint>();
     public List<NetProto.msg_BoxPoint> BoxPoints = new List<NetProto.msg_BoxPoint>();
+    public List<NetProto.msg_BossPoint> BossPoints = new List<NetProto.msg_BossPoint>();
+    public List<NetProto.msg_PvpPoint> PvpPoints = new List<NetProto.msg_PvpPoint>();
     public List<NetProto.msg_LogInfos> MapLogs = new List<NetProto.msg_LogInfos>();
     public uint FightBackRemain = 3;
 
@@ -204,7 +206,28 @@ public class PlayerState
         foreach (uint id in new uint[] { 2001, 2002, 2003, 2004, 2005, 2006 })
             AddTask(SevenDayTasks, id, 1);
 
+        // The map: the first cloud is open; its boss (bosspoint 101) holds its big castle, a rival's city stands on its
+        // second point, and two boxes of diamonds lie by the player's city.
         OpenedClouds.Add(1);
+        NetProto.msg_BossPoint boss = new NetProto.msg_BossPoint();
+        boss.dataid = 101;
+        BossPoints.Add(boss);
+        NetProto.msg_PvpPoint rival = new NetProto.msg_PvpPoint();
+        // The location of bosspoint 102.
+        rival.pos = Util.MakeMapPointPos(new int[] { 26, 40 });
+        rival.enemy_info = new NetProto.msg_PlayerInfo();
+        rival.enemy_info.guid = 20006;
+        rival.enemy_info.name = "Fenn";
+        rival.enemy_info.level = 3;
+        rival.enemy_info.photo = 2;
+        PvpPoints.Add(rival);
+        foreach (int[] at in new int[][] { new int[] { 14, 30 }, new int[] { 16, 34 } })
+        {
+            NetProto.msg_BoxPoint box = new NetProto.msg_BoxPoint();
+            box.pos = Util.MakeMapPointPos(at);
+            box.dataid = 1;
+            BoxPoints.Add(box);
+        }
     }
 
     /// <summary>Pays count of a money kind (a SourceType number); nothing is paid when it doesn't reach.</summary>

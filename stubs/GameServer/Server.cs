@@ -53,6 +53,7 @@ public class Server
         GmHandlers.Register(server, server.mGateHandlers);
         SettingsHandlers.Register(server, server.mGateHandlers);
         ItemHandlers.Register(server, server.mGateHandlers);
+        MapHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

@@ -1,0 +1,42 @@
+using System;
+using Player;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The world map's jobs in the shared game, by a player's taps from the main city's map button, against the server
+/// stand-in's map: the points of the open cloud, a box's diamonds.
+/// </summary>
+[Collection("Game 9: map")]
+[TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
+public class MapTests
+{
+    const string kMap = "MapRoot/MapPlane/Map/";
+
+    public MapTests()
+    {
+        GameSession.EnterCity();
+    }
+
+    [Fact]
+    public void TheMapShowsItsPointsAndABoxGivesItsDiamonds()
+    {
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows(kMap + "Map_BoxPoint(Clone)#2/CanClickArea [tap]"), "the map");
+        string map = PlayerHost.Run("show");
+        Assert.Contains(kMap + "Map_BossPoint(Clone)/Name \"Grassland\"", map);
+        Assert.Contains(kMap + "Map_PVPPoint(Clone)/PlayerName \"Fenn\"", map);
+        Assert.Contains(kMap + "Map_BigCastlePoint(Clone)/BossPointProgress \"0/2\"", map);
+        Assert.Contains(kMap + "Map_SelfPoint(Clone)/PointIcon/Name \"My city\"", map);
+
+        PlayerState state = GameSession.Server.State;
+        uint diamonds = state.Money[PlayerState.kDiamond];
+        GameSession.Tap(kMap + "Map_BoxPoint(Clone)/CanClickArea");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextDiamondCount \"" + (diamonds + 20) + "\""), "the box's diamonds");
+        Assert.Single(state.BoxPoints);
+        Assert.DoesNotContain(kMap + "Map_BoxPoint(Clone)#2", PlayerHost.Run("show"));
+
+        GameSession.Tap("MapRoot/BtMain");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds + 20) + "\""), "the city");
+    }
+}
