@@ -479,6 +479,17 @@ namespace Player
             foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
                 Child(bar, "Slider").AddComponent<Slider>();
             BigMap map = Add<BigMap>(new GameObject("BigMap"));
+            // The clouds over the map, by their explore-table ids, each with its name, its cost and the tap on it.
+            foreach (int id in Common.Base.Singleton<TableDataManager>.GetInstance().exploreTable.GetIDList())
+            {
+                GameObject cloud = Child(map.gameObject, id.ToString());
+                cloud.AddComponent<BoxCollider>();
+                Add<MapCloud>(cloud);
+                Label(cloud, "CloudName");
+                Label(cloud, "Text");
+                Child(cloud, "Image");
+                Child(cloud, "ResourceIcon");
+            }
             map.UIMapCanvasTransform = Canvas("UIMapCanvas", camera).transform;
             map.UIMapCanvasTransform.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
             Object.DestroyImmediate(cameraController.BigMapComponent.gameObject);

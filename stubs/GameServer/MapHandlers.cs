@@ -1,4 +1,5 @@
-// Stand-in for the game server's world map: a box picked up for its box-table diamonds.
+// Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
+// holds it, and a box picked up for its box-table diamonds.
 using System.Collections.Generic;
 using NetProto;
 
@@ -8,6 +9,31 @@ public static class MapHandlers
     {
         PlayerState s = server.State;
         GateHandlers.Answer(handlers, 10609, package => PickUp(s, package.GetProtoData<msg_c2g_map_pickup_diamond>()));
+        GateHandlers.Answer(handlers, 10601, package => OpenCloud(s, package.GetProtoData<msg_c2g_map_open_cloud>()));
+    }
+
+    /// <summary>A cloud of the explore table not yet open, for its gold.</summary>
+    static msg_g2c_map_open_cloud OpenCloud(PlayerState s, msg_c2g_map_open_cloud request)
+    {
+        msg_g2c_map_open_cloud reply = new msg_g2c_map_open_cloud();
+        TableInfo explore = GameData.Table("explore");
+        reply.cloud_id = request.cloud_id;
+        reply.result = RET.RET_FAILED;
+        if (explore.HasId(request.cloud_id) && !s.OpenedClouds.Contains((uint)request.cloud_id)
+            && s.Pay(PlayerState.kGold, explore.GetInt(request.cloud_id, "costresourceamount")))
+        {
+            s.OpenedClouds.Add((uint)request.cloud_id);
+            msg_BossPoint boss = new msg_BossPoint();
+            boss.dataid = (ulong)explore.GetIntArray(request.cloud_id, "bosspoint")[0];
+            s.BossPoints.Add(boss);
+            reply.BossPointArr.Add(boss);
+            reply.result = RET.RET_SUCCESS;
+        }
+        Server.Log("open cloud {0}: {1}", request.cloud_id, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.money_bound.AddRange(s.MoneyBound);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>Only a box that lies on the map, once.</summary>

@@ -19,7 +19,7 @@ public class MapTests
     }
 
     [Fact]
-    public void TheMapShowsItsPointsAndABoxGivesItsDiamonds()
+    public void TheMapShowsThePointsOfItsOpenCloud()
     {
         GameSession.Tap("MainCanvas/MapButton");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows(kMap + "Map_BoxPoint(Clone)#2/CanClickArea [tap]"), "the map");
@@ -28,13 +28,29 @@ public class MapTests
         Assert.Contains(kMap + "Map_PVPPoint(Clone)/PlayerName \"Fenn\"", map);
         Assert.Contains(kMap + "Map_BigCastlePoint(Clone)/BossPointProgress \"0/2\"", map);
         Assert.Contains(kMap + "Map_SelfPoint(Clone)/PointIcon/Name \"My city\"", map);
+        // The open cloud is gone from over the map; the closed one shows its name and cost.
+        Assert.DoesNotContain("BigMap/1 ", map);
+        Assert.Contains("BigMap/2/Text \"1000\"", map);
+        GameSession.Tap("MapRoot/BtMain");
+    }
 
+    [Fact]
+    public void ABoxGivesItsDiamondsAndACloudOpensForItsGold()
+    {
         PlayerState state = GameSession.Server.State;
         uint diamonds = state.Money[PlayerState.kDiamond];
+        uint gold = state.Money[PlayerState.kGold];
+        GameSession.Tap("MainCanvas/MapButton");
         GameSession.Tap(kMap + "Map_BoxPoint(Clone)/CanClickArea");
         GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextDiamondCount \"" + (diamonds + 20) + "\""), "the box's diamonds");
         Assert.Single(state.BoxPoints);
         Assert.DoesNotContain(kMap + "Map_BoxPoint(Clone)#2", PlayerHost.Run("show"));
+
+        GameSession.Tap("BigMap/2");
+        GameSession.Tap("UIMapCanvas/ExplorePanel(Clone)/BtOpen");
+        GameSession.FramesUntil(() => GameSession.Shows(kMap + "Map_BossPoint(Clone)#2/CanClickArea [tap]"), "the cloud's boss");
+        Assert.Equal(gold - 1000, state.Money[PlayerState.kGold]);
+        Assert.DoesNotContain("BigMap/2", PlayerHost.Run("show"));
 
         GameSession.Tap("MapRoot/BtMain");
         GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds + 20) + "\""), "the city");

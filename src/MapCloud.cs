@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// 地图云: a cloud over the world map, a child of the map named by its explore-table id. A tap asks the map to
+/// offer its opening (CLICK_MAP_CLOUD).
+/// </summary>
+public class MapCloud : MonoBehaviour
+{
+    void OnMouseUpAsButton()
+    {
+        Messenger.Broadcast<int>(MessageEventType.CLICK_MAP_CLOUD, int.Parse(gameObject.name));
+    }
+}
