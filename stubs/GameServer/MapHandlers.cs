@@ -10,6 +10,25 @@ public static class MapHandlers
         PlayerState s = server.State;
         GateHandlers.Answer(handlers, 10609, package => PickUp(s, package.GetProtoData<msg_c2g_map_pickup_diamond>()));
         GateHandlers.Answer(handlers, 10601, package => OpenCloud(s, package.GetProtoData<msg_c2g_map_open_cloud>()));
+        GateHandlers.Answer(handlers, 10604, package => Detect(s, package.GetProtoData<msg_c2g_map_detect>()));
+    }
+
+    /// <summary>Spying on a rival's city on the map shows its buildings (a base and an arrow tower) and what a win takes.</summary>
+    static msg_g2c_map_detect Detect(PlayerState s, msg_c2g_map_detect request)
+    {
+        msg_g2c_map_detect reply = new msg_g2c_map_detect();
+        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
+        reply.result = point == null ? msg_g2c_map_detect.status.failed : msg_g2c_map_detect.status.map_detect_ok;
+        if (point != null)
+        {
+            point.is_view++;
+            reply.reward.AddRange(point.reward);
+            reply.buildingInfo.Add(RankHandlers.Building(1, 10101, 20, 20));
+            reply.buildingInfo.Add(RankHandlers.Building(2, 20101, 26, 20));
+        }
+        Server.Log("spy on the city at {0}: {1}", request.pos, reply.result);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>A cloud of the explore table not yet open, for its gold.</summary>

@@ -220,6 +220,10 @@ public class PlayerState
         rival.enemy_info.name = "Fenn";
         rival.enemy_info.level = 3;
         rival.enemy_info.photo = 2;
+        rival.enemy_info.money.AddRange(new uint[Money.Count]);
+        rival.enemy_info.money[(int)NetProto.ConstProto.KeyType.KT_CUPS] = 12;
+        // What a win over him takes, by money kind: gold, wood and stone.
+        rival.reward.AddRange(new uint[] { 0, 300, 200, 100 });
         PvpPoints.Add(rival);
         foreach (int[] at in new int[][] { new int[] { 14, 30 }, new int[] { 16, 34 } })
         {

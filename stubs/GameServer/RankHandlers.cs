@@ -77,7 +77,7 @@ public static class RankHandlers
         return reply;
     }
 
-    private static msg_PlayerBuildingInfo Building(int id, uint dataId, int x, int y)
+    public static msg_PlayerBuildingInfo Building(int id, uint dataId, int x, int y)
     {
         msg_PlayerBuildingInfo building = new msg_PlayerBuildingInfo();
         building.buildingId = id;

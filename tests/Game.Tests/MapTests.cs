@@ -55,4 +55,19 @@ public class MapTests
         GameSession.Tap("MapRoot/BtMain");
         GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds + 20) + "\""), "the city");
     }
+
+    [Fact]
+    public void SpyingOnARivalShowsHisCityAndWhatAWinTakes()
+    {
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kMap + "Map_PVPPoint(Clone)/CanClickArea");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtSpyOn");
+        GameSession.FramesUntil(() => GameSession.Shows("EnemyCanvas/EnemyName \"Fenn\""), "the rival's city");
+        string city = PlayerHost.Run("show");
+        Assert.Contains("EnemyCanvas/ObtainResourceNormalCount0 \"300\"", city);
+        Assert.Contains("b_tower(Clone) [tap]", city);
+        Assert.Equal(1u, GameSession.Server.State.PvpPoints[0].is_view);
+        GameSession.Tap("EnemyCanvas/ReturnBtn");
+        GameSession.Tap("MapRoot/BtMain");
+    }
 }
