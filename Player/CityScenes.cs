@@ -466,6 +466,7 @@ namespace Player
         {
             Camera camera = MainCamera();
             MapCameraController cameraController = Add<MapCameraController>(camera.gameObject);
+            Add<UICamera>(camera.gameObject);
             EventSystem();
             Config(SceneType.Map);
             // The map's screen: the map plane's points under MapRoot/MapPlane/Map (where Util.SetMapPointPos puts them),
@@ -492,6 +493,8 @@ namespace Player
             }
             map.UIMapCanvasTransform = Canvas("UIMapCanvas", camera).transform;
             map.UIMapCanvasTransform.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+            // The canvas of the effects that fly from a point to the bars.
+            Add<EffectCanvasController>(Canvas("EffectCanvas", camera));
             Object.DestroyImmediate(cameraController.BigMapComponent.gameObject);
             cameraController.BigMapComponent = map;
             Alerts(camera);

@@ -1,5 +1,8 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
-// holds it, and a box picked up for its box-table diamonds.
+// holds it, a box picked up for its box-table diamonds, and the stock of the resource nodes in the castles the player
+// holds (those of the open clouds whose bosses are beaten) collected into the money they produce (resourcebuilding
+// producetype), up to the money's bound.
+using System;
 using System.Collections.Generic;
 using NetProto;
 
@@ -11,6 +14,58 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, 10609, package => PickUp(s, package.GetProtoData<msg_c2g_map_pickup_diamond>()));
         GateHandlers.Answer(handlers, 10601, package => OpenCloud(s, package.GetProtoData<msg_c2g_map_open_cloud>()));
         GateHandlers.Answer(handlers, 10604, package => Detect(s, package.GetProtoData<msg_c2g_map_detect>()));
+        GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
+        GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
+    }
+
+    /// <summary>The node's stock, as far as its money's bound leaves room, goes to the player.</summary>
+    static uint Collect(PlayerState s, msg_ResPoint node)
+    {
+        ResourceHandlers.Settle(node);
+        int type = GameData.Table("resourcebuilding").GetInt((int)node.dataid, "producetype");
+        uint taken = (uint)Math.Min(node.production, Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
+        s.Money[type] += taken;
+        node.production -= taken;
+        return taken;
+    }
+
+    /// <summary>One held castle's stock; refused for another's castle, full when there is no room.</summary>
+    static msg_g2c_map_res_collect CollectOne(PlayerState s, msg_c2g_map_res_collect request)
+    {
+        msg_g2c_map_res_collect reply = new msg_g2c_map_res_collect();
+        reply.pos = request.pos;
+        msg_ResPoint node = ResourceHandlers.Owned(s).Find(n => n.pos == request.pos);
+        reply.result = msg_g2c_map_res_collect.status.fail;
+        if (node != null && HoldsCastle(s, node.pos))
+            reply.result = Collect(s, node) > 0 ? msg_g2c_map_res_collect.status.success : msg_g2c_map_res_collect.status.full;
+        Server.Log("collect the castle at {0}: {1}", request.pos, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>The castle at the position is the resource point of an open cloud none of whose boss points stands.</summary>
+    static bool HoldsCastle(PlayerState s, int pos)
+    {
+        TableInfo explore = GameData.Table("explore");
+        TableInfo points = GameData.Table("resourcepoint");
+        return s.OpenedClouds.Exists(cloud =>
+            Util.MakeMapPointPos(points.GetIntArray(explore.GetInt((int)cloud, "resourcepoint"), "location")) == pos
+            && !s.BossPoints.Exists(b => Array.IndexOf(explore.GetIntArray((int)cloud, "bosspoint"), (int)b.dataid) >= 0));
+    }
+
+    /// <summary>Refused when no node holds anything that there is room for.</summary>
+    static msg_g2c_map_res_collect_once CollectAll(PlayerState s)
+    {
+        msg_g2c_map_res_collect_once reply = new msg_g2c_map_res_collect_once();
+        uint gained = 0;
+        foreach (msg_ResPoint node in ResourceHandlers.Owned(s).FindAll(n => HoldsCastle(s, n.pos)))
+            gained += Collect(s, node);
+        reply.result = gained > 0 ? msg_g2c_map_res_collect_once.status.success : msg_g2c_map_res_collect_once.status.fail;
+        Server.Log("collect the nodes' stock: {0} ({1})", reply.result, gained);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>Spying on a rival's city on the map shows its buildings (a base and an arrow tower) and what a win takes.</summary>

@@ -209,6 +209,8 @@ public class PlayerState
         // The map: the first cloud is open; its boss (bosspoint 101) holds its big castle, a rival's city stands on its
         // second point, and two boxes of diamonds lie by the player's city.
         OpenedClouds.Add(1);
+        // The third cloud's bosses are beaten: its castle is the player's lumber camp.
+        OpenedClouds.Add(3);
         NetProto.msg_BossPoint boss = new NetProto.msg_BossPoint();
         boss.dataid = 101;
         BossPoints.Add(boss);

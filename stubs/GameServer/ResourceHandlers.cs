@@ -19,7 +19,8 @@ public static class ResourceHandlers
         get { return GameData.Table("resourcebuilding"); }
     }
 
-    /// <summary>The player's resource nodes: on first use, the node of each resourcepoint row, at its row's building.</summary>
+    /// <summary>The player's resource nodes: on first use, the node of each resourcepoint row, at its row's building, each
+    /// holding a first stock of 100 of its money.</summary>
     public static List<msg_ResPoint> Owned(PlayerState s)
     {
         if (s.ResPoints.Count == 0)
@@ -32,6 +33,8 @@ public static class ResourceHandlers
                 node.own_type = (int)OWNER_TYPE.RESOURCES;
                 node.dataid = (ulong)points.GetInt(id, "resourcebuildingid");
                 node.speed = (uint)Nodes.GetInt((int)node.dataid, "production");
+                node.collect_tm = (uint)(PlayerState.Now() / 1000);
+                node.production = 100;
                 s.ResPoints.Add(node);
             }
         }
@@ -135,9 +138,18 @@ public static class ResourceHandlers
     /// <summary>The node stands one level up and produces at that level's rate.</summary>
     private static void Finish(msg_ResPoint node)
     {
+        Settle(node);
         node.dataid++;
         node.levelTM = 0;
         node.speed = (uint)Nodes.GetInt((int)node.dataid, "production");
+    }
+
+    /// <summary>The node's stock grows by its speed (its produce an hour) since it was last settled.</summary>
+    public static void Settle(msg_ResPoint node)
+    {
+        uint now = (uint)(PlayerState.Now() / 1000);
+        node.production += (uint)((ulong)(now - node.collect_tm) * node.speed / 3600);
+        node.collect_tm = now;
     }
 
     /// <summary>The interior hall's level (the client's home hall), 0 without one.</summary>

@@ -70,4 +70,19 @@ public class MapTests
         GameSession.Tap("EnemyCanvas/ReturnBtn");
         GameSession.Tap("MapRoot/BtMain");
     }
+
+    [Fact]
+    public void TheHeldCastleGivesItsStock()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint wood = state.Money[(int)SourceType.Wood];
+        uint gold = state.Money[PlayerState.kGold];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kMap + "Map_BigCastlePointHolded(Clone)/CanClickArea");
+        GameSession.FramesUntil(() => state.Money[(int)SourceType.Wood] >= wood + 100, "the camp's wood");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextWoodCount \"<color=#ffffff>" + state.Money[(int)SourceType.Wood] + "</color>\""), "the wood on the bar");
+        // The gold mines stand in castles that their bosses still hold.
+        Assert.Equal(gold, state.Money[PlayerState.kGold]);
+        GameSession.Tap("MapRoot/BtMain");
+    }
 }
