@@ -173,6 +173,25 @@ namespace Player
             return list;
         }
 
+        /// <summary>The map's log: its rows, the fight backs left and their buy button, and a raid's page (the raider, the
+        /// heroes' losses and the money lost) or a beaten-off raid's page, hidden until opened.</summary>
+        static void MapLog(GameObject panel)
+        {
+            LogPanel log = Add<LogPanel>(panel);
+            foreach (Component page in new Component[] { log.mPvpPointFaildPanel, log.mPvpPointWinPanel })
+            {
+                foreach (string field in new string[] { "mFreams", "mIcons", "mTroopsNum" })
+                    Slots(page, field, 8);
+                page.gameObject.SetActive(false);
+            }
+            foreach (string field in new string[] { "mResBg", "mResIcon", "mResName", "mNum" })
+                Slots(log.mPvpPointFaildPanel, field, 4);
+            log.mPvpPointFaildPanel.mFCBtn.AddComponent<Image>();
+            log.mPvpGroudFaildOrWinPanel.gameObject.SetActive(false);
+            Child(panel, "BtClose").AddComponent<Button>().onClick.AddListener(log.CloseUI);
+            panel.SetActive(false);
+        }
+
         /// <summary>Save the dragon: the seven pieces' frames (named with their index after '_', which the tip reads), each
         /// with its icon and count, the time left and the take button.</summary>
         static SaveDragonCanvas SaveDragon(Camera uiCamera)
@@ -477,6 +496,7 @@ namespace Player
             UIMap ui = Add<UIMap>(root);
             ui.MapGameObject.transform.SetParent(plane.transform, false);
             ui.MapGameObject.name = "Map";
+            MapLog(ui.LogPanel);
             foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
                 Child(bar, "Slider").AddComponent<Slider>();
             BigMap map = Add<BigMap>(new GameObject("BigMap"));

@@ -1,7 +1,7 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
 // holds it, a box picked up for its box-table diamonds, and the stock of the resource nodes in the castles the player
 // holds (those of the open clouds whose bosses are beaten) collected into the money they produce (resourcebuilding
-// producetype), up to the money's bound.
+// producetype), up to the money's bound; a fight back of the log bought for diamonds.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -16,6 +16,23 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, 10604, package => Detect(s, package.GetProtoData<msg_c2g_map_detect>()));
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
+        GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
+    }
+
+    /// <summary>One more fight back for shareconfig 100129's diamonds.</summary>
+    static msg_g2c_map_log_buy_fight_back_times BuyFightBack(PlayerState s)
+    {
+        msg_g2c_map_log_buy_fight_back_times reply = new msg_g2c_map_log_buy_fight_back_times();
+        reply.result = 1;
+        if (s.Pay(PlayerState.kDiamond, int.Parse(GameData.Table("shareconfig").GetString(100129, "value"))))
+        {
+            s.FightBackRemain++;
+            reply.result = 0;
+        }
+        Server.Log("buy a fight back: {0}", reply.result);
+        reply.fight_back_remain_n = s.FightBackRemain;
+        reply.money.AddRange(s.Money);
+        return reply;
     }
 
     /// <summary>The node's stock, as far as its money's bound leaves room, goes to the player.</summary>

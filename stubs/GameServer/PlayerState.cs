@@ -227,6 +227,9 @@ public class PlayerState
         // What a win over him takes, by money kind: gold, wood and stone.
         rival.reward.AddRange(new uint[] { 0, 300, 200, 100 });
         PvpPoints.Add(rival);
+        // The map's log: Edric raided the city an hour ago; Dara's raid two hours ago was beaten off.
+        AddLog(NetProto.msg_LogInfos.status.main_raided, Strangers[1], 1);
+        AddLog(NetProto.msg_LogInfos.status.main_defended, Strangers[0], 2);
         foreach (int[] at in new int[][] { new int[] { 14, 30 }, new int[] { 16, 34 } })
         {
             NetProto.msg_BoxPoint box = new NetProto.msg_BoxPoint();
@@ -327,6 +330,26 @@ public class PlayerState
         friend.Level = level;
         friend.Cups = cups;
         return friend;
+    }
+
+    private void AddLog(NetProto.msg_LogInfos.status result, Friend enemy, uint hoursAgo)
+    {
+        NetProto.msg_LogInfos log = new NetProto.msg_LogInfos();
+        log.log_id = (uint)MapLogs.Count + 1;
+        log.result = result;
+        log.event_time = CreatedAt - hoursAgo * 3600000UL;
+        log.is_new = 1;
+        log.enemy_guid = enemy.Guid;
+        log.enemy_name = enemy.Name;
+        log.enemy_lev = enemy.Level;
+        log.enemy_ph = enemy.PhotoId;
+        log.enemy_cups = enemy.Cups;
+        log.lost_money.AddRange(result == NetProto.msg_LogInfos.status.main_raided ? new uint[] { 0, 120, 80, 60, 0 } : new uint[5]);
+        NetProto.msg_LogHero hero = new NetProto.msg_LogHero();
+        hero.hero_id = 10020101;
+        hero.soldier_die = 3;
+        log.hero_arr.Add(hero);
+        MapLogs.Add(log);
     }
 
     private static void AddTask(List<Task> list, uint dataId, uint totalStep)

@@ -85,4 +85,26 @@ public class MapTests
         Assert.Equal(gold, state.Money[PlayerState.kGold]);
         GameSession.Tap("MapRoot/BtMain");
     }
+
+    [Fact]
+    public void TheLogShowsARaidBuysAFightBackAndLooksAtTheRaider()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint diamonds = state.Money[PlayerState.kDiamond];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/BtLog");
+        GameSession.Tap("MapRoot/LogPanel/MapLogContainer/Log(Clone)#2");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/LogPanel/mPvpPointFaildPanel/mNameText \"Edric\""), "the raid's page");
+        Assert.Contains("MapRoot/LogPanel/mPvpPointFaildPanel/mNum0 \"120\"", PlayerHost.Run("show"));
+
+        GameSession.Tap("MapRoot/LogPanel/mAddNum");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/LogPanel/mVengeanceNum \"Fight backs left: 4\""), "the fight back bought");
+        Assert.Equal(diamonds - 20, state.Money[PlayerState.kDiamond]);
+
+        GameSession.Tap("MapRoot/LogPanel/mPvpPointFaildPanel/mCheckBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("EnemyCanvas/EnemyName \"Edric\""), "the raider's city");
+        GameSession.Tap("EnemyCanvas/ReturnBtn");
+        GameSession.Tap("MapRoot/BtMain");
+    }
 }
