@@ -116,6 +116,7 @@ public static class GateHandlers
         reply.nextBuildingId = s.NextBuildingId;
         reply.money_bound.AddRange(s.MoneyBound);
         reply.photo_ids.AddRange(s.PhotoIds);
+        reply.attack_cd_tm = (uint)(Math.Max(0L, (long)s.AttackCdEnd - (long)PlayerState.Now()) / 1000);
         return reply;
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
 // holds it, a box picked up for its box-table diamonds, and the stock of the resource nodes in the castles the player
 // holds (those of the open clouds whose bosses are beaten) collected into the money they produce (resourcebuilding
-// producetype), up to the money's bound; a fight back of the log bought for diamonds.
+// producetype), up to the money's bound; a fight back of the log bought for diamonds; the attack cool-down cleared for
+// diamonds.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -17,6 +18,28 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
         GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
+        GateHandlers.Answer(handlers, (int)c2g_packet_id.packet_c2g_clear_com_attack_cd_tm, package => ClearAttackCd(s));
+    }
+
+    /// <summary>The attack cool-down ends now for the diamonds its time left stands for.</summary>
+    static msg_g2c_clear_com_attack_cd_tm ClearAttackCd(PlayerState s)
+    {
+        msg_g2c_clear_com_attack_cd_tm reply = new msg_g2c_clear_com_attack_cd_tm();
+        long left = (long)s.AttackCdEnd - (long)PlayerState.Now();
+        reply.result = msg_g2c_clear_com_attack_cd_tm.status.failed;
+        if (left > 0)
+        {
+            reply.result = msg_g2c_clear_com_attack_cd_tm.status.money_unenough;
+            if (s.Pay(PlayerState.kDiamond, GameData.Diamonds("time", (left + 999) / 1000)))
+            {
+                s.AttackCdEnd = 0;
+                reply.result = msg_g2c_clear_com_attack_cd_tm.status.succeed;
+            }
+        }
+        Server.Log("clear the attack cool-down: {0}", reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestampms = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>One more fight back for shareconfig 100129's diamonds.</summary>

@@ -132,10 +132,13 @@ public class PlayerState
     public List<NetProto.msg_PvpPoint> PvpPoints = new List<NetProto.msg_PvpPoint>();
     public List<NetProto.msg_LogInfos> MapLogs = new List<NetProto.msg_LogInfos>();
     public uint FightBackRemain = 3;
+    /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
+    public ulong AttackCdEnd;
 
     public PlayerState()
     {
         CreatedAt = Now();
+        AttackCdEnd = CreatedAt + 600000;
         Name = "Lord#" + kSerial;
 
         uint[] money = { 500, 5000, 5000, 5000, 0, 300, 0, 0, 0, 0, 0, 0, 0, 1000 };

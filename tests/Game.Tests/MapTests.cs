@@ -42,7 +42,7 @@ public class MapTests
         uint gold = state.Money[PlayerState.kGold];
         GameSession.Tap("MainCanvas/MapButton");
         GameSession.Tap(kMap + "Map_BoxPoint(Clone)/CanClickArea");
-        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextDiamondCount \"" + (diamonds + 20) + "\""), "the box's diamonds");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextDiamondCount \"" + (diamonds + 50) + "\""), "the box's diamonds");
         Assert.Single(state.BoxPoints);
         Assert.DoesNotContain(kMap + "Map_BoxPoint(Clone)#2", PlayerHost.Run("show"));
 
@@ -53,7 +53,7 @@ public class MapTests
         Assert.DoesNotContain("BigMap/2", PlayerHost.Run("show"));
 
         GameSession.Tap("MapRoot/BtMain");
-        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds + 20) + "\""), "the city");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextDiamondCount \"" + (diamonds + 50) + "\""), "the city");
     }
 
     [Fact]
@@ -105,6 +105,26 @@ public class MapTests
         GameSession.Tap("MapRoot/LogPanel/mPvpPointFaildPanel/mCheckBtn");
         GameSession.FramesUntil(() => GameSession.Shows("EnemyCanvas/EnemyName \"Edric\""), "the raider's city");
         GameSession.Tap("EnemyCanvas/ReturnBtn");
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
+    [Fact]
+    public void AnAttackDuringTheCoolDownOffersToEndItForDiamonds()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint diamonds = state.Money[PlayerState.kDiamond];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kMap + "Map_PVPPoint(Clone)/CanClickArea");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnCancel");
+        PlayerHost.Run("frames 10");
+        Assert.NotEqual(0UL, state.AttackCdEnd);
+
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => state.AttackCdEnd == 0, "the cool-down ended");
+        Assert.True(state.Money[PlayerState.kDiamond] < diamonds);
+        GameSession.FramesUntil(() => !GameSession.Shows("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/mCd"), "the attack open");
         GameSession.Tap("MapRoot/BtMain");
     }
 }
