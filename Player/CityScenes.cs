@@ -156,7 +156,7 @@ namespace Player
                     panel.BasePanel = true;
             typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, panels);
             // The squad's canvas, which the squad button opens through the bridge.
-            Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Panel<UISquadCanvas>(uiCamera);
+            Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Squad(uiCamera);
             return main;
         }
 
@@ -190,6 +190,29 @@ namespace Player
             log.mPvpGroudFaildOrWinPanel.gameObject.SetActive(false);
             Child(panel, "BtClose").AddComponent<Button>().onClick.AddListener(log.CloseUI);
             panel.SetActive(false);
+        }
+
+        /// <summary>The squad: its overview (the fighting heroes, the commander, the four treasure places) and the
+        /// commanders', heroes' and treasures' lists it opens, each hidden until opened.</summary>
+        static UISquadCanvas Squad(Camera uiCamera)
+        {
+            UISquadCanvas squad = Panel<UISquadCanvas>(uiCamera);
+            // A base panel: its close brings the main canvas back.
+            squad.BasePanel = true;
+            ShowNowSettingPnl overview = Add<ShowNowSettingPnl>(Child(squad.gameObject, "ShowNowSettingPnl"));
+            overview.BtOneKeySupplySoldier.gameObject.AddComponent<Image>();
+            for (int i = 0; i < 4; i++)
+                Add<UITreasuresDisplatPanel>(Child(overview.gameObject, "Treasure" + i));
+            squad.FourSonPanels = new UIPanel[]
+            {
+                overview,
+                Add<UIBattleCommandersListPanel>(Child(squad.gameObject, "UIBattleCommandersListPanel")),
+                Add<UIBattleHerosListPanel>(Child(squad.gameObject, "UIBattleHerosListPanel")),
+                Add<UIBattbleTreasureListPanel>(Child(squad.gameObject, "UIBattbleTreasureListPanel")),
+            };
+            foreach (UIPanel panel in squad.FourSonPanels)
+                panel.gameObject.SetActive(false);
+            return squad;
         }
 
         /// <summary>Save the dragon: the seven pieces' frames (named with their index after '_', which the tip reads), each

@@ -1,6 +1,6 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
 // table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
-// for its skill stones.
+// for its skill stones, and the heroes that fight.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -12,6 +12,24 @@ public static class HeroHandlers
         PlayerState s = server.State;
         GateHandlers.Answer(handlers, 10203, package => LevelUp(s, package.GetProtoData<msg_c2g_hero_levelup>()));
         GateHandlers.Answer(handlers, 10202, package => Repatriate(s, package.GetProtoData<msg_c2g_hero_repatriate>()));
+        GateHandlers.Answer(handlers, 10210, package => Fight(s, package.GetProtoData<msg_c2g_request_hero_fighting>()));
+    }
+
+    /// <summary>The heroes sent, all of them the player's, fight; the others stay behind.</summary>
+    static msg_g2c_sync_hero_fighting Fight(PlayerState s, msg_c2g_request_hero_fighting request)
+    {
+        msg_g2c_sync_hero_fighting reply = new msg_g2c_sync_hero_fighting();
+        reply.guid = s.Guid;
+        reply.result = msg_g2c_sync_hero_fighting.status.failed;
+        if (request.heroid.TrueForAll(id => s.Heroes.Exists(h => h.Id == id)))
+        {
+            foreach (PlayerState.Hero hero in s.Heroes)
+                hero.InBattle = request.heroid.Contains(hero.Id);
+            reply.result = msg_g2c_sync_hero_fighting.status.success;
+        }
+        Server.Log("heroes fighting {0}: {1}", string.Join(",", request.heroid), reply.result);
+        reply.server_timestampms = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>Below its row's maxlv, the next level costs the uplevelid row's q&lt;grade&gt; experience.</summary>

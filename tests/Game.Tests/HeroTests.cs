@@ -154,4 +154,22 @@ public class HeroTests
         GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
         GameSession.Tap("BarracksCanvas/CloseBtn");
     }
+
+    [Fact]
+    public void AHeroChosenForTheSquadFights()
+    {
+        GameSession.Tap("MainCanvas/SquadButton");
+        string overview = "UISquadCanvas/ShowNowSettingPnl/";
+        GameSession.FramesUntil(() => GameSession.Shows(overview + "TextComanderName \"Frost Dragon\""), "the squad");
+        int fighting = State.Heroes.FindAll(h => h.InBattle).Count;
+        // The first free place takes a hero from the list.
+        GameSession.Tap(overview + "herosContainer/UIHeroDesplayItemForSquadBase(Clone)#" + (fighting + 1));
+        PlayerState.Hero hero = State.Heroes.Find(h => !h.InBattle);
+        GameSession.Tap("UISquadCanvas/UIBattleHerosListPanel/Container/heroListItem" + hero.DataId);
+        GameSession.FramesUntil(() => GameSession.Shows("UISquadCanvas/UIBattleHerosListPanel/TextHeroLimit \"" + (fighting + 1) + "/4\""), "the hero chosen");
+        GameSession.Tap("UISquadCanvas/UIBattleHerosListPanel/BtnSure");
+        GameSession.FramesUntil(() => hero.InBattle, "the hero fighting");
+        GameSession.FramesUntil(() => GameSession.Shows(overview + "herosContainer/UIHeroDesplayItemForSquadBase(Clone)#" + (fighting + 1) + "/TextHeroLevel"), "the hero in the squad");
+        GameSession.Tap(overview + "BtnClose");
+    }
 }
