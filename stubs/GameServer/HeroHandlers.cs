@@ -1,6 +1,6 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
 // table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
-// for its skill stones, and the heroes that fight.
+// for its skill stones, the heroes that fight and the treasures they carry.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -13,6 +13,22 @@ public static class HeroHandlers
         GateHandlers.Answer(handlers, 10203, package => LevelUp(s, package.GetProtoData<msg_c2g_hero_levelup>()));
         GateHandlers.Answer(handlers, 10202, package => Repatriate(s, package.GetProtoData<msg_c2g_hero_repatriate>()));
         GateHandlers.Answer(handlers, 10210, package => Fight(s, package.GetProtoData<msg_c2g_request_hero_fighting>()));
+        GateHandlers.Answer(handlers, 10501, package => Carry(s, package.GetProtoData<msg_c2g_treasures_equip>()));
+    }
+
+    /// <summary>The treasures sent, all of them the player's, are carried; the others stay behind.</summary>
+    static msg_g2c_treasures_equip Carry(PlayerState s, msg_c2g_treasures_equip request)
+    {
+        msg_g2c_treasures_equip reply = new msg_g2c_treasures_equip();
+        reply.result = msg_g2c_treasures_equip.status.failed;
+        if (request.uniqueid.TrueForAll(id => s.Treasures.ContainsKey(id)))
+        {
+            s.EquippedTreasures.Clear();
+            s.EquippedTreasures.AddRange(request.uniqueid);
+            reply.result = msg_g2c_treasures_equip.status.success;
+        }
+        Server.Log("treasures carried {0}: {1}", string.Join(",", request.uniqueid), reply.result);
+        return reply;
     }
 
     /// <summary>The heroes sent, all of them the player's, fight; the others stay behind.</summary>

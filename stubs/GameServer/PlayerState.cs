@@ -167,6 +167,7 @@ public class PlayerState
         Items[100021] = 7;
 
         Treasures[1] = 10101;
+        Treasures[2] = 20101;
         EquippedTreasures.Add(1);
 
         // The Frost Dragon leads; the Ember and Stone Dragons fell when the city was founded and recover by their

@@ -83,9 +83,16 @@ public static class GameSession
     /// <summary>Taps the function entry beside the city's menu that shows the name.</summary>
     public static void TapEntry(string name)
     {
-        FramesUntil(() => Shows("/TextDesDown \"" + name + "\""), "the entry " + name);
-        string entry = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextDesDown \"" + name + "\""));
-        Tap(entry.Substring(0, entry.IndexOf("/TextDesDown")));
+        TapEntry("MainCanvas/tfFuntionOpenGrid/", "/TextDesDown", name);
+    }
+
+    /// <summary>Taps the row under the list whose label (the path's end) shows the name.</summary>
+    public static void TapEntry(string list, string label, string name)
+    {
+        string line = label + " \"" + name + "\"";
+        FramesUntil(() => PlayerHost.Run("show").Split('\n').Any(l => l.StartsWith(list) && l.EndsWith(line)), "the row " + name);
+        string entry = PlayerHost.Run("show").Split('\n').First(l => l.StartsWith(list) && l.EndsWith(line));
+        Tap(entry.Substring(0, entry.Length - line.Length));
     }
 
     public static bool Shows(string line)

@@ -170,6 +170,20 @@ public class HeroTests
         GameSession.Tap("UISquadCanvas/UIBattleHerosListPanel/BtnSure");
         GameSession.FramesUntil(() => hero.InBattle, "the hero fighting");
         GameSession.FramesUntil(() => GameSession.Shows(overview + "herosContainer/UIHeroDesplayItemForSquadBase(Clone)#" + (fighting + 1) + "/TextHeroLevel"), "the hero in the squad");
+
+        // The bought Storm Dragon leads instead.
+        GameSession.Tap(overview + "ImageComamderIcon");
+        GameSession.TapEntry("UISquadCanvas/UIBattleCommandersListPanel/Container/", "/CommanderNameTxt", "Storm Dragon");
+        GameSession.Tap("UISquadCanvas/UIBattleCommandersListPanel/BtnSure");
+        GameSession.FramesUntil(() => GameSession.Shows(overview + "TextComanderName \"Storm Dragon\""), "the new leader");
+        Assert.Equal(1u, State.Captains.Find(c => c.dataid / 100 == 1002).state);
+
+        // The war horn is carried in the amulet's place.
+        GameSession.Tap(overview + "Treasure0");
+        GameSession.TapEntry("UISquadCanvas/UIBattbleTreasureListPanel/Container/", "/TextTreasureName", "Amulet");
+        GameSession.TapEntry("UISquadCanvas/UIBattbleTreasureListPanel/Container/", "/TextTreasureName", "War Horn");
+        GameSession.Tap("UISquadCanvas/UIBattbleTreasureListPanel/BtnSure");
+        GameSession.FramesUntil(() => State.EquippedTreasures.Count == 1 && State.Treasures[State.EquippedTreasures[0]] / 10000 == 2, "the horn carried");
         GameSession.Tap(overview + "BtnClose");
     }
 }
