@@ -1,6 +1,7 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
 // table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
-// for its skill stones, the heroes that fight and the treasures they carry.
+// for its skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers
+// tables) and the treasures they carry.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -14,6 +15,56 @@ public static class HeroHandlers
         GateHandlers.Answer(handlers, 10202, package => Repatriate(s, package.GetProtoData<msg_c2g_hero_repatriate>()));
         GateHandlers.Answer(handlers, 10210, package => Fight(s, package.GetProtoData<msg_c2g_request_hero_fighting>()));
         GateHandlers.Answer(handlers, 10501, package => Carry(s, package.GetProtoData<msg_c2g_treasures_equip>()));
+        GateHandlers.Answer(handlers, 10201, package => FillSoldiers(s));
+    }
+
+    /// <summary>
+    /// Each fighting hero's soldiers up to his command at his level (commandid lvl&lt;level&gt; over the soldier's
+    /// needcommander), each missing one for its soldier's creatcost plus costgrowth a level above the first; a gold
+    /// shortfall is paid in diamonds.
+    /// </summary>
+    static msg_g2c_heroes_soldier_all FillSoldiers(PlayerState s)
+    {
+        msg_g2c_heroes_soldier_all reply = new msg_g2c_heroes_soldier_all();
+        reply.guid = s.Guid;
+        TableInfo heroes = GameData.Table("heroes");
+        TableInfo soldiers = GameData.Table("soldiers");
+        long cost = 0;
+        Dictionary<PlayerState.Hero, uint> totals = new Dictionary<PlayerState.Hero, uint>();
+        foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle))
+        {
+            int level = hero.DataId % 100;
+            int first = hero.DataId - level + 1;
+            int soldier = heroes.GetInt(first, "soliderid") + level - 1;
+            uint total = (uint)(GameData.Table("commandid").GetInt(heroes.GetInt(first, "commandid"), "lvl" + level) / soldiers.GetInt(soldier, "needcommander"));
+            if (total > hero.SoldierCount)
+            {
+                totals[hero] = total;
+                cost += (total - hero.SoldierCount) * (soldiers.GetInt(soldier, "creatcost") + soldiers.GetInt(soldier, "costgrowth") * (level - 1));
+            }
+        }
+        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
+        int diamonds = GameData.Diamonds("gold", cost - gold);
+        reply.result = msg_g2c_heroes_soldier_all.status.failed;
+        if (totals.Count > 0)
+        {
+            reply.result = msg_g2c_heroes_soldier_all.status.res_unenough;
+            if (s.Money[PlayerState.kDiamond] >= diamonds)
+            {
+                s.Pay(PlayerState.kGold, gold);
+                s.Pay(PlayerState.kDiamond, diamonds);
+                foreach (KeyValuePair<PlayerState.Hero, uint> pair in totals)
+                {
+                    pair.Key.SoldierCount = pair.Value;
+                    reply.heroid.Add((uint)pair.Key.Id);
+                }
+                reply.result = msg_g2c_heroes_soldier_all.status.success;
+            }
+        }
+        Server.Log("fill the soldiers for {0} gold: {1}", cost, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>The treasures sent, all of them the player's, are carried; the others stay behind.</summary>

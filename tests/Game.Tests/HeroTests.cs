@@ -161,6 +161,12 @@ public class HeroTests
         GameSession.Tap("MainCanvas/SquadButton");
         string overview = "UISquadCanvas/ShowNowSettingPnl/";
         GameSession.FramesUntil(() => GameSession.Shows(overview + "TextComanderName \"Frost Dragon\""), "the squad");
+        // The levelled-up warrior leads more soldiers now; the missing ones are filled for gold.
+        PlayerState.Hero warrior = State.Heroes.Find(h => h.DataId / 10000 == 1001);
+        GameSession.Tap(overview + "BtOneKeySupplySoldier");
+        GameSession.FramesUntil(() => GameSession.Shows(overview + "SupplySoldierNeedGoldCount \"0\""), "the soldiers filled");
+        Assert.True(warrior.SoldierCount > 10);
+
         int fighting = State.Heroes.FindAll(h => h.InBattle).Count;
         // The first free place takes a hero from the list.
         GameSession.Tap(overview + "herosContainer/UIHeroDesplayItemForSquadBase(Clone)#" + (fighting + 1));
