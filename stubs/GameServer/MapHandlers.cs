@@ -1,8 +1,8 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
-// holds it, a rival's city spied on, a box picked up for its box-table diamonds, and the stock of the resource nodes in the castles the player
-// holds (those of the open clouds whose bosses are beaten) collected into the money they produce (resourcebuilding
-// producetype), up to the money's bound; a fight back of the log bought for diamonds; the attack cool-down cleared for
-// diamonds.
+// holds it, a rival's city spied on, a box picked up for its box-table diamonds, and the stock of the resource nodes
+// in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the money they
+// produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for diamonds; the
+// attack cool-down cleared for diamonds.
 using System;
 using System.Collections.Generic;
 using NetProto;
