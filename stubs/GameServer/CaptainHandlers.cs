@@ -76,10 +76,9 @@ public static class CaptainHandlers
         {
             int item = Captains.GetInt((int)captain.dataid, "reborncostitemid");
             uint amount = (uint)Captains.GetInt((int)captain.dataid, "reborncostitemamount");
-            uint had;
-            if (s.Items.TryGetValue(item, out had) && had >= amount)
+            if (s.Held(item) >= amount)
             {
-                s.Items[item] = had - amount;
+                s.Items[item] -= amount;
                 captain.recover_tm = 0;
                 reply.result = msg_g2c_captain_recover_speed.status.success;
             }

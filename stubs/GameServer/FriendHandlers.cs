@@ -45,10 +45,7 @@ public static class FriendHandlers
     {
         msg_g2c_load_other_info reply = new msg_g2c_load_other_info();
         reply.guid = s.Guid;
-        List<PlayerState.Friend> all = new List<PlayerState.Friend>(s.Friends);
-        all.AddRange(s.FriendRequests);
-        all.AddRange(s.Strangers);
-        PlayerState.Friend found = all.Find(match);
+        PlayerState.Friend found = s.Others().Find(match);
         reply.result = found == null ? msg_g2c_load_other_info.status.failed : msg_g2c_load_other_info.status.success;
         if (found != null)
             reply.user_data.Add(ToInfo(found));

@@ -23,6 +23,12 @@ public static class GameData
         }
     }
 
+    /// <summary>A shareconfig row's number, as the client reads its settings.</summary>
+    public static long Config(int id)
+    {
+        return long.Parse(Table("shareconfig").GetString(id, "value"));
+    }
+
     /// <summary>
     /// Diamonds that stand for count of a resource or of seconds, by the diamond table's ranges as the client prices
     /// them: (count - min) / trans + value, rounded up. column is gold, wood, stone, crystal or time.

@@ -33,10 +33,9 @@ public static class HeroHandlers
         Dictionary<PlayerState.Hero, uint> totals = new Dictionary<PlayerState.Hero, uint>();
         foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle))
         {
-            int level = hero.DataId % 100;
-            int first = hero.DataId - level + 1;
-            int soldier = heroes.GetInt(first, "soliderid") + level - 1;
-            uint total = (uint)(GameData.Table("commandid").GetInt(heroes.GetInt(first, "commandid"), "lvl" + level) / soldiers.GetInt(soldier, "needcommander"));
+            int level = hero.Level;
+            int soldier = heroes.GetInt(hero.FirstLevelRow, "soliderid") + level - 1;
+            uint total = (uint)(GameData.Table("commandid").GetInt(heroes.GetInt(hero.FirstLevelRow, "commandid"), "lvl" + level) / soldiers.GetInt(soldier, "needcommander"));
             if (total > hero.SoldierCount)
             {
                 totals[hero] = total;
@@ -108,9 +107,9 @@ public static class HeroHandlers
         reply.result = hero == null ? msg_g2c_hero_levelup.status.invalid_id : msg_g2c_hero_levelup.status.failed;
         if (hero != null)
         {
-            int level = hero.DataId % 100;
+            int level = hero.Level;
             int grade = hero.DataId % 10000 / 100;
-            int maxLevel = GameData.Table("heroes").GetInt(hero.DataId / 100 * 100 + 1, "maxlv");
+            int maxLevel = GameData.Table("heroes").GetInt(hero.FirstLevelRow, "maxlv");
             int cost = level < maxLevel ? GameData.Table("uplevelid").GetInt(level + 1, "q" + grade) : int.MaxValue;
             if (s.Pay((int)SourceType.Hero_EXP, cost))
             {
@@ -135,10 +134,9 @@ public static class HeroHandlers
         reply.result = msg_g2c_hero_repatriate.status.failed;
         if (hero != null && !hero.InBattle && hero.DefenceBarrackId == 100000)
         {
-            int row = hero.DataId / 100 * 100 + 1;
             s.Heroes.Remove(hero);
             TableInfo heroes = GameData.Table("heroes");
-            RewardHandlers.GiveItem(s, reply.item, heroes.GetInt(row, "skillstoneid"), heroes.GetInt(row, "skillstonenum"));
+            RewardHandlers.GiveItem(s, reply.item, heroes.GetInt(hero.FirstLevelRow, "skillstoneid"), heroes.GetInt(hero.FirstLevelRow, "skillstonenum"));
             reply.result = msg_g2c_hero_repatriate.status.success;
         }
         Server.Log("hero {0} sent away: {1}", request.heroid, reply.result);

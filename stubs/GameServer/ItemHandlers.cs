@@ -13,13 +13,6 @@ public static class ItemHandlers
         GateHandlers.Answer(handlers, 10401, package => ComposeAndUse(s, package.GetProtoData<msg_c2g_items_compose_and_use>()));
     }
 
-    static uint Held(PlayerState s, int id)
-    {
-        uint count;
-        s.Items.TryGetValue(id, out count);
-        return count;
-    }
-
     /// <summary>No more than the bag holds, and not an item priced -1.</summary>
     static msg_g2c_items_sale Sale(PlayerState s, msg_c2g_items_sale request)
     {
@@ -28,7 +21,7 @@ public static class ItemHandlers
         int id = request.item.itemid;
         reply.itemid = id;
         reply.result = msg_g2c_items_sale.status.failed;
-        if (items.HasId(id) && items.GetInt(id, "price") >= 0 && request.item.count > 0 && request.item.count <= Held(s, id))
+        if (items.HasId(id) && items.GetInt(id, "price") >= 0 && request.item.count > 0 && request.item.count <= s.Held(id))
         {
             s.Items[id] -= request.item.count;
             s.Money[PlayerState.kGold] += (uint)(items.GetInt(id, "price") * request.item.count);
@@ -56,7 +49,7 @@ public static class ItemHandlers
             bool canPay = true;
             for (int i = 0; i < consumers.Length; i++)
                 canPay &= consumers[i] < 0 || s.Money[consumers[i]] >= (long)costs[i] * request.count;
-            if (canPay && taken <= Held(s, id))
+            if (canPay && taken <= s.Held(id))
             {
                 for (int i = 0; i < consumers.Length; i++)
                     if (consumers[i] >= 0)

@@ -47,7 +47,7 @@ public static class MapHandlers
     {
         msg_g2c_map_log_buy_fight_back_times reply = new msg_g2c_map_log_buy_fight_back_times();
         reply.result = 1;
-        if (s.Pay(PlayerState.kDiamond, int.Parse(GameData.Table("shareconfig").GetString(100129, "value"))))
+        if (s.Pay(PlayerState.kDiamond, GameData.Config(100129)))
         {
             s.FightBackRemain++;
             reply.result = 0;
@@ -118,8 +118,7 @@ public static class MapHandlers
         {
             point.is_view++;
             reply.reward.AddRange(point.reward);
-            reply.buildingInfo.Add(RankHandlers.Building(1, 10101, 20, 20));
-            reply.buildingInfo.Add(RankHandlers.Building(2, 20101, 26, 20));
+            reply.buildingInfo.AddRange(RankHandlers.City());
         }
         Server.Log("spy on the city at {0}: {1}", request.pos, reply.result);
         reply.server_timestamps = PlayerState.Now();

@@ -32,6 +32,18 @@ public class PlayerState
         public long DefencePos = 100000;
         public bool InBattle;
         public uint Seq;
+
+        /// <summary>The hero's level: the last two digits of its dataid.</summary>
+        public int Level
+        {
+            get { return DataId % 100; }
+        }
+
+        /// <summary>The heroes table's row of its first level at its grade, which holds its kind's columns.</summary>
+        public int FirstLevelRow
+        {
+            get { return DataId / 100 * 100 + 1; }
+        }
     }
 
     public class Friend
@@ -241,6 +253,23 @@ public class PlayerState
             box.dataid = 1;
             BoxPoints.Add(box);
         }
+    }
+
+    /// <summary>How many of the item the player holds.</summary>
+    public uint Held(int itemId)
+    {
+        uint count;
+        Items.TryGetValue(itemId, out count);
+        return count;
+    }
+
+    /// <summary>Every other player the server knows of: the friends, the askers and the strangers.</summary>
+    public List<Friend> Others()
+    {
+        List<Friend> all = new List<Friend>(Friends);
+        all.AddRange(FriendRequests);
+        all.AddRange(Strangers);
+        return all;
     }
 
     /// <summary>Pays count of a money kind (a SourceType number); nothing is paid when it doesn't reach.</summary>

@@ -20,9 +20,8 @@ public static class RankHandlers
     {
         List<msg_Ranking> rows = new List<msg_Ranking>();
         rows.Add(Row(s.Guid, s.Name, s.Level, s.PhotoId, s.Money[(int)SourceType.HONOR]));
-        foreach (List<PlayerState.Friend> others in new[] { s.Friends, s.FriendRequests, s.Strangers })
-            foreach (PlayerState.Friend p in others)
-                rows.Add(Row(p.Guid, p.Name, p.Level, p.PhotoId, p.Cups));
+        foreach (PlayerState.Friend p in s.Others())
+            rows.Add(Row(p.Guid, p.Name, p.Level, p.PhotoId, p.Cups));
         rows.Sort((a, b) => b.cups.CompareTo(a.cups));
         for (int i = 0; i < rows.Count; i++)
             rows[i].pos = (uint)i + 1;
@@ -69,15 +68,20 @@ public static class RankHandlers
             // Only the cups (the honour money) of another player's money are told.
             reply.check_player.money.AddRange(new uint[s.Money.Count]);
             reply.check_player.money[(int)ConstProto.KeyType.KT_CUPS] = other.cups;
-            reply.check_player_build.Add(Building(1, 10101, 20, 20));
-            reply.check_player_build.Add(Building(2, 20101, 26, 20));
+            reply.check_player_build.AddRange(City());
         }
         Server.Log("look at {0}'s city: {1}", request.check_guid, reply.result);
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }
 
-    public static msg_PlayerBuildingInfo Building(int id, uint dataId, int x, int y)
+    /// <summary>Another player's city, as the stand-in shows every one: a base and an arrow tower.</summary>
+    public static List<msg_PlayerBuildingInfo> City()
+    {
+        return new List<msg_PlayerBuildingInfo> { Building(1, 10101, 20, 20), Building(2, 20101, 26, 20) };
+    }
+
+    private static msg_PlayerBuildingInfo Building(int id, uint dataId, int x, int y)
     {
         msg_PlayerBuildingInfo building = new msg_PlayerBuildingInfo();
         building.buildingId = id;

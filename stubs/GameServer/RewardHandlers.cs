@@ -203,12 +203,11 @@ public static class RewardHandlers
     private static msg_g2c_get_deadline_reward SaveDragon(PlayerState s)
     {
         msg_g2c_get_deadline_reward reply = new msg_g2c_get_deadline_reward();
-        TableInfo config = GameData.Table("shareconfig");
-        int[] pieces = Array.ConvertAll(config.GetString(100140, "value").Split('|'), int.Parse);
-        ulong deadline = s.DeadlineStatus + ulong.Parse(config.GetString(100139, "value"));
+        int[] pieces = Array.ConvertAll(GameData.Table("shareconfig").GetString(100140, "value").Split('|'), int.Parse);
+        ulong deadline = s.DeadlineStatus + (ulong)GameData.Config(100139);
         reply.result = msg_g2c_get_deadline_reward.status.failed;
         if (s.DeadlineStatus > 1 && PlayerState.Now() / 1000 <= deadline
-            && Array.TrueForAll(pieces, id => s.Items.ContainsKey(id) && s.Items[id] > 0))
+            && Array.TrueForAll(pieces, id => s.Held(id) > 0))
         {
             foreach (int id in pieces)
             {
@@ -236,9 +235,7 @@ public static class RewardHandlers
     {
         if (id <= 0)
             return;
-        uint had;
-        s.Items.TryGetValue(id, out had);
-        s.Items[id] = had + (uint)count;
+        s.Items[id] = s.Held(id) + (uint)count;
         msg_item item = new msg_item();
         item.itemid = id;
         item.count = (uint)count;

@@ -17,11 +17,6 @@ public static class TavernHandlers
         GateHandlers.Answer(handlers, 11004, package => ExploreFreeTen(s));
     }
 
-    static long Config(int id)
-    {
-        return long.Parse(GameData.Table("shareconfig").GetString(id, "value"));
-    }
-
     static ulong Seconds()
     {
         return PlayerState.Now() / 1000;
@@ -43,9 +38,9 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_free ExploreFree(PlayerState s)
     {
         msg_g2c_tavern_explore_free reply = new msg_g2c_tavern_explore_free();
-        bool free = s.TavernFreeTimes > 0 && Seconds() >= s.TavernFreeTime + (ulong)Config(100024);
+        bool free = s.TavernFreeTimes > 0 && Seconds() >= s.TavernFreeTime + (ulong)GameData.Config(100024);
         reply.result = msg_result.result_failed;
-        if (free || s.Pay((int)SourceType.PRESTIGE, Config(100106)))
+        if (free || s.Pay((int)SourceType.PRESTIGE, GameData.Config(100106)))
         {
             if (free)
             {
@@ -67,9 +62,9 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_one ExploreOne(PlayerState s)
     {
         msg_g2c_tavern_explore_one reply = new msg_g2c_tavern_explore_one();
-        bool free = Seconds() >= s.TavernOneTime + (ulong)Config(100107);
+        bool free = Seconds() >= s.TavernOneTime + (ulong)GameData.Config(100107);
         reply.result = msg_result.result_failed;
-        if (free || s.Pay((int)SourceType.Diamond, Config(100026)))
+        if (free || s.Pay((int)SourceType.Diamond, GameData.Config(100026)))
         {
             if (free)
                 s.TavernOneTime = Seconds();
@@ -86,7 +81,7 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_ten ExploreTen(PlayerState s)
     {
         msg_g2c_tavern_explore_ten reply = new msg_g2c_tavern_explore_ten();
-        reply.result = s.Pay((int)SourceType.Diamond, Config(100027)) ? msg_result.result_success : msg_result.result_failed;
+        reply.result = s.Pay((int)SourceType.Diamond, GameData.Config(100027)) ? msg_result.result_success : msg_result.result_failed;
         if (reply.result == msg_result.result_success)
             reply.heroes.AddRange(Draw(s, 10));
         Server.Log("tavern ten diamond summons: {0}", reply.result);
@@ -97,7 +92,7 @@ public static class TavernHandlers
     static msg_g2c_tavern_explore_free_ten ExploreFreeTen(PlayerState s)
     {
         msg_g2c_tavern_explore_free_ten reply = new msg_g2c_tavern_explore_free_ten();
-        reply.result = s.Pay((int)SourceType.PRESTIGE, Config(100108)) ? msg_result.result_success : msg_result.result_failed;
+        reply.result = s.Pay((int)SourceType.PRESTIGE, GameData.Config(100108)) ? msg_result.result_success : msg_result.result_failed;
         if (reply.result == msg_result.result_success)
             reply.heroes.AddRange(Draw(s, 10));
         Server.Log("tavern ten prestige summons: {0}", reply.result);
