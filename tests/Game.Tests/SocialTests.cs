@@ -117,8 +117,7 @@ public class SocialTests
         Assert.Equal("Hello world", State.WorldChat[lines].msg);
 
         // Dara's line asks her to be friends.
-        string dara = PlayerHost.Run("show").Split('\n').First(line => line.EndsWith("/TextPersonName \"Dara\""));
-        GameSession.Tap(dara.Substring(0, dara.IndexOf("/TextPersonName")));
+        GameSession.TapEntry(kChat, "/TextPersonName", "Dara");
         GameSession.Tap(kChat + "MoreContainer/ButtonAddFriend");
         GameSession.FramesUntil(() => State.FriendsAsked.Contains(20004), "Dara asked");
         GameSession.Tap(kChat + "BtTalk");
