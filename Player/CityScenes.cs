@@ -46,12 +46,14 @@ namespace Player
             // The city camera looks down on the ground at 45 degrees, as the scene file sets it.
             camera.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
             Add<CameraController>(camera.gameObject);
+            Add<MainCamera>(camera.gameObject);
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             EventSystem();
-            Config(type);
+            // From 3000 units back it sees the whole building grid (40 cells of 100 about the origin).
+            Config(type).CameraDefaultPos = new Vector3(0f, 2100f, -2100f);
             CameraPath(camera);
             BuildingGrid();
-            Canvas("GameObjectHandle", camera);
+            Canvas("GameObjectHandle", camera).AddComponent<UnityEngine.UI.CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
             return uiCamera;
         }
 
@@ -538,6 +540,8 @@ namespace Player
             map.UIMapCanvasTransform.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
             // The canvas of the effects that fly from a point to the bars.
             Add<EffectCanvasController>(Canvas("EffectCanvas", camera));
+            // The squad that an attack opens before its request goes.
+            Add<SquadUIBridge>(new GameObject("SquadUIBridge")).SquadCanvas = Squad(camera);
             Object.DestroyImmediate(cameraController.BigMapComponent.gameObject);
             cameraController.BigMapComponent = map;
             Alerts(camera);

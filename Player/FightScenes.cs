@@ -10,6 +10,8 @@ namespace Player
         public static void Fight()
         {
             Camera uiCamera = CityScenes.CityGround(SceneType.Fight);
+            // The shake of a building's fall.
+            Add<CameraShake>(Camera.main.gameObject);
             Add<FightManager>(new GameObject("FightManager"));
             // The enemy's panel of a spied or attacked city: his name, level, cups and spoils, the attack and the way back.
             EnemyUI enemy = Add<EnemyUI>(Canvas("EnemyCanvas", uiCamera));
@@ -18,9 +20,20 @@ namespace Player
             Slots(enemy, "ObtainResourceNormalCount", 4);
             enemy.ReturnBtn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(enemy.OnBack);
             enemy.AttackBtn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(enemy.OnAttack);
+            Add<UICamera>(uiCamera.gameObject);
             UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
+            ui.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
             // The fight's own controls, which a look at another city hides.
             Child(ui.gameObject, "UIPanel");
+            // The result: the won fight's rewards and losses, or the lost fight's, each with the way back.
+            FightSuccess success = Add<FightSuccess>(ui.SuccessCanves);
+            Add<FightDeaths>(success.FightDeaths);
+            success.ReplayBtn.gameObject.AddComponent<UnityEngine.UI.Image>();
+            FightFailed failed = Add<FightFailed>(ui.FailedCanves);
+            Add<FightDeaths>(failed.FightDeaths);
+            failed.ReplayBtn.gameObject.AddComponent<UnityEngine.UI.Image>();
+            success.gameObject.SetActive(false);
+            failed.gameObject.SetActive(false);
             // The looked-at player's name, level and cups, with the way back to the city.
             Add<RankLookPlayerInfo>(Child(ui.gameObject, "RankLookPlayerInfo"));
             CityScenes.MainCanvas(uiCamera);

@@ -38,10 +38,12 @@ namespace Player
                     GameObject target = FindPath(rest);
                     if (target == null)
                         return "no active object " + rest + "\n";
-                    if (SendMouseEvents.TakesTaps(target))
+                    if (SendMouseEvents.TakesTaps(target) || SendMouseEvents.TakesRays(target))
                     {
                         SendMouseEvents.Press(target);
+                        RunFrames(1);
                         SendMouseEvents.Release(target);
+                        RunFrames(1);
                     }
                     else
                         EventSystem.Click(target);
@@ -209,7 +211,7 @@ namespace Player
 
         static bool TakesTaps(GameObject go)
         {
-            if (SendMouseEvents.TakesTaps(go))
+            if (SendMouseEvents.TakesTaps(go) || SendMouseEvents.TakesRays(go))
                 return true;
             foreach (Component c in go.GetComponents<Component>())
             {

@@ -15,6 +15,8 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, 10609, package => PickUp(s, package.GetProtoData<msg_c2g_map_pickup_diamond>()));
         GateHandlers.Answer(handlers, 10601, package => OpenCloud(s, package.GetProtoData<msg_c2g_map_open_cloud>()));
         GateHandlers.Answer(handlers, 10604, package => Detect(s, package.GetProtoData<msg_c2g_map_detect>()));
+        GateHandlers.Answer(handlers, 10606, package => Attack(s, package.GetProtoData<msg_c2g_map_attack>()));
+        GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_FIGHT_RESULT, package => FightResult(s, package.GetProtoData<msg_c2g_map_fight_result>()));
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
         GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
@@ -121,6 +123,78 @@ public static class MapHandlers
             reply.buildingInfo.AddRange(RankHandlers.City());
         }
         Server.Log("spy on the city at {0}: {1}", request.pos, reply.result);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>An attack on a rival's city once the cool-down is over, for the character table's cost at the
+    /// player's level: his city, and the fighting heroes with their soldiers and the leading commander that go.</summary>
+    static msg_g2c_map_attack Attack(PlayerState s, msg_c2g_map_attack request)
+    {
+        msg_g2c_map_attack reply = new msg_g2c_map_attack();
+        reply.pos = request.pos;
+        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
+        reply.result = msg_g2c_map_attack.status.failed;
+        if (point != null && s.AttackCdEnd <= PlayerState.Now()
+            && s.Pay(PlayerState.kGold, GameData.Table("character").GetInt(100000 + (int)s.Level, "cost")))
+        {
+            reply.result = msg_g2c_map_attack.status.map_attack_ok;
+            reply.reward.AddRange(point.reward);
+            reply.buildingInfo.AddRange(RankHandlers.City());
+            foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
+            {
+                msg_MapFightHeroes fighter = new msg_MapFightHeroes();
+                fighter.hero_id = (uint)hero.Id;
+                fighter.hero_state = (uint)msg_MapFightHeroes.status.hero_alive;
+                fighter.soldier_num = hero.SoldierCount;
+                reply.HeroInfo.Add(fighter);
+            }
+            reply.CaptainInfo = s.Captains.Find(c => c.state == 1);
+        }
+        Server.Log("attack the city at {0}: {1}", request.pos, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>The end of a fight on a rival's city: the heroes keep the soldiers that lived; a win takes what his
+    /// point offers, as far as each money's bound leaves room, and his city leaves the map. The cool-down the client
+    /// counted starts.</summary>
+    static msg_g2c_map_fight_result FightResult(PlayerState s, msg_c2g_map_fight_result request)
+    {
+        msg_g2c_map_fight_result reply = new msg_g2c_map_fight_result();
+        reply.pos = request.pos;
+        reply.battle_result = (msg_g2c_map_fight_result.battle_status)request.battle_result;
+        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
+        reply.result = point == null ? msg_g2c_map_fight_result.status.failed : msg_g2c_map_fight_result.status.fight_map_end_ok1;
+        if (point != null)
+        {
+            foreach (msg_MapFightHeroes fighter in request.hero)
+            {
+                PlayerState.Hero hero = s.Heroes.Find(h => h.Id == fighter.hero_id);
+                if (hero == null)
+                    continue;
+                hero.SoldierCount = fighter.soldier_num - Math.Min(fighter.die_soldier_num, fighter.soldier_num);
+                reply.hero.Add(new msg_MapHeroesFightResult { hero_id = fighter.hero_id, rest_soldier_num = hero.SoldierCount });
+            }
+            if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win)
+            {
+                for (int type = 0; type < point.reward.Count; type++)
+                {
+                    uint taken = (uint)Math.Min(point.reward[type], Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
+                    if (taken == 0)
+                        continue;
+                    s.Money[type] += taken;
+                    reply.reward_res.Add(new msg_RewardRes { res_type = (uint)type, res_num = taken });
+                }
+                s.PvpPoints.Remove(point);
+            }
+            s.AttackCdEnd = PlayerState.Now() + (ulong)request.cd_tm * 1000;
+            reply.attack_cd_tm = request.cd_tm;
+        }
+        Server.Log("fight on the city at {0}: {1} {2}", request.pos, request.battle_result, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.money_bound.AddRange(s.MoneyBound);
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }

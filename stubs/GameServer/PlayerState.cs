@@ -240,8 +240,8 @@ public class PlayerState
         rival.enemy_info.photo = 2;
         rival.enemy_info.money.AddRange(new uint[Money.Count]);
         rival.enemy_info.money[(int)NetProto.ConstProto.KeyType.KT_CUPS] = 12;
-        // What a win over him takes, by money kind: gold, wood and stone.
-        rival.reward.AddRange(new uint[] { 0, 300, 200, 100 });
+        // What a win over him takes, by money kind: gold, wood and stone (no obsidian).
+        rival.reward.AddRange(new uint[] { 0, 300, 200, 100, 0 });
         PvpPoints.Add(rival);
         // The map's log: Edric raided the city an hour ago; Dara's raid two hours ago was beaten off.
         AddLog(NetProto.msg_LogInfos.status.main_raided, Strangers[1], 1);

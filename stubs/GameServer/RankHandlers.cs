@@ -75,10 +75,11 @@ public static class RankHandlers
         return reply;
     }
 
-    /// <summary>Another player's city, as the stand-in shows every one: a base and an arrow tower.</summary>
+    /// <summary>Another player's city, as the stand-in shows every one: a base, an arrow tower and the area where an
+    /// attacker's armies land (below the base, on the side nearest the camera).</summary>
     public static List<msg_PlayerBuildingInfo> City()
     {
-        return new List<msg_PlayerBuildingInfo> { Building(1, 10101, 20, 20), Building(2, 20101, 26, 20) };
+        return new List<msg_PlayerBuildingInfo> { Building(1, 10101, 20, 20), Building(2, 20101, 26, 20), Building(3, 80101, 20, 12) };
     }
 
     private static msg_PlayerBuildingInfo Building(int id, uint dataId, int x, int y)

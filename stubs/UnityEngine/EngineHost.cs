@@ -122,6 +122,7 @@ namespace UnityEngine
             }
             finally
             {
+                Input.sButtonDown = Input.sButtonUp = false;
                 sInFrame = false;
             }
             if (sPendingScene != null)

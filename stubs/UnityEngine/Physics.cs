@@ -1,4 +1,8 @@
-// Stand-in for the Unity engine: Physics and RaycastHit. There is no physics world, so a ray hits nothing.
+// Stand-in for the Unity engine: Physics and RaycastHit. A ray hits the enabled colliders of active objects, each taken
+// as the box it spans in the world (a BoxCollider its center and size, a capsule its radius and height, any other
+// collider the object's scale), rotation left aside; the hits come nearest first.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public struct RaycastHit
@@ -15,10 +19,27 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            RaycastHit[] hits = RaycastAll(ray);
+            hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
+            return hits.Length > 0;
         }
 
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (GameObject go in EngineHost.LiveObjects())
+            {
+                if (!go.activeInHierarchy)
+                    continue;
+                foreach (Collider collider in go.GetComponents<Collider>())
+                {
+                    float distance;
+                    if (collider.enabled && collider.Hit(ray, out distance))
+                        hits.Add(new RaycastHit { point = ray.origin + ray.direction * distance, normal = -ray.direction, distance = distance, collider = collider });
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits.ToArray();
+        }
     }
 }

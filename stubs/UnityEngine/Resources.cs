@@ -155,12 +155,19 @@ namespace UnityEngine
 
         /// <summary>"Type.field = name, name": the root's component gets, in its list or array field, blank art of those
         /// names (an atlas's sprites) or the children of those names, made with the element's type; a single reference
-        /// field gets the child at the path ("." the root).</summary>
+        /// field gets the child at the path ("." the root), a vector field its "x y z".</summary>
         static void AssignList(GameObject root, string member, string names)
         {
             int dot = member.LastIndexOf('.');
             Component c = root.GetComponent(FindComponentType(member.Substring(0, dot)));
             System.Reflection.FieldInfo field = c.GetType().GetField(member.Substring(dot + 1));
+            if (field.FieldType == typeof(Vector3))
+            {
+                // A vector: its three numbers, "x y z".
+                string[] xyz = names.Trim().Split(' ');
+                field.SetValue(c, new Vector3(float.Parse(xyz[0]), float.Parse(xyz[1]), float.Parse(xyz[2])));
+                return;
+            }
             if (!field.FieldType.IsArray && !field.FieldType.IsGenericType)
             {
                 // A single reference: the child at the path, or the root itself for ".".

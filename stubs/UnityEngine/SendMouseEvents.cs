@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the mouse messages that Unity sends to scripts on an object whose collider is under the
 // pointer (OnMouseDown, OnMouseDrag, OnMouseUp, OnMouseUpAsButton). Without a screen, the host names the object tapped;
-// the pointer stands where the main camera shows the object, and a drag moves it by screen pixels.
+// the pointer stands where the main camera shows the object, its left button goes down and up (Input, which the game
+// reads to cast a ray from the pointer), and a drag moves it by screen pixels.
 namespace UnityEngine
 {
     public static class SendMouseEvents
@@ -24,13 +25,22 @@ namespace UnityEngine
             return false;
         }
 
-        /// <summary>The press: the pointer goes to the object on the screen and OnMouseDown is sent.</summary>
+        /// <summary>The press: the pointer goes to the object on the screen, the button goes down and OnMouseDown is sent.</summary>
         public static void Press(GameObject go)
         {
             Camera camera = Camera.main;
             Vector3 screen = camera == null ? Vector3.zero : camera.WorldToScreenPoint(go.transform.position);
             Input.sMousePosition = new Vector3(screen.x, screen.y, 0f);
+            Input.sButton = Input.sButtonDown = true;
             Send(go, "OnMouseDown");
+        }
+
+        /// <summary>True when the object has an enabled collider but no mouse message: the game finds it by a ray from the
+        /// pointer when the button goes down or up.</summary>
+        public static bool TakesRays(GameObject go)
+        {
+            Collider collider = go.GetComponent<Collider>();
+            return collider != null && collider.enabled && !TakesTaps(go);
         }
 
         /// <summary>The held pointer moves by the given screen pixels; OnMouseDrag is sent.</summary>
@@ -43,6 +53,8 @@ namespace UnityEngine
         /// <summary>The release over the same object: OnMouseUp, then OnMouseUpAsButton.</summary>
         public static void Release(GameObject go)
         {
+            Input.sButton = false;
+            Input.sButtonUp = true;
             Send(go, "OnMouseUp");
             Send(go, "OnMouseUpAsButton");
         }

@@ -1,0 +1,63 @@
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
+/// rival: an attack on his city through the squad, the armies placed in the landing area, the battle to its result.
+/// </summary>
+[Collection("Game 9b: fights")]
+[TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
+public class FightTests
+{
+    const string kRival = "MapRoot/MapPlane/Map/Map_PVPPoint(Clone)";
+
+    public FightTests()
+    {
+        GameSession.EnterCity();
+    }
+
+    [Fact]
+    public void AnAttackOnARivalIsFoughtToItsWinAndTakesHisStock()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint wood = state.Money[2];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kRival + "/CanClickArea");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
+        PlayerHost.Run("frames 10");
+        if (GameSession.Shows("MessageBoxSelectAddIconCanvas(Clone)/btnOK [tap]"))
+        {
+            // The army still musters (the map's tests end it): its end is bought first.
+            GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+            GameSession.FramesUntil(() => state.AttackCdEnd == 0, "the cool-down ended");
+            GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
+        }
+        GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        string[] armies = new string[0];
+        GameSession.FramesUntil(() => (armies = PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length > 0, "the fight's armies");
+
+        // A tap outside the landing area places nothing.
+        GameSession.Tap("b_tower(Clone)");
+        PlayerHost.Run("frames 5");
+        Assert.True(GameSession.Shows(armies[0]));
+
+        foreach (string army in armies)
+        {
+            GameSession.Tap(army.Substring(0, army.Length - " [tap]".Length));
+            GameSession.Tap("PlaceArmyArea(Clone)");
+        }
+        GameSession.Tap("UIFight/herosContainer/ImageCommandIconKuang(Clone)/ImageCommandIconKuang");
+        GameSession.Tap("PlaceArmyArea(Clone)");
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
+        Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)#2/Text \"200\"", PlayerHost.Run("show"));
+        Assert.Empty(state.PvpPoints);
+        Assert.Equal(wood + 200, state.Money[2]);
+
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/BtMain [tap]"), "the map");
+        Assert.DoesNotContain(kRival, PlayerHost.Run("show"));
+        GameSession.Tap("MapRoot/BtMain");
+    }
+}
