@@ -2,7 +2,7 @@
 // holds it, a rival's city spied on, a box picked up for its box-table diamonds, and the stock of the resource nodes
 // in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the money they
 // produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for diamonds; the
-// attack cool-down cleared for diamonds.
+// attack cool-down cleared for diamonds; an attack on a rival's city or a fight back on a raider, and its end.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -17,6 +17,8 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, 10604, package => Detect(s, package.GetProtoData<msg_c2g_map_detect>()));
         GateHandlers.Answer(handlers, 10606, package => Attack(s, package.GetProtoData<msg_c2g_map_attack>()));
         GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_FIGHT_RESULT, package => FightResult(s, package.GetProtoData<msg_c2g_map_fight_result>()));
+        GateHandlers.Answer(handlers, AreaNetMsg.MsgID.MSG_C2G_MAP_LOG_FIGHT_BACK, package => FightBack(s, package.GetProtoData<msg_c2g_map_log_fight_back>()));
+        GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_LOG_FIGHT_BACK_RESULT, package => FightBackResult(s, package.GetProtoData<msg_c2g_map_log_fight_back_result>()));
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
         GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
@@ -158,8 +160,7 @@ public static class MapHandlers
     }
 
     /// <summary>The end of a fight on a rival's city: the heroes keep the soldiers that lived; a win takes what his
-    /// point offers, as far as each money's bound leaves room, and his city leaves the map. The cool-down the client
-    /// counted starts.</summary>
+    /// point offers and his city leaves the map. The cool-down the client counted starts.</summary>
     static msg_g2c_map_fight_result FightResult(PlayerState s, msg_c2g_map_fight_result request)
     {
         msg_g2c_map_fight_result reply = new msg_g2c_map_fight_result();
@@ -169,24 +170,10 @@ public static class MapHandlers
         reply.result = point == null ? msg_g2c_map_fight_result.status.failed : msg_g2c_map_fight_result.status.fight_map_end_ok1;
         if (point != null)
         {
-            foreach (msg_MapFightHeroes fighter in request.hero)
-            {
-                PlayerState.Hero hero = s.Heroes.Find(h => h.Id == fighter.hero_id);
-                if (hero == null)
-                    continue;
-                hero.SoldierCount = fighter.soldier_num - Math.Min(fighter.die_soldier_num, fighter.soldier_num);
-                reply.hero.Add(new msg_MapHeroesFightResult { hero_id = fighter.hero_id, rest_soldier_num = hero.SoldierCount });
-            }
+            Survivors(s, request.hero, reply.hero);
             if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win)
             {
-                for (int type = 0; type < point.reward.Count; type++)
-                {
-                    uint taken = (uint)Math.Min(point.reward[type], Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
-                    if (taken == 0)
-                        continue;
-                    s.Money[type] += taken;
-                    reply.reward_res.Add(new msg_RewardRes { res_type = (uint)type, res_num = taken });
-                }
+                Take(s, point.reward, reply.reward_res);
                 s.PvpPoints.Remove(point);
             }
             s.AttackCdEnd = PlayerState.Now() + (ulong)request.cd_tm * 1000;
@@ -197,6 +184,84 @@ public static class MapHandlers
         reply.money_bound.AddRange(s.MoneyBound);
         reply.server_timestamps = PlayerState.Now();
         return reply;
+    }
+
+    /// <summary>A fight back on a raider of the log, once a raid, while fight backs remain: his city, and the
+    /// fighting heroes with their soldiers and the leading commander that go.</summary>
+    static msg_g2c_map_log_fight_back FightBack(PlayerState s, msg_c2g_map_log_fight_back request)
+    {
+        msg_g2c_map_log_fight_back reply = new msg_g2c_map_log_fight_back();
+        reply.log_id = request.log_id;
+        msg_LogInfos log = s.MapLogs.Find(l => l.log_id == request.log_id && l.result == msg_LogInfos.status.main_raided);
+        reply.result = log == null ? msg_g2c_map_log_fight_back.status.fail
+            : log.is_fight_back > 0 ? msg_g2c_map_log_fight_back.status.have_fight
+            : s.FightBackRemain == 0 ? msg_g2c_map_log_fight_back.status.no_times : msg_g2c_map_log_fight_back.status.success;
+        if (reply.result == msg_g2c_map_log_fight_back.status.success)
+        {
+            s.FightBackRemain--;
+            log.is_fight_back = 1;
+            reply.buildingInfo.AddRange(RankHandlers.City());
+            foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
+                reply.HeroInfo.Add(new msg_FightHeroes { hero_id = (uint)hero.Id, soldier_num = hero.SoldierCount });
+            reply.CaptainInfo = s.Captains.Find(c => c.state == 1);
+        }
+        Server.Log("fight back on log {0}: {1}", request.log_id, reply.result);
+        reply.fight_back_remain_n = s.FightBackRemain;
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>The end of a fight back: the heroes keep the soldiers that lived, and a win takes back what the raid
+    /// took.</summary>
+    static msg_g2c_map_log_fight_back_result FightBackResult(PlayerState s, msg_c2g_map_log_fight_back_result request)
+    {
+        msg_g2c_map_log_fight_back_result reply = new msg_g2c_map_log_fight_back_result();
+        reply.log_id = request.log_id;
+        reply.battle_result = (msg_g2c_map_log_fight_back_result.battle_status)request.battle_result;
+        msg_LogInfos log = s.MapLogs.Find(l => l.log_id == request.log_id && l.is_fight_back == 1);
+        reply.result = log == null ? msg_g2c_map_log_fight_back_result.status.fail : msg_g2c_map_log_fight_back_result.status.success;
+        if (log != null)
+        {
+            log.is_fight_back = 2;
+            Survivors(s, request.hero, reply.hero);
+            if (request.battle_result == msg_c2g_map_log_fight_back_result.battle_status.battle_success)
+                Take(s, log.lost_money, reply.reward_res);
+            s.AttackCdEnd = PlayerState.Now() + (ulong)request.cd_tm * 1000;
+            reply.attack_cd_tm = request.cd_tm;
+        }
+        Server.Log("fight back on log {0} ended: {1} {2}", request.log_id, request.battle_result, reply.result);
+        reply.fight_back_remain_n = s.FightBackRemain;
+        reply.money.AddRange(s.Money);
+        reply.money_bound.AddRange(s.MoneyBound);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>Each hero that fought keeps the soldiers that lived.</summary>
+    static void Survivors(PlayerState s, List<msg_MapFightHeroes> fought, List<msg_MapHeroesFightResult> rest)
+    {
+        foreach (msg_MapFightHeroes fighter in fought)
+        {
+            PlayerState.Hero hero = s.Heroes.Find(h => h.Id == fighter.hero_id);
+            if (hero == null)
+                continue;
+            hero.SoldierCount = fighter.soldier_num - Math.Min(fighter.die_soldier_num, fighter.soldier_num);
+            rest.Add(new msg_MapHeroesFightResult { hero_id = fighter.hero_id, rest_soldier_num = hero.SoldierCount });
+        }
+    }
+
+    /// <summary>The stock, by money kind, as far as each money's bound leaves room.</summary>
+    static void Take(PlayerState s, IList<uint> stock, List<msg_RewardRes> reward)
+    {
+        for (int type = 0; type < stock.Count; type++)
+        {
+            uint taken = (uint)Math.Min(stock[type], Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
+            if (taken == 0)
+                continue;
+            s.Money[type] += taken;
+            reward.Add(new msg_RewardRes { res_type = (uint)type, res_num = taken });
+        }
     }
 
     /// <summary>A cloud of the explore table not yet open, for its gold.</summary>

@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
-/// rival: an attack on his city through the squad, the armies placed in the landing area, the battle to its result.
+/// rival and raider: an attack on his city through the squad, or a fight back from the map's log, the armies placed in the
+/// landing area, the battle to its result.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -35,21 +36,7 @@ public class FightTests
             GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
         }
         GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
-        string[] armies = new string[0];
-        GameSession.FramesUntil(() => (armies = PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length > 0, "the fight's armies");
-
-        // A tap outside the landing area places nothing.
-        GameSession.Tap("b_tower(Clone)");
-        PlayerHost.Run("frames 5");
-        Assert.True(GameSession.Shows(armies[0]));
-
-        foreach (string army in armies)
-        {
-            GameSession.Tap(army.Substring(0, army.Length - " [tap]".Length));
-            GameSession.Tap("PlaceArmyArea(Clone)");
-        }
-        GameSession.Tap("UIFight/herosContainer/ImageCommandIconKuang(Clone)/ImageCommandIconKuang");
-        GameSession.Tap("PlaceArmyArea(Clone)");
+        LandAll(true);
         GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
         Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)#2/Text \"200\"", PlayerHost.Run("show"));
         Assert.Empty(state.PvpPoints);
@@ -59,5 +46,46 @@ public class FightTests
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/BtMain [tap]"), "the map");
         Assert.DoesNotContain(kRival, PlayerHost.Run("show"));
         GameSession.Tap("MapRoot/BtMain");
+    }
+
+    [Fact]
+    public void AFightBackOnARaiderTakesBackWhatHeTook()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint gold = state.Money[PlayerState.kGold];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/BtLog");
+        GameSession.Tap("MapRoot/LogPanel/MapLogContainer/Log(Clone)#2");
+        GameSession.Tap("MapRoot/LogPanel/mPvpPointFaildPanel/mFCBtn");
+        LandAll(false);
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
+        Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)/Text \"120\"", PlayerHost.Run("show"));
+        Assert.Equal(gold + 120, state.Money[PlayerState.kGold]);
+        Assert.Equal(2u, state.MapLogs.Find(l => l.enemy_name == "Edric").is_fight_back);
+
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
+    /// <summary>Once the fight scene shows the armies' buttons, each hero's army and then the commander land in the
+    /// landing area; first, if asked, a tap elsewhere (on his tower), which lands nothing.</summary>
+    static void LandAll(bool tapElsewhere)
+    {
+        string[] armies = new string[0];
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "fight_base_defense"
+            && (armies = PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length > 0, "the fight's armies");
+        if (tapElsewhere)
+        {
+            GameSession.Tap("b_tower(Clone)");
+            PlayerHost.Run("frames 5");
+            Assert.True(GameSession.Shows(armies[0]));
+        }
+        foreach (string army in armies)
+        {
+            GameSession.Tap(army.Substring(0, army.Length - " [tap]".Length));
+            GameSession.Tap("PlaceArmyArea(Clone)");
+        }
+        GameSession.Tap("UIFight/herosContainer/ImageCommandIconKuang(Clone)/ImageCommandIconKuang");
+        GameSession.Tap("PlaceArmyArea(Clone)");
     }
 }
