@@ -2,7 +2,7 @@
 // holds it, a rival's city spied on, a box picked up for its box-table diamonds, and the stock of the resource nodes
 // in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the money they
 // produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for diamonds; the
-// attack cool-down cleared for diamonds; an attack on a rival's city or a fight back on a raider, and its end.
+// attack cool-down cleared for diamonds; an attack on a rival's city or a boss, or a fight back on a raider, and its end.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -129,20 +129,24 @@ public static class MapHandlers
         return reply;
     }
 
-    /// <summary>An attack on a rival's city once the cool-down is over, for the character table's cost at the
-    /// player's level: his city, and the fighting heroes with their soldiers and the leading commander that go.</summary>
+    /// <summary>An attack on a rival's city or a boss once the cool-down is over, for the character table's cost at
+    /// the player's level: the rival's city (a boss's stands in its map file), and the fighting heroes with their
+    /// soldiers and the leading commander that go.</summary>
     static msg_g2c_map_attack Attack(PlayerState s, msg_c2g_map_attack request)
     {
         msg_g2c_map_attack reply = new msg_g2c_map_attack();
         reply.pos = request.pos;
         msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
         reply.result = msg_g2c_map_attack.status.failed;
-        if (point != null && s.AttackCdEnd <= PlayerState.Now()
+        if ((point != null || Boss(s, request.pos) != null) && s.AttackCdEnd <= PlayerState.Now()
             && s.Pay(PlayerState.kGold, GameData.Table("character").GetInt(100000 + (int)s.Level, "cost")))
         {
             reply.result = msg_g2c_map_attack.status.map_attack_ok;
-            reply.reward.AddRange(point.reward);
-            reply.buildingInfo.AddRange(RankHandlers.City());
+            if (point != null)
+            {
+                reply.reward.AddRange(point.reward);
+                reply.buildingInfo.AddRange(RankHandlers.City());
+            }
             foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
             {
                 msg_MapFightHeroes fighter = new msg_MapFightHeroes();
@@ -159,22 +163,34 @@ public static class MapHandlers
         return reply;
     }
 
-    /// <summary>The end of a fight on a rival's city: the heroes keep the soldiers that lived; a win takes what his
-    /// point offers and his city leaves the map. The cool-down the client counted starts.</summary>
+    /// <summary>The end of a fight on a rival's city or a boss: the heroes keep the soldiers that lived; a win takes
+    /// what the rival's point offers and his city leaves the map, or takes the boss's map's gains (mapid gaintype,
+    /// gainamount) and leaves the map (its cloud's castle is the player's once no boss holds it). The cool-down the client counted starts.</summary>
     static msg_g2c_map_fight_result FightResult(PlayerState s, msg_c2g_map_fight_result request)
     {
         msg_g2c_map_fight_result reply = new msg_g2c_map_fight_result();
         reply.pos = request.pos;
         reply.battle_result = (msg_g2c_map_fight_result.battle_status)request.battle_result;
         msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
-        reply.result = point == null ? msg_g2c_map_fight_result.status.failed : msg_g2c_map_fight_result.status.fight_map_end_ok1;
-        if (point != null)
+        msg_BossPoint boss = Boss(s, request.pos);
+        reply.result = point == null && boss == null ? msg_g2c_map_fight_result.status.failed : msg_g2c_map_fight_result.status.fight_map_end_ok1;
+        if (reply.result == msg_g2c_map_fight_result.status.fight_map_end_ok1)
         {
             Survivors(s, request.hero, reply.hero);
-            if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win)
+            if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win && point != null)
             {
                 Take(s, point.reward, reply.reward_res);
                 s.PvpPoints.Remove(point);
+            }
+            else if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win)
+            {
+                int map = GameData.Table("bosspoint").GetInt((int)boss.dataid, "chapterid");
+                int[] types = GameData.Table("mapid").GetIntArray(map, "gaintype"), amounts = GameData.Table("mapid").GetIntArray(map, "gainamount");
+                uint[] gains = new uint[s.Money.Count];
+                for (int i = 0; i < types.Length && types[i] >= 0; i++)
+                    gains[types[i]] += (uint)amounts[i];
+                Take(s, gains, reply.reward_res);
+                s.BossPoints.Remove(boss);
             }
             s.AttackCdEnd = PlayerState.Now() + (ulong)request.cd_tm * 1000;
             reply.attack_cd_tm = request.cd_tm;
@@ -238,6 +254,12 @@ public static class MapHandlers
         return reply;
     }
 
+    /// <summary>The boss that stands at the position (its bosspoint location).</summary>
+    static msg_BossPoint Boss(PlayerState s, int pos)
+    {
+        return s.BossPoints.Find(b => Util.MakeMapPointPos(GameData.Table("bosspoint").GetIntArray((int)b.dataid, "location")) == pos);
+    }
+
     /// <summary>Each hero that fought keeps the soldiers that lived.</summary>
     static void Survivors(PlayerState s, List<msg_MapFightHeroes> fought, List<msg_MapHeroesFightResult> rest)
     {
@@ -277,6 +299,7 @@ public static class MapHandlers
             s.OpenedClouds.Add((uint)request.cloud_id);
             msg_BossPoint boss = new msg_BossPoint();
             boss.dataid = (ulong)explore.GetIntArray(request.cloud_id, "bosspoint")[0];
+            boss.is_view = 1;
             s.BossPoints.Add(boss);
             reply.BossPointArr.Add(boss);
             reply.result = RET.RET_SUCCESS;

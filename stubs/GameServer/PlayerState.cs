@@ -229,6 +229,8 @@ public class PlayerState
         OpenedClouds.Add(3);
         NetProto.msg_BossPoint boss = new NetProto.msg_BossPoint();
         boss.dataid = 101;
+        // Seen, as the bosses of an open cloud are.
+        boss.is_view = 1;
         BossPoints.Add(boss);
         NetProto.msg_PvpPoint rival = new NetProto.msg_PvpPoint();
         // The location of bosspoint 102.

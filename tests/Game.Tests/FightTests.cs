@@ -5,8 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
-/// rival and raider: an attack on his city through the squad, or a fight back from the map's log, the armies placed in the
-/// landing area, the battle to its result.
+/// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
+/// log, the armies placed in the landing area, the battle to its result.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -67,12 +67,33 @@ public class FightTests
         GameSession.Tap("MapRoot/BtMain");
     }
 
+    [Fact]
+    public void ABossIsFoughtOnItsMapAndLeavesItsCastleToThePlayer()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint stone = state.Money[3];
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/MapPlane/Map/Map_BossPoint(Clone)/CanClickArea");
+        GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/EnemyStrongholdPanelShort(Clone)/Res1/Text \"<color=#ffffff>300</color>\""), "the boss's panel");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelShort(Clone)/BtAttack");
+        GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        LandAll(false);
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
+        Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)#2/Text \"300\"", PlayerHost.Run("show"));
+        Assert.Equal(stone + 300, state.Money[3]);
+        Assert.DoesNotContain(state.BossPoints, b => b.dataid == 101);
+
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/MapPlane/Map/Map_BigCastlePointHolded(Clone)/Name \"Gold Mine of the Hills\""), "the castle held");
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
     /// <summary>Once the fight scene shows the armies' buttons, each hero's army and then the commander land in the
     /// landing area; first, if asked, a tap elsewhere (on his tower), which lands nothing.</summary>
     static void LandAll(bool tapElsewhere)
     {
         string[] armies = new string[0];
-        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "fight_base_defense"
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName.StartsWith("fight_base")
             && (armies = PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length > 0, "the fight's armies");
         if (tapElsewhere)
         {
