@@ -1,8 +1,9 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
-// holds it, a rival's city spied on, a box picked up for its box-table diamonds, and the stock of the resource nodes
-// in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the money they
-// produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for diamonds; the
-// attack cool-down cleared for diamonds; an attack on a rival's city or a boss, or a fight back on a raider, and its end.
+// holds it, a rival's city or a boss spied on, a box picked up for its box-table diamonds, and the stock of the
+// resource nodes in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the
+// money they produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for
+// diamonds; the attack cool-down cleared for diamonds; an attack on a rival's city or a boss, or a fight back on a
+// raider, and its end.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -19,6 +20,7 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_FIGHT_RESULT, package => FightResult(s, package.GetProtoData<msg_c2g_map_fight_result>()));
         GateHandlers.Answer(handlers, AreaNetMsg.MsgID.MSG_C2G_MAP_LOG_FIGHT_BACK, package => FightBack(s, package.GetProtoData<msg_c2g_map_log_fight_back>()));
         GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_LOG_FIGHT_BACK_RESULT, package => FightBackResult(s, package.GetProtoData<msg_c2g_map_log_fight_back_result>()));
+        GateHandlers.Answer(handlers, 10605, package => DetectBoss(s, package.GetProtoData<msg_c2g_map_detect_pve>()));
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
         GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
@@ -284,6 +286,19 @@ public static class MapHandlers
             s.Money[type] += taken;
             reward.Add(new msg_RewardRes { res_type = (uint)type, res_num = taken });
         }
+    }
+
+    /// <summary>Spying on a boss: it is seen once more, and the client shows its map.</summary>
+    static msg_g2c_map_detect_pve DetectBoss(PlayerState s, msg_c2g_map_detect_pve request)
+    {
+        msg_g2c_map_detect_pve reply = new msg_g2c_map_detect_pve();
+        reply.pos = request.pos;
+        msg_BossPoint boss = Boss(s, request.pos);
+        if (boss != null)
+            boss.is_view++;
+        Server.Log("spy on the boss at {0}: {1}", request.pos, boss != null);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>A cloud of the explore table not yet open, for its gold.</summary>

@@ -68,14 +68,17 @@ public class FightTests
     }
 
     [Fact]
-    public void ABossIsFoughtOnItsMapAndLeavesItsCastleToThePlayer()
+    public void ABossSpiedOnIsFoughtOnItsMapAndLeavesItsCastleToThePlayer()
     {
         PlayerState state = GameSession.Server.State;
         uint stone = state.Money[3];
         GameSession.Tap("MainCanvas/MapButton");
         GameSession.Tap("MapRoot/MapPlane/Map/Map_BossPoint(Clone)/CanClickArea");
         GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/EnemyStrongholdPanelShort(Clone)/Res1/Text \"<color=#ffffff>300</color>\""), "the boss's panel");
-        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelShort(Clone)/BtAttack");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelShort(Clone)/BtSpyOn");
+        GameSession.FramesUntil(() => GameSession.Shows("EnemyCanvas/EnemyName \"Grassland\""), "the boss's map");
+        Assert.Contains("EnemyCanvas/ObtainResourceNormalCount1 \"300\"", PlayerHost.Run("show"));
+        GameSession.Tap("EnemyCanvas/AttackBtn");
         GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
         LandAll(false);
         GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
