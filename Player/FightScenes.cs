@@ -1,6 +1,7 @@
 // The fight scenes (the defence of the main base and the fights on the map): the battlefield grid, FightManager,
 // UIFight, the enemy's panel and the main canvas that drives the guided defence.
 using UnityEngine;
+using UnityEngine.UI;
 using static Player.SceneKit;
 
 namespace Player
@@ -12,6 +13,10 @@ namespace Player
             Camera uiCamera = CityScenes.CityGround(SceneType.Fight);
             // The shake of a building's fall.
             Add<CameraShake>(Camera.main.gameObject);
+            // A tapped building's level and name, hidden until a building is tapped.
+            Text level = Label(GameObject.Find("GameObjectHandle"), "LevelText");
+            Label(level.gameObject, "NameText");
+            level.gameObject.SetActive(false);
             Add<FightManager>(new GameObject("FightManager"));
             // The enemy's panel of a spied or attacked city: his name, level, cups and spoils, the attack and the way back.
             EnemyUI enemy = Add<EnemyUI>(Canvas("EnemyCanvas", uiCamera));
