@@ -430,6 +430,14 @@ namespace Player
             SignalTabs(tabs, heroes.btAll, heroes.btBubing, heroes.btGongjianshou, heroes.btZhongjiabing, heroes.btQibing, heroes.btFashi);
             Nest(heroes.goUplevelPart, heroes.SliderExpPool, heroes.ImageExpPoolFill, heroes.ImageExpPoolFale, heroes.TextExpPoolNowHavePerLimit, heroes.ButtonExpPoolDetails);
             Nest(heroes.MHeroRepatriatePanel, heroes.MHeroRepatriatePanel.ButtonOk, heroes.MHeroRepatriatePanel.ButtonCancel);
+            // A hero's page: the three talents his grade unlocks, and the skill level-up's page with its button.
+            HeroInformationTopPanel info = heroes.MHeroInformationTopPanel;
+            foreach (string field in new string[] { "GoPositiveTalents", "ImagePositiveTalentBg1s", "ImagePositiveTalentBg0s", "ImagePositiveTalentIcons", "TextPositiveTalentNames", "TextPositiveTalentUnlockPmts", "TextPositiveTalenDeses" })
+                Slots(info, field, 3);
+            foreach (GameObject talent in info.GoPositiveTalents)
+                talent.AddComponent<LayoutElement>();
+            info.MHeroUpSkillSurePanel.ButtonOk.gameObject.AddComponent<Image>();
+            info.MHeroUpSkillSurePanel.gameObject.SetActive(false);
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;

@@ -8,7 +8,7 @@ namespace Player
     public static class StartScenes
     {
         /// <summary>The first scene: the kept MonoSingleton object (VersionManager, InitController, the map's data, the
-        /// pushes' handlers and the heartbeat), the splash and the message box.</summary>
+        /// pushes' handlers, the heartbeat and the guide's canvas), the splash and the message box.</summary>
         public static void Init()
         {
             Camera camera = MainCamera();
@@ -21,6 +21,10 @@ namespace Player
             Add<MapDataManager>(mono);
             Add<ProtocolReceiveManager>(mono);
             Add<HeartBeatManager>(mono);
+            // The guide's canvas, kept with it: the arrow (hidden until the guide points) and the guide's words.
+            GuideCanvasController guide = Add<GuideCanvasController>(Child(mono, "GuideCanvas"));
+            Add<GuideArrowImg>(guide.ArrowImage.gameObject);
+            guide.ArrowImage.gameObject.SetActive(false);
             // The message box canvas the version check shows, kept with the MonoSingleton object; hidden until shown.
             Add<MessageBoxCanvasController>(version.MessageBoxCanvas);
             MakeCanvas(version.MessageBoxCanvas, camera);

@@ -1,7 +1,7 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
 // table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
 // for its skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers
-// tables) and the treasures they carry.
+// tables) and the treasures they carry, and a hero's talent levelled up with a skill stone (talent and items tables).
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -16,6 +16,47 @@ public static class HeroHandlers
         GateHandlers.Answer(handlers, 10210, package => Fight(s, package.GetProtoData<msg_c2g_request_hero_fighting>()));
         GateHandlers.Answer(handlers, 10501, package => Carry(s, package.GetProtoData<msg_c2g_treasures_equip>()));
         GateHandlers.Answer(handlers, 10201, package => FillSoldiers(s));
+        GateHandlers.Answer(handlers, 10206, package => SkillUp(s, package.GetProtoData<msg_c2g_hero_skill_levelup>()));
+    }
+
+    static readonly Random sRandom = new Random();
+
+    /// <summary>
+    /// A hero's talent a level up, below the talent's maxlv, for its upgradecostnumber gold at the level and one of the
+    /// skill stones its itemsid lists. It takes when a roll falls under the stone's skilldegree over the level's
+    /// (surely at 100%); the gold and the stone go either way.
+    /// </summary>
+    static msg_g2c_hero_skill_levelup SkillUp(PlayerState s, msg_c2g_hero_skill_levelup request)
+    {
+        msg_g2c_hero_skill_levelup reply = new msg_g2c_hero_skill_levelup();
+        reply.guid = s.Guid;
+        PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
+        TableInfo talents = GameData.Table("talent");
+        int talent = hero == null ? 0 : GameData.Table("heroes").GetInt(hero.FirstLevelRow, "talent");
+        int level = hero == null ? 0 : (int)hero.SkillLevel;
+        if (hero == null)
+            reply.result = msg_g2c_hero_skill_levelup.status.invalid_hero_id;
+        else if (level >= talents.GetInt(talent, "maxlv"))
+            reply.result = msg_g2c_hero_skill_levelup.status.sk_level_max;
+        else if (Array.IndexOf(talents.GetIntArray(talent, "itemsid"), (int)request.itemid) < 0 || s.Held((int)request.itemid) == 0)
+            reply.result = msg_g2c_hero_skill_levelup.status.item_unenough;
+        else if (!s.Pay(PlayerState.kGold, talents.GetIntArray(talent, "upgradecostnumber")[level]))
+            reply.result = msg_g2c_hero_skill_levelup.status.res_unenough;
+        else
+        {
+            s.Items[(int)request.itemid]--;
+            double rate = (double)GameData.Table("items").GetInt((int)request.itemid, "skilldegree") / talents.GetIntArray(talent, "skilldegree")[level];
+            reply.result = sRandom.NextDouble() < rate ? msg_g2c_hero_skill_levelup.status.success : msg_g2c_hero_skill_levelup.status.lvup_failed;
+            if (reply.result == msg_g2c_hero_skill_levelup.status.success)
+                hero.SkillLevel++;
+            reply.items.Add(new msg_item { itemid = (int)request.itemid, count = s.Held((int)request.itemid) });
+        }
+        Server.Log("hero {0}'s talent up with item {1}: {2}", request.heroid, request.itemid, reply.result);
+        if (hero != null)
+            reply.hero = GateHandlers.ToMessage(hero);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
     }
 
     /// <summary>

@@ -192,4 +192,29 @@ public class HeroTests
         GameSession.FramesUntil(() => State.EquippedTreasures.Count == 1 && State.Treasures[State.EquippedTreasures[0]] / 10000 == 2, "the horn carried");
         GameSession.Tap(overview + "BtnClose");
     }
+
+    [Fact]
+    public void AHerosTalentLevelsUpWithASkillStone()
+    {
+        const string kSure = "HerosListBasePanel/MHeroInformationTopPanel/MHeroUpSkillSurePanel/";
+        PlayerState.Hero archer = State.Heroes.Find(h => h.DataId / 100 == 100101);
+        uint gold = State.Money[PlayerState.kGold];
+        uint stones = State.Items[100005];
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem" + archer.DataId);
+        GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/MHeroInformationTopPanel/TextTalentLevel \"Lv.1/3\""), "the archer's page");
+        GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/ButtonTalentUplevel");
+        GameSession.Tap(kSure + "ButtonAdd");
+        // The stone's skill degree meets the second level's: a sure level-up for 1000 gold.
+        GameSession.Tap(kSure + "Container/UpSkillStoneItem(Clone)");
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentSuccessRate \"100%\""), "the stone chosen");
+        GameSession.Tap(kSure + "ButtonOk");
+        GameSession.FramesUntil(() => archer.SkillLevel == 2, "the talent at level 2");
+        Assert.Equal(gold - 1000, State.Money[PlayerState.kGold]);
+        Assert.Equal(stones - 1, State.Items[100005]);
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentNowLevel \"Lv.2\""), "the new level shown");
+        GameSession.Tap(kSure + "ButtonCancel");
+        GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/BtClose");
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
 }
