@@ -1,7 +1,8 @@
-// Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid
-// table the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away
-// for its skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers
-// tables) and the treasures they carry, and a hero's talent levelled up with a skill stone (talent and items tables).
+// Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid table
+// the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away for its
+// skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers tables) and
+// the treasures they carry, a hero's soldiers trained at once, and a hero's talent levelled up with a skill stone
+// (talent and items tables).
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -16,6 +17,7 @@ public static class HeroHandlers
         GateHandlers.Answer(handlers, 10210, package => Fight(s, package.GetProtoData<msg_c2g_request_hero_fighting>()));
         GateHandlers.Answer(handlers, 10501, package => Carry(s, package.GetProtoData<msg_c2g_treasures_equip>()));
         GateHandlers.Answer(handlers, 10201, package => FillSoldiers(s));
+        GateHandlers.Answer(handlers, 10207, package => Train(s, package.GetProtoData<msg_c2g_hero_training_speedup>()));
         GateHandlers.Answer(handlers, 10206, package => SkillUp(s, package.GetProtoData<msg_c2g_hero_skill_levelup>()));
     }
 
@@ -64,23 +66,58 @@ public static class HeroHandlers
     /// needcommander), each missing one for its soldier's creatcost plus costgrowth a level above the first; a gold
     /// shortfall is paid in diamonds.
     /// </summary>
+    /// <summary>The gold the hero's missing soldiers cost, and his soldiers' total.</summary>
+    static long Missing(PlayerState.Hero hero, out uint total)
+    {
+        TableInfo heroes = GameData.Table("heroes");
+        TableInfo soldiers = GameData.Table("soldiers");
+        int level = hero.Level;
+        int soldier = heroes.GetInt(hero.FirstLevelRow, "soliderid") + level - 1;
+        total = (uint)(GameData.Table("commandid").GetInt(heroes.GetInt(hero.FirstLevelRow, "commandid"), "lvl" + level) / soldiers.GetInt(soldier, "needcommander"));
+        return total <= hero.SoldierCount ? 0 : (total - hero.SoldierCount) * (soldiers.GetInt(soldier, "creatcost") + soldiers.GetInt(soldier, "costgrowth") * (level - 1));
+    }
+
+    /// <summary>One hero's missing soldiers trained at once for their gold, the shortfall in diamonds.</summary>
+    static msg_g2c_hero_training_speedup Train(PlayerState s, msg_c2g_hero_training_speedup request)
+    {
+        msg_g2c_hero_training_speedup reply = new msg_g2c_hero_training_speedup();
+        reply.guid = s.Guid;
+        reply.heroid = request.heroid;
+        PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
+        uint total = 0;
+        long cost = hero == null ? 0 : Missing(hero, out total);
+        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
+        int diamonds = GameData.Diamonds("gold", cost - gold);
+        reply.result = hero == null ? msg_g2c_hero_training_speedup.status.invalid_id
+            : cost == 0 ? msg_g2c_hero_training_speedup.status.failed
+            : s.Money[PlayerState.kDiamond] < diamonds ? msg_g2c_hero_training_speedup.status.res_unenough
+            : msg_g2c_hero_training_speedup.status.success;
+        if (reply.result == msg_g2c_hero_training_speedup.status.success)
+        {
+            s.Pay(PlayerState.kGold, gold);
+            s.Pay(PlayerState.kDiamond, diamonds);
+            hero.SoldierCount = total;
+        }
+        Server.Log("train hero {0}'s soldiers for {1} gold: {2}", request.heroid, cost, reply.result);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
     static msg_g2c_heroes_soldier_all FillSoldiers(PlayerState s)
     {
         msg_g2c_heroes_soldier_all reply = new msg_g2c_heroes_soldier_all();
         reply.guid = s.Guid;
-        TableInfo heroes = GameData.Table("heroes");
-        TableInfo soldiers = GameData.Table("soldiers");
         long cost = 0;
         Dictionary<PlayerState.Hero, uint> totals = new Dictionary<PlayerState.Hero, uint>();
         foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle))
         {
-            int level = hero.Level;
-            int soldier = heroes.GetInt(hero.FirstLevelRow, "soliderid") + level - 1;
-            uint total = (uint)(GameData.Table("commandid").GetInt(heroes.GetInt(hero.FirstLevelRow, "commandid"), "lvl" + level) / soldiers.GetInt(soldier, "needcommander"));
-            if (total > hero.SoldierCount)
+            uint total;
+            long missing = Missing(hero, out total);
+            if (missing > 0)
             {
                 totals[hero] = total;
-                cost += (total - hero.SoldierCount) * (soldiers.GetInt(soldier, "creatcost") + soldiers.GetInt(soldier, "costgrowth") * (level - 1));
+                cost += missing;
             }
         }
         long gold = Math.Min(cost, s.Money[PlayerState.kGold]);

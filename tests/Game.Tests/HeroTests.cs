@@ -123,6 +123,26 @@ public class HeroTests
     }
 
     [Fact]
+    public void AHerosMissingSoldiersAreTrainedAtOnce()
+    {
+        const string kPage = "HerosListBasePanel/MHeroInformationTopPanel/";
+        // At level 2 the archer leads 12 soldiers; he has 10.
+        PlayerState.Hero archer = State.Heroes.Find(h => h.DataId == 10010102);
+        uint gold = State.Money[PlayerState.kGold];
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10010102");
+        GameSession.Tap(kPage + "ButtonSoldierAttribute");
+        GameSession.FramesUntil(() => GameSession.Shows(kPage + "TextCarrySoldierCount \"10/12\""), "the soldiers missing");
+        Assert.Contains(kPage + "TextTrangningCostValue \"4\"", PlayerHost.Run("show"));
+        GameSession.Tap(kPage + "ButtonSoldierSpeedTraning");
+        GameSession.FramesUntil(() => GameSession.Shows(kPage + "TextCarrySoldierCount \"12/12\""), "the soldiers trained");
+        Assert.Equal(12u, archer.SoldierCount);
+        Assert.Equal(gold - 4, State.Money[PlayerState.kGold]);
+        GameSession.Tap(kPage + "BtClose");
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
+
+    [Fact]
     public void AHeroSentAwayLeavesItsSkillStones()
     {
         const string kMage = "HerosListBasePanel/ListContainer/HeroListItem10030101";
@@ -133,9 +153,9 @@ public class HeroTests
         GameSession.Tap("HerosListBasePanel/BtnRepatriate");
         GameSession.Tap(kMage);
         GameSession.Tap("HerosListBasePanel/MHeroRepatriatePanel/ButtonOk");
-        GameSession.FramesUntil(() => State.Heroes.Count == heroes - 1, "the mage gone");
+        // The server's thread removes the hero before it gives the stones.
+        GameSession.FramesUntil(() => State.Heroes.Count == heroes - 1 && State.Held(100005) == stones + 2, "the mage gone and his stones");
         Assert.DoesNotContain(State.Heroes, h => h.DataId == 10030101);
-        Assert.Equal(stones + 2, State.Items[100005]);
         GameSession.CloseRewards();
         GameSession.FramesUntil(() => !GameSession.Shows(kMage), "the mage gone from the list");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
