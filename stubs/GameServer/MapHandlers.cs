@@ -1,9 +1,9 @@
 // Stand-in for the game server's world map: a cloud opened for its explore-table gold, whose first boss point then
-// holds it, a rival's city or a boss spied on, a box picked up for its box-table diamonds, and the stock of the
-// resource nodes in the castles the player holds (those of the open clouds whose bosses are beaten) collected into the
-// money they produce (resourcebuilding producetype), up to the money's bound; a fight back of the log bought for
-// diamonds; the attack cool-down cleared for diamonds; an attack on a rival's city or a boss, or a fight back on a
-// raider, and its end.
+// holds it, a rival's city or a boss spied on, a rival's point given another rival, a box picked up for its box-table
+// diamonds, and the stock of the resource nodes in the castles the player holds (those of the open clouds whose bosses
+// are beaten) collected into the money they produce (resourcebuilding producetype), up to the money's bound; a fight
+// back of the log bought for diamonds; the attack cool-down cleared for diamonds; an attack on a rival's city or a
+// boss, or a fight back on a raider, and its end.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -21,6 +21,7 @@ public static class MapHandlers
         GateHandlers.Answer(handlers, AreaNetMsg.MsgID.MSG_C2G_MAP_LOG_FIGHT_BACK, package => FightBack(s, package.GetProtoData<msg_c2g_map_log_fight_back>()));
         GateHandlers.Answer(handlers, (int)EC2S.C2S_MAP_LOG_FIGHT_BACK_RESULT, package => FightBackResult(s, package.GetProtoData<msg_c2g_map_log_fight_back_result>()));
         GateHandlers.Answer(handlers, 10605, package => DetectBoss(s, package.GetProtoData<msg_c2g_map_detect_pve>()));
+        GateHandlers.Answer(handlers, 10618, package => ChangeRival(s, package.GetProtoData<msg_c2g_map_fight_change_pvp>()));
         GateHandlers.Answer(handlers, 10614, package => CollectAll(s));
         GateHandlers.Answer(handlers, 10616, package => CollectOne(s, package.GetProtoData<msg_c2g_map_res_collect>()));
         GateHandlers.Answer(handlers, (int)msg_c2g_msg_code.C2G_MAP_LOG_BUY_FIGHT_BACK_TIMES, package => BuyFightBack(s));
@@ -297,6 +298,30 @@ public static class MapHandlers
         if (boss != null)
             boss.is_view++;
         Server.Log("spy on the boss at {0}: {1}", request.pos, boss != null);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>Another rival for a rival's point: the next of the other players, not yet seen.</summary>
+    static msg_g2c_map_fight_change_pvp ChangeRival(PlayerState s, msg_c2g_map_fight_change_pvp request)
+    {
+        msg_g2c_map_fight_change_pvp reply = new msg_g2c_map_fight_change_pvp();
+        reply.pos = request.pos;
+        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
+        reply.result = point == null ? msg_g2c_map_fight_change_pvp.status.err_not_find : msg_g2c_map_fight_change_pvp.status.success;
+        if (point != null)
+        {
+            int next = (s.Strangers.FindIndex(f => f.Guid == point.enemy_info.guid) + 1) % s.Strangers.Count;
+            PlayerState.Friend rival = s.Strangers[next];
+            msg_PlayerInfo info = new msg_PlayerInfo { guid = rival.Guid, name = rival.Name, level = rival.Level, photo = rival.PhotoId };
+            info.money.AddRange(new uint[s.Money.Count]);
+            info.money[(int)ConstProto.KeyType.KT_CUPS] = rival.Cups;
+            point.enemy_info = info;
+            point.is_view = 0;
+            point.last_refresh_time = PlayerState.Now();
+            reply.enemy_info = info;
+        }
+        Server.Log("another rival at {0}: {1}", request.pos, reply.result);
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }

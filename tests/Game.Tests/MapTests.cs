@@ -127,4 +127,15 @@ public class MapTests
         GameSession.FramesUntil(() => !GameSession.Shows("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/mCd"), "the attack open");
         GameSession.Tap("MapRoot/BtMain");
     }
+
+    [Fact]
+    public void ARivalsPointTakesAnotherRival()
+    {
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kMap + "Map_PVPPoint(Clone)/CanClickArea");
+        GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtChange");
+        GameSession.FramesUntil(() => GameSession.Shows(kMap + "Map_PVPPoint(Clone)/PlayerName \"Dara\""), "the other rival");
+        Assert.Equal("Dara", GameSession.Server.State.PvpPoints[0].enemy_info.name);
+        GameSession.Tap("MapRoot/BtMain");
+    }
 }
