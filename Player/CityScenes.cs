@@ -438,6 +438,8 @@ namespace Player
                 talent.AddComponent<LayoutElement>();
             info.MHeroUpSkillSurePanel.ButtonOk.gameObject.AddComponent<Image>();
             info.MHeroUpSkillSurePanel.gameObject.SetActive(false);
+            // The grade page's six grade marks.
+            Slots(heroes.MHeroUpgradeSurePanel, "mGradEffect", 6);
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;

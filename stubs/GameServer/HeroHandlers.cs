@@ -1,7 +1,7 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid table
 // the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away for its
 // skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers tables) and
-// the treasures they carry, a hero's soldiers trained at once, and a hero's talent levelled up with a skill stone
+// the treasures they carry, a hero's soldiers trained at once, a hero's grade raised, and a hero's talent levelled up with a skill stone
 // (talent and items tables).
 using System;
 using System.Collections.Generic;
@@ -18,10 +18,38 @@ public static class HeroHandlers
         GateHandlers.Answer(handlers, 10501, package => Carry(s, package.GetProtoData<msg_c2g_treasures_equip>()));
         GateHandlers.Answer(handlers, 10201, package => FillSoldiers(s));
         GateHandlers.Answer(handlers, 10207, package => Train(s, package.GetProtoData<msg_c2g_hero_training_speedup>()));
+        GateHandlers.Answer(handlers, 10204, package => RaiseGrade(s, package.GetProtoData<msg_c2g_hero_gp>()));
         GateHandlers.Answer(handlers, 10206, package => SkillUp(s, package.GetProtoData<msg_c2g_hero_skill_levelup>()));
     }
 
     static readonly Random sRandom = new Random();
+
+    /// <summary>
+    /// A hero at his row's maxlv with his talent at its maxlv rises a grade at his level, for the next grade's row's
+    /// upgradecostgold (its item and hero costs, which the client checks, are none in the stand-in's rows).
+    /// </summary>
+    static msg_g2c_hero_gp RaiseGrade(PlayerState s, msg_c2g_hero_gp request)
+    {
+        msg_g2c_hero_gp reply = new msg_g2c_hero_gp();
+        reply.guid = s.Guid;
+        PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
+        TableInfo heroes = GameData.Table("heroes");
+        int next = hero == null ? 0 : hero.FirstLevelRow + 100;
+        reply.result = msg_g2c_hero_gp.status.failed;
+        if (hero != null && heroes.HasId(next) && hero.Level == heroes.GetInt(hero.FirstLevelRow, "maxlv")
+            && hero.SkillLevel == GameData.Table("talent").GetInt(heroes.GetInt(hero.FirstLevelRow, "talent"), "maxlv")
+            && s.Pay(PlayerState.kGold, heroes.GetInt(next, "upgradecostgold")))
+        {
+            hero.DataId += 100;
+            reply.result = msg_g2c_hero_gp.status.success;
+        }
+        Server.Log("hero {0}'s grade up: {1}", request.heroid, reply.result);
+        if (hero != null)
+            reply.hero = GateHandlers.ToMessage(hero);
+        reply.money.AddRange(s.Money);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
 
     /// <summary>
     /// A hero's talent a level up, below the talent's maxlv, for its upgradecostnumber gold at the level and one of the

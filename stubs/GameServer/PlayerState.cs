@@ -173,6 +173,8 @@ public class PlayerState
         AddHero(10010101, 10, true);
         AddHero(10020101, 10, true);
         AddHero(10030101, 10, false);
+        // A veteran knight at level 10 with his talent at its top, whose grade can rise.
+        AddHero(10020110, 12, false).SkillLevel = 3;
 
         Items[10001] = 5;
         Items[10002] = 3;

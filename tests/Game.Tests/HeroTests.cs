@@ -237,4 +237,25 @@ public class HeroTests
         GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/BtClose");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
     }
+
+    [Fact]
+    public void AVeteranRisesAGradeForGold()
+    {
+        const string kVeteran = "HerosListBasePanel/ListContainer/HeroListItem10020110";
+        PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020110);
+        uint gold = State.Money[PlayerState.kGold];
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/BtnUpGrade");
+        // Only a hero at his top level with his talent at its top is listed.
+        GameSession.FramesUntil(() => GameSession.Shows(kVeteran + "/TextHeroTalentLevel \"3/3\""), "the veteran listed");
+        Assert.DoesNotContain("HeroListItem10010102", PlayerHost.Run("show"));
+        GameSession.Tap(kVeteran);
+        GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/MHeroUpgradeSurePanel/UpgradeCostContainer/HeroUpGradeNeedSourcePrefab(Clone)/TextNeedCountPerAll"), "the grade's price");
+        GameSession.Tap("HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk");
+        GameSession.FramesUntil(() => knight.DataId == 10020210, "the knight a grade up");
+        Assert.Equal(gold - 500, State.Money[PlayerState.kGold]);
+        GameSession.Tap("HerosListBasePanel/BtnHero");
+        GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/ListContainer/HeroListItem10020210/TextHeroGrade \"Blue\""), "the new grade shown");
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
 }
