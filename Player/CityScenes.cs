@@ -53,7 +53,7 @@ namespace Player
             Config(type).CameraDefaultPos = new Vector3(0f, 2100f, -2100f);
             CameraPath(camera);
             BuildingGrid();
-            Canvas("GameObjectHandle", camera).AddComponent<UnityEngine.UI.CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+            ScaleCanvas(Canvas("GameObjectHandle", camera));
             return uiCamera;
         }
 
@@ -547,7 +547,7 @@ namespace Player
                 Child(cloud, "ResourceIcon");
             }
             map.UIMapCanvasTransform = Canvas("UIMapCanvas", camera).transform;
-            map.UIMapCanvasTransform.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+            ScaleCanvas(map.UIMapCanvasTransform.gameObject);
             // The canvas of the effects that fly from a point to the bars.
             Add<EffectCanvasController>(Canvas("EffectCanvas", camera));
             // The squad that an attack opens before its request goes.

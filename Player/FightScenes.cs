@@ -27,7 +27,7 @@ namespace Player
             enemy.AttackBtn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(enemy.OnAttack);
             Add<UICamera>(uiCamera.gameObject);
             UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
-            ui.gameObject.AddComponent<UnityEngine.UI.CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+            ScaleCanvas(ui.gameObject);
             // The fight's own controls, which a look at another city hides.
             Child(ui.gameObject, "UIPanel");
             // The result: the won fight's rewards and losses, or the lost fight's, each with the way back.

@@ -38,7 +38,7 @@ namespace Player
                     GameObject target = FindPath(rest);
                     if (target == null)
                         return "no active object " + rest + "\n";
-                    if (SendMouseEvents.TakesTaps(target) || SendMouseEvents.TakesRays(target))
+                    if (SendMouseEvents.TakesPointer(target))
                     {
                         SendMouseEvents.Press(target);
                         RunFrames(1);
@@ -211,7 +211,7 @@ namespace Player
 
         static bool TakesTaps(GameObject go)
         {
-            if (SendMouseEvents.TakesTaps(go) || SendMouseEvents.TakesRays(go))
+            if (SendMouseEvents.TakesPointer(go))
                 return true;
             foreach (Component c in go.GetComponents<Component>())
             {

@@ -65,6 +65,12 @@ namespace Player
             ((RectTransform)go.transform).sizeDelta = new Vector2(1280f, 720f);
         }
 
+        /// <summary>The canvas scales from the 1280x720 screen the game's layouts are made for (its CanvasScaler).</summary>
+        public static void ScaleCanvas(GameObject canvas)
+        {
+            canvas.AddComponent<UnityEngine.UI.CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+        }
+
         /// <summary>The scene's settings object.</summary>
         public static SceneConfig Config(SceneType type)
         {

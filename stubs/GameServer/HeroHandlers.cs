@@ -1,8 +1,8 @@
 // Stand-in for the game server's heroes: a hero's level-up paid from the hero experience pool by the uplevelid table
 // the client reads (a hero's dataid ends in its grade's and its level's two digits each), and a hero sent away for its
 // skill stones, the heroes that fight, their soldiers filled up for gold (heroes, commandid and soldiers tables) and
-// the treasures they carry, a hero's soldiers trained at once, a hero's grade raised, and a hero's talent levelled up with a skill stone
-// (talent and items tables).
+// the treasures they carry, a hero's soldiers trained at once, a hero's grade raised, and a hero's talent levelled up
+// with a skill stone (talent and items tables).
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -89,11 +89,6 @@ public static class HeroHandlers
         return reply;
     }
 
-    /// <summary>
-    /// Each fighting hero's soldiers up to his command at his level (commandid lvl&lt;level&gt; over the soldier's
-    /// needcommander), each missing one for its soldier's creatcost plus costgrowth a level above the first; a gold
-    /// shortfall is paid in diamonds.
-    /// </summary>
     /// <summary>The gold the hero's missing soldiers cost, and his soldiers' total.</summary>
     static long Missing(PlayerState.Hero hero, out uint total)
     {
@@ -105,6 +100,19 @@ public static class HeroHandlers
         return total <= hero.SoldierCount ? 0 : (total - hero.SoldierCount) * (soldiers.GetInt(soldier, "creatcost") + soldiers.GetInt(soldier, "costgrowth") * (level - 1));
     }
 
+    /// <summary>Pays the gold, the part of it the player lacks in diamonds; nothing is paid when the diamonds are short
+    /// too.</summary>
+    static bool PayGold(PlayerState s, long cost)
+    {
+        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
+        int diamonds = GameData.Diamonds("gold", cost - gold);
+        if (s.Money[PlayerState.kDiamond] < diamonds)
+            return false;
+        s.Pay(PlayerState.kGold, gold);
+        s.Pay(PlayerState.kDiamond, diamonds);
+        return true;
+    }
+
     /// <summary>One hero's missing soldiers trained at once for their gold, the shortfall in diamonds.</summary>
     static msg_g2c_hero_training_speedup Train(PlayerState s, msg_c2g_hero_training_speedup request)
     {
@@ -114,24 +122,23 @@ public static class HeroHandlers
         PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
         uint total = 0;
         long cost = hero == null ? 0 : Missing(hero, out total);
-        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
-        int diamonds = GameData.Diamonds("gold", cost - gold);
         reply.result = hero == null ? msg_g2c_hero_training_speedup.status.invalid_id
             : cost == 0 ? msg_g2c_hero_training_speedup.status.failed
-            : s.Money[PlayerState.kDiamond] < diamonds ? msg_g2c_hero_training_speedup.status.res_unenough
+            : !PayGold(s, cost) ? msg_g2c_hero_training_speedup.status.res_unenough
             : msg_g2c_hero_training_speedup.status.success;
         if (reply.result == msg_g2c_hero_training_speedup.status.success)
-        {
-            s.Pay(PlayerState.kGold, gold);
-            s.Pay(PlayerState.kDiamond, diamonds);
             hero.SoldierCount = total;
-        }
         Server.Log("train hero {0}'s soldiers for {1} gold: {2}", request.heroid, cost, reply.result);
         reply.money.AddRange(s.Money);
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }
 
+    /// <summary>
+    /// Each fighting hero's soldiers up to his command at his level (commandid lvl&lt;level&gt; over the soldier's
+    /// needcommander), each missing one for its soldier's creatcost plus costgrowth a level above the first; a gold
+    /// shortfall is paid in diamonds.
+    /// </summary>
     static msg_g2c_heroes_soldier_all FillSoldiers(PlayerState s)
     {
         msg_g2c_heroes_soldier_all reply = new msg_g2c_heroes_soldier_all();
@@ -148,16 +155,12 @@ public static class HeroHandlers
                 cost += missing;
             }
         }
-        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
-        int diamonds = GameData.Diamonds("gold", cost - gold);
         reply.result = msg_g2c_heroes_soldier_all.status.failed;
         if (totals.Count > 0)
         {
             reply.result = msg_g2c_heroes_soldier_all.status.res_unenough;
-            if (s.Money[PlayerState.kDiamond] >= diamonds)
+            if (PayGold(s, cost))
             {
-                s.Pay(PlayerState.kGold, gold);
-                s.Pay(PlayerState.kDiamond, diamonds);
                 foreach (KeyValuePair<PlayerState.Hero, uint> pair in totals)
                 {
                     pair.Key.SoldierCount = pair.Value;

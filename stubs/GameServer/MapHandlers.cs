@@ -70,7 +70,7 @@ public static class MapHandlers
     {
         ResourceHandlers.Settle(node);
         int type = GameData.Table("resourcebuilding").GetInt((int)node.dataid, "producetype");
-        uint taken = (uint)Math.Min(node.production, Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
+        uint taken = (uint)Math.Min(node.production, Room(s, type));
         s.Money[type] += taken;
         node.production -= taken;
         return taken;
@@ -168,7 +168,8 @@ public static class MapHandlers
 
     /// <summary>The end of a fight on a rival's city or a boss: the heroes keep the soldiers that lived; a win takes
     /// what the rival's point offers and his city leaves the map, or takes the boss's map's gains (mapid gaintype,
-    /// gainamount) and leaves the map (its cloud's castle is the player's once no boss holds it). The cool-down the client counted starts.</summary>
+    /// gainamount) and the boss leaves the map (its cloud's castle is the player's once no boss holds it). The
+    /// cool-down the client counted starts.</summary>
     static msg_g2c_map_fight_result FightResult(PlayerState s, msg_c2g_map_fight_result request)
     {
         msg_g2c_map_fight_result reply = new msg_g2c_map_fight_result();
@@ -276,12 +277,18 @@ public static class MapHandlers
         }
     }
 
+    /// <summary>How much more of the money its bound leaves room for.</summary>
+    static long Room(PlayerState s, int type)
+    {
+        return Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]);
+    }
+
     /// <summary>The stock, by money kind, as far as each money's bound leaves room.</summary>
     static void Take(PlayerState s, IList<uint> stock, List<msg_RewardRes> reward)
     {
         for (int type = 0; type < stock.Count; type++)
         {
-            uint taken = (uint)Math.Min(stock[type], Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]));
+            uint taken = (uint)Math.Min(stock[type], Room(s, type));
             if (taken == 0)
                 continue;
             s.Money[type] += taken;

@@ -35,12 +35,12 @@ namespace UnityEngine
             Send(go, "OnMouseDown");
         }
 
-        /// <summary>True when the object has an enabled collider but no mouse message: the game finds it by a ray from the
-        /// pointer when the button goes down or up.</summary>
-        public static bool TakesRays(GameObject go)
+        /// <summary>True when the object has an enabled collider: a tap there reaches its mouse messages, and the game's
+        /// rays from the pointer find it.</summary>
+        public static bool TakesPointer(GameObject go)
         {
             Collider collider = go.GetComponent<Collider>();
-            return collider != null && collider.enabled && !TakesTaps(go);
+            return collider != null && collider.enabled;
         }
 
         /// <summary>The held pointer moves by the given screen pixels; OnMouseDrag is sent.</summary>
