@@ -133,7 +133,7 @@ namespace Player
                 Heroes(uiCamera),
                 Warehouse(uiCamera),
                 Science(uiCamera),
-                Panel<UITechupgradeCanvas>(uiCamera),
+                Smithy(uiCamera),
                 Buildings(uiCamera),
                 Treasures(uiCamera),
                 Settings(uiCamera),
@@ -242,18 +242,33 @@ namespace Player
             return ((UIPanel[])typeof(UIMain).GetField("uiPanels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main))[(int)name];
         }
 
-        /// <summary>The building panel: the list of buildings to build, a building's page, its upgrade pages.</summary>
+        /// <summary>The building panel: the list of buildings to build, the traps and totems to place, a building's page, its upgrade pages.</summary>
         static UIBuildingUpgradesList Buildings(Camera uiCamera)
         {
             UIBuildingUpgradesList list = Panel<UIBuildingUpgradesList>(uiCamera, "BuildingUpgradesCanvas");
             Add<BuildingNamePanel>(list.BuildingNamePanel);
             Add<BuildingListPanel>(list.ListContainerPanel);
+            Add<PitfallTotemListPanel>(list.TrapTotemContainerPanel);
             UpgradeSlots(Add<BuildingUpgrade>(list.BuildingUpgradesPanel));
             UpgradeSlots(list.mainBaseBuildingUpgrade);
             Add<BuildingUpgradeLimit>(list.BuildingUpgradesLimitPanel);
             foreach (GameObject page in new GameObject[] { list.BuildingNamePanel, list.BuildingUpgradesPanel, list.BuildingUpgradesLimitPanel, list.mainBaseBuildingUpgrade.gameObject })
                 page.SetActive(false);
             return list;
+        }
+
+        /// <summary>The smithy's panel: the traps' and totems' list with its four tabs (all, totems, traps, recovery), the
+        /// decomposition's box, and a trap's or totem's level-up page with its three costs.</summary>
+        static UITechupgradeCanvas Smithy(Camera uiCamera)
+        {
+            UITechupgradeCanvas smithy = Panel<UITechupgradeCanvas>(uiCamera);
+            TrapListPanel list = smithy.mTrapListPanel;
+            SignalTabs(list.mUIButtonsTopParent, list.mAllBtn, list.mTotemBtn, list.mTrapBtn, list.mRecoveryBtn);
+            Nest(list.RecoveryInfoObj, list.mInfoText, list.mHonorNum, list.mHonorIconImg, list.mHonorFreamImg, list.RecoveryOkBtn, list.RecoveryCloseBtn);
+            list.RecoveryInfoObj.SetActive(false);
+            foreach (string field in new string[] { "mConsumeText", "mConsumeImg", "mConsumeObj" })
+                Slots(smithy.mStrengthenPanel.mUplevelPanel, field, 3);
+            return smithy;
         }
 
         /// <summary>An upgrade page's rows: six attributes, and two costs each with its amount and icon.</summary>

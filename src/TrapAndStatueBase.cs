@@ -227,6 +227,10 @@ public class TrapAndStatueBase : MapBuilding
             Evolvecost = info.GetIntArray(dataId, "evolvecost");
             Delgettype = info.GetIntArray(dataId, "delgettype");
             Delgetnum = info.GetIntArray(dataId, "delgetnum");
+            UpCostresourceType = info.GetIntArray(dataId, "upcostresourcetype");
+            UpCostresourceAmount = info.GetIntArray(dataId, "upcostresourceamount");
+            UpDiamond = info.GetInt(dataId, "updiamond");
+            NeedTimeForLevelUP = info.GetInt(dataId, "uptime");
             // Holds impact1 to impact6; each row is a per-quality list read by ImpactTarget.
             mImpacts = new int[6][];
             for (int i = 0; i < 6; ++i)

@@ -278,7 +278,7 @@ public static class MapHandlers
     }
 
     /// <summary>How much more of the money its bound leaves room for.</summary>
-    static long Room(PlayerState s, int type)
+    public static long Room(PlayerState s, int type)
     {
         return Math.Max(0, s.MoneyBound[type] - (long)s.Money[type]);
     }

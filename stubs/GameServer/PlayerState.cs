@@ -183,6 +183,14 @@ public class PlayerState
         Treasures[1] = 10101;
         Treasures[2] = 20101;
         EquippedTreasures.Add(1);
+        // A spike trap and a war totem in the smithy's store, to be placed in the city.
+        foreach (uint[] trap in new uint[][] { new uint[] { 101, 10010100 }, new uint[] { 102, 20010100 } })
+        {
+            NetProto.msg_TrapTotem store = new NetProto.msg_TrapTotem();
+            store.id = trap[0];
+            store.data_id = trap[1];
+            TrapTotems.Add(store);
+        }
 
         // The Frost Dragon leads; the Ember and Stone Dragons fell when the city was founded and recover by their
         // table's time (a dragon tear speeds one up).

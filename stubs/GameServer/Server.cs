@@ -54,6 +54,7 @@ public class Server
         SettingsHandlers.Register(server, server.mGateHandlers);
         ItemHandlers.Register(server, server.mGateHandlers);
         MapHandlers.Register(server, server.mGateHandlers);
+        TrapHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

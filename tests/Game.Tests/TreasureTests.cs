@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The treasures' jobs in the shared game, by a player's taps from the main city, against the server stand-in's
-/// state: the treasure list of the academy (built by the city's building job), and the warehouse's items.
+/// state: the treasure list of the academy (built by the city's building job), the warehouse's items, and the
+/// smithy's traps and totems.
 /// </summary>
 [Collection("Game 7: treasures")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -62,5 +63,81 @@ public class TreasureTests
         Assert.Equal(chests, state.Items[10002]);
         GameSession.Tap("UIWarehouseList/CloseBtn");
         GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextGoldCount \"" + state.Money[PlayerState.kGold] + "\""), "the gold");
+    }
+
+    const string kTrapList = "UITechupgradeCanvas/mTrapListPanel/mGrid/";
+    const string kTrapPage = "UITechupgradeCanvas/mStrengthenPanel/mUplevelPanel/";
+
+    static void OpenSmithy()
+    {
+        GameSession.SelectBuilding("b_smithy(Clone)", "Smithy");
+        GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
+    }
+
+    [Fact]
+    public void TheSmithyLevelsUpTrapsAndTotems()
+    {
+        PlayerState state = GameSession.Server.State;
+        NetProto.msg_TrapTotem trap = state.TrapTotems.Find(t => t.id == 101);
+        NetProto.msg_TrapTotem totem = state.TrapTotems.Find(t => t.id == 102);
+        uint gold = state.Money[PlayerState.kGold];
+        OpenSmithy();
+        GameSession.TapEntry(kTrapList, "/mName", "Spike Trap");
+        GameSession.Tap(kTrapPage + "mUpLevelBtn");
+        // The level rises when the row's five seconds are up.
+        GameSession.FramesUntil(() => GameSession.Shows(kTrapPage + "mItemLevelText \"Lv.2\""), "the trap at level 2");
+        Assert.Equal(10010200u, trap.data_id);
+        Assert.Equal(gold - 1000, state.Money[PlayerState.kGold]);
+        // The next level's 200000 gold are beyond the diamonds too.
+        GameSession.Tap(kTrapPage + "mUpLevelBtn");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows("\"Not enough diamonds. Buy some?\""), "the refusal");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnCancel");
+        Assert.Equal(10010200u, trap.data_id);
+        Assert.Equal(0ul, trap.lvup_tm);
+        GameSession.Tap("UITechupgradeCanvas/mCloseBtn");
+
+        // The heroes' summons spent the diamonds; the server's state grants the totem's ten.
+        state.Money[PlayerState.kDiamond] += 10;
+        uint diamonds = state.Money[PlayerState.kDiamond];
+        OpenSmithy();
+        GameSession.TapEntry(kTrapList, "/mName", "War Totem");
+        GameSession.Tap(kTrapPage + "mUpLevelBtn");
+        // During its minute, the same button finishes it for the row's diamonds.
+        GameSession.FramesUntil(() => GameSession.Shows(kTrapPage + "mUpLevelBtnText \"Speed up\""), "the totem's level-up");
+        GameSession.Tap(kTrapPage + "mUpLevelBtn");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => GameSession.Shows(kTrapPage + "mItemLevelText \"Lv.2\""), "the totem at level 2");
+        Assert.Equal(20010200u, totem.data_id);
+        Assert.Equal(diamonds - 10, state.Money[PlayerState.kDiamond]);
+        GameSession.Tap("UITechupgradeCanvas/mCloseBtn");
+    }
+
+    [Fact]
+    public void ATrapIsPlacedAndTakenBackAndATotemDecomposed()
+    {
+        PlayerState state = GameSession.Server.State;
+        NetProto.msg_TrapTotem trap = state.TrapTotems.Find(t => t.id == 101);
+        NetProto.msg_TrapTotem totem = state.TrapTotems.Find(t => t.id == 102);
+        GameSession.Tap("MainCanvas/BuildButton");
+        GameSession.Tap("BuildingUpgradesCanvas/TrapTotemContainerPanel/Grid/Spike Trap/PlaceButton");
+        GameSession.Tap("GameObjectHandle/CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/CreateBuildingConfirmOkBtn");
+        GameSession.FramesUntil(() => trap.is_set == 1, "the trap set");
+        Assert.Contains("t_spike_trap(Clone) [tap]", PlayerHost.Run("show"));
+        GameSession.Tap("GameObjectHandle/TrapTotemPanelThreeButton/RetrieveButton");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => !GameSession.Shows("t_spike_trap(Clone)"), "the trap taken back");
+        Assert.Equal(0u, trap.is_set);
+
+        uint gold = state.Money[PlayerState.kGold];
+        OpenSmithy();
+        GameSession.Tap("UITechupgradeCanvas/mTrapListPanel/mUIButtonsTopParent/mRecoveryBtn");
+        GameSession.TapEntry(kTrapList, "/mName", "War Totem");
+        Assert.Contains("UITechupgradeCanvas/mTrapListPanel/RecoveryInfoObj/mHonorNum \"200\"", PlayerHost.Run("show"));
+        GameSession.Tap("UITechupgradeCanvas/mTrapListPanel/RecoveryInfoObj/RecoveryOkBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("UITechupgradeCanvas/mTrapListPanel/mHaveNumText \"Traps and totems 1/4\""), "the totem gone");
+        Assert.DoesNotContain(totem, state.TrapTotems);
+        Assert.Equal(gold + 200, state.Money[PlayerState.kGold]);
+        GameSession.Tap("UITechupgradeCanvas/mCloseBtn");
     }
 }
