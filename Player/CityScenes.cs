@@ -118,6 +118,16 @@ namespace Player
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
+            // The intrusion's button with its time, and its panel: the invaders, the rewards and the start.
+            Nest(main.mIntrusionBtn, main.mIntrusionTime);
+            main.mIntrusionBtn.SetActive(false);
+            KingIntrusionPanel intrusion = main.mKingIntrusionPanel;
+            foreach (string field in new string[] { "mHeroFreams", "mHeroIcons" })
+                Slots(intrusion, field, 9);
+            foreach (string field in new string[] { "mRewardFreams", "mRewardIcons" })
+                Slots(intrusion, field, 4);
+            intrusion.mBeginDefBtn.AddComponent<Image>();
+            intrusion.gameObject.SetActive(false);
             Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
             // The GM command box: its toggle shows the field and the send button, as the scene wires them.
             CmdToggle cmd = Add<CmdToggle>(Child(canvas, "CmdToggle"));

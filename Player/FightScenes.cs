@@ -39,6 +39,13 @@ namespace Player
             failed.ReplayBtn.gameObject.AddComponent<UnityEngine.UI.Image>();
             success.gameObject.SetActive(false);
             failed.gameObject.SetActive(false);
+            // The defence of the city: its panel (the start and the result) and the commander's revival.
+            KingDefenseCanvas defence = Add<KingDefenseCanvas>(ui.ActivityKingDefenseUI);
+            Add<SettlementPanel>(defence.mSettlemenPanel);
+            defence.mSettlemenPanel.SetActive(false);
+            Nest(defence.mSettlemenFaildPanel, defence.FaildOkBtn);
+            defence.mSettlemenFaildPanel.SetActive(false);
+            ui.RevivalCommander.gameObject.AddComponent<Image>();
             // The looked-at player's name, level and cups, with the way back to the city.
             Add<RankLookPlayerInfo>(Child(ui.gameObject, "RankLookPlayerInfo"));
             CityScenes.MainCanvas(uiCamera);

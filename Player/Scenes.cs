@@ -22,7 +22,8 @@ namespace Player
             EngineHost.RegisterScene(config["MainSceneName"], CityScenes.City);
             EngineHost.RegisterScene("map", CityScenes.Map);
             EngineHost.RegisterScene(config["MainBaseDefenseFigntSceneName"], FightScenes.Fight);
-            EngineHost.RegisterScene("fight_base_grassland_new", FightScenes.Fight);
+            // The scene that the mapid table names for the bosses' maps.
+            EngineHost.RegisterScene("fight_base_grassland", FightScenes.Fight);
         }
 
         static Dictionary<string, string> ReadConfig(string file)

@@ -228,10 +228,10 @@ public class DefenseFightScriptManager : MonoSceneSingleton<DefenseFightScriptMa
             if (UserGuideManager.GetInstance().GetGuideStepInfo().Group == GuideGroupEnum.ShowFight) {
                 enemyData.ScriptArmyData.mSide = ArmySide.Defend;
             } else {
-                // During the defense-fight guide only time-zero waves defend; the rest attack
-                // until that guide is completed.
+                // During the defense-fight guide only time-zero waves defend and the rest attack;
+                // once that guide is completed, every wave attacks.
                 enemyData.ScriptArmyData.mSide = UserGuideManager.GetInstance().GuideGroupIsCompleted(GuideGroupEnum.ShowDefenceFight) ?
-                ArmySide.Defend : (enemyData.AppearTime == 0) ? ArmySide.Defend : ArmySide.Attack;
+                ArmySide.Attack : (enemyData.AppearTime == 0) ? ArmySide.Defend : ArmySide.Attack;
             }
 
             // Id is issued after the side is final because ids are generated per side.

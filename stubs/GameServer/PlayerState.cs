@@ -144,6 +144,9 @@ public class PlayerState
     public List<NetProto.msg_PvpPoint> PvpPoints = new List<NetProto.msg_PvpPoint>();
     public List<NetProto.msg_LogInfos> MapLogs = new List<NetProto.msg_LogInfos>();
     public uint FightBackRemain = 3;
+    /// <summary>The intrusion the city faces (an intrusion table id), and when it was last beaten off (s); 0 leaves it ready.</summary>
+    public uint IntrusionId = 1;
+    public uint IntrusionDefendedAt;
     /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
     public ulong AttackCdEnd;
 

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
 /// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
-/// log, the armies placed in the landing area, the battle to its result.
+/// log, the armies placed in the landing area, the battle to its result; and the city's defence against an intrusion.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -93,6 +93,33 @@ public class FightTests
 
     /// <summary>Once the fight scene shows the armies' buttons, each hero's army and then the commander land in the
     /// landing area; first, if asked, a tap elsewhere (on his tower), which lands nothing.</summary>
+    [Fact]
+    public void AnIntrusionIsBeatenOffByTheCommanderAndPaysItsReward()
+    {
+        PlayerState state = GameSession.Server.State;
+        uint gold = state.Money[PlayerState.kGold];
+        uint speedUps = state.Held(10001);
+        GameSession.Tap("MainCanvas/mIntrusionBtn");
+        Assert.Contains("MainCanvas/mKingIntrusionPanel/mLevelAndName \"Lv.1 Archer\"", PlayerHost.Run("show"));
+        GameSession.Tap("MainCanvas/mKingIntrusionPanel/mBeginDefBtn");
+        GameSession.Tap("UIFight/ActivityKingDefenseUI/mStarDefBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/ActivityKingDefenseUI/mSettlemenPanel/mOkBtn [tap]"), "the defence won");
+        // The rewards turn over one by one: the speed-up, then the gold.
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/ActivityKingDefenseUI/mSettlemenPanel/mGrid/RewardIcon(Clone)#2/Text \"800\""), "the gold");
+        Assert.Equal(gold + 800, state.Money[PlayerState.kGold]);
+        Assert.Equal(speedUps + 1, state.Held(10001));
+
+        GameSession.Tap("UIFight/ActivityKingDefenseUI/mSettlemenPanel/mOkBtn");
+        GameSession.EnterCity();
+        // The next intrusion waits for its hour: a start now stays in the city.
+        GameSession.Tap("MainCanvas/mIntrusionBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/mKingIntrusionPanel/mTimeInfoText \"The next invasion in 00:5"), "the wait");
+        GameSession.Tap("MainCanvas/mKingIntrusionPanel/mBeginDefBtn");
+        PlayerHost.Run("frames 30");
+        Assert.Contains("MainCanvas/mKingIntrusionPanel/mCloseBtn [tap]", PlayerHost.Run("show"));
+        GameSession.Tap("MainCanvas/mKingIntrusionPanel/mCloseBtn");
+    }
+
     static void LandAll(bool tapElsewhere)
     {
         string[] armies = new string[0];

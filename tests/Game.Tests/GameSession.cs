@@ -63,6 +63,21 @@ public static class GameSession
         FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\""), "the main city");
     }
 
+    /// <summary>Back at the login screen, the saved guest logs in again: the platform SDK's failed init asks whether to
+    /// go on each time it runs (as the screen starts, and again when the saved login's countdown ends), and each ask
+    /// is answered until the main city shows.</summary>
+    public static void LogInAgain()
+    {
+        PointAtServer();
+        FramesUntil(() =>
+        {
+            if (Shows("MessageBoxCanvas(Clone)/btnOK [tap]"))
+                PlayerHost.Run("click MessageBoxCanvas(Clone)/btnOK");
+            return EngineHost.ActiveSceneName == Common.Base.Singleton<GlobalConfig>.GetInstance().MainSceneName
+                && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\"");
+        }, "the main city");
+    }
+
     /// <summary>Taps the reward canvas away once all its gifts have shown.</summary>
     public static void CloseRewards()
     {

@@ -106,9 +106,6 @@ public class SettingsTests
         GameSession.Tap(kSet + "BtLogOut");
         GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.PointAtServer();
-        // The platform SDK's init fails again and the game asks whether to go on; the saved guest logs in again.
-        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
-        GameSession.EnterCity();
+        GameSession.LogInAgain();
     }
 }

@@ -59,8 +59,6 @@ public class SystemTests
         GameSession.Server.Restart();
         GameSession.FramesUntil(() => GameSession.Shows("\"The link to the server was lost. Log in again.\""), "the lost link's notice");
         GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.PointAtServer();
-        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
-        GameSession.EnterCity();
+        GameSession.LogInAgain();
     }
 }
