@@ -540,6 +540,21 @@ namespace Player
             return tasks;
         }
 
+        /// <summary>The map's PvE activity: its button's count of fights left, and its panel with the levels' list, the
+        /// chosen level's gains, the refresh's and the purchase's boxes.</summary>
+        static void PveActivity(UIMap ui)
+        {
+            ui.mPveBtnTipNum.AddComponent<Text>();
+            PveActivityPanel panel = Add<PveActivityPanel>(ui.PveActivityPanel);
+            foreach (string field in new string[] { "mResIconImg", "mResNameText", "mResNum" })
+                Slots(panel, field, 4);
+            Nest(panel.mRefreshOKPanel, panel.mRefreshOkText, panel.mOkRefreshBtn, panel.mCloseRefreshBtn);
+            Nest(panel.mBuyNumPanel, panel.mBuyNumText, panel.mBuyNumOkBtn, panel.mBuyNumCloseBtn);
+            Nest(panel.mStartFughtBtn, panel.mBtnText, panel.mCDText);
+            foreach (GameObject box in new GameObject[] { panel.mRefreshOKPanel, panel.mBuyNumPanel, panel.mPveHowToPlayPanel, panel.mHelpPanel, panel.gameObject })
+                box.SetActive(false);
+        }
+
         /// <summary>The world map: the map camera, BigMap and the map's canvas (UIMap).</summary>
         public static void Map()
         {
@@ -557,6 +572,7 @@ namespace Player
             ui.MapGameObject.transform.SetParent(plane.transform, false);
             ui.MapGameObject.name = "Map";
             MapLog(ui.LogPanel);
+            PveActivity(ui);
             foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
                 Child(bar, "Slider").AddComponent<Slider>();
             BigMap map = Add<BigMap>(new GameObject("BigMap"));

@@ -265,7 +265,7 @@ public static class MapHandlers
     }
 
     /// <summary>Each hero that fought keeps the soldiers that lived.</summary>
-    static void Survivors(PlayerState s, List<msg_MapFightHeroes> fought, List<msg_MapHeroesFightResult> rest)
+    public static void Survivors(PlayerState s, List<msg_MapFightHeroes> fought, List<msg_MapHeroesFightResult> rest)
     {
         foreach (msg_MapFightHeroes fighter in fought)
         {

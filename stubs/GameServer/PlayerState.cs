@@ -147,6 +147,11 @@ public class PlayerState
     /// <summary>The intrusion the city faces (an intrusion table id), and when it was last beaten off (s); 0 leaves it ready.</summary>
     public uint IntrusionId = 1;
     public uint IntrusionDefendedAt;
+    /// <summary>The PvE activity's levels (pve table ids), the fights left and bought, and the level being fought (0 for none).</summary>
+    public List<uint> PveLevels = new List<uint> { 1 };
+    public uint PveFightsLeft = 3;
+    public uint PveFightsBought;
+    public uint PveFought;
     /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
     public ulong AttackCdEnd;
 

@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
 /// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
-/// log, the armies placed in the landing area, the battle to its result; and the city's defence against an intrusion.
+/// log, the armies placed in the landing area, the battle to its result; the city's defence against an intrusion; and the
+/// map's PvE activity.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -118,6 +119,36 @@ public class FightTests
         PlayerHost.Run("frames 30");
         Assert.Contains("MainCanvas/mKingIntrusionPanel/mCloseBtn [tap]", PlayerHost.Run("show"));
         GameSession.Tap("MainCanvas/mKingIntrusionPanel/mCloseBtn");
+    }
+
+    [Fact]
+    public void APveActivityLevelIsRefreshedFoughtToItsWinAndAFightBought()
+    {
+        PlayerState state = GameSession.Server.State;
+        // The heroes' summons spent the diamonds; the server's state grants the refresh's fifty and a fight's ten.
+        state.Money[PlayerState.kDiamond] += 60;
+        uint gold = state.Money[PlayerState.kGold];
+        const string panel = "MapRoot/PveActivityPanel/";
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/mPveBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(panel + "mAttacksNumText \"Fights left 3\""), "the activity");
+        GameSession.Tap(panel + "mRefreshBtn");
+        GameSession.Tap(panel + "mRefreshOKPanel/mOkRefreshBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(panel + "mShowInfoText \"Bandits camp in the grassland\""), "the new level");
+        GameSession.Tap(panel + "mAddNumBtn");
+        GameSession.Tap(panel + "mBuyNumPanel/mBuyNumOkBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(panel + "mAttacksNumText \"Fights left 4\""), "the fight bought");
+        Assert.Equal(1u, state.PveFightsBought);
+
+        GameSession.Tap(panel + "mStartFughtBtn");
+        GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        LandAll(false);
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
+        Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)/Text \"500\"", PlayerHost.Run("show"));
+        Assert.Equal(gold + 500, state.Money[PlayerState.kGold]);
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mPveBtnTipNum \"3\""), "the fights left");
+        GameSession.Tap("MapRoot/BtMain");
     }
 
     static void LandAll(bool tapElsewhere)
