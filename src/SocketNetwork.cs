@@ -309,6 +309,14 @@ public class SocketNetwork
                     }
                     Thread.Sleep(256);
                 }
+                catch (ObjectDisposedException)
+                {
+                    if (mIsConnected && socket == mSocket)
+                    {
+                        mIsConnected = false;
+                    }
+                    Thread.Sleep(256);
+                }
                 Thread.Sleep(5);
             }
             else

@@ -1,7 +1,6 @@
 // Stand-in for the game server's base defence (the invasion of the main city): the intrusion the city may face, ready
 // once its intrusion table's time has passed since the last defence, and the reward of a won defence by its defense
 // table's row (money up to its bound, and items).
-using System;
 using System.Collections.Generic;
 using NetProto;
 
@@ -37,14 +36,7 @@ public static class DefenceHandlers
         {
             TableInfo defense = GameData.Table("defense");
             int row = GameData.Table("intrusion").GetInt((int)s.IntrusionId, "defenseid");
-            int[] types = defense.GetIntArray(row, "gaintype");
-            int[] amounts = defense.GetIntArray(row, "gainamount");
-            for (int i = 0; i < types.Length; i++)
-            {
-                uint taken = (uint)Math.Min(amounts[i], MapHandlers.Room(s, types[i]));
-                s.Money[types[i]] += taken;
-                reply.reward_res.Add(new msg_RewardRes { res_type = (uint)types[i], res_num = taken });
-            }
+            MapHandlers.TakeGains(s, defense, row, reply.reward_res);
             int[] items = defense.GetIntArray(row, "itemtype");
             int[] counts = defense.GetIntArray(row, "itemamount");
             for (int i = 0; i < items.Length; i++)

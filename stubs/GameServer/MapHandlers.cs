@@ -188,12 +188,7 @@ public static class MapHandlers
             }
             else if (request.battle_result == msg_c2g_map_fight_result.battle_status.battle_win)
             {
-                int map = GameData.Table("bosspoint").GetInt((int)boss.dataid, "chapterid");
-                int[] types = GameData.Table("mapid").GetIntArray(map, "gaintype"), amounts = GameData.Table("mapid").GetIntArray(map, "gainamount");
-                uint[] gains = new uint[s.Money.Count];
-                for (int i = 0; i < types.Length && types[i] >= 0; i++)
-                    gains[types[i]] += (uint)amounts[i];
-                Take(s, gains, reply.reward_res);
+                TakeGains(s, GameData.Table("mapid"), GameData.Table("bosspoint").GetInt((int)boss.dataid, "chapterid"), reply.reward_res);
                 s.BossPoints.Remove(boss);
             }
             s.AttackCdEnd = PlayerState.Now() + (ulong)request.cd_tm * 1000;
@@ -294,6 +289,16 @@ public static class MapHandlers
             s.Money[type] += taken;
             reward.Add(new msg_RewardRes { res_type = (uint)type, res_num = taken });
         }
+    }
+
+    /// <summary>A table row's gains (its gaintype and gainamount columns), as far as each money's bound leaves room.</summary>
+    public static void TakeGains(PlayerState s, TableInfo table, int row, List<msg_RewardRes> reward)
+    {
+        int[] types = table.GetIntArray(row, "gaintype"), amounts = table.GetIntArray(row, "gainamount");
+        uint[] gains = new uint[s.Money.Count];
+        for (int i = 0; i < types.Length && types[i] >= 0; i++)
+            gains[types[i]] += (uint)amounts[i];
+        Take(s, gains, reward);
     }
 
     /// <summary>Spying on a boss: it is seen once more, and the client shows its map.</summary>

@@ -111,14 +111,7 @@ public static class PveHandlers
         reply.result = msg_g2c_pveact_result.status.failed;
         if (s.PveFought != 0)
         {
-            int map = GameData.Table("pve").GetInt((int)s.PveFought, "mapid");
-            int[] types = GameData.Table("mapid").GetIntArray(map, "gaintype"), amounts = GameData.Table("mapid").GetIntArray(map, "gainamount");
-            for (int i = 0; i < types.Length && types[i] >= 0; i++)
-            {
-                uint taken = (uint)Math.Min(amounts[i], MapHandlers.Room(s, types[i]));
-                s.Money[types[i]] += taken;
-                reply.reward_res.Add(new msg_RewardRes { res_type = (uint)types[i], res_num = taken });
-            }
+            MapHandlers.TakeGains(s, GameData.Table("mapid"), GameData.Table("pve").GetInt((int)s.PveFought, "mapid"), reply.reward_res);
             s.PveFought = 0;
             reply.result = msg_g2c_pveact_result.status.OK;
         }
