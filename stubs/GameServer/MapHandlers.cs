@@ -150,15 +150,9 @@ public static class MapHandlers
                 reply.reward.AddRange(point.reward);
                 reply.buildingInfo.AddRange(RankHandlers.City());
             }
-            foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
-            {
-                msg_MapFightHeroes fighter = new msg_MapFightHeroes();
-                fighter.hero_id = (uint)hero.Id;
-                fighter.hero_state = (uint)msg_MapFightHeroes.status.hero_alive;
-                fighter.soldier_num = hero.SoldierCount;
-                reply.HeroInfo.Add(fighter);
-            }
-            reply.CaptainInfo = s.Captains.Find(c => c.state == 1);
+            foreach (msg_FightHeroes fighter in Army(s))
+                reply.HeroInfo.Add(new msg_MapFightHeroes { hero_id = fighter.hero_id, hero_state = (uint)msg_MapFightHeroes.status.hero_alive, soldier_num = fighter.soldier_num });
+            reply.CaptainInfo = Leader(s);
         }
         Server.Log("attack the city at {0}: {1}", request.pos, reply.result);
         reply.money.AddRange(s.Money);
@@ -216,9 +210,8 @@ public static class MapHandlers
             s.FightBackRemain--;
             log.is_fight_back = 1;
             reply.buildingInfo.AddRange(RankHandlers.City());
-            foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
-                reply.HeroInfo.Add(new msg_FightHeroes { hero_id = (uint)hero.Id, soldier_num = hero.SoldierCount });
-            reply.CaptainInfo = s.Captains.Find(c => c.state == 1);
+            reply.HeroInfo.AddRange(Army(s));
+            reply.CaptainInfo = Leader(s);
         }
         Server.Log("fight back on log {0}: {1}", request.log_id, reply.result);
         reply.fight_back_remain_n = s.FightBackRemain;
@@ -251,6 +244,18 @@ public static class MapHandlers
         reply.money_bound.AddRange(s.MoneyBound);
         reply.server_timestamps = PlayerState.Now();
         return reply;
+    }
+
+    /// <summary>The army that goes out to a fight: the fighting heroes that have soldiers, with them.</summary>
+    public static List<msg_FightHeroes> Army(PlayerState s)
+    {
+        return s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0).ConvertAll(h => new msg_FightHeroes { hero_id = (uint)h.Id, soldier_num = h.SoldierCount });
+    }
+
+    /// <summary>The leading commander.</summary>
+    public static msg_Captain Leader(PlayerState s)
+    {
+        return s.Captains.Find(c => c.state == 1);
     }
 
     /// <summary>The boss that stands at the position (its bosspoint location).</summary>

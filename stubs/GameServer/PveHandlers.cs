@@ -85,9 +85,8 @@ public static class PveHandlers
     {
         msg_g2c_attack_load_status reply = new msg_g2c_attack_load_status();
         reply.result = msg_g2c_attack_load_status.status.OK;
-        foreach (PlayerState.Hero hero in s.Heroes.FindAll(h => h.InBattle && h.SoldierCount > 0))
-            reply.fight_heroes.Add(new msg_FightHeroes { hero_id = (uint)hero.Id, soldier_num = hero.SoldierCount });
-        reply.fight_captain = s.Captains.Find(c => c.state == 1);
+        reply.fight_heroes.AddRange(MapHandlers.Army(s));
+        reply.fight_captain = MapHandlers.Leader(s);
         reply.money.AddRange(s.Money);
         reply.server_timestampms = PlayerState.Now();
         return reply;
@@ -98,7 +97,7 @@ public static class PveHandlers
         msg_g2c_attack_calc_result reply = new msg_g2c_attack_calc_result();
         reply.result = msg_g2c_attack_calc_result.status.OK;
         MapHandlers.Survivors(s, request.hero, reply.heroes);
-        reply.captain = s.Captains.Find(c => c.state == 1);
+        reply.captain = MapHandlers.Leader(s);
         reply.money.AddRange(s.Money);
         reply.server_timestampms = PlayerState.Now();
         return reply;

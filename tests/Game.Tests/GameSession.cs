@@ -60,12 +60,18 @@ public static class GameSession
             PlayerHost.Run("type " + kNameField + " " + kName);
             PlayerHost.Run("click " + kCreate);
         }
-        FramesUntil(() => EngineHost.ActiveSceneName == city && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\""), "the main city");
+        FramesUntil(InCity, "the main city");
+    }
+
+    /// <summary>The main city's scene shows the player's name.</summary>
+    static bool InCity()
+    {
+        return EngineHost.ActiveSceneName == Common.Base.Singleton<GlobalConfig>.GetInstance().MainSceneName
+            && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\"");
     }
 
     /// <summary>Back at the login screen, the saved guest logs in again: the platform SDK's failed init asks whether to
-    /// go on each time it runs (as the screen starts, and again when the saved login's countdown ends), and each ask
-    /// is answered until the main city shows.</summary>
+    /// go on, and the ask is answered each time it shows (it can show again after a tap) until the main city shows.</summary>
     public static void LogInAgain()
     {
         PointAtServer();
@@ -73,8 +79,7 @@ public static class GameSession
         {
             if (Shows("MessageBoxCanvas(Clone)/btnOK [tap]"))
                 PlayerHost.Run("click MessageBoxCanvas(Clone)/btnOK");
-            return EngineHost.ActiveSceneName == Common.Base.Singleton<GlobalConfig>.GetInstance().MainSceneName
-                && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\"");
+            return InCity();
         }, "the main city");
     }
 
