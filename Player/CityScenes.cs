@@ -555,6 +555,13 @@ namespace Player
                 box.SetActive(false);
         }
 
+        /// <summary>The map's throne activity: its button's count of the power left, and its group's panel.</summary>
+        static void Throne(UIMap ui)
+        {
+            ui.mPvpBtnTimNum.AddComponent<Text>();
+            Add<PvpGroupPanel>(ui.PvpGroupPanel).gameObject.SetActive(false);
+        }
+
         /// <summary>The world map: the map camera, BigMap and the map's canvas (UIMap).</summary>
         public static void Map()
         {
@@ -573,6 +580,7 @@ namespace Player
             ui.MapGameObject.name = "Map";
             MapLog(ui.LogPanel);
             PveActivity(ui);
+            Throne(ui);
             foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
                 Child(bar, "Slider").AddComponent<Slider>();
             BigMap map = Add<BigMap>(new GameObject("BigMap"));

@@ -152,6 +152,11 @@ public class PlayerState
     public uint PveFightsLeft = 3;
     public uint PveFightsBought;
     public uint PveFought;
+    /// <summary>The throne activity: the power left for its fights, the group's scores by player guid, and the other
+    /// player whose city is being fought (0 for none).</summary>
+    public uint ThronePower = 3;
+    public Dictionary<ulong, uint> ThroneScores = new Dictionary<ulong, uint>();
+    public ulong ThroneRival;
     /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
     public ulong AttackCdEnd;
 
@@ -231,6 +236,10 @@ public class PlayerState
         FriendRequests.Add(Other(20003, "Corwin", 4, 2));
         Strangers.Add(Other(20004, "Dara", 2, 1));
         Strangers.Add(Other(20005, "Edric", 5, 8));
+        // The throne's group: the player, Dara and Edric, who holds the throne.
+        ThroneScores[Guid] = 0;
+        ThroneScores[20004] = 30;
+        ThroneScores[20005] = 50;
         Say(Strangers[0], "Anyone for a raid tonight?");
         Say(Strangers[1], "The gold mines by the river are rich.");
         Say(Friends[0], "Welcome to the new lords!");

@@ -6,8 +6,8 @@ using Xunit;
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
 /// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
-/// log, the armies placed in the landing area, the battle to its result; the city's defence against an intrusion; and the
-/// map's PvE activity.
+/// log, the armies placed in the landing area, the battle to its result; the city's defence against an intrusion; the
+/// map's PvE activity; and the throne's fight.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -148,6 +148,37 @@ public class FightTests
         Assert.Equal(gold + 500, state.Money[PlayerState.kGold]);
         GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mPveBtnTipNum \"3\""), "the fights left");
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
+    [Fact]
+    public void AThroneFightOnItsHolderIsWonForScoreAndRefusedWithNoPowerLeft()
+    {
+        PlayerState state = GameSession.Server.State;
+        const string panel = "MapRoot/PvpGroupPanel/";
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/mPvpBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(panel + "mRankGrid/PvpGroupInfoItem(Clone)/mNameText \"Edric\""), "the group");
+        GameSession.Tap(panel + "mFightBtn");
+        GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        LandAll(false);
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
+        Assert.Contains("EnemyCanvas/EnemyName \"Edric\"", PlayerHost.Run("show"));
+        Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)/Text \"10\"", PlayerHost.Run("show"));
+        Assert.Equal(10u, state.ThroneScores[state.Guid]);
+
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mPvpBtnTimNum \"2\""), "the power left");
+        GameSession.Tap("MapRoot/mPvpBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(panel + "mMarkText \"10\""), "the score");
+        // With no power left the fight is refused and the map stays.
+        state.ThronePower = 0;
+        GameSession.Tap(panel + "mFightBtn");
+        GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        PlayerHost.Run("frames 30");
+        Assert.Equal("map", EngineHost.ActiveSceneName);
+        Assert.Equal(10u, state.ThroneScores[state.Guid]);
+        GameSession.Tap(panel + "goClose");
         GameSession.Tap("MapRoot/BtMain");
     }
 
