@@ -562,6 +562,17 @@ namespace Player
             Add<PvpGroupPanel>(ui.PvpGroupPanel).gameObject.SetActive(false);
         }
 
+        /// <summary>The map's king defence: its panel with the three difficulties' buttons and the cool-down.</summary>
+        static void KingDefence(UIMap ui)
+        {
+            KingDefensePanel panel = Add<KingDefensePanel>(ui.KingDefensePanel);
+            Slots(panel, "mDefenseBtn", 3);
+            foreach (GameObject button in panel.mDefenseBtn)
+                button.AddComponent<Image>();
+            Nest(panel.CountDownLabel, panel.mTime, panel.mTimeSlider, panel.mSpeedUpBtn);
+            panel.gameObject.SetActive(false);
+        }
+
         /// <summary>The world map: the map camera, BigMap and the map's canvas (UIMap).</summary>
         public static void Map()
         {
@@ -581,6 +592,7 @@ namespace Player
             MapLog(ui.LogPanel);
             PveActivity(ui);
             Throne(ui);
+            KingDefence(ui);
             foreach (GameObject bar in new GameObject[] { ui.goGold, ui.goWood, ui.goStone, ui.goMonsterCrystal })
                 Child(bar, "Slider").AddComponent<Slider>();
             BigMap map = Add<BigMap>(new GameObject("BigMap"));

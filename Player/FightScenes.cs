@@ -45,6 +45,11 @@ namespace Player
             defence.mSettlemenPanel.SetActive(false);
             Nest(defence.mSettlemenFaildPanel, defence.FaildOkBtn);
             defence.mSettlemenFaildPanel.SetActive(false);
+            // The king defence's magic to buy with its tokens, and the attackers' list.
+            Slots(Add<MagicAdditionPanel>(defence.mMagicAdditionPanel), "mAddNum", 6);
+            defence.mMagicAdditionPanel.SetActive(false);
+            Add<AttackingSideInfoPanel>(defence.mAttackingSideInfoPanel).ItemTemplate.gameObject.SetActive(false);
+            defence.mAttackingSideInfoPanel.SetActive(false);
             ui.RevivalCommander.gameObject.AddComponent<Image>();
             // The looked-at player's name, level and cups, with the way back to the city.
             Add<RankLookPlayerInfo>(Child(ui.gameObject, "RankLookPlayerInfo"));

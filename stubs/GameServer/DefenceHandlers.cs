@@ -34,13 +34,7 @@ public static class DefenceHandlers
         reply.result = msg_g2c_invade_result.status.failed;
         if (IntrusionReady(s))
         {
-            TableInfo defense = GameData.Table("defense");
-            int row = GameData.Table("intrusion").GetInt((int)s.IntrusionId, "defenseid");
-            MapHandlers.TakeGains(s, defense, row, reply.reward_res);
-            int[] items = defense.GetIntArray(row, "itemtype");
-            int[] counts = defense.GetIntArray(row, "itemamount");
-            for (int i = 0; i < items.Length; i++)
-                RewardHandlers.GiveItem(s, reply.item, items[i], counts[i]);
+            TakeReward(s, GameData.Table("intrusion").GetInt((int)s.IntrusionId, "defenseid"), reply.reward_res, reply.item);
             s.IntrusionDefendedAt = (uint)(PlayerState.Now() / 1000);
             reply.result = msg_g2c_invade_result.status.OK;
         }
@@ -48,5 +42,16 @@ public static class DefenceHandlers
         reply.money.AddRange(s.Money);
         reply.server_timestampms = PlayerState.Now();
         return reply;
+    }
+
+    /// <summary>A won defence's reward by its defense table row: its gains, up to the moneys' bounds, and its items.</summary>
+    public static void TakeReward(PlayerState s, int row, List<msg_RewardRes> gains, List<msg_item> gifts)
+    {
+        TableInfo defense = GameData.Table("defense");
+        MapHandlers.TakeGains(s, defense, row, gains);
+        int[] items = defense.GetIntArray(row, "itemtype");
+        int[] counts = defense.GetIntArray(row, "itemamount");
+        for (int i = 0; i < items.Length; i++)
+            RewardHandlers.GiveItem(s, gifts, items[i], counts[i]);
     }
 }

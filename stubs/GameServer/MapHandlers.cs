@@ -329,10 +329,7 @@ public static class MapHandlers
         if (point != null)
         {
             int next = (s.Strangers.FindIndex(f => f.Guid == point.enemy_info.guid) + 1) % s.Strangers.Count;
-            PlayerState.Friend rival = s.Strangers[next];
-            msg_PlayerInfo info = new msg_PlayerInfo { guid = rival.Guid, name = rival.Name, level = rival.Level, photo = rival.PhotoId };
-            info.money.AddRange(new uint[s.Money.Count]);
-            info.money[(int)ConstProto.KeyType.KT_CUPS] = rival.Cups;
+            msg_PlayerInfo info = Info(s, s.Strangers[next]);
             point.enemy_info = info;
             point.is_view = 0;
             point.last_refresh_time = PlayerState.Now();
@@ -341,6 +338,15 @@ public static class MapHandlers
         Server.Log("another rival at {0}: {1}", request.pos, reply.result);
         reply.server_timestamps = PlayerState.Now();
         return reply;
+    }
+
+    /// <summary>Another player as the client shows a rival: his name, level, photo and cups.</summary>
+    public static msg_PlayerInfo Info(PlayerState s, PlayerState.Friend other)
+    {
+        msg_PlayerInfo info = new msg_PlayerInfo { guid = other.Guid, name = other.Name, level = other.Level, photo = other.PhotoId };
+        info.money.AddRange(new uint[s.Money.Count]);
+        info.money[(int)ConstProto.KeyType.KT_CUPS] = other.Cups;
+        return info;
     }
 
     /// <summary>A cloud of the explore table not yet open, for its gold.</summary>

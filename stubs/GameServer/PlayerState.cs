@@ -157,6 +157,15 @@ public class PlayerState
     public uint ThronePower = 3;
     public Dictionary<ulong, uint> ThroneScores = new Dictionary<ulong, uint>();
     public ulong ThroneRival;
+    /// <summary>The king defence: its guard row (0 for none under way), its wave, the tokens and skill power the client
+    /// last sent, the magic offered this wave and that bought, and when its last one ended (s; 0 for no cool-down).</summary>
+    public uint KingDefGuard;
+    public uint KingDefWave;
+    public uint KingDefTokens;
+    public uint KingDefSkillPoints;
+    public List<NetProto.msg_magicr> KingDefMagic = new List<NetProto.msg_magicr>();
+    public List<NetProto.msg_magicb> KingDefBought = new List<NetProto.msg_magicb>();
+    public uint KingDefCdFrom;
     /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
     public ulong AttackCdEnd;
 

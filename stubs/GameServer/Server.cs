@@ -58,6 +58,7 @@ public class Server
         DefenceHandlers.Register(server, server.mGateHandlers);
         PveHandlers.Register(server, server.mGateHandlers);
         ThroneHandlers.Register(server, server.mGateHandlers);
+        KingDefenceHandlers.Register(server, server.mGateHandlers);
         server.mLoginListener = server.Listen(loginPort, server.mLoginHandlers, "login");
         server.mGateListener = server.Listen(gatePort, server.mGateHandlers, "gate");
         return server;

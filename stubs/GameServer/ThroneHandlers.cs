@@ -41,9 +41,7 @@ public static class ThroneHandlers
             PlayerState.Friend holder = Holder(s);
             s.ThroneRival = holder.Guid;
             reply.result = msg_g2c_throne_fight.status.OK;
-            reply.userinfo = new msg_PlayerInfo { guid = holder.Guid, name = holder.Name, level = holder.Level, photo = holder.PhotoId };
-            reply.userinfo.money.AddRange(new uint[s.Money.Count]);
-            reply.userinfo.money[(int)ConstProto.KeyType.KT_CUPS] = holder.Cups;
+            reply.userinfo = MapHandlers.Info(s, holder);
             reply.buildingInfo.AddRange(RankHandlers.City());
             reply.fight_heroes.AddRange(MapHandlers.Army(s));
             reply.fight_captain = MapHandlers.Leader(s);

@@ -7,7 +7,7 @@ using Xunit;
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
 /// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
 /// log, the armies placed in the landing area, the battle to its result; the city's defence against an intrusion; the
-/// map's PvE activity; and the throne's fight.
+/// map's PvE activity, the throne's fight and the king defence.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -179,6 +179,61 @@ public class FightTests
         Assert.Equal("map", EngineHost.ActiveSceneName);
         Assert.Equal(10u, state.ThroneScores[state.Guid]);
         GameSession.Tap(panel + "goClose");
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
+    [Fact]
+    public void AKingDefenceBuysMagicFightsItsWavesResumesAndEndsInItsRewardAndCoolDown()
+    {
+        PlayerState state = GameSession.Server.State;
+        // The heroes' summons spent the diamonds; the server's state grants those of the cool-down's end, which the
+        // defence's result brings to the client.
+        state.Money[PlayerState.kDiamond] += 100;
+        uint gold = state.Money[PlayerState.kGold];
+        uint speedUps = state.Held(10001);
+        const string ui = "UIFight/ActivityKingDefenseUI/";
+        const string magic = ui + "mMagicAdditionPanel/";
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap("MapRoot/mKingDefBtn");
+        GameSession.Tap("MapRoot/KingDefensePanel/mDefenseBtn0");
+        GameSession.FramesUntil(() => GameSession.Shows(magic + "mGrid/MagicAdditionItem(Clone)/mName \"Skill power +2\""), "the magic");
+        GameSession.Tap(magic + "mGrid/MagicAdditionItem(Clone)/mBuyBtn");
+        GameSession.FramesUntil(() => state.KingDefBought.Count == 1, "the magic bought");
+        Assert.Contains(magic + "mTokenNum \"0\"", PlayerHost.Run("show"));
+        GameSession.Tap(magic + "mOkbtn");
+        GameSession.Tap(ui + "mStarDefBtn");
+        PlayerHost.Run("frames 420");
+        GameSession.FramesUntil(() => GameSession.Shows(ui + "ActivityKingDefenseAttackLevel \"Wave 2/15\""), "the second wave");
+        Assert.Equal(2u, state.KingDefWave);
+
+        // Left during its second wave, the defence resumes at its wave; its earlier waves are taken as fought.
+        GameSession.Tap("UIFight/BtnExit");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mKingDefBtn [tap]"), "the map");
+        state.KingDefWave = 15;
+        GameSession.Tap("MapRoot/mKingDefBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(ui + "ActivityKingDefenseAttackLevel \"Wave 15/15\""), "the last wave");
+        GameSession.Tap(magic + "mOkbtn");
+        GameSession.Tap(ui + "mStarDefBtn");
+        PlayerHost.Run("frames 420");
+        GameSession.FramesUntil(() => GameSession.Shows(ui + "mSettlemenPanel/mGrid/RewardIcon(Clone)/Text \"1\""), "the defence won");
+        Assert.Contains(ui + "mSettlemenPanel/mDefNum \"15\"", PlayerHost.Run("show"));
+        Assert.Equal(gold + 1000, state.Money[PlayerState.kGold]);
+        Assert.Equal(speedUps + 1, state.Held(10001));
+
+        // During the cool-down a start does nothing, until diamonds clear it.
+        GameSession.Tap(ui + "mSettlemenPanel/mOkBtn");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mKingDefBtn [tap]"), "the map");
+        GameSession.Tap("MapRoot/mKingDefBtn");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/KingDefensePanel/CountDownLabel/mTime \"00:5"), "the cool-down");
+        GameSession.Tap("MapRoot/KingDefensePanel/mDefenseBtn0");
+        PlayerHost.Run("frames 30");
+        Assert.Equal(0u, state.KingDefGuard);
+        uint diamonds = state.Money[PlayerState.kDiamond];
+        GameSession.Tap("MapRoot/KingDefensePanel/CountDownLabel/mSpeedUpBtn");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => !GameSession.Shows("MapRoot/KingDefensePanel/CountDownLabel/mTime"), "the cool-down cleared");
+        Assert.Equal(diamonds - 10, state.Money[PlayerState.kDiamond]);
+        GameSession.Tap("MapRoot/KingDefensePanel/mCloseBtn");
         GameSession.Tap("MapRoot/BtMain");
     }
 
