@@ -18,6 +18,10 @@ namespace Player
             Label(level.gameObject, "NameText");
             level.gameObject.SetActive(false);
             Add<FightManager>(new GameObject("FightManager"));
+            // The battlefield's ground, which takes the drops on the land.
+            GameObject land = new GameObject("Land");
+            land.AddComponent<BoxCollider>().size = new Vector3(8000f, 1f, 8000f);
+            Add<Land>(land);
             // The enemy's panel of a spied or attacked city: his name, level, cups and spoils, the attack and the way back.
             EnemyUI enemy = Add<EnemyUI>(Canvas("EnemyCanvas", uiCamera));
             Child(enemy.gameObject, "UIPanel");
@@ -28,8 +32,9 @@ namespace Player
             Add<UICamera>(uiCamera.gameObject);
             UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
             ScaleCanvas(ui.gameObject);
-            // The fight's own controls, which a look at another city hides.
-            Child(ui.gameObject, "UIPanel");
+            // The fight's own controls, which a look at another city hides: among them the commander's skill, dragged
+            // onto the battlefield.
+            Add<CommanderSkillPanelController>(Child(Child(ui.gameObject, "UIPanel"), "CommanderSkill"));
             // The result: the won fight's rewards and losses, or the lost fight's, each with the way back.
             FightSuccess success = Add<FightSuccess>(ui.SuccessCanves);
             Add<FightDeaths>(success.FightDeaths);

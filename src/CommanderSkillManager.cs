@@ -33,6 +33,7 @@ public class CommanderSkillManager : MonoSceneSingleton<CommanderSkillManager>
                         Vector3.zero, Quaternion.identity) as GameObject;
         mSkillArrow.SetActive(false);
         mCommanderSkillArrow = mSkillArrow.GetComponent<CommanderSkillArrow>();
+        InitPreDropEffect();
     }
 
     public void InitCommanderSkillFloorEffect()

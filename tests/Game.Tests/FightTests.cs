@@ -6,8 +6,8 @@ using Xunit;
 /// <summary>
 /// The fights in the shared game, by a player's taps from the main city's map button, against the server stand-in's
 /// rival, raider and boss: an attack on the city or the boss's map through the squad, or a fight back from the map's
-/// log, the armies placed in the landing area, the battle to its result; the city's defence against an intrusion; the
-/// map's PvE activity, the throne's fight and the king defence.
+/// log, the armies placed in the landing area, the commander's skill, the battle to its result; the city's defence
+/// against an intrusion; the map's PvE activity, the throne's fight and the king defence.
 /// </summary>
 [Collection("Game 9b: fights")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
@@ -38,6 +38,11 @@ public class FightTests
         }
         GameSession.Tap("UISquadCanvas/ShowNowSettingPnl/BtAttack");
         LandAll(true);
+        // The commander's breath, dragged from its button (at the screen's centre) onto his tower, burns it down.
+        Vector3 tower = Camera.main.WorldToScreenPoint(GameObject.Find("b_tower(Clone)").transform.position);
+        PlayerHost.Run(string.Format("drag UIFight/UIPanel/CommanderSkill {0} {1}", tower.x - Screen.width / 2, tower.y - Screen.height / 2));
+        PlayerHost.Run("frames 30");
+        Assert.DoesNotContain("b_tower(Clone)", PlayerHost.Run("show"));
         GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
         Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)#2/Text \"200\"", PlayerHost.Run("show"));
         Assert.Empty(state.PvpPoints);
