@@ -152,9 +152,10 @@ public class PlayerState
     public uint PveFightsLeft = 3;
     public uint PveFightsBought;
     public uint PveFought;
-    /// <summary>The throne activity: the power left for its fights, the group's scores by player guid, and the other
-    /// player whose city is being fought (0 for none).</summary>
+    /// <summary>The throne activity: the power left for its fights, the other players of the player's group, the group's
+    /// scores by player guid, and the other player whose city is being fought (0 for none).</summary>
     public uint ThronePower = 3;
+    public List<Friend> ThroneRivals = new List<Friend>();
     public Dictionary<ulong, uint> ThroneScores = new Dictionary<ulong, uint>();
     public ulong ThroneRival;
     /// <summary>The king defence: its guard row (0 for none under way), its wave, the tokens and skill power the client
@@ -246,6 +247,7 @@ public class PlayerState
         Strangers.Add(Other(20004, "Dara", 2, 1));
         Strangers.Add(Other(20005, "Edric", 5, 8));
         // The throne's group: the player, Dara and Edric, who holds the throne.
+        ThroneRivals.AddRange(Strangers);
         ThroneScores[Guid] = 0;
         ThroneScores[20004] = 30;
         ThroneScores[20005] = 50;

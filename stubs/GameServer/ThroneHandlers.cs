@@ -74,9 +74,9 @@ public static class ThroneHandlers
     static PlayerState.Friend Holder(PlayerState s)
     {
         PlayerState.Friend holder = null;
-        foreach (PlayerState.Friend other in s.Strangers)
+        foreach (PlayerState.Friend other in s.ThroneRivals)
         {
-            if (s.ThroneScores.ContainsKey(other.Guid) && (holder == null || s.ThroneScores[other.Guid] > s.ThroneScores[holder.Guid]))
+            if (holder == null || s.ThroneScores[other.Guid] > s.ThroneScores[holder.Guid])
                 holder = other;
         }
         return holder;
@@ -86,7 +86,7 @@ public static class ThroneHandlers
     {
         List<msg_throne_user> group = new List<msg_throne_user>();
         group.Add(new msg_throne_user { guid = s.Guid, name = s.Name, lv = s.Level, photo = s.PhotoId, score = s.ThroneScores[s.Guid] });
-        foreach (PlayerState.Friend other in s.Strangers.FindAll(f => s.ThroneScores.ContainsKey(f.Guid)))
+        foreach (PlayerState.Friend other in s.ThroneRivals)
             group.Add(new msg_throne_user { guid = other.Guid, name = other.Name, lv = other.Level, photo = other.PhotoId, score = s.ThroneScores[other.Guid], cup = other.Cups });
         return group;
     }
