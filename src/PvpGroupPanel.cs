@@ -45,10 +45,11 @@ public class PvpGroupPanel : UIPanel
         }
         mRankRows.Clear();
         List<GroupUserData> group = manager.GetSortList();
+        GameObject prefab = Util.LoadResource<GameObject>("Prefab/Control/PvpGroupInfoItem");
         for (int i = 0; i < group.Count; i++)
         {
             group[i].rank = i + 1;
-            BaseScrollRectItem row = mRankPool.GetObjectFromPool(Util.LoadResource<GameObject>("Prefab/Control/PvpGroupInfoItem"), group[i]);
+            BaseScrollRectItem row = mRankPool.GetObjectFromPool(prefab, group[i]);
             row.transform.SetParent(mRankGrid.transform, false);
             row.Active = true;
             mRankRows.Add(row.transform.GetInstanceID());
