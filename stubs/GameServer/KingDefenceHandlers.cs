@@ -31,7 +31,7 @@ public static class KingDefenceHandlers
         reply.is_started = s.KingDefGuard != 0;
         reply.cd_tm = s.KingDefCdFrom;
         reply.level_id = s.KingDefWave;
-        reply.diff_id = s.KingDefGuard;
+        reply.diff_id = reply.is_started ? (uint)GameData.Table("guard").GetInt((int)s.KingDefGuard, "grade") : 0;
         reply.defenc_id = s.KingDefGuard;
         reply.skill_point = s.KingDefSkillPoints;
         reply.magic_coin = s.KingDefTokens;
@@ -145,6 +145,7 @@ public static class KingDefenceHandlers
             if (request.is_win)
                 DefenceHandlers.TakeReward(s, GameData.Table("guard").GetInt((int)s.KingDefGuard, "defenseid"), new List<msg_RewardRes>(), reply.item);
             s.KingDefGuard = 0;
+            s.KingDefWave = 0;
             s.KingDefCdFrom = (uint)(PlayerState.Now() / 1000);
             reply.cd_tm = s.KingDefCdFrom;
         }

@@ -158,8 +158,9 @@ public class PlayerState
     public List<Friend> ThroneRivals = new List<Friend>();
     public Dictionary<ulong, uint> ThroneScores = new Dictionary<ulong, uint>();
     public ulong ThroneRival;
-    /// <summary>The king defence: its guard row (0 for none under way), its wave, the tokens and skill power the client
-    /// last sent, the magic offered this wave and that bought, and when its last one ended (s; 0 for no cool-down).</summary>
+    /// <summary>The king defence: its guard row and its wave (0 for none under way), the tokens and skill power the
+    /// client last sent, the magic offered this wave and that bought, and when its last one ended (s; 0 for no
+    /// cool-down).</summary>
     public uint KingDefGuard;
     public uint KingDefWave;
     public uint KingDefTokens;
