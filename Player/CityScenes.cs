@@ -16,12 +16,19 @@ namespace Player
             UIMain main = MainCanvas(uiCamera);
             GameObject handles = GameObject.Find("GameObjectHandle");
             BuildingTips(handles, main);
-            // The bar that confirms or cancels a new building's place.
-            CreateBuildingConfirm confirm = Add<CreateBuildingConfirm>(Child(handles, "CreateBuildingConfirm"));
-            Nest(confirm.CreateBuildingConfirmCanvasBtnPanel, confirm.CreateBuildingConfirmOkBtn, confirm.BtnCancel);
-            confirm.CreateBuildingConfirmCanvasBtnPanel.gameObject.SetActive(false);
+            BuildingConfirm(handles);
             Rewards(uiCamera);
             Alerts(uiCamera);
+        }
+
+        /// <summary>The bar that confirms or cancels a new building's place (the guided defence builds a tower too).</summary>
+        public static CreateBuildingConfirm BuildingConfirm(GameObject handles)
+        {
+            CreateBuildingConfirm confirm = Add<CreateBuildingConfirm>(Child(handles, "CreateBuildingConfirm"));
+            Nest(confirm.CreateBuildingConfirmCanvasBtnPanel, confirm.CreateBuildingConfirmOkBtn, confirm.BtnCancel);
+            GuideAgent(confirm.CreateBuildingConfirmOkBtn.gameObject, GuideGroupEnum.BuildJianTa, 4);
+            confirm.CreateBuildingConfirmCanvasBtnPanel.gameObject.SetActive(false);
+            return confirm;
         }
 
         /// <summary>The canvas that shows what a reward gave: its panel (tapped away when all show) holds the row of
@@ -115,6 +122,10 @@ namespace Player
             UIMain main = Add<UIMain>(canvas);
             // The four bars (top, bottom, left, right) that slide away while a building is placed.
             Slots(main, "tfLayouts", 4);
+            // What the guide shows of the main canvas (by MainUiNames), and the buttons it points at.
+            Add<GuideMainUIControl>(canvas).ControlUIs = new GameObject[] { main.tfLayouts[2].gameObject, main.BuildButton.gameObject, main.MapButton.gameObject, main.TalkButton.gameObject };
+            GuideAgent(main.BuildButton.gameObject, GuideGroupEnum.BuildJianTa, 2);
+            GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
@@ -257,7 +268,8 @@ namespace Player
         {
             UIBuildingUpgradesList list = Panel<UIBuildingUpgradesList>(uiCamera, "BuildingUpgradesCanvas");
             Add<BuildingNamePanel>(list.BuildingNamePanel);
-            Add<BuildingListPanel>(list.ListContainerPanel);
+            // The list's rows, the first of which (the tower) the guide points at.
+            Add<GuideAgentContainerController>(Add<BuildingListPanel>(list.ListContainerPanel).Grid.gameObject).Ids = GuideSteps(GuideGroupEnum.BuildJianTa, 3);
             Add<PitfallTotemListPanel>(list.TrapTotemContainerPanel);
             UpgradeSlots(Add<BuildingUpgrade>(list.BuildingUpgradesPanel));
             UpgradeSlots(list.mainBaseBuildingUpgrade);

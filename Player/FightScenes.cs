@@ -17,6 +17,7 @@ namespace Player
             Text level = Label(GameObject.Find("GameObjectHandle"), "LevelText");
             Label(level.gameObject, "NameText");
             level.gameObject.SetActive(false);
+            CityScenes.BuildingConfirm(GameObject.Find("GameObjectHandle"));
             Add<FightManager>(new GameObject("FightManager"));
             // The battlefield's ground, which takes the drops on the land.
             GameObject land = new GameObject("Land");

@@ -211,8 +211,12 @@ namespace Player
 
         static bool TakesTaps(GameObject go)
         {
+            // While the guide's white lists hold anything, only what they let through takes taps.
+            EventTriggerManager trigger = go.GetComponent<EventTriggerManager>();
+            if (trigger != null && !trigger.IsAllowed())
+                return false;
             if (SendMouseEvents.TakesPointer(go))
-                return true;
+                return UserGuideWhiteList.IfCanClick(go);
             foreach (Component c in go.GetComponents<Component>())
             {
                 Behaviour b = c as Behaviour;

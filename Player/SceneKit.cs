@@ -119,6 +119,24 @@ namespace Player
             template.gameObject.SetActive(false);
         }
 
+        /// <summary>The guide's agent on a button: at these steps of the group the guide points at it, and it alone takes
+        /// taps.</summary>
+        public static void GuideAgent(GameObject go, GuideGroupEnum group, params int[] steps)
+        {
+            GuideAgentController agent = Add<GuideAgentController>(go);
+            agent.ObjectType = BelongToObjectType.UIRect;
+            agent.Ids = GuideSteps(group, steps);
+        }
+
+        /// <summary>The steps of a guide's group, as an agent's list in the scene file holds them.</summary>
+        public static GuideStepInfo[] GuideSteps(GuideGroupEnum group, params int[] steps)
+        {
+            GuideStepInfo[] infos = new GuideStepInfo[steps.Length];
+            for (int i = 0; i < steps.Length; i++)
+                infos[i] = new GuideStepInfo { Group = group, Step = steps[i] };
+            return infos;
+        }
+
         /// <summary>A panel canvas of the scene, hidden until opened.</summary>
         public static T Panel<T>(Camera camera) where T : Component
         {

@@ -22,9 +22,16 @@ namespace Player
             Add<ProtocolReceiveManager>(mono);
             Add<HeartBeatManager>(mono);
             // The guide's canvas, kept with it: the arrow (hidden until the guide points) and the guide's words.
-            GuideCanvasController guide = Add<GuideCanvasController>(Child(mono, "GuideCanvas"));
+            GameObject guideCanvas = Child(mono, "GuideCanvas");
+            MakeCanvas(guideCanvas, camera);
+            GuideCanvasController guide = Add<GuideCanvasController>(guideCanvas);
             Add<GuideArrowImg>(guide.ArrowImage.gameObject);
             guide.ArrowImage.gameObject.SetActive(false);
+            // Its board of a single line: the character, the board and the words, hidden with the arrow.
+            Nest(guide.ImagedMessagePanel, guide.CharacterImage.gameObject, guide.WordPanel.gameObject, guide.WordBack.gameObject, guide.WordText.gameObject);
+            guide.ImagedMessagePanel.SetActive(false);
+            // Its settings of the guided defence: the spell that falls on the city.
+            guide.SkillIDForDefenseFight = 101;
             // The message box canvas the version check shows, kept with the MonoSingleton object; hidden until shown.
             Add<MessageBoxCanvasController>(version.MessageBoxCanvas);
             MakeCanvas(version.MessageBoxCanvas, camera);
@@ -54,6 +61,7 @@ namespace Player
             Nest(login.LogInPanel, login.LoginBtn, login.DevCode);
             Nest(login.ServerSelectArea, login.InternalTog, login.OuterTog);
             Nest(login.UserGuideToggle, login.IsUserGuideExcuteToggle);
+            login.IsUserGuideExcuteToggle.isOn = true;
             Nest(login.EnterPanel, login.mChangeBtn, login.mServerIdText, login.mServerNameText, login.mServerStateText, login.PlayGameBtn);
             Nest(login.EnterPanel, login.ServerSelectArea, login.UserGuideToggle);
             // Name of a new player.

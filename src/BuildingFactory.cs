@@ -9,7 +9,7 @@ public class BuildingFactory : Singleton<BuildingFactory>
 {
     /// <summary>
     /// angle turns the building about Y, in degrees. In a fight, attackable kinds also get their
-    /// hit points. The base tells the camera where it stands (MAIN_BUILDING_CREATE).
+    /// hit points, and towers their shooting. The base tells the camera where it stands (MAIN_BUILDING_CREATE).
     /// </summary>
     public GameObject createBuilding(MapBuilding data, int angle)
     {
@@ -52,6 +52,10 @@ public class BuildingFactory : Singleton<BuildingFactory>
             if (attackable != null)
             {
                 attackable.Init(data.attackable, data.damage);
+            }
+            if (data.type == MapBuildingType.Tower)
+            {
+                Need<TowerController>(go);
             }
         }
         go.SetActive(true);

@@ -98,7 +98,8 @@ public class EventTriggerManager : MonoBehaviour, IPointerClickHandler, IPointer
         return manager;
     }
 
-    private bool IsAllowed()
+    /// <summary>True unless the white list limits the pointer events and holds neither this object nor a parent.</summary>
+    public bool IsAllowed()
     {
         if (mWhiteList.Count == 0)
         {

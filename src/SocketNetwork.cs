@@ -321,9 +321,8 @@ public class SocketNetwork
             }
             else
             {
-                // A manual disconnect (AUTONOMOUSLY_DISCONNECT) is not excluded here, so it still
-                // schedules a reconnect check.
-                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE)
+                // A manual disconnect (AUTONOMOUSLY_DISCONNECT) schedules no reconnect.
+                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE && mCurState != SocketState.AUTONOMOUSLY_DISCONNECT)
                 {
                     mIsConnected = false;
 
@@ -384,7 +383,7 @@ public class SocketNetwork
             }
             else
             {
-                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE && mTimerId == 0)
+                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE && mCurState != SocketState.AUTONOMOUSLY_DISCONNECT && mTimerId == 0)
                 {
                     mTimerId = TimerManager.AddTimer(0, 0, ReconnectServer);
                 }

@@ -15,6 +15,11 @@ public class UIBuildingUpgradesList : UIPanel
     public GameObject BuildingUpgradesLimitPanel;
     public MainBaseBuildingUpgrade mainBaseBuildingUpgrade;
 
+    protected override void OnOpenPanel()
+    {
+        Messenger.Broadcast("OPEN_CREATE_BUILDING_PANEL");
+    }
+
     public void CloseUI(GameObject go, PointerEventData eventData)
     {
         ClosePanel();

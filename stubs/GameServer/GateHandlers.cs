@@ -21,6 +21,7 @@ public static class GateHandlers
         Answer(handlers, 10600, package => MapLook(s));
         Answer(handlers, 10608, package => MapLog(s));
         Answer(handlers, 10700, package => GuideLoad(s));
+        Answer(handlers, 10701, package => GuideChapterCompleted(s, package.GetProtoData<msg_c2g_guide_chapter_completed>()));
         Answer(handlers, 10800, package => TrapTotemLoad(s));
         Answer(handlers, 10900, package => CaptainLoad(s));
         Answer(handlers, 11000, package => TavernBase(s));
@@ -223,6 +224,16 @@ public static class GateHandlers
         msg_g2c_guide_load reply = new msg_g2c_guide_load();
         reply.result = 0;
         reply.chapter.AddRange(s.GuideChapters);
+        reply.server_timestamps = PlayerState.Now();
+        return reply;
+    }
+
+    /// <summary>A finished chapter of the guide is kept, once, and comes back in the next guide load.</summary>
+    private static msg_g2c_guide_chapter_completed GuideChapterCompleted(PlayerState s, msg_c2g_guide_chapter_completed request)
+    {
+        if (!s.GuideChapters.Contains(request.chapter))
+            s.GuideChapters.Add(request.chapter);
+        msg_g2c_guide_chapter_completed reply = new msg_g2c_guide_chapter_completed();
         reply.server_timestamps = PlayerState.Now();
         return reply;
     }

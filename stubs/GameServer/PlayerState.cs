@@ -124,6 +124,7 @@ public class PlayerState
     public List<Task> SevenDayTasks = new List<Task>();
     public List<uint> SevenDayBoxesTaken = new List<uint>();
     public ulong CreatedAt;
+    /// <summary>The guide's finished chapters (GuideGroupEnum values), sent back at each login.</summary>
     public List<uint> GuideChapters = new List<uint>();
     /// <summary>The save-the-dragon reward: 1 once taken, else its deadline's start in seconds.</summary>
     public uint DeadlineStatus;
@@ -320,6 +321,16 @@ public class PlayerState
             return false;
         Money[type] -= (uint)count;
         return true;
+    }
+
+    /// <summary>Every chapter of the guide done, so the guide leaves the player be.</summary>
+    public void FinishGuide()
+    {
+        foreach (GuideGroupEnum group in Enum.GetValues(typeof(GuideGroupEnum)))
+        {
+            if (group != GuideGroupEnum.None && !GuideChapters.Contains((uint)group))
+                GuideChapters.Add((uint)group);
+        }
     }
 
     public static ulong Now()

@@ -15,6 +15,9 @@ public static class Program
         // The gate listens on the next port; its number goes to the client in the login reply.
         Server server = Server.Start(loginPort, loginPort + 1);
         Console.WriteLine("login server on 127.0.0.1:{0}, gate on 127.0.0.1:{1}", server.LoginPort, server.GatePort);
+        // --guide-done: the new player has finished the guide, so the game leaves him in the main city.
+        if (Array.IndexOf(args, "--guide-done") >= 0)
+            server.State.FinishGuide();
 
         ManualResetEvent stop = new ManualResetEvent(false);
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };

@@ -41,6 +41,7 @@ public class BuildingTests
     {
         for (int i = 0; i < 3 && !GameSession.Shows(kTips + button + " [tap]"); i++)
         {
+            GameSession.FramesUntil(() => GameSession.Shows(building + " [tap]"), building);
             PlayerHost.Run("click " + building);
             PlayerHost.Run("frames 5");
         }
@@ -65,7 +66,7 @@ public class BuildingTests
         GameSession.FramesUntil(() => Find(605) != null, "the new academy");
         Assert.Equal(gold - 400, Money(SourceType.Gold));
         GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextGoldCount \"" + (gold - 400) + "\""), "the gold paid");
-        Assert.Contains("b_academy(Clone) [tap]", PlayerHost.Run("show"));
+        GameSession.FramesUntil(() => GameSession.Shows("b_academy(Clone) [tap]"), "the academy");
         // Built by time: the client asks for the completion when its 5 seconds are up.
         GameSession.FramesUntil(() => Find(605).LevelUpTime == 0, "the academy built");
         Assert.Equal(60501, Find(605).DataId);

@@ -33,6 +33,8 @@ public static class GameSession
         if (sServer != null)
             return sServer;
         sServer = Server.Start(0, 0);
+        // The other jobs' player has finished the guide (on in the Player's login scene).
+        sServer.State.FinishGuide();
         PlayerHost.Start(Player.Program.FindResources() ?? throw new DirectoryNotFoundException("src/Resources"));
         PointAtServer();
 
@@ -40,6 +42,14 @@ public static class GameSession
         Tap("MessageBoxCanvas(Clone)/btnOK");
         FramesUntil(() => Shows(kCreate + " [tap]"), "name screen");
         return sServer;
+    }
+
+    /// <summary>At the login screen, a fresh server stand-in takes the run's place: its player is new (no name, no
+    /// chapter of the guide done). The old one keeps running, as the closed links' threads still read from it.</summary>
+    public static void NewServer()
+    {
+        sServer = Server.Start(0, 0);
+        PointAtServer();
     }
 
     /// <summary>Once the game has read Config/GameConfig (at its start, and again after a logout), the client is
@@ -95,6 +105,7 @@ public static class GameSession
     {
         for (int i = 0; i < 3 && !Shows("GameObjectHandle/NamePanel/NameText \"" + name + "\""); i++)
         {
+            FramesUntil(() => Shows(building + " [tap]"), building);
             PlayerHost.Run("click " + building);
             PlayerHost.Run("frames 5");
         }
@@ -120,23 +131,28 @@ public static class GameSession
         return PlayerHost.Run("show").Contains(line);
     }
 
-    /// <summary>Taps the object once it takes taps, a few frames after it shows (as a hand would), when its
-    /// scripts have started.</summary>
+    /// <summary>Taps the object once it takes taps and still does a few frames after it shows (as a hand would), when
+    /// its scripts have started and the guide's lock on a scene's entry holds.</summary>
     public static void Tap(string path)
     {
-        FramesUntil(() => Shows(path + " [tap]"), path);
-        PlayerHost.Run("frames 3");
+        FramesUntil(() =>
+        {
+            if (!Shows(path + " [tap]"))
+                return false;
+            PlayerHost.Run("frames 3");
+            return Shows(path + " [tap]");
+        }, path);
         Assert.Equal("", PlayerHost.Run("click " + path));
     }
 
-    /// <summary>Runs frames until the condition holds, for at most 20 seconds.</summary>
-    public static void FramesUntil(Func<bool> condition, string what)
+    /// <summary>Runs frames until the condition holds, for at most 20 seconds (or the seconds given).</summary>
+    public static void FramesUntil(Func<bool> condition, string what, int seconds = 20)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (!condition())
         {
-            if (watch.Elapsed.TotalSeconds > 20)
-                Assert.Fail("no " + what + " after 20 s:\n" + PlayerHost.Run("show"));
+            if (watch.Elapsed.TotalSeconds > seconds)
+                Assert.Fail("no " + what + " after " + seconds + " s:\n" + PlayerHost.Run("show"));
             PlayerHost.Run("frames 1");
         }
     }

@@ -63,9 +63,8 @@ public class MapTests
         GameSession.Tap(kMap + "Map_PVPPoint(Clone)/CanClickArea");
         GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtSpyOn");
         GameSession.FramesUntil(() => GameSession.Shows("EnemyCanvas/EnemyName \"Fenn\""), "the rival's city");
-        string city = PlayerHost.Run("show");
-        Assert.Contains("EnemyCanvas/ObtainResourceNormalCount0 \"300\"", city);
-        Assert.Contains("b_tower(Clone) [tap]", city);
+        GameSession.FramesUntil(() => GameSession.Shows("b_tower(Clone) [tap]"), "his tower");
+        Assert.Contains("EnemyCanvas/ObtainResourceNormalCount0 \"300\"", PlayerHost.Run("show"));
         Assert.Equal(1u, GameSession.Server.State.PvpPoints[0].is_view);
         GameSession.Tap("EnemyCanvas/ReturnBtn");
         GameSession.Tap("MapRoot/BtMain");

@@ -136,7 +136,7 @@ public class SocialTests
         GameSession.Tap(kRows);
         GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => GameSession.Shows("UIFight/RankLookPlayerInfo/txtName \"Edric\""), "Edric's city");
-        Assert.Contains("b_castle(Clone) [tap]", PlayerHost.Run("show"));
+        GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]"), "his castle");
         Assert.Contains("UIFight/RankLookPlayerInfo/txtNum \"8\"", PlayerHost.Run("show"));
 
         // Back in the city the rank list opens again where it was.
