@@ -31,7 +31,8 @@ public class TowerController : MonoBehaviour
         {
             return;
         }
-        TowerData tower = mBuilding.GetBuildingData().tower;
+        MapBuilding data = mBuilding.GetBuildingData();
+        TowerData tower = data.tower;
         if (Time.time - mLastShotTime < tower.attackInterval / 1000f)
         {
             return;
@@ -45,7 +46,7 @@ public class TowerController : MonoBehaviour
         mLastShotTime = Time.time;
         GameObject arrow = new GameObject("TowerArrow");
         arrow.transform.position = transform.position + Vector3.up * mAttackable.GetAttackableData().heightOffset;
-        arrow.AddComponent<TowerBullet>().Init(mTargets.NearestObject, mBuilding.GetBuildingData().damage, gameObject);
+        arrow.AddComponent<TowerBullet>().Init(mTargets.NearestObject, data.damage, gameObject);
         arrow.AddComponent<ArrowBulletController>().MoveSpeed = ArrowSpeed;
     }
 }

@@ -41,8 +41,7 @@ public class BuildingTests
     {
         for (int i = 0; i < 3 && !GameSession.Shows(kTips + button + " [tap]"); i++)
         {
-            GameSession.FramesUntil(() => GameSession.Shows(building + " [tap]"), building);
-            PlayerHost.Run("click " + building);
+            GameSession.Tap(building);
             PlayerHost.Run("frames 5");
         }
         Assert.Contains(kTips + button + " [tap]", PlayerHost.Run("show"));

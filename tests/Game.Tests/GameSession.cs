@@ -80,17 +80,23 @@ public static class GameSession
             && Shows("MainCanvas/TopBar/playerName \"" + Server.State.Name + "\"");
     }
 
-    /// <summary>Back at the login screen, the saved guest logs in again: the platform SDK's failed init asks whether to
-    /// go on, and the ask is answered each time it shows (it can show again after a tap) until the main city shows.</summary>
+    /// <summary>Back at the login screen, the saved guest logs in again, until the main city shows.</summary>
     public static void LogInAgain()
     {
         PointAtServer();
+        AnswerLoginUntil(InCity, "the main city");
+    }
+
+    /// <summary>At a login the platform SDK's failed init asks whether to go on; the ask is answered each time it shows
+    /// (it can show again after a tap) until the condition holds.</summary>
+    public static void AnswerLoginUntil(Func<bool> condition, string what)
+    {
         FramesUntil(() =>
         {
             if (Shows("MessageBoxCanvas(Clone)/btnOK [tap]"))
                 PlayerHost.Run("click MessageBoxCanvas(Clone)/btnOK");
-            return InCity();
-        }, "the main city");
+            return condition();
+        }, what);
     }
 
     /// <summary>Taps the reward canvas away once all its gifts have shown.</summary>
@@ -105,8 +111,7 @@ public static class GameSession
     {
         for (int i = 0; i < 3 && !Shows("GameObjectHandle/NamePanel/NameText \"" + name + "\""); i++)
         {
-            FramesUntil(() => Shows(building + " [tap]"), building);
-            PlayerHost.Run("click " + building);
+            Tap(building);
             PlayerHost.Run("frames 5");
         }
     }

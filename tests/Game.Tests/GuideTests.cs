@@ -22,12 +22,7 @@ public class GuideTests
         GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
         GameSession.NewServer();
-        GameSession.FramesUntil(() =>
-        {
-            if (GameSession.Shows("MessageBoxCanvas(Clone)/btnOK [tap]"))
-                PlayerHost.Run("click MessageBoxCanvas(Clone)/btnOK");
-            return GameSession.Shows(GameSession.kCreate + " [tap]");
-        }, "the name screen");
+        GameSession.AnswerLoginUntil(() => GameSession.Shows(GameSession.kCreate + " [tap]"), "the name screen");
         PlayerHost.Run("type " + GameSession.kNameField + " " + GameSession.kName);
         GameSession.Tap(GameSession.kCreate);
 
