@@ -224,6 +224,7 @@ namespace Player
             squad.BasePanel = true;
             ShowNowSettingPnl overview = Add<ShowNowSettingPnl>(Child(squad.gameObject, "ShowNowSettingPnl"));
             overview.BtOneKeySupplySoldier.gameObject.AddComponent<Image>();
+            GuideAgent(overview.BtAttack.gameObject, GuideGroupEnum.ShowFight, 4);
             for (int i = 0; i < 4; i++)
                 Add<UITreasuresDisplatPanel>(Child(overview.gameObject, "Treasure" + i));
             squad.FourSonPanels = new UIPanel[]
@@ -599,6 +600,7 @@ namespace Player
             root.AddComponent<ScrollRect>();
             GameObject plane = Child(root, "MapPlane");
             UIMap ui = Add<UIMap>(root);
+            GuideAgent(ui.BtMain.gameObject, GuideGroupEnum.EnterBase, 1);
             ui.MapGameObject.transform.SetParent(plane.transform, false);
             ui.MapGameObject.name = "Map";
             MapLog(ui.LogPanel);

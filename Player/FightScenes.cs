@@ -33,6 +33,18 @@ namespace Player
             Add<UICamera>(uiCamera.gameObject);
             UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
             ScaleCanvas(ui.gameObject);
+            // The guided attack points at the armies' buttons in turn.
+            Add<GuideAgentContainerController>(ui.herosContainer.gameObject).Ids = GuideSteps(GuideGroupEnum.ShowFight, 30020, 30220, 30820);
+            // The treasures' spells, a button a treasure place, hidden until a treasure's spell is there; the guided attack
+            // points at the first.
+            Slots(ui, "SkillButtons", 4);
+            foreach (GameObject button in ui.SkillButtons)
+            {
+                Add<FightSkillPanel>(button);
+                Add<FightSkillPanelHandler>(button);
+                button.SetActive(false);
+            }
+            GuideAgent(ui.SkillButtons[0], GuideGroupEnum.ShowFight, 30400);
             // The fight's own controls, which a look at another city hides: among them the commander's skill, dragged
             // onto the battlefield.
             Add<CommanderSkillPanelController>(Child(Child(ui.gameObject, "UIPanel"), "CommanderSkill"));

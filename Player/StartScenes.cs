@@ -32,6 +32,21 @@ namespace Player
             guide.ImagedMessagePanel.SetActive(false);
             // Its settings of the guided defence: the spell that falls on the city.
             guide.SkillIDForDefenseFight = 101;
+            // And of the guided attack on the raiders' camp (Maps/2): where its armies land, in the landing area, the
+            // spell on their barracks, and the commander who comes at the end.
+            guide.PlaceArmyPos = new Vector3[]
+            {
+                new Vector3(100, 0, -500), new Vector3(300, 0, -500), new Vector3(200, 0, -500), new Vector3(100, 0, -700),
+                new Vector3(300, 0, -700), new Vector3(200, 0, -700), new Vector3(100, 0, -600), new Vector3(300, 0, -600),
+            };
+            guide.SkillPosForFight = new Vector3(150, 0, -150);
+            // Its camera stays where a fight's camera starts.
+            guide.CameraStartPosForEnterScene = guide.CameraEndPosForEnterScene = guide.CameraMoveEndPosAfterFirstPlaceArmy
+                = guide.CameraMoveEndPosAfterSecondPlaceArmy = guide.CameraMoveEndPosAfterBarracProgressFlash
+                = guide.CameraMoveEndPosAfterThirdPlaceArmy = guide.CameraMoveEndPosAfterBarrackDestroy
+                = guide.CameraMoveEndPosBeforeMyDragonAppear = new Vector3(0f, 2100f, -2100f);
+            guide.MyDragonAppearPos = new Vector3(200, 0, -400);
+            guide.DragonAppearEffect = "DragonAppear";
             // The message box canvas the version check shows, kept with the MonoSingleton object; hidden until shown.
             Add<MessageBoxCanvasController>(version.MessageBoxCanvas);
             MakeCanvas(version.MessageBoxCanvas, camera);

@@ -3,8 +3,9 @@ using Common.Base;
 
 /// <summary>
 /// Reads a map file and puts its buildings on the fight scene. A map file is the text resource
-/// Maps/&lt;map id&gt;: one building a line, "id,dataId,x,z[,angle]" (x and z its lower-left cell on
-/// the building grid, angle its turn about Y in degrees); an 8-digit dataId is a trap or totem.
+/// Maps/&lt;map id&gt;: one building a line, "id,dataId,x,z[,angle[,camp id]]" (x and z its lower-left
+/// cell on the building grid, angle its turn about Y in degrees, a barrack's camp id its row of the
+/// campid table); an 8-digit dataId is a trap or totem.
 /// </summary>
 public class MapReader : Singleton<MapReader>
 {
@@ -30,6 +31,10 @@ public class MapReader : Singleton<MapReader>
             MonoSceneSingleton<FightManager>.GetInstance().CreateBuildingForFight(gridPlane, ref building,
                 int.Parse(factors[0]), dataId, int.Parse(factors[2]), int.Parse(factors[3]), angle,
                 Util.GetHighestBitOfPitfallOrTotemID(dataId) > 0);
+            if (factors.Length > 5)
+            {
+                BuildingManager.GetInstance().GetNormalBuilding(building.id).GetComponent<BarrackController>().SetCampID(int.Parse(factors[5]));
+            }
         }
     }
 

@@ -169,13 +169,13 @@ public class PlayerState
     public List<NetProto.msg_magicr> KingDefMagic = new List<NetProto.msg_magicr>();
     public List<NetProto.msg_magicb> KingDefBought = new List<NetProto.msg_magicb>();
     public uint KingDefCdFrom;
-    /// <summary>When the army may attack again (ms); a new city's army musters for ten minutes first.</summary>
+    /// <summary>When the army may attack again (ms); once the guide is done, a new city's army musters for ten minutes
+    /// first.</summary>
     public ulong AttackCdEnd;
 
     public PlayerState()
     {
         CreatedAt = Now();
-        AttackCdEnd = CreatedAt + 600000;
         Name = "Lord#" + kSerial;
 
         uint[] money = { 500, 5000, 5000, 5000, 0, 300, 0, 0, 0, 0, 0, 0, 0, 1000 };
@@ -262,13 +262,14 @@ public class PlayerState
         foreach (uint id in new uint[] { 2001, 2002, 2003, 2004, 2005, 2006 })
             AddTask(SevenDayTasks, id, 1);
 
-        // The map: the first cloud is open; its boss (bosspoint 101) holds its big castle, a rival's city stands on its
-        // second point, and two boxes of diamonds lie by the player's city.
+        // The map: the first cloud is open; its boss (bosspoint 100001, the camp of the raiders that the guide's attack
+        // beats) holds its big castle, a rival's city stands on its third point, and two boxes of diamonds lie by the
+        // player's city.
         OpenedClouds.Add(1);
         // The third cloud's bosses are beaten: its castle is the player's lumber camp.
         OpenedClouds.Add(3);
         NetProto.msg_BossPoint boss = new NetProto.msg_BossPoint();
-        boss.dataid = 101;
+        boss.dataid = 100001;
         // Seen, as the bosses of an open cloud are.
         boss.is_view = 1;
         BossPoints.Add(boss);
@@ -323,9 +324,13 @@ public class PlayerState
         return true;
     }
 
-    /// <summary>Every chapter of the guide done, so the guide leaves the player be.</summary>
+    /// <summary>Every chapter of the guide done, so the guide leaves the player be: the guide's attack has beaten the
+    /// raiders' camp, the cloud's next boss (bosspoint 101) holds its castle, and the army musters after the attack, for
+    /// ten minutes.</summary>
     public void FinishGuide()
     {
+        BossPoints.Find(b => b.dataid == 100001).dataid = 101;
+        AttackCdEnd = Now() + 600000;
         foreach (GuideGroupEnum group in Enum.GetValues(typeof(GuideGroupEnum)))
         {
             if (group != GuideGroupEnum.None && !GuideChapters.Contains((uint)group))

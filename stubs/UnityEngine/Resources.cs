@@ -155,12 +155,41 @@ namespace UnityEngine
 
         /// <summary>"Type.field = name, name": the root's component gets, in its list or array field, blank art of those
         /// names (an atlas's sprites) or the children of those names, made with the element's type; a single reference
-        /// field gets the child at the path ("." the root), a vector field its "x y z".</summary>
+        /// field gets the child at the path ("." the root), a vector field its "x y z", an enum field its value's name, and
+        /// an array of plain values its elements' fields ("field:value field:value, ..."). "path/Type.field" sets the
+        /// field of the child's component.</summary>
         static void AssignList(GameObject root, string member, string names)
         {
             int dot = member.LastIndexOf('.');
-            Component c = root.GetComponent(FindComponentType(member.Substring(0, dot)));
+            string typeName = member.Substring(0, dot);
+            int slash = typeName.LastIndexOf('/');
+            GameObject owner = slash < 0 ? root : PrefabChild(root, typeName.Substring(0, slash));
+            Component c = owner.GetComponent(FindComponentType(typeName.Substring(slash + 1)));
             System.Reflection.FieldInfo field = c.GetType().GetField(member.Substring(dot + 1));
+            if (field.FieldType.IsEnum)
+            {
+                field.SetValue(c, Enum.Parse(field.FieldType, names.Trim()));
+                return;
+            }
+            if (field.FieldType.IsArray && !IsArt(field.FieldType.GetElementType()) && !typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
+            {
+                // Plain values, each written field by field.
+                string[] items = names.Split(',');
+                Array array = Array.CreateInstance(field.FieldType.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    object item = Activator.CreateInstance(array.GetType().GetElementType());
+                    foreach (string pair in items[i].Trim().Split(' '))
+                    {
+                        System.Reflection.FieldInfo f = item.GetType().GetField(pair.Substring(0, pair.IndexOf(':')));
+                        string value = pair.Substring(pair.IndexOf(':') + 1);
+                        f.SetValue(item, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                    array.SetValue(item, i);
+                }
+                field.SetValue(c, array);
+                return;
+            }
             if (field.FieldType == typeof(Vector3))
             {
                 // A vector: its three numbers, "x y z".

@@ -26,7 +26,7 @@ public class MapTests
         string map = PlayerHost.Run("show");
         Assert.Contains(kMap + "Map_BossPoint(Clone)/Name \"Grassland\"", map);
         Assert.Contains(kMap + "Map_PVPPoint(Clone)/PlayerName \"Fenn\"", map);
-        Assert.Contains(kMap + "Map_BigCastlePoint(Clone)/BossPointProgress \"0/2\"", map);
+        Assert.Contains(kMap + "Map_BigCastlePoint(Clone)/BossPointProgress \"1/3\"", map);
         Assert.Contains(kMap + "Map_SelfPoint(Clone)/PointIcon/Name \"My city\"", map);
         // The open cloud is gone from over the map; the closed one shows its name and cost.
         Assert.DoesNotContain("BigMap/1 ", map);
