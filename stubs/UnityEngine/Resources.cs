@@ -171,18 +171,20 @@ namespace UnityEngine
                 field.SetValue(c, Enum.Parse(field.FieldType, names.Trim()));
                 return;
             }
-            if (field.FieldType.IsArray && !IsArt(field.FieldType.GetElementType()) && !typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
+            Type plain = field.FieldType.IsArray ? field.FieldType.GetElementType() : null;
+            if (plain != null && !IsArt(plain) && !typeof(Object).IsAssignableFrom(plain))
             {
                 // Plain values, each written field by field.
                 string[] items = names.Split(',');
-                Array array = Array.CreateInstance(field.FieldType.GetElementType(), items.Length);
+                Array array = Array.CreateInstance(plain, items.Length);
                 for (int i = 0; i < items.Length; i++)
                 {
-                    object item = Activator.CreateInstance(array.GetType().GetElementType());
+                    object item = Activator.CreateInstance(plain);
                     foreach (string pair in items[i].Trim().Split(' '))
                     {
-                        System.Reflection.FieldInfo f = item.GetType().GetField(pair.Substring(0, pair.IndexOf(':')));
-                        string value = pair.Substring(pair.IndexOf(':') + 1);
+                        int colon = pair.IndexOf(':');
+                        System.Reflection.FieldInfo f = plain.GetField(pair.Substring(0, colon));
+                        string value = pair.Substring(colon + 1);
                         f.SetValue(item, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     }
                     array.SetValue(item, i);

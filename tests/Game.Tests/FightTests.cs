@@ -246,7 +246,7 @@ public class FightTests
     {
         string[] armies = new string[0];
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName.StartsWith("fight_base")
-            && (armies = PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length > 0, "the fight's armies");
+            && (armies = GameSession.Lines("UIFight/herosContainer/ArmyButton", " [tap]")).Length > 0, "the fight's armies");
         if (tapElsewhere)
         {
             GameSession.Tap("b_tower(Clone)");

@@ -126,9 +126,15 @@ public static class GameSession
     public static void TapEntry(string list, string label, string name)
     {
         string line = label + " \"" + name + "\"";
-        FramesUntil(() => PlayerHost.Run("show").Split('\n').Any(l => l.StartsWith(list) && l.EndsWith(line)), "the row " + name);
-        string entry = PlayerHost.Run("show").Split('\n').First(l => l.StartsWith(list) && l.EndsWith(line));
-        Tap(entry.Substring(0, entry.Length - line.Length));
+        string[] entries = new string[0];
+        FramesUntil(() => (entries = Lines(list, line)).Length > 0, "the row " + name);
+        Tap(entries[0].Substring(0, entries[0].Length - line.Length));
+    }
+
+    /// <summary>The lines that show displays with this start and end.</summary>
+    public static string[] Lines(string start, string end)
+    {
+        return PlayerHost.Run("show").Split('\n').Where(l => l.StartsWith(start) && l.EndsWith(end)).ToArray();
     }
 
     public static bool Shows(string line)

@@ -12,6 +12,7 @@ using Xunit;
 public class GuideTests
 {
     const string kWords = "GuideWordCanvas(Clone)";
+    const string kArmies = "UIFight/herosContainer/ArmyButton";
     const string kCamp = "MapRoot/MapPlane/Map/Map_BossPoint(Clone)/CanClickArea";
     const string kPointer = "MonoSingleton/GuideCanvas/ImagedMessagePanel/WordText \"The enemy came from the north. Tap Map to find them.\"";
 
@@ -105,8 +106,7 @@ public class GuideTests
             {
                 // Once the guide points, its army's button is the only one that takes taps.
                 string[] pointed = new string[0];
-                GameSession.FramesUntil(() => (pointed = PlayerHost.Run("show").Split('\n')
-                    .Where(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith(" [tap]")).ToArray()).Length == 1, "the guide's army");
+                GameSession.FramesUntil(() => (pointed = GameSession.Lines(kArmies, " [tap]")).Length == 1, "the guide's army");
                 GameSession.Tap(pointed[0].Substring(0, pointed[0].Length - " [tap]".Length));
             }
             GameSession.FramesUntil(() =>
@@ -120,7 +120,7 @@ public class GuideTests
 
     static int Armies()
     {
-        return PlayerHost.Run("show").Split('\n').Count(l => l.StartsWith("UIFight/herosContainer/ArmyButton") && l.EndsWith("/TextHeroLv \"Lv.1\""));
+        return GameSession.Lines(kArmies, "/TextHeroLv \"Lv.1\"").Length;
     }
 
     static PlayerState State
