@@ -8,6 +8,10 @@ namespace Player
 {
     public static class CityScenes
     {
+        /// <summary>The guide's chapters that build a building: the build button, the building's row and the confirm.</summary>
+        static readonly GuideGroupEnum[] kBuildingChapters = { GuideGroupEnum.BuildJianTa, GuideGroupEnum.BuildQiShiDaTing,
+            GuideGroupEnum.BuildHuiTuShi, GuideGroupEnum.BuildRsBuild, GuideGroupEnum.BuildJinKu, GuideGroupEnum.BuildMuCaiKu };
+
         /// <summary>The main city (GameConfig MainSceneName): the city camera and grid, the building manager, UIMain with its panels, the notices.</summary>
         public static void City()
         {
@@ -26,7 +30,7 @@ namespace Player
         {
             CreateBuildingConfirm confirm = Add<CreateBuildingConfirm>(Child(handles, "CreateBuildingConfirm"));
             Nest(confirm.CreateBuildingConfirmCanvasBtnPanel, confirm.CreateBuildingConfirmOkBtn, confirm.BtnCancel);
-            GuideAgent(confirm.CreateBuildingConfirmOkBtn.gameObject, GuideGroupEnum.BuildJianTa, 4);
+            GuideAgent(confirm.CreateBuildingConfirmOkBtn.gameObject, GuideSteps(4, kBuildingChapters));
             confirm.CreateBuildingConfirmCanvasBtnPanel.gameObject.SetActive(false);
             return confirm;
         }
@@ -41,6 +45,7 @@ namespace Player
             Add<GetObjPos>(rewards.PosStart.gameObject).gameObject.SetActive(false);
             // The hero's page slides its two halves in.
             Slots(rewards.MGeneralGetHeroPanel, "tfLayout", 2);
+            GuideAgent(rewards.MGeneralGetHeroPanel.goBg, GuideGroupEnum.ExplorePub, 4);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
         }
@@ -75,7 +80,8 @@ namespace Player
             TipButtons(tips.TwoButtonBind, "goFacebook", "goGoogle");
             TipButtons(tips.OneButtonInfo, "InfoButton");
             TipButtons(tips.OneButtonDel, "RemoveButton");
-            TipButtons(tips.OneButtonPub, "EnterButton");
+            TipButtons(tips.OneButtonPub, "InfoButton");
+            GuideAgent(tips.OneButtonPub.GetComponent<HandleButtonControl>().InfoButton.gameObject, GuideGroupEnum.ExplorePub, 20);
             TipButtons(tips.TwoButtonNormalLU, "InfoButton", "LevelUPButton");
             TipButtons(tips.TwoButtonNormalZM, "InfoButton", "RemoveButton");
             TipButtons(tips.ThreeButtonNormal, "InfoButton", "LevelUPButton", "EnterButton");
@@ -86,6 +92,7 @@ namespace Player
             TipButtons(tips.TrapTotemPanelThreeButton, "InfoButton", "LevelUPButton", "RetrieveButton");
             TipButtons(tips.TwoButtonNormalBase, "InfoButton", "EnterButton");
             TipButtons(tips.ThreeButtonNormalBase, "InfoButton", "LevelUPButton", "EnterButton");
+            GuideAgent(tips.ThreeButtonNormalBase.GetComponent<HandleButtonControl>().LevelUPButton.gameObject, GuideSteps(3, GuideGroupEnum.UpLevelBaseTo2, GuideGroupEnum.UpLevelBaseTo3));
             TipButtons(tips.FourButtonLevelUPBase, "InfoButton", "CancelButton", "SpeedUpButton", "EnterButton");
             TipButtons(tips.OneButtonKingDefBarracks, "mKingDefBarracksBtn");
             // The name over the building: its level, and its name below.
@@ -124,7 +131,7 @@ namespace Player
             Slots(main, "tfLayouts", 4);
             // What the guide shows of the main canvas (by MainUiNames), and the buttons it points at.
             Add<GuideMainUIControl>(canvas).ControlUIs = new GameObject[] { main.tfLayouts[2].gameObject, main.BuildButton.gameObject, main.MapButton.gameObject, main.TalkButton.gameObject };
-            GuideAgent(main.BuildButton.gameObject, GuideGroupEnum.BuildJianTa, 2);
+            GuideAgent(main.BuildButton.gameObject, GuideSteps(2, kBuildingChapters));
             GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
@@ -269,11 +276,15 @@ namespace Player
         {
             UIBuildingUpgradesList list = Panel<UIBuildingUpgradesList>(uiCamera, "BuildingUpgradesCanvas");
             Add<BuildingNamePanel>(list.BuildingNamePanel);
-            // The list's rows, the first of which (the tower) the guide points at.
-            Add<GuideAgentContainerController>(Add<BuildingListPanel>(list.ListContainerPanel).Grid.gameObject).Ids = GuideSteps(GuideGroupEnum.BuildJianTa, 3);
+            // The lists' rows, at which the guide points by their place (the tower first of the defence buildings; the
+            // hall, map room, interior hall, treasury and timber store at theirs in GameConfig's function buildings).
+            BuildingListPanel rows = Add<BuildingListPanel>(list.ListContainerPanel);
+            Add<GuideAgentContainerController>(rows.DefenseGrid.gameObject).Ids = GuideSteps(GuideGroupEnum.BuildJianTa, 3);
+            Add<GuideAgentContainerController>(rows.Grid.gameObject).Ids = GuideSteps(3, System.Array.FindAll(kBuildingChapters, g => g != GuideGroupEnum.BuildJianTa));
             Add<PitfallTotemListPanel>(list.TrapTotemContainerPanel);
             UpgradeSlots(Add<BuildingUpgrade>(list.BuildingUpgradesPanel));
             UpgradeSlots(list.mainBaseBuildingUpgrade);
+            GuideAgent(list.mainBaseBuildingUpgrade.BtUpgradeTime.gameObject, GuideSteps(4, GuideGroupEnum.UpLevelBaseTo2, GuideGroupEnum.UpLevelBaseTo3));
             Add<BuildingUpgradeLimit>(list.BuildingUpgradesLimitPanel);
             foreach (GameObject page in new GameObject[] { list.BuildingNamePanel, list.BuildingUpgradesPanel, list.BuildingUpgradesLimitPanel, list.mainBaseBuildingUpgrade.gameObject })
                 page.SetActive(false);
@@ -435,6 +446,9 @@ namespace Player
                 Nest(summon.goExploreOne, summon.imgBtnOne, summon.TextButtonOne, summon.ImageOneCostIcon);
                 Nest(summon.goExploreTen, summon.imgBtnTen, summon.TextButtonTen, summon.ImageTenCostIcon);
             }
+            // The guide's tavern chapter: the free summon, then the way out.
+            GuideAgent(pub.pubHomePage.pubSummons[0].goExploreOne, GuideGroupEnum.ExplorePub, 3);
+            GuideAgent(pub.pubHomePage.goClose, GuideGroupEnum.ExplorePub, 5);
             PubShowGetHeroView show = pub.pubShowGetHeroView;
             Nest(show.imgBG, show.tfGrid, show.TextClickPmt, show.goShare);
             Add<GridLayoutGroup>(show.tfGrid.gameObject);

@@ -123,9 +123,21 @@ namespace Player
         /// taps.</summary>
         public static void GuideAgent(GameObject go, GuideGroupEnum group, params int[] steps)
         {
+            GuideAgent(go, GuideSteps(group, steps));
+        }
+
+        /// <summary>The guide's agent on a button, at each of these groups' steps.</summary>
+        public static void GuideAgent(GameObject go, params GuideStepInfo[] ids)
+        {
             GuideAgentController agent = Add<GuideAgentController>(go);
             agent.ObjectType = BelongToObjectType.UIRect;
-            agent.Ids = GuideSteps(group, steps);
+            agent.Ids = ids;
+        }
+
+        /// <summary>The same step of several groups.</summary>
+        public static GuideStepInfo[] GuideSteps(int step, params GuideGroupEnum[] groups)
+        {
+            return System.Array.ConvertAll(groups, group => new GuideStepInfo { Group = group, Step = step });
         }
 
         /// <summary>The steps of a guide's group, as an agent's list in the scene file holds them.</summary>

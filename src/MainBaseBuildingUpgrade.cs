@@ -125,7 +125,7 @@ public class MainBaseBuildingUpgrade : MonoBehaviour {
         NextLevelBuildingData.InitById(CurLevelBuildingData.id, CurLevelBuildingData.dataId + 1);
 
         // A type missing from the table gives an empty array, so no attribute rows are shown.
-        int[] tempArr = _GetTypeArr(CurLevelBuildingData.CreateableType);
+        int[] tempArr = UIHellper.GetTypeArr(CurLevelBuildingData.CreateableType);
         for (i = 0; i < tempArr.Length; ++i)
         {
             AttriButeObj[i].SetActive(true);

@@ -20,6 +20,18 @@ public class UIBuildingUpgradesList : UIPanel
         Messenger.Broadcast("OPEN_CREATE_BUILDING_PANEL");
     }
 
+    /// <summary>Closed, the panel is back at its lists: a building's pages, which a building's buttons turn on, are off.</summary>
+    protected override void OnClosePanel()
+    {
+        BuildingNamePanel.SetActive(false);
+        BuildingUpgradesPanel.SetActive(false);
+        BuildingUpgradesLimitPanel.SetActive(false);
+        mainBaseBuildingUpgrade.gameObject.SetActive(false);
+        BtRoot.SetActive(true);
+        ListContainerPanel.SetActive(true);
+        TrapTotemContainerPanel.SetActive(true);
+    }
+
     public void CloseUI(GameObject go, PointerEventData eventData)
     {
         ClosePanel();

@@ -186,20 +186,21 @@ public class PlayerState
         PhotoIds.Add(PhotoId);
         PhotoIds.Add(2);
 
-        // The base, an arrow tower, a barrack and three city buildings, all built and idle, and a tree in the way.
+        // The base, an arrow tower, a barrack, the smithy and the tavern, all built and idle, and a tree in the way; the
+        // guide has the player build the hall and the interior hall.
         AddBuilding(10101, 20, 20);
         AddBuilding(20101, 26, 20);
         AddBuilding(50101, 14, 20);
-        AddBuilding(60101, 20, 26);
         AddBuilding(60201, 20, 14);
-        AddBuilding(60301, 26, 26);
+        AddBuilding(60601, 14, 26);
         AddBuilding(90101, 30, 30);
 
         AddHero(10010101, 10, true);
         AddHero(10020101, 10, true);
         AddHero(10030101, 10, false);
-        // A veteran knight at level 10 with his talent at its top, whose grade can rise.
-        AddHero(10020110, 12, false).SkillLevel = 3;
+        // A veteran knight at level 9, a talent's level short of its top, whom the guide's hero chapters raise a level, a
+        // talent's level and a grade.
+        AddHero(10020109, 12, false).SkillLevel = 2;
 
         Items[10001] = 5;
         Items[10002] = 3;
@@ -324,11 +325,17 @@ public class PlayerState
         return true;
     }
 
-    /// <summary>Every chapter of the guide done, so the guide leaves the player be: the guide's attack has beaten the
-    /// raiders' camp, the cloud's next boss (bosspoint 101) holds its castle, and the army musters after the attack, for
-    /// ten minutes.</summary>
+    /// <summary>Every chapter of the guide done, so the guide leaves the player be: the hall and the interior hall that
+    /// it has the player build stand, the veteran knight has his tenth level and his talent at its top, whose grade can
+    /// rise, the guide's attack has beaten the raiders' camp, the cloud's next boss (bosspoint
+    /// 101) holds its castle, and the army musters after the attack, for ten minutes.</summary>
     public void FinishGuide()
     {
+        AddBuilding(60101, 20, 26);
+        AddBuilding(60301, 26, 26);
+        Hero knight = Heroes.Find(h => h.DataId == 10020109);
+        knight.DataId = 10020110;
+        knight.SkillLevel = 3;
         BossPoints.Find(b => b.dataid == 100001).dataid = 101;
         AttackCdEnd = Now() + 600000;
         foreach (GuideGroupEnum group in Enum.GetValues(typeof(GuideGroupEnum)))
@@ -336,6 +343,14 @@ public class PlayerState
             if (group != GuideGroupEnum.None && !GuideChapters.Contains((uint)group))
                 GuideChapters.Add((uint)group);
         }
+    }
+
+    /// <summary>The guide's first three chapters done: the guided defence, and the guided attack that beat the raiders'
+    /// camp (bosspoint 100001), so the guide goes on from its fourth chapter in the city.</summary>
+    public void FinishGuideAttack()
+    {
+        BossPoints.RemoveAll(b => b.dataid == 100001);
+        GuideChapters.AddRange(new uint[] { (uint)GuideGroupEnum.BuildJianTa, (uint)GuideGroupEnum.ShowDefenceFight, (uint)GuideGroupEnum.ShowFight });
     }
 
     public static ulong Now()

@@ -18,6 +18,9 @@ public static class Program
         // --guide-done: the new player has finished the guide, so the game leaves him in the main city.
         if (Array.IndexOf(args, "--guide-done") >= 0)
             server.State.FinishGuide();
+        // --guide-attack-done: the new player has finished the guide's first three chapters, up to its attack.
+        else if (Array.IndexOf(args, "--guide-attack-done") >= 0)
+            server.State.FinishGuideAttack();
 
         ManualResetEvent stop = new ManualResetEvent(false);
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };

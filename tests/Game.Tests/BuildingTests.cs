@@ -83,7 +83,7 @@ public class BuildingTests
         Assert.Equal(count, State.Buildings.Count);
         Assert.False(Common.Base.Singleton<BuildingEditor>.GetInstance().IsCreateBuildingConfirmCanvasOpen());
         // The player takes a tower instead and thinks better of it: nothing is built, and the city is back.
-        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/Grid/Tower");
+        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/DefenseGrid/Tower");
         GameSession.Tap(kTips + "CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/BtnCancel");
         GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/playerName"), "the city");
         Assert.Equal(count, State.Buildings.Count);

@@ -37,7 +37,7 @@ public class GuideTests
         PlayerHost.Run("frames 10");
         Assert.False(GameSession.Shows("SetCanvas/"));
         GameSession.Tap("MainCanvas/BuildButton");
-        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/Grid/Tower");
+        GameSession.Tap("BuildingUpgradesCanvas/ListContainerPanel/DefenseGrid/Tower");
         GameSession.Tap("GameObjectHandle/CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/CreateBuildingConfirmOkBtn");
         GameSession.FramesUntil(() => State.GuideChapters.Contains((uint)GuideGroupEnum.BuildJianTa), "the first chapter kept");
         Assert.Equal(2, State.Buildings.Count(b => b.DataId == 20101));
@@ -87,12 +87,12 @@ public class GuideTests
         GameSession.FramesUntil(() => State.GuideChapters.Contains((uint)GuideGroupEnum.ShowFight), "the attack's chapter kept");
         Assert.DoesNotContain(State.BossPoints, b => b.dataid == 100001);
 
-        // Back on the map the guide sends the player home, where the next chapter begins and the city is his again.
+        // Back on the map the guide sends the player home, where the next chapter begins at the castle.
         GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
         ReadWords("The camp is ours.");
         GameSession.Tap("MapRoot/BtMain");
         ReadWords("The raiders are beaten - but more will come.");
-        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/SetButton [tap]"), "the city free");
+        GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]") && !GameSession.Shows("MainCanvas/SetButton [tap]"), "the guide pointing at the castle");
     }
 
     /// <summary>Lands armies until the given number is left: the army button the guide points at (if asked), then the
