@@ -23,6 +23,24 @@ namespace Player
             BuildingConfirm(handles);
             Rewards(uiCamera);
             Alerts(uiCamera);
+            DragonNest();
+            // The city's ground: a tap on it unselects the building, as does the guide when it hides a building's buttons.
+            GameObject land = new GameObject("Land");
+            land.AddComponent<BoxCollider>().size = new Vector3(8000f, 1f, 8000f);
+            Add<Land>(land);
+        }
+
+        /// <summary>The dragons' nest beside the castle: a tap opens the commanders' panel (the guide's dragons chapter
+        /// points at it).</summary>
+        static void DragonNest()
+        {
+            GameObject nest = new GameObject("DragonNest");
+            nest.AddComponent<MeshCollider>();
+            nest.transform.position = new Vector3(-800f, 0f, 800f);
+            Add<ScenePortalController>(nest).Type = PanelName.Commander;
+            GuideAgentController agent = Add<GuideAgentController>(nest);
+            agent.ObjectType = BelongToObjectType.ThreeD;
+            agent.Ids = GuideSteps(GuideGroupEnum.DragonsUnlock, 2);
         }
 
         /// <summary>The bar that confirms or cancels a new building's place (the guided defence builds a tower too).</summary>
@@ -46,6 +64,7 @@ namespace Player
             // The hero's page slides its two halves in.
             Slots(rewards.MGeneralGetHeroPanel, "tfLayout", 2);
             GuideAgent(rewards.MGeneralGetHeroPanel.goBg, GuideGroupEnum.ExplorePub, 4);
+            GuideAgent(rewards.MGeneralGetCaptainPanel.goBg, GuideGroupEnum.DragonsUnlock, 3);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
         }
@@ -85,6 +104,7 @@ namespace Player
             TipButtons(tips.TwoButtonNormalLU, "InfoButton", "LevelUPButton");
             TipButtons(tips.TwoButtonNormalZM, "InfoButton", "RemoveButton");
             TipButtons(tips.ThreeButtonNormal, "InfoButton", "LevelUPButton", "EnterButton");
+            GuideAgent(tips.ThreeButtonNormal.GetComponent<HandleButtonControl>().EnterButton.gameObject, GuideGroupEnum.UpLevelJinKuang, 4);
             TipButtons(tips.TwoButtonNormal, "InfoButton", "EnterButton");
             TipButtons(tips.ThreeButtonLevelUP, "InfoButton", "CancelButton", "SpeedUpButton");
             TipButtons(tips.FourButtonLevelUP, "InfoButton", "CancelButton", "SpeedUpButton", "EnterButton");
@@ -337,6 +357,8 @@ namespace Player
                 science.TextNeedUplevelRsBuildingPmt, science.TextMaxLimitLevelPmt);
             foreach (Button button in new[] { science.ButtonClose, science.ButtonUpLevelLineSpeedUp, science.ButtonSelectRsBuildingUpLevelSpeed, science.ButtonSelectRsBuildingUpLevelTime })
                 button.gameObject.AddComponent<Image>();
+            GuideAgent(science.ButtonSelectRsBuildingUpLevelTime.gameObject, GuideGroupEnum.UpLevelJinKuang, 5);
+            GuideAgent(science.ButtonClose.gameObject, GuideGroupEnum.UpLevelJinKuang, 6);
             return science;
         }
 
@@ -470,6 +492,7 @@ namespace Player
             foreach (UIPanel page in new UIPanel[] { captains.mNotHavePanel, captains.mLivePanel, captains.mDeadPanel })
                 page.gameObject.SetActive(false);
             captains.mGetPanel.gameObject.SetActive(false);
+            GuideAgent(captains.BtnClose.gameObject, GuideGroupEnum.DragonsUnlock, 4);
             return captains;
         }
 

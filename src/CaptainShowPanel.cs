@@ -54,6 +54,7 @@ public class CaptainShowPanel :UIPanel
 
     protected override void OnOpenPanel()
     {
+        Messenger.Broadcast("NOTIFY_OPEN_CAPTAIN_CANVAS");
         CommanderHeroData data = Singleton<CommanderHeroManager>.GetInstance().GetCurBattleCommander();
         if (data != null)
         {
@@ -73,6 +74,7 @@ public class CaptainShowPanel :UIPanel
     {
         ImageDragonIcon.gameObject.SetActive(false);
         Messenger.Broadcast<CaptainCanvasSonPanel, CommanderHeroData, bool>("CAPTAIN_CANVAS_PANEL_CONTROL", CaptainCanvasSonPanel.ShowPanel, null, false);
+        Messenger.Broadcast("NOTIFY_CLOSE_CAPTAIN_CANVAS");
     }
 
     //根据前段数据初始化

@@ -29,6 +29,16 @@ public class GeneralGetCaptainPanel : UIPanel
         TextCaptainName.text = obj.name;
     }
 
+    protected override void OnOpenPanel()
+    {
+        Messenger.Broadcast("NOTIFY_OPEN_GET_CAPTAIN");
+    }
+
+    protected override void OnClosePanel()
+    {
+        Messenger.Broadcast("NOTIFY_CLOSE_GET_CAPTAIN");
+    }
+
     protected override void AddEventHandlers()
     {
         EventTriggerManager.SetClickHandler(goBg, CloseThis);
