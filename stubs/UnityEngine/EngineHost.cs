@@ -331,6 +331,9 @@ namespace UnityEngine
             {
                 foreach (Transform child in go.transform.mChildren.ToArray())
                     DestroyNow(child.gameObject);
+                // As in Unity, all of the object's scripts are disabled before any is destroyed.
+                foreach (Component c in go.mComponents.ToArray())
+                    DisableComponent(c);
                 foreach (Component c in go.mComponents.ToArray())
                     EndComponent(c);
                 Transform parent = go.transform.mParent;
@@ -353,16 +356,22 @@ namespace UnityEngine
             obj.mDestroyed = true;
         }
 
+        static void DisableComponent(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && mb.mOnEnableCalled)
+            {
+                mb.mOnEnableCalled = false;
+                CallMethod(mb, "OnDisable", null, false);
+            }
+        }
+
         static void EndComponent(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
-                if (mb.mOnEnableCalled)
-                {
-                    mb.mOnEnableCalled = false;
-                    CallMethod(mb, "OnDisable", null, false);
-                }
+                DisableComponent(c);
                 if (mb.mAwoken)
                     CallMethod(mb, "OnDestroy", null, false);
                 Scheduler.Forget(mb);
