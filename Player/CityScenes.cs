@@ -490,8 +490,10 @@ namespace Player
                 talent.AddComponent<LayoutElement>();
             info.MHeroUpSkillSurePanel.ButtonOk.gameObject.AddComponent<Image>();
             info.MHeroUpSkillSurePanel.gameObject.SetActive(false);
-            // The grade page's six grade marks.
+            // The grade page's six grade marks, and the success page it opens: the hero panel's.
             Slots(heroes.MHeroUpgradeSurePanel, "mGradEffect", 6);
+            Object.Destroy(heroes.MHeroUpgradeSurePanel.MHeroUpgradeSuccessPanel.gameObject);
+            heroes.MHeroUpgradeSurePanel.MHeroUpgradeSuccessPanel = heroes.MHeroUpgradeSuccessPanel;
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;
