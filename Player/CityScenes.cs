@@ -1,4 +1,5 @@
 // The main city scene and the world map scene.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -133,6 +134,7 @@ namespace Player
             Add<GuideMainUIControl>(canvas).ControlUIs = new GameObject[] { main.tfLayouts[2].gameObject, main.BuildButton.gameObject, main.MapButton.gameObject, main.TalkButton.gameObject };
             GuideAgent(main.BuildButton.gameObject, GuideSteps(2, kBuildingChapters));
             GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
+            GuideAgent(main.HeroButton.gameObject, GuideSteps(2, GuideGroupEnum.UpHeroLevel, GuideGroupEnum.UpHeroSkill, GuideGroupEnum.UpHeroGrade));
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
@@ -494,6 +496,22 @@ namespace Player
             Slots(heroes.MHeroUpgradeSurePanel, "mGradEffect", 6);
             Object.Destroy(heroes.MHeroUpgradeSurePanel.MHeroUpgradeSuccessPanel.gameObject);
             heroes.MHeroUpgradeSurePanel.MHeroUpgradeSuccessPanel = heroes.MHeroUpgradeSuccessPanel;
+            // The guide's hero chapters: the level-up of the first hero in the list (the knight, at level 9), his talent
+            // with the first skill stone, and his grade, then the way out.
+            GuideAgent(heroes.BtnUpLevel.gameObject, GuideGroupEnum.UpHeroLevel, 3);
+            GuideAgent(heroes.BtnHero.gameObject, GuideGroupEnum.UpHeroSkill, 3);
+            GuideAgent(heroes.BtnUpGrade.gameObject, GuideGroupEnum.UpHeroGrade, 3);
+            Add<GuideAgentContainerController>(heroes.ListContainer).Ids = GuideSteps(GuideGroupEnum.UpHeroLevel, 145, 5)
+                .Concat(GuideSteps(GuideGroupEnum.UpHeroSkill, 5)).Concat(GuideSteps(GuideGroupEnum.UpHeroGrade, 4)).ToArray();
+            GuideAgent(info.ButtonTalentUplevel.gameObject, GuideGroupEnum.UpHeroSkill, 6);
+            GuideAgent(info.MHeroUpSkillSurePanel.ButtonAdd.gameObject, GuideGroupEnum.UpHeroSkill, 7);
+            Add<GuideAgentContainerController>(info.MHeroUpSkillSurePanel.Container.gameObject).Ids = GuideSteps(GuideGroupEnum.UpHeroSkill, 8);
+            GuideAgent(info.MHeroUpSkillSurePanel.ButtonOk.gameObject, GuideGroupEnum.UpHeroSkill, 9);
+            GuideAgent(info.MHeroUpSkillSurePanel.ButtonCancel.gameObject, GuideGroupEnum.UpHeroSkill, 195);
+            GuideAgent(info.BtClose.gameObject, GuideGroupEnum.UpHeroSkill, 10);
+            GuideAgent(heroes.MHeroUpgradeSurePanel.ButtonOk.gameObject, GuideGroupEnum.UpHeroGrade, 5);
+            GuideAgent(heroes.MHeroUpgradeSuccessPanel.ButtonSure.gameObject, GuideGroupEnum.UpHeroGrade, 6);
+            GuideAgent(heroes.CloseBtn.gameObject, GuideGroupEnum.UpHeroGrade, 7);
             foreach (UIPanel page in new UIPanel[] { heroes.MHeroUpgradeSurePanel, heroes.MHeroUpgradeSuccessPanel, heroes.MHeroInformationTopPanel, heroes.MHeroRepatriatePanel })
                 page.gameObject.SetActive(false);
             return heroes;

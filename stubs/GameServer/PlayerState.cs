@@ -178,7 +178,8 @@ public class PlayerState
         CreatedAt = Now();
         Name = "Lord#" + kSerial;
 
-        uint[] money = { 500, 5000, 5000, 5000, 0, 300, 0, 0, 0, 0, 0, 0, 0, 1000 };
+        // The hero experience pool holds the guide's level-up of the knight (1000) and 300 more.
+        uint[] money = { 500, 5000, 5000, 5000, 0, 1300, 0, 0, 0, 0, 0, 0, 0, 1000 };
         int[] bound = { int.MaxValue, 20000, 20000, 20000, 20000, 5000, int.MaxValue, int.MaxValue,
             int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue };
         Money.AddRange(money);
@@ -205,6 +206,8 @@ public class PlayerState
         Items[10001] = 5;
         Items[10002] = 3;
         Items[100021] = 7;
+        // The skill stone of the guide's talent level-up.
+        Items[100005] = 1;
 
         Treasures[1] = 10101;
         Treasures[2] = 20101;
@@ -326,9 +329,10 @@ public class PlayerState
     }
 
     /// <summary>Every chapter of the guide done, so the guide leaves the player be: the hall and the interior hall that
-    /// it has the player build stand, the veteran knight has his tenth level and his talent at its top, whose grade can
-    /// rise, the guide's attack has beaten the raiders' camp, the cloud's next boss (bosspoint
-    /// 101) holds its castle, and the army musters after the attack, for ten minutes.</summary>
+    /// it has the player build stand, the veteran knight has his tenth level (paid from the experience pool) and his
+    /// talent at its top (the skill stone spent), whose grade can rise, the guide's attack has beaten the raiders' camp,
+    /// the cloud's next boss (bosspoint 101) holds its castle, and the army musters after the attack, for ten
+    /// minutes.</summary>
     public void FinishGuide()
     {
         AddBuilding(60101, 20, 26);
@@ -336,6 +340,8 @@ public class PlayerState
         Hero knight = Heroes.Find(h => h.DataId == 10020109);
         knight.DataId = 10020110;
         knight.SkillLevel = 3;
+        Money[(int)SourceType.Hero_EXP] -= 1000;
+        Items.Remove(100005);
         BossPoints.Find(b => b.dataid == 100001).dataid = 101;
         AttackCdEnd = Now() + 600000;
         foreach (GuideGroupEnum group in Enum.GetValues(typeof(GuideGroupEnum)))
