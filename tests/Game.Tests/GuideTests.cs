@@ -95,6 +95,82 @@ public class GuideTests
         GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]") && !GameSession.Shows("MainCanvas/SetButton [tap]"), "the guide pointing at the castle");
     }
 
+    [Fact]
+    public void TheGuideGoesOnFromTheCastleThroughEveryChapterToItsEnd()
+    {
+        // A new player who has finished the first three chapters logs in for the first time.
+        GameSession.EnterCity();
+        GameSession.Server.Restart();
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.NewServer();
+        State.FinishGuideAttack();
+        GameSession.AnswerLoginUntil(() => GameSession.Shows(GameSession.kCreate + " [tap]"), "the name screen");
+        PlayerHost.Run("type " + GameSession.kNameField + " " + GameSession.kName);
+        GameSession.Tap(GameSession.kCreate);
+
+        // The castle to level 2; while the guide points at it, the settings don't open.
+        ReadWords("The raiders are beaten - but more will come.");
+        GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]"), "the guide pointing at the castle");
+        PlayerHost.Run("click MainCanvas/SetButton");
+        PlayerHost.Run("frames 10");
+        Assert.False(GameSession.Shows("SetCanvas/"));
+        Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
+        // When it stands, the hall is built, and the tavern gives a hero.
+        ReadWords("Heroes need a hall to gather in. Let us build one.");
+        Assert.Equal(10102, State.Buildings[0].DataId);
+        Build("Hall");
+        ReadWords("A tavern stands in your city - heroes drink there.");
+        Taps("b_tavern(Clone)", "GameObjectHandle/OneButtonPub/InfoButton", "UIPubShowHeroPanel/pubHomePage/pubSummons0/goExploreOne");
+        // The new hero's page closes after its first second.
+        PlayerHost.Run("frames 40");
+        Taps("GeneralGetObjsCanvas/MGeneralGetHeroPanel/goBg", "UIPubShowHeroPanel/pubHomePage/goClose");
+        Assert.Equal(5, State.Heroes.Count);
+
+        // The knight's level from the experience pool (a row is tapped to choose it, then again), his talent, his grade.
+        ReadWords("Your heroes grow stronger with training.");
+        Taps("MainCanvas/HeroButton", "HerosListBasePanel/BtnUpLevel");
+        ReadWords(null);
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
+        PlayerHost.Run("frames 10");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
+        GameSession.Tap("HerosListBasePanel/BtnHero");
+        ReadWords("A hero's talent can rise too. Tap your knight.");
+        const string kTalent = "HerosListBasePanel/MHeroInformationTopPanel/";
+        Taps("HerosListBasePanel/ListContainer/HeroListItem10020110", kTalent + "ButtonTalentUplevel", kTalent + "MHeroUpSkillSurePanel/ButtonAdd",
+            kTalent + "MHeroUpSkillSurePanel/Container/UpSkillStoneItem(Clone)", kTalent + "MHeroUpSkillSurePanel/ButtonOk",
+            kTalent + "MHeroUpSkillSurePanel/ButtonCancel", kTalent + "BtClose", "HerosListBasePanel/BtnUpGrade",
+            "HerosListBasePanel/ListContainer/HeroListItem10020110", "HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk",
+            "HerosListBasePanel/MHeroUpgradeSuccessPanel/ButtonSure", "HerosListBasePanel/CloseBtn");
+        Assert.Contains(State.Heroes, h => h.DataId == 10020210 && h.SkillLevel == 3);
+
+        // Its words go on to the map room's; a login in the middle of the dragons' chapter goes on from the kept chapters.
+        ReadWords("Your knight has risen a grade!");
+        Build("Map Room");
+        ReadWords("A dragon answers to your castle.");
+        GameSession.Server.Restart();
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.LogInAgain();
+        ReadWords("A dragon answers to your castle.");
+        Taps("DragonNest", "GeneralGetObjsCanvas/MGeneralGetCaptainPanel/goBg", "CaptainShowPanel/BtnClose");
+        ReadWords("A dragon fights beside your heroes.");
+        Assert.Contains((uint)GuideGroupEnum.DragonsUnlock, State.GuideChapters);
+        GameSession.Tap("MainCanvas/MapButton");
+    }
+
+    /// <summary>Taps each object in turn, as the guide points at it.</summary>
+    static void Taps(params string[] paths)
+    {
+        foreach (string path in paths)
+            GameSession.Tap(path);
+    }
+
+    /// <summary>Builds the building of the function list that the guide points at, and waits for it to stand.</summary>
+    static void Build(string row)
+    {
+        Taps("MainCanvas/BuildButton", "BuildingUpgradesCanvas/ListContainerPanel/Grid/" + row,
+            "GameObjectHandle/CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/CreateBuildingConfirmOkBtn");
+    }
+
     /// <summary>Lands armies until the given number is left: the army button the guide points at (if asked), then the
     /// marked ground in the landing area, tapped again where the guide's camera move left a drag to end.</summary>
     static void LandArmies(int left, bool pick)
