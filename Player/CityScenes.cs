@@ -635,6 +635,8 @@ namespace Player
                 Child(cloud, "Image");
                 Child(cloud, "ResourceIcon");
             }
+            // The cloud that the guide has the player open.
+            GuideAgent(map.transform.Find("100002").gameObject, GuideGroupEnum.UnlockCloud, 2).ObjectType = BelongToObjectType.ThreeDNotMove;
             map.UIMapCanvasTransform = Canvas("UIMapCanvas", camera).transform;
             ScaleCanvas(map.UIMapCanvasTransform.gameObject);
             // The canvas of the effects that fly from a point to the bars.

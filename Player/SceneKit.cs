@@ -121,17 +121,18 @@ namespace Player
 
         /// <summary>The guide's agent on a button: at these steps of the group the guide points at it, and it alone takes
         /// taps.</summary>
-        public static void GuideAgent(GameObject go, GuideGroupEnum group, params int[] steps)
+        public static GuideAgentController GuideAgent(GameObject go, GuideGroupEnum group, params int[] steps)
         {
-            GuideAgent(go, GuideSteps(group, steps));
+            return GuideAgent(go, GuideSteps(group, steps));
         }
 
         /// <summary>The guide's agent on a button, at each of these groups' steps.</summary>
-        public static void GuideAgent(GameObject go, params GuideStepInfo[] ids)
+        public static GuideAgentController GuideAgent(GameObject go, params GuideStepInfo[] ids)
         {
             GuideAgentController agent = Add<GuideAgentController>(go);
             agent.ObjectType = BelongToObjectType.UIRect;
             agent.Ids = ids;
+            return agent;
         }
 
         /// <summary>The same step of several groups.</summary>
