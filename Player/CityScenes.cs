@@ -231,14 +231,26 @@ namespace Player
             squad.BasePanel = true;
             ShowNowSettingPnl overview = Add<ShowNowSettingPnl>(Child(squad.gameObject, "ShowNowSettingPnl"));
             overview.BtOneKeySupplySoldier.gameObject.AddComponent<Image>();
-            GuideAgent(overview.BtAttack.gameObject, GuideGroupEnum.ShowFight, 4);
+            GuideAgent(overview.BtAttack.gameObject, GuideStep(GuideGroupEnum.ShowFight, 4), GuideStep(GuideGroupEnum.SetAllBattle, 14),
+                GuideStep(GuideGroupEnum.Mission1_1, 5));
+            GuideAgent(overview.BtOneKeySupplySoldier.gameObject, GuideGroupEnum.Mission1_1, 4);
             for (int i = 0; i < 4; i++)
                 Add<UITreasuresDisplatPanel>(Child(overview.gameObject, "Treasure" + i));
+            UIBattleCommandersListPanel commanders = Add<UIBattleCommandersListPanel>(Child(squad.gameObject, "UIBattleCommandersListPanel"));
+            UIBattleHerosListPanel heroes = Add<UIBattleHerosListPanel>(Child(squad.gameObject, "UIBattleHerosListPanel"));
+            // The guide's squad chapter: a free place, three heroes' rows and their confirm, then the commander's place,
+            // his row and its confirm.
+            Add<GuideAgentContainerController>(overview.herosContainer).Ids = GuideSteps(GuideGroupEnum.SetAllBattle, 5);
+            Add<GuideAgentContainerController>(heroes.Container.gameObject).Ids = GuideSteps(GuideGroupEnum.SetAllBattle, 6, 7, 8);
+            GuideAgent(heroes.BtnSure.gameObject, GuideGroupEnum.SetAllBattle, 9);
+            GuideAgent(overview.ImageAddBg, GuideGroupEnum.SetAllBattle, 11);
+            Add<GuideAgentContainerController>(commanders.Container.gameObject).Ids = GuideSteps(GuideGroupEnum.SetAllBattle, 12);
+            GuideAgent(commanders.BtnSure.gameObject, GuideGroupEnum.SetAllBattle, 13);
             squad.FourSonPanels = new UIPanel[]
             {
                 overview,
-                Add<UIBattleCommandersListPanel>(Child(squad.gameObject, "UIBattleCommandersListPanel")),
-                Add<UIBattleHerosListPanel>(Child(squad.gameObject, "UIBattleHerosListPanel")),
+                commanders,
+                heroes,
                 Add<UIBattbleTreasureListPanel>(Child(squad.gameObject, "UIBattbleTreasureListPanel")),
             };
             foreach (UIPanel panel in squad.FourSonPanels)

@@ -35,6 +35,8 @@ namespace Player
             ScaleCanvas(ui.gameObject);
             // The guided attack points at the armies' buttons in turn.
             Add<GuideAgentContainerController>(ui.herosContainer.gameObject).Ids = GuideSteps(GuideGroupEnum.ShowFight, 30020, 30220, 30820);
+            // The guide's fight at the pass points at the armies' buttons for its first three landings.
+            GuideAgent(ui.herosContainer.gameObject, GuideGroupEnum.Mission1_1, 6, 7, 8);
             // The treasures' spells, a button a treasure place, hidden until a treasure's spell is there; the guided attack
             // points at the first.
             Slots(ui, "SkillButtons", 4);
@@ -55,6 +57,9 @@ namespace Player
             FightFailed failed = Add<FightFailed>(ui.FailedCanves);
             Add<FightDeaths>(failed.FightDeaths);
             failed.ReplayBtn.gameObject.AddComponent<UnityEngine.UI.Image>();
+            // And at the way back once it is over.
+            GuideAgent(success.ReturnBtn.gameObject, GuideGroupEnum.Mission1_1, 10);
+            GuideAgent(failed.ReturnBtn.gameObject, GuideGroupEnum.Mission1_1, 10);
             success.gameObject.SetActive(false);
             failed.gameObject.SetActive(false);
             // The defence of the city: its panel (the start and the result) and the commander's revival.

@@ -135,6 +135,12 @@ namespace Player
             return agent;
         }
 
+        /// <summary>One step of a guide's group.</summary>
+        public static GuideStepInfo GuideStep(GuideGroupEnum group, int step)
+        {
+            return new GuideStepInfo { Group = group, Step = step };
+        }
+
         /// <summary>The same step of several groups.</summary>
         public static GuideStepInfo[] GuideSteps(int step, params GuideGroupEnum[] groups)
         {

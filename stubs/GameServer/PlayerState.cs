@@ -195,8 +195,9 @@ public class PlayerState
         AddBuilding(60601, 14, 26);
         AddBuilding(90101, 30, 30);
 
-        AddHero(10010101, 10, true);
-        AddHero(10020101, 10, true);
+        // None fights yet: the guide's squad chapter sends them.
+        AddHero(10010101, 10, false);
+        AddHero(10020101, 10, false);
         AddHero(10030101, 10, false);
         // A veteran knight at level 9, a talent's level short of its top, whom the guide's hero chapters raise a level, a
         // talent's level and a grade.
@@ -218,11 +219,10 @@ public class PlayerState
             TrapTotems.Add(store);
         }
 
-        // The Frost Dragon leads; the Ember and Stone Dragons fell when the city was founded and recover by their
-        // table's time (a dragon tear speeds one up).
+        // The Frost Dragon, whom the guide's squad chapter has lead; the Ember and Stone Dragons fell when the city was
+        // founded and recover by their table's time (a dragon tear speeds one up).
         NetProto.msg_Captain captain = new NetProto.msg_Captain();
         captain.dataid = 100101;
-        captain.state = 1;
         captain.skill_step = 1;
         Captains.Add(captain);
         foreach (uint fallen in new uint[] { 100301, 100401 })
@@ -326,13 +326,16 @@ public class PlayerState
     }
 
     /// <summary>Every chapter of the guide done, so the guide leaves the player be: the hall and the interior hall that
-    /// it has the player build stand, the veteran knight has his tenth level and his talent at its top, whose grade can
-    /// rise, the guide's attack has beaten the raiders' camp, the cloud's next boss (bosspoint
-    /// 101) holds its castle, and the army musters after the attack, for ten minutes.</summary>
+    /// it has the player build stand, the archer and the knight fight and the Frost Dragon leads, the veteran knight has
+    /// his tenth level and his talent at its top, whose grade can rise, the guide's attack has beaten the raiders' camp,
+    /// the cloud's next boss (bosspoint 101) holds its castle, and the army musters after the attack, for ten
+    /// minutes.</summary>
     public void FinishGuide()
     {
         AddBuilding(60101, 20, 26);
         AddBuilding(60301, 26, 26);
+        Heroes.FindAll(h => h.DataId == 10010101 || h.DataId == 10020101).ForEach(h => h.InBattle = true);
+        Captains.Find(c => c.dataid == 100101).state = 1;
         Hero knight = Heroes.Find(h => h.DataId == 10020109);
         knight.DataId = 10020110;
         knight.SkillLevel = 3;
