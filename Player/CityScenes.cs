@@ -626,7 +626,9 @@ namespace Player
             root.AddComponent<ScrollRect>();
             GameObject plane = Child(root, "MapPlane");
             UIMap ui = Add<UIMap>(root);
+            // The guide's way home, and its collect of the won gold mine's stock.
             GuideAgent(ui.BtMain.gameObject, GuideGroupEnum.EnterBase, 1);
+            GuideAgent(ui.CollectResource.gameObject, GuideGroupEnum.UnlockJinKuang, 2);
             ui.MapGameObject.transform.SetParent(plane.transform, false);
             ui.MapGameObject.name = "Map";
             MapLog(ui.LogPanel);
