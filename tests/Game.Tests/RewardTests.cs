@@ -60,6 +60,8 @@ public class RewardTests
         GameSession.FramesUntil(() => GameSession.Shows(kRow + "txtDesc \"Sign in today\""), "the daily tasks");
         GameSession.Tap(kRow + "goBtn");
         GameSession.FramesUntil(() => GameSession.Shows("TasksCanvas/tasksLiveness/txtLiveness \"20\""), "the liveness");
+        GameSession.FramesUntil(() => GameSession.Shows("GeneralGetObjsCanvas/MGeneralGetObjsPanel/Container/Pos0/test0/TextObjName \"Liveness\""), "the liveness shown");
+        GameSession.CloseRewards();
         uint speedUps = State.Items[10001];
         GameSession.Tap("TasksCanvas/tasksLiveness/Box1");
         GameSession.FramesUntil(() => State.TaskBoxesTaken.Contains(1), "the box taken");
