@@ -66,6 +66,7 @@ public class SocialTests
         GameSession.Tap(kRow + "/BaseContainer/ButtonGiveEnergy");
         GameSession.FramesUntil(() => State.PowerSentTo.Contains(20001), "the power sent");
         GameSession.Tap(kRow + "/BaseContainer/ButtonChat");
+        GameSession.FramesUntil(() => GameSession.Shows(kChat + "TextFrdChatTitle \"Chat with Aldric\""), "the chat's title");
         GameSession.Tap(kChat + "ButtonSendChat");
         PlayerHost.Run("frames 10");
         Assert.DoesNotContain("ChatSeltListItem", PlayerHost.Run("show"));
