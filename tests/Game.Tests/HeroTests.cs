@@ -45,6 +45,7 @@ public class HeroTests
         GameSession.SelectBuilding("b_castle(Clone)", "Castle");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/EnterButton");
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Frost Dragon\""), "the leading commander");
+        Assert.Contains(kPanel + "mLivePanel/TextCaptainExpValue \"0/200\"", PlayerHost.Run("show"));
         // The Ember Dragon, fallen at the city's founding, has recovered by its eight seconds.
         GameSession.FramesUntil(() => Captain(1003).recover_tm == 0, "the Ember Dragon recovered");
 
