@@ -26,7 +26,8 @@ public static class HeroHandlers
 
     /// <summary>
     /// A hero at his row's maxlv with his talent at its maxlv rises a grade at his level, for the next grade's row's
-    /// upgradecostgold (its item and hero costs, which the client checks, are none in the stand-in's rows).
+    /// upgradecostgold, the gold short in diamonds (its item and hero costs, which the client checks, are none in the
+    /// stand-in's rows).
     /// </summary>
     static msg_g2c_hero_gp RaiseGrade(PlayerState s, msg_c2g_hero_gp request)
     {
@@ -38,7 +39,7 @@ public static class HeroHandlers
         reply.result = msg_g2c_hero_gp.status.failed;
         if (hero != null && heroes.HasId(next) && hero.Level == heroes.GetInt(hero.FirstLevelRow, "maxlv")
             && hero.SkillLevel == GameData.Table("talent").GetInt(heroes.GetInt(hero.FirstLevelRow, "talent"), "maxlv")
-            && s.Pay(PlayerState.kGold, heroes.GetInt(next, "upgradecostgold")))
+            && PayGold(s, heroes.GetInt(next, "upgradecostgold")))
         {
             hero.DataId += 100;
             reply.result = msg_g2c_hero_gp.status.success;
@@ -52,8 +53,8 @@ public static class HeroHandlers
     }
 
     /// <summary>
-    /// A hero's talent a level up, below the talent's maxlv, for its upgradecostnumber gold at the level and one of the
-    /// skill stones its itemsid lists. It takes when a roll falls under the stone's skilldegree over the level's
+    /// A hero's talent a level up, below the talent's maxlv, for its upgradecostnumber gold at the level (the gold short
+    /// in diamonds) and one of the skill stones its itemsid lists. It takes when a roll falls under the stone's skilldegree over the level's
     /// (surely at 100%); the gold and the stone go either way.
     /// </summary>
     static msg_g2c_hero_skill_levelup SkillUp(PlayerState s, msg_c2g_hero_skill_levelup request)
@@ -70,7 +71,7 @@ public static class HeroHandlers
             reply.result = msg_g2c_hero_skill_levelup.status.sk_level_max;
         else if (Array.IndexOf(talents.GetIntArray(talent, "itemsid"), (int)request.itemid) < 0 || s.Held((int)request.itemid) == 0)
             reply.result = msg_g2c_hero_skill_levelup.status.item_unenough;
-        else if (!s.Pay(PlayerState.kGold, talents.GetIntArray(talent, "upgradecostnumber")[level]))
+        else if (!PayGold(s, talents.GetIntArray(talent, "upgradecostnumber")[level]))
             reply.result = msg_g2c_hero_skill_levelup.status.res_unenough;
         else
         {

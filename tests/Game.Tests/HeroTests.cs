@@ -33,6 +33,9 @@ public class HeroTests
         }, "the heroes' pages");
     }
 
+    /// <summary>The gold the talent's test sets aside for the grade's, which gives it back.</summary>
+    static uint sGoldAside;
+
     static NetProto.msg_Captain Captain(uint family)
     {
         return State.Captains.Find(c => c.dataid / 100 == family);
@@ -219,7 +222,11 @@ public class HeroTests
     {
         const string kSure = "HerosListBasePanel/MHeroInformationTopPanel/MHeroUpSkillSurePanel/";
         PlayerState.Hero archer = State.Heroes.Find(h => h.DataId / 100 == 100101);
-        uint gold = State.Money[PlayerState.kGold];
+        // The talent's reply leaves the game 300 gold, short of the veteran's grade next, and 21 diamonds more to pay
+        // the rest.
+        sGoldAside = State.Money[PlayerState.kGold] - 1300;
+        State.Money[PlayerState.kGold] = 1300;
+        State.Money[PlayerState.kDiamond] += 21;
         uint stones = State.Items[100005];
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem" + archer.DataId);
@@ -231,7 +238,7 @@ public class HeroTests
         GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentSuccessRate \"100%\""), "the stone chosen");
         GameSession.Tap(kSure + "ButtonOk");
         GameSession.FramesUntil(() => archer.SkillLevel == 2, "the talent at level 2");
-        Assert.Equal(gold - 1000, State.Money[PlayerState.kGold]);
+        Assert.Equal(300u, State.Money[PlayerState.kGold]);
         Assert.Equal(stones - 1, State.Items[100005]);
         GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentNowLevel \"Lv.2\""), "the new level shown");
         GameSession.Tap(kSure + "ButtonCancel");
@@ -240,11 +247,11 @@ public class HeroTests
     }
 
     [Fact]
-    public void AVeteranRisesAGradeForGold()
+    public void AVeteranRisesAGradeForGoldAndDiamondsForTheGoldShort()
     {
         const string kVeteran = "HerosListBasePanel/ListContainer/HeroListItem10020110";
         PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020110);
-        uint gold = State.Money[PlayerState.kGold];
+        uint diamonds = State.Money[PlayerState.kDiamond];
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/BtnUpGrade");
         // Only a hero at his top level with his talent at its top is listed.
@@ -253,10 +260,16 @@ public class HeroTests
         GameSession.Tap(kVeteran);
         GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/MHeroUpgradeSurePanel/UpgradeCostContainer/HeroUpGradeNeedSourcePrefab(Clone)/TextNeedCountPerAll"), "the grade's price");
         GameSession.Tap("HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk");
+        // The grade's 500 gold are 200 beyond the 300 held: 21 diamonds pay them.
+        GameSession.FramesUntil(() => GameSession.Shows("MessageBoxSelectAddIconCanvas(Clone)/ContextText \"Pay with diamonds?\""), "the diamonds asked");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => knight.DataId == 10020210, "the knight a grade up");
-        Assert.Equal(gold - 500, State.Money[PlayerState.kGold]);
+        Assert.Equal(0u, State.Money[PlayerState.kGold]);
+        Assert.Equal(diamonds - 21, State.Money[PlayerState.kDiamond]);
         GameSession.Tap("HerosListBasePanel/BtnHero");
         GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/ListContainer/HeroListItem10020210/TextHeroGrade \"Blue\""), "the new grade shown");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
+        // The gold set aside is back in the server's state; the game hears of it at its next login.
+        State.Money[PlayerState.kGold] += sGoldAside;
     }
 }
