@@ -208,7 +208,8 @@ public static class HeroHandlers
         return reply;
     }
 
-    /// <summary>Below its row's maxlv, the next level costs the uplevelid row's q&lt;grade&gt; experience.</summary>
+    /// <summary>Below its row's maxlv, the next level costs the uplevelid row's q&lt;grade&gt; experience, by the grade
+    /// column of his row.</summary>
     static msg_g2c_hero_levelup LevelUp(PlayerState s, msg_c2g_hero_levelup request)
     {
         msg_g2c_hero_levelup reply = new msg_g2c_hero_levelup();
@@ -218,7 +219,7 @@ public static class HeroHandlers
         if (hero != null)
         {
             int level = hero.Level;
-            int grade = hero.DataId % 10000 / 100;
+            int grade = GameData.Table("heroes").GetInt(hero.FirstLevelRow, "grade");
             int maxLevel = GameData.Table("heroes").GetInt(hero.FirstLevelRow, "maxlv");
             int cost = level < maxLevel ? GameData.Table("uplevelid").GetInt(level + 1, "q" + grade) : int.MaxValue;
             if (s.Pay((int)SourceType.Hero_EXP, cost))

@@ -123,6 +123,16 @@ public class HeroTests
         GameSession.Tap(kArcher);
         GameSession.FramesUntil(() => GameSession.Shows("/txt \"Not enough hero experience.\""), "the refusal");
         Assert.Equal(10010102, State.Heroes[0].DataId);
+
+        // A summoned hero, of the first grade, takes the pool's last 100 to his level 2.
+        int summoned = State.Heroes.Find(h => h.DataId % 10000 == 1).DataId;
+        string row = "HerosListBasePanel/ListContainer/HeroListItem" + summoned;
+        GameSession.FramesUntil(() => GameSession.Shows(row + "/TextExpValue \"0/100\""), "the summoned hero's price");
+        Assert.Contains(row + "/TextHeroGrade \"White\"", PlayerHost.Run("show"));
+        GameSession.Tap(row);
+        GameSession.Tap(row);
+        GameSession.FramesUntil(() => State.Heroes.Exists(h => h.DataId == summoned + 1), "the summoned hero at level 2");
+        Assert.Equal(0u, State.Money[(int)SourceType.Hero_EXP]);
         GameSession.Tap("HerosListBasePanel/CloseBtn");
     }
 
