@@ -42,9 +42,9 @@ public static class ResourceHandlers
     }
 
     /// <summary>
-    /// One node levels up at a time, to a level the interior hall allows. A timed level-up pays the next level's cost
-    /// (the shortfall in diamonds) and starts its clock; one at once pays the diamonds its time stands for and raises
-    /// the level now.
+    /// One node levels up at a time, when the interior hall has the resourcemanagerlvl of the node's row (as the client
+    /// checks it). A timed level-up pays the next level's cost (the shortfall in diamonds) and starts its clock; one at
+    /// once pays the diamonds its time stands for and raises the level now.
     /// </summary>
     private static msg_g2c_map_res_levelup LevelUp(PlayerState s, msg_c2g_map_res_levelup request)
     {
@@ -53,7 +53,7 @@ public static class ResourceHandlers
         msg_ResPoint node = Owned(s).Find(n => n.pos == request.pos);
         reply.result = 1;
         if (node != null && Nodes.HasId((int)node.dataid + 1) && !Owned(s).Exists(n => n.levelTM > 0)
-            && Nodes.GetIntArray((int)node.dataid + 1, "resourcemanagerlvl")[0] <= HallLevel(s))
+            && Nodes.GetIntArray((int)node.dataid, "resourcemanagerlvl")[0] <= HallLevel(s))
         {
             int next = (int)node.dataid + 1;
             if (request.is_immediately == msg_c2g_map_res_levelup.opt.immediately)

@@ -204,6 +204,11 @@ public class BuildingTests
         Assert.Equal(diamonds - 11, Money(SourceType.Diamond));
         GameSession.Tap(kPanel + "Tabs/BtCreateWood");
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "ResValuePanel/TextTotalProductValue \"600/h\""), "the wood's production");
+
+        // A gold mine's level 2 takes the hall level of its level 1 row, which the hall has.
+        GameSession.Tap(kPanel + "Tabs/BtCreateGold");
+        GameSession.Tap(kPanel + "SelectInfosContainer/ButtonSelectRsBuildingUpLevelTime");
+        GameSession.FramesUntil(() => State.ResPoints.Exists(n => n.dataid == 10101 && n.levelTM > 0), "a gold mine's level 2 begun");
         GameSession.Tap(kPanel + "ButtonClose");
     }
 }
