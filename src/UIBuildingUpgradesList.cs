@@ -20,6 +20,14 @@ public class UIBuildingUpgradesList : UIPanel
         Messenger.Broadcast("OPEN_CREATE_BUILDING_PANEL");
     }
 
+    protected override void OnClosePanel()
+    {
+        BuildingNamePanel.SetActive(false);
+        BuildingUpgradesPanel.SetActive(false);
+        BuildingUpgradesLimitPanel.SetActive(false);
+        mainBaseBuildingUpgrade.gameObject.SetActive(false);
+    }
+
     public void CloseUI(GameObject go, PointerEventData eventData)
     {
         ClosePanel();

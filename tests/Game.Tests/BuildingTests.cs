@@ -103,6 +103,12 @@ public class BuildingTests
         GameSession.FramesUntil(() => GameSession.Shows(kBuilderQueue + "mFreeLabel \"Builder idle\""), "the builder idle");
         Select("b_tower(Clone)", "TwoButtonNormalLU/LevelUPButton");
         Assert.Contains(kTips + "NamePanel \"Lv.2\"", PlayerHost.Run("show"));
+
+        // Level 3 needs the castle at level 2: the limit page shows, without the upgrade page of level 2.
+        GameSession.Tap(kTips + "TwoButtonNormalLU/LevelUPButton");
+        GameSession.FramesUntil(() => GameSession.Shows("BuildingUpgradesCanvas/BuildingUpgradesLimitPanel/NeedBaseLevelText \"2\""), "the limit page");
+        Assert.DoesNotContain(kUpgradePage, PlayerHost.Run("show"));
+        GameSession.Tap("BuildingUpgradesCanvas/BuildingUpgradesLimitPanel/BtnClose");
     }
 
     [Fact]
