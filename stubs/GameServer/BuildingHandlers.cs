@@ -82,8 +82,9 @@ public static class BuildingHandlers
     }
 
     /// <summary>
-    /// A timed upgrade takes a free builder and the next level's cost (the shortfall in diamonds) and starts its
-    /// timer; an upgrade at once costs the next level's diamonds and raises the level now.
+    /// With the base at the level that the next level's baselvl asks, a timed upgrade takes a free builder and the next
+    /// level's cost (the shortfall in diamonds) and starts its timer; an upgrade at once costs the next level's diamonds
+    /// and raises the level now.
     /// </summary>
     private static msg_g2c_building_levelup LevelUp(PlayerState s, msg_c2g_building_levelup request)
     {
@@ -95,6 +96,8 @@ public static class BuildingHandlers
         reply.result = msg_g2c_building_levelup.status.failed;
         if (building == null || !Buildings.HasId(building.DataId + 1))
             reply.result = msg_g2c_building_levelup.status.err_not_find;
+        else if (BaseLevel(s) < Buildings.GetIntArray(building.DataId + 1, "baselvl")[0])
+            reply.result = msg_g2c_building_levelup.status.err_need_base_lev;
         else if (building.LevelUpTime == 0 && request.is_immediately == 1)
         {
             if (s.Pay(PlayerState.kDiamond, Buildings.GetInt(building.DataId + 1, "diamondcost")))
