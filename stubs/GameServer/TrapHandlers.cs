@@ -133,15 +133,15 @@ public static class TrapHandlers
         return reply;
     }
 
-    /// <summary>Gives the row's delgetnum of its delgettype money, by the quality (up to its bound), and the
-    /// trap or totem is gone.</summary>
+    /// <summary>One in the smithy's store (not in the city) gives the row's delgetnum of its delgettype money, by the
+    /// quality (up to its bound), and the trap or totem is gone.</summary>
     static msg_g2c_trap_totem_decompose Decompose(PlayerState s, msg_c2g_trap_totem_decompose request)
     {
         msg_g2c_trap_totem_decompose reply = new msg_g2c_trap_totem_decompose();
         msg_TrapTotem trap = Find(s, request.id);
         reply.id = request.id;
         reply.result = 1;
-        if (trap != null)
+        if (trap != null && trap.is_set == 0)
         {
             int row = (int)trap.data_id / 100 * 100;
             int type = Triggers.GetIntArray(row, "delgettype")[trap.quality];

@@ -114,7 +114,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void ATrapIsPlacedAndTakenBackAndATotemDecomposed()
+    public void ATrapIsPlacedAndTakenBackAndATotemDecomposedButNotAPlacedTrap()
     {
         PlayerState state = GameSession.Server.State;
         NetProto.msg_TrapTotem trap = state.TrapTotems.Find(t => t.id == 101);
@@ -124,14 +124,15 @@ public class TreasureTests
         GameSession.Tap("GameObjectHandle/CreateBuildingConfirm/CreateBuildingConfirmCanvasBtnPanel/CreateBuildingConfirmOkBtn");
         GameSession.FramesUntil(() => trap.is_set == 1, "the trap set");
         Assert.Contains("t_spike_trap(Clone) [tap]", PlayerHost.Run("show"));
-        GameSession.Tap("GameObjectHandle/TrapTotemPanelThreeButton/RetrieveButton");
-        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
-        GameSession.FramesUntil(() => !GameSession.Shows("t_spike_trap(Clone)"), "the trap taken back");
-        Assert.Equal(0u, trap.is_set);
 
+        // The trap in the city is not decomposed; the totem in the store is.
         uint gold = state.Money[PlayerState.kGold];
         OpenSmithy();
         GameSession.Tap("UITechupgradeCanvas/mTrapListPanel/mUIButtonsTopParent/mRecoveryBtn");
+        GameSession.TapEntry(kTrapList, "/mName", "Spike Trap");
+        GameSession.Tap("UITechupgradeCanvas/mTrapListPanel/RecoveryInfoObj/RecoveryOkBtn");
+        PlayerHost.Run("frames 20");
+        Assert.Contains(trap, state.TrapTotems);
         GameSession.TapEntry(kTrapList, "/mName", "War Totem");
         Assert.Contains("UITechupgradeCanvas/mTrapListPanel/RecoveryInfoObj/mHonorNum \"200\"", PlayerHost.Run("show"));
         GameSession.Tap("UITechupgradeCanvas/mTrapListPanel/RecoveryInfoObj/RecoveryOkBtn");
@@ -139,5 +140,11 @@ public class TreasureTests
         Assert.DoesNotContain(totem, state.TrapTotems);
         Assert.Equal(gold + 200, state.Money[PlayerState.kGold]);
         GameSession.Tap("UITechupgradeCanvas/mCloseBtn");
+
+        GameSession.SelectBuilding("t_spike_trap(Clone)", "Spike Trap");
+        GameSession.Tap("GameObjectHandle/TrapTotemPanelThreeButton/RetrieveButton");
+        GameSession.Tap("MessageBoxSelectCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => !GameSession.Shows("t_spike_trap(Clone)"), "the trap taken back");
+        Assert.Equal(0u, trap.is_set);
     }
 }
