@@ -262,7 +262,7 @@ public class SocketNetwork
     {
         mBuffer = new NetWorkBuffer();
 
-        while (true)
+        while (mReceiveThread == Thread.CurrentThread)
         {
             // In CONNECT_AGAIN the socket is read before mIsConnected is set, so replies to a
             // reconnect handshake are not lost.
@@ -351,7 +351,7 @@ public class SocketNetwork
 
     private void SendThreadRun()
     {
-        while (true)
+        while (mSendThread == Thread.CurrentThread)
         {
             if (mIsConnected)
             {
@@ -451,8 +451,8 @@ public class SocketNetwork
     }
 
     /// <summary>
-    /// Aborts both threads and clears the queue, so unsent packages are dropped; a later Connect
-    /// creates new threads because both references are nulled.
+    /// Ends both threads (each runs while its reference is kept) and clears the queue, so unsent
+    /// packages are dropped; a later Connect creates new threads because both references are nulled.
     /// </summary>
     public void Dispose()
     {
@@ -462,13 +462,11 @@ public class SocketNetwork
 
             if (mReceiveThread != null)
             {
-                mReceiveThread.Abort();
                 mReceiveThread = null;
             }
 
             if (mSendThread != null)
             {
-                mSendThread.Abort();
                 mSendThread = null;
             }
 
