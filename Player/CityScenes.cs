@@ -506,11 +506,16 @@ namespace Player
             return set;
         }
 
-        /// <summary>The barracks panel with its four defender slots.</summary>
+        /// <summary>The barracks panel with its four defender slots, each with its hero's part and its lock's.</summary>
         static UIBarracksList Barracks(Camera uiCamera)
         {
             UIBarracksList barracks = Panel<UIBarracksList>(uiCamera, "BarracksCanvas");
             Slots(barracks, "barracksSettingShowHeros", 4);
+            foreach (BarracksSettingShowHero slot in barracks.barracksSettingShowHeros)
+            {
+                Nest(slot.ImageHeroBG, slot.ImageHeroIcon, slot.ImageHeroType, slot.ImageGrade, slot.TextHeroLevel, slot.BrkHeroNameTxt, slot.TextNeedEnergy);
+                Nest(slot.ImageLock, slot.TextUnlockPromt);
+            }
             return barracks;
         }
 

@@ -181,11 +181,15 @@ public class HeroTests
         GameSession.SelectBuilding("b_barracks(Clone)", "Barracks");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
         // A level 1 barracks holds one defender; the next slot opens at level 2.
-        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/ImageLock/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");
         GameSession.Tap("BarracksCanvas/ListContainer/BarracksHeroListItem(Clone)10020101");
         PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020101);
         GameSession.FramesUntil(() => knight.DefenceBarrackId == State.Buildings.Find(b => b.DataId / 100 == 501).Id, "the knight defending");
-        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/ImageHeroBG/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
+        // Tapped in his slot, he is taken back and the slot is free.
+        GameSession.Tap("BarracksCanvas/0");
+        GameSession.FramesUntil(() => knight.DefenceBarrackId == 100000, "the knight taken back");
+        GameSession.FramesUntil(() => !GameSession.Shows("BarracksCanvas/0/ImageHeroBG"), "the slot free");
         GameSession.Tap("BarracksCanvas/CloseBtn");
     }
 
