@@ -103,6 +103,12 @@ public class BuildingTests
         GameSession.FramesUntil(() => GameSession.Shows(kBuilderQueue + "mFreeLabel \"Builder idle\""), "the builder idle");
         Select("b_tower(Clone)", "TwoButtonNormalLU/LevelUPButton");
         Assert.Contains(kTips + "NamePanel \"Lv.2\"", PlayerHost.Run("show"));
+
+        // Level 3 needs the castle at level 2: the limit page shows, without the upgrade page of level 2.
+        GameSession.Tap(kTips + "TwoButtonNormalLU/LevelUPButton");
+        GameSession.FramesUntil(() => GameSession.Shows("BuildingUpgradesCanvas/BuildingUpgradesLimitPanel/NeedBaseLevelText \"2\""), "the limit page");
+        Assert.DoesNotContain(kUpgradePage, PlayerHost.Run("show"));
+        GameSession.Tap("BuildingUpgradesCanvas/BuildingUpgradesLimitPanel/BtnClose");
     }
 
     [Fact]
@@ -204,6 +210,11 @@ public class BuildingTests
         Assert.Equal(diamonds - 11, Money(SourceType.Diamond));
         GameSession.Tap(kPanel + "Tabs/BtCreateWood");
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "ResValuePanel/TextTotalProductValue \"600/h\""), "the wood's production");
+
+        // A gold mine's level 2 takes the hall level of its level 1 row, which the hall has.
+        GameSession.Tap(kPanel + "Tabs/BtCreateGold");
+        GameSession.Tap(kPanel + "SelectInfosContainer/ButtonSelectRsBuildingUpLevelTime");
+        GameSession.FramesUntil(() => State.ResPoints.Exists(n => n.dataid == 10101 && n.levelTM > 0), "a gold mine's level 2 begun");
         GameSession.Tap(kPanel + "ButtonClose");
     }
 }

@@ -33,6 +33,9 @@ public class HeroTests
         }, "the heroes' pages");
     }
 
+    /// <summary>The gold the talent's test sets aside for the grade's, which gives it back.</summary>
+    static uint sGoldAside;
+
     static NetProto.msg_Captain Captain(uint family)
     {
         return State.Captains.Find(c => c.dataid / 100 == family);
@@ -45,6 +48,7 @@ public class HeroTests
         GameSession.SelectBuilding("b_castle(Clone)", "Castle");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/EnterButton");
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Frost Dragon\""), "the leading commander");
+        Assert.Contains(kPanel + "mLivePanel/TextCaptainExpValue \"0/200\"", PlayerHost.Run("show"));
         // The Ember Dragon, fallen at the city's founding, has recovered by its eight seconds.
         GameSession.FramesUntil(() => Captain(1003).recover_tm == 0, "the Ember Dragon recovered");
 
@@ -119,6 +123,16 @@ public class HeroTests
         GameSession.Tap(kArcher);
         GameSession.FramesUntil(() => GameSession.Shows("/txt \"Not enough hero experience.\""), "the refusal");
         Assert.Equal(10010102, State.Heroes[0].DataId);
+
+        // A summoned hero, of the first grade, takes the pool's last 100 to his level 2.
+        int summoned = State.Heroes.Find(h => h.DataId % 10000 == 1).DataId;
+        string row = "HerosListBasePanel/ListContainer/HeroListItem" + summoned;
+        GameSession.FramesUntil(() => GameSession.Shows(row + "/TextExpValue \"0/100\""), "the summoned hero's price");
+        Assert.Contains(row + "/TextHeroGrade \"White\"", PlayerHost.Run("show"));
+        GameSession.Tap(row);
+        GameSession.Tap(row);
+        GameSession.FramesUntil(() => State.Heroes.Exists(h => h.DataId == summoned + 1), "the summoned hero at level 2");
+        Assert.Equal(0u, State.Money[(int)SourceType.Hero_EXP]);
         GameSession.Tap("HerosListBasePanel/CloseBtn");
     }
 
@@ -167,11 +181,15 @@ public class HeroTests
         GameSession.SelectBuilding("b_barracks(Clone)", "Barracks");
         GameSession.Tap("GameObjectHandle/ThreeButtonNormal/EnterButton");
         // A level 1 barracks holds one defender; the next slot opens at level 2.
-        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/1/ImageLock/TextUnlockPromt \"Opens at barracks level 2\""), "the barracks' slots");
         GameSession.Tap("BarracksCanvas/ListContainer/BarracksHeroListItem(Clone)10020101");
         PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020101);
         GameSession.FramesUntil(() => knight.DefenceBarrackId == State.Buildings.Find(b => b.DataId / 100 == 501).Id, "the knight defending");
-        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
+        GameSession.FramesUntil(() => GameSession.Shows("BarracksCanvas/0/ImageHeroBG/BrkHeroNameTxt \"Knight\""), "the knight in the slot");
+        // Tapped in his slot, he is taken back and the slot is free.
+        GameSession.Tap("BarracksCanvas/0");
+        GameSession.FramesUntil(() => knight.DefenceBarrackId == 100000, "the knight taken back");
+        GameSession.FramesUntil(() => !GameSession.Shows("BarracksCanvas/0/ImageHeroBG"), "the slot free");
         GameSession.Tap("BarracksCanvas/CloseBtn");
     }
 
@@ -218,7 +236,11 @@ public class HeroTests
     {
         const string kSure = "HerosListBasePanel/MHeroInformationTopPanel/MHeroUpSkillSurePanel/";
         PlayerState.Hero archer = State.Heroes.Find(h => h.DataId / 100 == 100101);
-        uint gold = State.Money[PlayerState.kGold];
+        // The talent's reply leaves the game 300 gold, short of the veteran's grade next, and 21 diamonds more to pay
+        // the rest.
+        sGoldAside = State.Money[PlayerState.kGold] - 1300;
+        State.Money[PlayerState.kGold] = 1300;
+        State.Money[PlayerState.kDiamond] += 21;
         uint stones = State.Items[100005];
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem" + archer.DataId);
@@ -230,7 +252,7 @@ public class HeroTests
         GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentSuccessRate \"100%\""), "the stone chosen");
         GameSession.Tap(kSure + "ButtonOk");
         GameSession.FramesUntil(() => archer.SkillLevel == 2, "the talent at level 2");
-        Assert.Equal(gold - 1000, State.Money[PlayerState.kGold]);
+        Assert.Equal(300u, State.Money[PlayerState.kGold]);
         Assert.Equal(stones - 1, State.Items[100005]);
         GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentNowLevel \"Lv.2\""), "the new level shown");
         GameSession.Tap(kSure + "ButtonCancel");
@@ -239,11 +261,11 @@ public class HeroTests
     }
 
     [Fact]
-    public void AVeteranRisesAGradeForGold()
+    public void AVeteranRisesAGradeForGoldAndDiamondsForTheGoldShort()
     {
         const string kVeteran = "HerosListBasePanel/ListContainer/HeroListItem10020110";
         PlayerState.Hero knight = State.Heroes.Find(h => h.DataId == 10020110);
-        uint gold = State.Money[PlayerState.kGold];
+        uint diamonds = State.Money[PlayerState.kDiamond];
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/BtnUpGrade");
         // Only a hero at his top level with his talent at its top is listed.
@@ -252,10 +274,16 @@ public class HeroTests
         GameSession.Tap(kVeteran);
         GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/MHeroUpgradeSurePanel/UpgradeCostContainer/HeroUpGradeNeedSourcePrefab(Clone)/TextNeedCountPerAll"), "the grade's price");
         GameSession.Tap("HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk");
+        // The grade's 500 gold are 200 beyond the 300 held: 21 diamonds pay them.
+        GameSession.FramesUntil(() => GameSession.Shows("MessageBoxSelectAddIconCanvas(Clone)/ContextText \"Pay with diamonds?\""), "the diamonds asked");
+        GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => knight.DataId == 10020210, "the knight a grade up");
-        Assert.Equal(gold - 500, State.Money[PlayerState.kGold]);
+        Assert.Equal(0u, State.Money[PlayerState.kGold]);
+        Assert.Equal(diamonds - 21, State.Money[PlayerState.kDiamond]);
         GameSession.Tap("HerosListBasePanel/BtnHero");
         GameSession.FramesUntil(() => GameSession.Shows("HerosListBasePanel/ListContainer/HeroListItem10020210/TextHeroGrade \"Blue\""), "the new grade shown");
         GameSession.Tap("HerosListBasePanel/CloseBtn");
+        // The gold set aside is back in the server's state; the game hears of it at its next login.
+        State.Money[PlayerState.kGold] += sGoldAside;
     }
 }
