@@ -9,6 +9,7 @@ using Xunit;
 /// guided attack on the raiders' camp, and home.
 /// </summary>
 [Collection("Game 9c: guide")]
+[TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
 public class GuideTests
 {
     const string kWords = "GuideWordCanvas(Clone)";
@@ -17,14 +18,108 @@ public class GuideTests
     const string kPointer = "MonoSingleton/GuideCanvas/ImagedMessagePanel/WordText \"The enemy came from the north. Tap Map to find them.\"";
 
     [Fact]
+    public void TheGuideGoesOnFromTheCastleThroughEveryChapterToItsEnd()
+    {
+        // A new player who has finished the first three chapters logs in for the first time.
+        LogOutToANewPlayer();
+        State.FinishGuideAttack();
+        GameSession.AnswerLoginUntil(() => GameSession.Shows(GameSession.kCreate + " [tap]"), "the name screen");
+        PlayerHost.Run("type " + GameSession.kNameField + " " + GameSession.kName);
+        GameSession.Tap(GameSession.kCreate);
+
+        // The castle to level 2; while the guide points at it, the settings don't open.
+        ReadWords("The raiders are beaten - but more will come.");
+        GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]"), "the guide pointing at the castle");
+        PlayerHost.Run("click MainCanvas/SetButton");
+        PlayerHost.Run("frames 10");
+        Assert.False(GameSession.Shows("SetCanvas/"));
+        Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
+        // When it stands, the hall is built, and the tavern gives a hero.
+        ReadWords("Heroes need a hall to gather in. Let us build one.");
+        Assert.Equal(10102, State.Buildings[0].DataId);
+        Build("Hall");
+        ReadWords("A tavern stands in your city - heroes drink there.");
+        Taps("b_tavern(Clone)", "GameObjectHandle/OneButtonPub/InfoButton", "UIPubShowHeroPanel/pubHomePage/pubSummons0/goExploreOne");
+        // The new hero's page closes after its first second.
+        PlayerHost.Run("frames 40");
+        Taps("GeneralGetObjsCanvas/MGeneralGetHeroPanel/goBg", "UIPubShowHeroPanel/pubHomePage/goClose");
+        Assert.Equal(5, State.Heroes.Count);
+
+        // The knight's level from the experience pool (a row is tapped to choose it, then again), his talent, his grade.
+        ReadWords("Your heroes grow stronger with training.");
+        Taps("MainCanvas/HeroButton", "HerosListBasePanel/BtnUpLevel");
+        ReadWords(null);
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
+        PlayerHost.Run("frames 10");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
+        GameSession.Tap("HerosListBasePanel/BtnHero");
+        ReadWords("A hero's talent can rise too. Tap your knight.");
+        const string kTalent = "HerosListBasePanel/MHeroInformationTopPanel/";
+        Taps("HerosListBasePanel/ListContainer/HeroListItem10020110", kTalent + "ButtonTalentUplevel", kTalent + "MHeroUpSkillSurePanel/ButtonAdd",
+            kTalent + "MHeroUpSkillSurePanel/Container/UpSkillStoneItem(Clone)", kTalent + "MHeroUpSkillSurePanel/ButtonOk",
+            kTalent + "MHeroUpSkillSurePanel/ButtonCancel", kTalent + "BtClose", "HerosListBasePanel/BtnUpGrade",
+            "HerosListBasePanel/ListContainer/HeroListItem10020110", "HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk",
+            "HerosListBasePanel/MHeroUpgradeSuccessPanel/ButtonSure", "HerosListBasePanel/CloseBtn");
+        Assert.Contains(State.Heroes, h => h.DataId == 10020210 && h.SkillLevel == 3);
+
+        // Its words go on to the map room's; a login in the middle of the dragons' chapter goes on from the kept chapters.
+        ReadWords("Your knight has risen a grade!");
+        Build("Map Room");
+        ReadWords("A dragon answers to your castle.");
+        GameSession.Server.Restart();
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.LogInAgain();
+        ReadWords("A dragon answers to your castle.");
+        Taps("DragonNest", "GeneralGetObjsCanvas/MGeneralGetCaptainPanel/goBg", "CaptainShowPanel/BtnClose");
+        ReadWords("A dragon fights beside your heroes.");
+        Assert.Contains((uint)GuideGroupEnum.DragonsUnlock, State.GuideChapters);
+
+        // On the map the cloud over the pass opens on its bandits' camp; the squad takes three heroes and the commander the
+        // guide points at, and attacks the camp, where the armies land where the guide marks.
+        GameSession.Tap("MainCanvas/MapButton");
+        ReadWords("Clouds hide the Windy Pass. Tap them to explore it.");
+        Taps("BigMap/100002", "UIMapCanvas/ExplorePanel(Clone)/BtOpen");
+        ReadWords("Bandits hold the pass. Tap their camp.");
+        Taps("MapRoot/MapPlane/Map/Map_BossPoint(Clone)/CanClickArea", "UIMapCanvas/EnemyStrongholdPanelShort(Clone)/BtAttack");
+        ReadWords("Tap a free place to set a hero.");
+        Taps("UISquadCanvas/ShowNowSettingPnl/herosContainer/UIHeroDesplayItemForSquadBase(Clone)", "UISquadCanvas/UIBattleHerosListPanel/Container/heroListItem10010101",
+            "UISquadCanvas/UIBattleHerosListPanel/Container/heroListItem10020210", "UISquadCanvas/UIBattleHerosListPanel/Container/heroListItem10020101",
+            "UISquadCanvas/UIBattleHerosListPanel/BtnSure");
+        ReadWords("Now choose your commander.");
+        Taps("UISquadCanvas/ShowNowSettingPnl/ImageAddBg", "UISquadCanvas/UIBattleCommandersListPanel/Container/BattleCommanderListItem(Clone)",
+            "UISquadCanvas/UIBattleCommandersListPanel/BtnSure", "UISquadCanvas/ShowNowSettingPnl/BtAttack");
+        GameSession.FramesUntil(() => Armies() == 3, "the fight at the pass");
+        LandEach();
+        GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win", 90);
+        Assert.DoesNotContain(State.BossPoints, b => b.dataid == 100003);
+        // Back on the map the pass's gold mine is the player's; he collects it and goes home.
+        GameSession.Tap("UIFight/SuccessCanves/ReturnBtn");
+        ReadWords("The gold mine of the pass is yours. Tap Collect to take its gold.");
+        Taps("MapRoot/CollectResource", "MapRoot/BtMain");
+
+        // In the city the interior hall is built, the gold mine levelled up there, the treasury and the timber store built,
+        // and the castle's level 3 begun.
+        ReadWords("An interior hall runs your mines. Let us build one.");
+        Build("Interior Hall");
+        ReadWords("Raise your gold mine's level at the interior hall.");
+        Taps("b_interior(Clone)", "GameObjectHandle/ThreeButtonNormal/EnterButton", "UIBuildingScience/SelectInfosContainer/ButtonSelectRsBuildingUpLevelTime",
+            "UIBuildingScience/ButtonClose");
+        ReadWords("Gold needs a treasury. Let us build one.");
+        Build("Treasury");
+        ReadWords("Wood needs a store too.");
+        Build("Timber Store");
+        ReadWords("Your castle can rise again. Raise it to level 3.");
+        Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
+        ReadWords("Achievements bring rewards.");
+        Assert.True(State.Buildings[0].LevelUpTime > 0);
+        Assert.All(new[] { 60301, 60401, 61201, 61301 }, id => Assert.Contains(State.Buildings, b => b.DataId == id));
+        Assert.Equal(10101UL, State.ResPoints[0].dataid);
+    }
+
+    [Fact]
     public void ANewPlayerIsGuidedThroughTheDefenceOfHisCity()
     {
-        GameSession.EnterCity();
-        GameSession.Tap("MainCanvas/SetButton");
-        GameSession.Tap("SetCanvas/BtLogOut");
-        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
-        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.NewServer();
+        LogOutToANewPlayer();
         GameSession.AnswerLoginUntil(() => GameSession.Shows(GameSession.kCreate + " [tap]"), "the name screen");
         PlayerHost.Run("type " + GameSession.kNameField + " " + GameSession.kName);
         GameSession.Tap(GameSession.kCreate);
@@ -95,66 +190,15 @@ public class GuideTests
         GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]") && !GameSession.Shows("MainCanvas/SetButton [tap]"), "the guide pointing at the castle");
     }
 
-    [Fact]
-    public void TheGuideGoesOnFromTheCastleThroughEveryChapterToItsEnd()
+    /// <summary>From the main city, the player logs out, and a new player of a fresh server stand-in is to log in.</summary>
+    static void LogOutToANewPlayer()
     {
-        // A new player who has finished the first three chapters logs in for the first time.
         GameSession.EnterCity();
-        GameSession.Server.Restart();
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap("SetCanvas/BtLogOut");
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
         GameSession.NewServer();
-        State.FinishGuideAttack();
-        GameSession.AnswerLoginUntil(() => GameSession.Shows(GameSession.kCreate + " [tap]"), "the name screen");
-        PlayerHost.Run("type " + GameSession.kNameField + " " + GameSession.kName);
-        GameSession.Tap(GameSession.kCreate);
-
-        // The castle to level 2; while the guide points at it, the settings don't open.
-        ReadWords("The raiders are beaten - but more will come.");
-        GameSession.FramesUntil(() => GameSession.Shows("b_castle(Clone) [tap]"), "the guide pointing at the castle");
-        PlayerHost.Run("click MainCanvas/SetButton");
-        PlayerHost.Run("frames 10");
-        Assert.False(GameSession.Shows("SetCanvas/"));
-        Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
-        // When it stands, the hall is built, and the tavern gives a hero.
-        ReadWords("Heroes need a hall to gather in. Let us build one.");
-        Assert.Equal(10102, State.Buildings[0].DataId);
-        Build("Hall");
-        ReadWords("A tavern stands in your city - heroes drink there.");
-        Taps("b_tavern(Clone)", "GameObjectHandle/OneButtonPub/InfoButton", "UIPubShowHeroPanel/pubHomePage/pubSummons0/goExploreOne");
-        // The new hero's page closes after its first second.
-        PlayerHost.Run("frames 40");
-        Taps("GeneralGetObjsCanvas/MGeneralGetHeroPanel/goBg", "UIPubShowHeroPanel/pubHomePage/goClose");
-        Assert.Equal(5, State.Heroes.Count);
-
-        // The knight's level from the experience pool (a row is tapped to choose it, then again), his talent, his grade.
-        ReadWords("Your heroes grow stronger with training.");
-        Taps("MainCanvas/HeroButton", "HerosListBasePanel/BtnUpLevel");
-        ReadWords(null);
-        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
-        PlayerHost.Run("frames 10");
-        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020109");
-        GameSession.Tap("HerosListBasePanel/BtnHero");
-        ReadWords("A hero's talent can rise too. Tap your knight.");
-        const string kTalent = "HerosListBasePanel/MHeroInformationTopPanel/";
-        Taps("HerosListBasePanel/ListContainer/HeroListItem10020110", kTalent + "ButtonTalentUplevel", kTalent + "MHeroUpSkillSurePanel/ButtonAdd",
-            kTalent + "MHeroUpSkillSurePanel/Container/UpSkillStoneItem(Clone)", kTalent + "MHeroUpSkillSurePanel/ButtonOk",
-            kTalent + "MHeroUpSkillSurePanel/ButtonCancel", kTalent + "BtClose", "HerosListBasePanel/BtnUpGrade",
-            "HerosListBasePanel/ListContainer/HeroListItem10020110", "HerosListBasePanel/MHeroUpgradeSurePanel/ButtonOk",
-            "HerosListBasePanel/MHeroUpgradeSuccessPanel/ButtonSure", "HerosListBasePanel/CloseBtn");
-        Assert.Contains(State.Heroes, h => h.DataId == 10020210 && h.SkillLevel == 3);
-
-        // Its words go on to the map room's; a login in the middle of the dragons' chapter goes on from the kept chapters.
-        ReadWords("Your knight has risen a grade!");
-        Build("Map Room");
-        ReadWords("A dragon answers to your castle.");
-        GameSession.Server.Restart();
-        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.LogInAgain();
-        ReadWords("A dragon answers to your castle.");
-        Taps("DragonNest", "GeneralGetObjsCanvas/MGeneralGetCaptainPanel/goBg", "CaptainShowPanel/BtnClose");
-        ReadWords("A dragon fights beside your heroes.");
-        Assert.Contains((uint)GuideGroupEnum.DragonsUnlock, State.GuideChapters);
-        GameSession.Tap("MainCanvas/MapButton");
     }
 
     /// <summary>Taps each object in turn, as the guide points at it.</summary>
@@ -185,18 +229,37 @@ public class GuideTests
                 GameSession.FramesUntil(() => (pointed = GameSession.Lines(kArmies, " [tap]")).Length == 1, "the guide's army");
                 GameSession.Tap(pointed[0].Substring(0, pointed[0].Length - " [tap]".Length));
             }
-            GameSession.FramesUntil(() =>
-            {
-                PlayerHost.Run("click PlaceArmyArea(Clone)");
-                PlayerHost.Run("frames 10");
-                return Armies() < before;
-            }, "the army landed");
+            Land(before);
         }
+    }
+
+    /// <summary>Lands every army, each at the guide's mark: the first of the army buttons that take taps, then the
+    /// ground.</summary>
+    static void LandEach()
+    {
+        for (int before = Armies(); before > 0; before--)
+        {
+            string[] armies = new string[0];
+            GameSession.FramesUntil(() => (armies = GameSession.Lines(kArmies, " [tap]")).Length > 0, "an army to land");
+            GameSession.Tap(armies[0].Substring(0, armies[0].Length - " [tap]".Length));
+            Land(before);
+        }
+    }
+
+    /// <summary>Taps the landing area until the chosen army has landed (of the armies before).</summary>
+    static void Land(int before)
+    {
+        GameSession.FramesUntil(() =>
+        {
+            PlayerHost.Run("click PlaceArmyArea(Clone)");
+            PlayerHost.Run("frames 10");
+            return Armies() < before;
+        }, "the army landed");
     }
 
     static int Armies()
     {
-        return GameSession.Lines(kArmies, "/TextHeroLv \"Lv.1\"").Length;
+        return GameSession.Lines(kArmies, "\"").Count(l => l.Contains("/TextHeroLv "));
     }
 
     static PlayerState State
