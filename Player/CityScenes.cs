@@ -46,6 +46,7 @@ namespace Player
             // The hero's page slides its two halves in.
             Slots(rewards.MGeneralGetHeroPanel, "tfLayout", 2);
             GuideAgent(rewards.MGeneralGetHeroPanel.goBg, GuideGroupEnum.ExplorePub, 4);
+            GuideAgent(rewards.MGeneralGetObjsPanel, GuideGroupEnum.GetAchievement, 145);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
         }
@@ -133,6 +134,7 @@ namespace Player
             Add<GuideMainUIControl>(canvas).ControlUIs = new GameObject[] { main.tfLayouts[2].gameObject, main.BuildButton.gameObject, main.MapButton.gameObject, main.TalkButton.gameObject };
             GuideAgent(main.BuildButton.gameObject, GuideSteps(2, kBuildingChapters));
             GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
+            GuideAgent(main.AchievementButton.gameObject, GuideGroupEnum.GetAchievement, 2);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
@@ -564,6 +566,8 @@ namespace Player
                 liveness.boxes[i] = Add<ItemSlot>(box);
                 liveness.goGot[i] = Child(box, "Got");
             }
+            // The guide's achievement chapter leaves by the close (its task's row has its own agent).
+            GuideAgent(tasks.goClose, GuideGroupEnum.GetAchievement, 4);
             return tasks;
         }
 

@@ -17,8 +17,8 @@ public static class UserGuideWhiteList
     public static bool IsArrowAmongDrogon = true;
     public static bool IsItemChild = true;
     public static int OpenCreateBuildingPanelChoose;
-    /// <summary>引导中要领取的任务Id</summary>
-    public static int guideTaskID;
+    /// <summary>引导中要领取的任务Id: the first achievement (task table), the hall that the guide has built</summary>
+    public static int guideTaskID = 1001;
 
     public static void AddWhiteList(GameObject go)
     {
