@@ -135,6 +135,7 @@ namespace Player
             GuideAgent(main.BuildButton.gameObject, GuideSteps(2, kBuildingChapters));
             GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
             GuideAgent(main.AchievementButton.gameObject, GuideGroupEnum.GetAchievement, 2);
+            GuideAgent(main.SetButton.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 2);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
@@ -519,6 +520,9 @@ namespace Player
             set.ScrollbarAudioToggle.value = 1f;
             foreach (Component page in new Component[] { set.MGiftBagForPanel, set.MChangNamePanel, set.MSetHelpView, set.MChangePhotoPanel })
                 page.gameObject.SetActive(false);
+            // The guide's photo chapter: the photo's page, then the way out.
+            GuideAgent(set.ButtonChangePhoto.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 3);
+            GuideAgent(set.CloseUIBtn.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 6);
             return set;
         }
 
