@@ -20,9 +20,23 @@ namespace Player
             UIMain main = MainCanvas(uiCamera);
             GameObject handles = GameObject.Find("GameObjectHandle");
             BuildingTips(handles, main);
+            Carriage(handles.GetComponent<BuildingTipUIController>());
             BuildingConfirm(handles);
             Rewards(uiCamera);
             Alerts(uiCamera);
+        }
+
+        /// <summary>The carriage on the road before the castle, waiting for the player's Facebook account: tapped, it
+        /// shows the bind buttons (the guide's Facebook chapter points at it).</summary>
+        static void Carriage(BuildingTipUIController tips)
+        {
+            GameObject carriage = new GameObject("Carriage");
+            carriage.transform.position = new Vector3(50f, 0f, -1350f);
+            carriage.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 100f);
+            carriage.AddComponent<CarriageController>().GameObjectHandle = tips;
+            GuideAgentController agent = carriage.AddComponent<GuideAgentController>();
+            agent.ObjectType = BelongToObjectType.ThreeDNotMove;
+            agent.Ids = GuideSteps(GuideGroupEnum.FaceBookMache, 2);
         }
 
         /// <summary>The bar that confirms or cancels a new building's place (the guided defence builds a tower too).</summary>
