@@ -65,6 +65,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
     void Start()
     {
         isShowMianUI = true;
+        UIPanel.IfNotMainPanelOpen = 0;
         // Outside the main and map editor scenes this object drives the guided defence battle.
         // Once that guide group is complete, the object removes itself and does no further setup.
         if (SceneConfig.GetInstance().GetSceneType() != SceneType.Main && SceneConfig.GetInstance().GetSceneType() != SceneType.MapEditor)
