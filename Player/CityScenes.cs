@@ -21,6 +21,7 @@ namespace Player
             UIMain main = MainCanvas(uiCamera);
             GameObject handles = GameObject.Find("GameObjectHandle");
             BuildingTips(handles, main);
+            Carriage(handles.GetComponent<BuildingTipUIController>());
             BuildingConfirm(handles);
             Rewards(uiCamera);
             Alerts(uiCamera);
@@ -42,6 +43,19 @@ namespace Player
             GuideAgentController agent = Add<GuideAgentController>(nest);
             agent.ObjectType = BelongToObjectType.ThreeD;
             agent.Ids = GuideSteps(GuideGroupEnum.DragonsUnlock, 2);
+        }
+
+        /// <summary>The carriage on the road before the castle, waiting for the player's Facebook account: tapped, it
+        /// shows the bind buttons (the guide's Facebook chapter points at it).</summary>
+        static void Carriage(BuildingTipUIController tips)
+        {
+            GameObject carriage = new GameObject("Carriage");
+            carriage.transform.position = new Vector3(50f, 0f, -1350f);
+            carriage.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 100f);
+            carriage.AddComponent<CarriageController>().GameObjectHandle = tips;
+            GuideAgentController agent = carriage.AddComponent<GuideAgentController>();
+            agent.ObjectType = BelongToObjectType.ThreeDNotMove;
+            agent.Ids = GuideSteps(GuideGroupEnum.FaceBookMache, 2);
         }
 
         /// <summary>The bar that confirms or cancels a new building's place (the guided defence builds a tower too).</summary>
@@ -66,6 +80,7 @@ namespace Player
             Slots(rewards.MGeneralGetHeroPanel, "tfLayout", 2);
             GuideAgent(rewards.MGeneralGetHeroPanel.goBg, GuideGroupEnum.ExplorePub, 4);
             GuideAgent(rewards.MGeneralGetCaptainPanel.goBg, GuideGroupEnum.DragonsUnlock, 3);
+            GuideAgent(rewards.MGeneralGetObjsPanel, GuideGroupEnum.GetAchievement, 145);
             foreach (GameObject panel in new[] { rewards.MGeneralGetObjsPanel, rewards.MGeneralGetHeroPanel.gameObject, rewards.MGeneralGetCaptainPanel.gameObject })
                 panel.SetActive(false);
         }
@@ -155,6 +170,8 @@ namespace Player
             GuideAgent(main.BuildButton.gameObject, GuideSteps(2, kBuildingChapters));
             GuideAgent(main.MapButton.gameObject, GuideGroupEnum.EnterMap, 1);
             GuideAgent(main.HeroButton.gameObject, GuideSteps(2, GuideGroupEnum.UpHeroLevel, GuideGroupEnum.UpHeroSkill, GuideGroupEnum.UpHeroGrade));
+            GuideAgent(main.AchievementButton.gameObject, GuideGroupEnum.GetAchievement, 2);
+            GuideAgent(main.SetButton.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 2);
             Add<UIMainUpdateDatas>(Child(canvas, "TopBar"));
             Add<CountDown>(main.mTextSaveDragonLeftTime.gameObject);
             Nest(main.mSaveDragonBtn, main.mSaveDragonTimeBgImg, main.mTextSaveDragonLeftTime);
@@ -572,6 +589,9 @@ namespace Player
             set.ScrollbarAudioToggle.value = 1f;
             foreach (Component page in new Component[] { set.MGiftBagForPanel, set.MChangNamePanel, set.MSetHelpView, set.MChangePhotoPanel })
                 page.gameObject.SetActive(false);
+            // The guide's photo chapter: the photo's page, then the way out.
+            GuideAgent(set.ButtonChangePhoto.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 3);
+            GuideAgent(set.CloseUIBtn.gameObject, GuideGroupEnum.ChoosePlayerPhoto, 6);
             return set;
         }
 
@@ -624,6 +644,8 @@ namespace Player
                 liveness.boxes[i] = Add<ItemSlot>(box);
                 liveness.goGot[i] = Child(box, "Got");
             }
+            // The guide's achievement chapter leaves by the close (its task's row has its own agent).
+            GuideAgent(tasks.goClose, GuideGroupEnum.GetAchievement, 4);
             return tasks;
         }
 
