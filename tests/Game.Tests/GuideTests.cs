@@ -110,10 +110,23 @@ public class GuideTests
         Build("Timber Store");
         ReadWords("Your castle can rise again. Raise it to level 3.");
         Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
-        ReadWords("Achievements bring rewards.");
         Assert.True(State.Buildings[0].LevelUpTime > 0);
         Assert.All(new[] { 60301, 60401, 61201, 61301 }, id => Assert.Contains(State.Buildings, b => b.DataId == id));
         Assert.Equal(10101UL, State.ResPoints[0].dataid);
+
+        // The hall's achievement is claimed, a photo chosen, and the carriage that waits for an account ends the guide.
+        ReadWords("Achievements bring rewards.");
+        Taps("MainCanvas/AchievementButton", "TasksCanvas/grid/TasksCanvasItem(Clone)/goBtn");
+        GameSession.CloseRewards();
+        GameSession.Tap("TasksCanvas/goClose");
+        ReadWords("Well done - take your rewards as you go.");
+        Taps("MainCanvas/SetButton", "SetCanvas/ButtonChangePhoto", "SetCanvas/MChangePhotoPanel/Container/PlayerHeadBg(Clone)#2", "SetCanvas/CloseUIBtn");
+        ReadWords("Link your account to keep your city safe - tap the carriage.");
+        GameSession.Tap("Carriage");
+        GameSession.FramesUntil(() => State.GuideChapters.Contains((uint)GuideGroupEnum.GuideEnd), "the guide's end");
+        Assert.Equal(2u, State.PhotoId);
+        GameSession.FramesUntil(() => new[] { "MainCanvas/BuildButton", "MainCanvas/MapButton", "b_tower(Clone)", "b_castle(Clone)" }.All(o => GameSession.Shows(o + " [tap]")),
+            "the city free");
     }
 
     [Fact]
