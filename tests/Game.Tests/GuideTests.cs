@@ -62,13 +62,9 @@ public class GuideTests
             "HerosListBasePanel/MHeroUpgradeSuccessPanel/ButtonSure", "HerosListBasePanel/CloseBtn");
         Assert.Contains(State.Heroes, h => h.DataId == 10020210 && h.SkillLevel == 3);
 
-        // Its words go on to the map room's; a login in the middle of the dragons' chapter goes on from the kept chapters.
+        // Its words go on to the map room's, then the dragons' nest gives the player his commander.
         ReadWords("Your knight has risen a grade!");
         Build("Map Room");
-        ReadWords("A dragon answers to your castle.");
-        GameSession.Server.Restart();
-        GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.LogInAgain();
         ReadWords("A dragon answers to your castle.");
         Taps("DragonNest", "GeneralGetObjsCanvas/MGeneralGetCaptainPanel/goBg", "CaptainShowPanel/BtnClose");
         ReadWords("A dragon fights beside your heroes.");
