@@ -6,7 +6,9 @@ using Xunit;
 /// <summary>
 /// The user guide, on in the Player's login scene: a new player (of a fresh server stand-in) is guided through the
 /// defence of his city, each finished chapter is kept by the server, and the next login goes on from there: to the
-/// guided attack on the raiders' camp, and home.
+/// guided attack on the raiders' camp, and home; and a new player past those chapters is guided through all the later
+/// ones to the guide's end. The later chapters' test runs first, from the other jobs' city, whose settings it leaves
+/// free at the end.
 /// </summary>
 [Collection("Game 9c: guide")]
 [TestCaseOrderer("DeclarationOrderer", "Game.Tests")]
