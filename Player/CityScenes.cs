@@ -27,9 +27,7 @@ namespace Player
             Alerts(uiCamera);
             DragonNest();
             // The city's ground: a tap on it unselects the building, as does the guide when it hides a building's buttons.
-            GameObject land = new GameObject("Land");
-            land.AddComponent<BoxCollider>().size = new Vector3(8000f, 1f, 8000f);
-            Add<Land>(land);
+            Ground();
         }
 
         /// <summary>The dragons' nest beside the castle: a tap opens the commanders' panel (the guide's dragons chapter
@@ -40,9 +38,7 @@ namespace Player
             nest.AddComponent<MeshCollider>();
             nest.transform.position = new Vector3(-800f, 0f, 800f);
             Add<ScenePortalController>(nest).Type = PanelName.Commander;
-            GuideAgentController agent = Add<GuideAgentController>(nest);
-            agent.ObjectType = BelongToObjectType.ThreeD;
-            agent.Ids = GuideSteps(GuideGroupEnum.DragonsUnlock, 2);
+            GuideAgent(nest, GuideGroupEnum.DragonsUnlock, 2).ObjectType = BelongToObjectType.ThreeD;
         }
 
         /// <summary>The carriage on the road before the castle, waiting for the player's Facebook account: tapped, it
@@ -53,9 +49,7 @@ namespace Player
             carriage.transform.position = new Vector3(50f, 0f, -1350f);
             carriage.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 100f);
             carriage.AddComponent<CarriageController>().GameObjectHandle = tips;
-            GuideAgentController agent = carriage.AddComponent<GuideAgentController>();
-            agent.ObjectType = BelongToObjectType.ThreeDNotMove;
-            agent.Ids = GuideSteps(GuideGroupEnum.FaceBookMache, 2);
+            GuideAgent(carriage, GuideGroupEnum.FaceBookMache, 2).ObjectType = BelongToObjectType.ThreeDNotMove;
         }
 
         /// <summary>The bar that confirms or cancels a new building's place (the guided defence builds a tower too).</summary>

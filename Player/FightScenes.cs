@@ -20,9 +20,7 @@ namespace Player
             CityScenes.BuildingConfirm(GameObject.Find("GameObjectHandle"));
             Add<FightManager>(new GameObject("FightManager"));
             // The battlefield's ground, which takes the drops on the land.
-            GameObject land = new GameObject("Land");
-            land.AddComponent<BoxCollider>().size = new Vector3(8000f, 1f, 8000f);
-            Add<Land>(land);
+            Ground();
             // The enemy's panel of a spied or attacked city: his name, level, cups and spoils, the attack and the way back.
             EnemyUI enemy = Add<EnemyUI>(Canvas("EnemyCanvas", uiCamera));
             Child(enemy.gameObject, "UIPanel");

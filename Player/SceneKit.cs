@@ -109,6 +109,14 @@ namespace Player
             return grid;
         }
 
+        /// <summary>The ground of a city or a battlefield: it takes the taps on the land.</summary>
+        public static void Ground()
+        {
+            GameObject land = new GameObject("Land");
+            land.AddComponent<BoxCollider>().size = new Vector3(8000f, 1f, 8000f);
+            Add<Land>(land);
+        }
+
         /// <summary>The scene's notice canvas: AlertMessage with its MessageAlert template (a Text and an Image).</summary>
         public static void Alerts(Camera camera)
         {
@@ -144,7 +152,7 @@ namespace Player
         /// <summary>The same step of several groups.</summary>
         public static GuideStepInfo[] GuideSteps(int step, params GuideGroupEnum[] groups)
         {
-            return System.Array.ConvertAll(groups, group => new GuideStepInfo { Group = group, Step = step });
+            return System.Array.ConvertAll(groups, group => GuideStep(group, step));
         }
 
         /// <summary>The steps of a guide's group, as an agent's list in the scene file holds them.</summary>
@@ -152,7 +160,7 @@ namespace Player
         {
             GuideStepInfo[] infos = new GuideStepInfo[steps.Length];
             for (int i = 0; i < steps.Length; i++)
-                infos[i] = new GuideStepInfo { Group = group, Step = steps[i] };
+                infos[i] = GuideStep(group, steps[i]);
             return infos;
         }
 
