@@ -209,7 +209,7 @@ public class FightTests
         GameSession.Tap(ui + "mStarDefBtn");
         PlayerHost.Run("frames 420");
         GameSession.FramesUntil(() => GameSession.Shows(ui + "ActivityKingDefenseAttackLevel \"Wave 2/15\""), "the second wave");
-        Assert.Equal(2u, state.KingDefWave);
+        GameSession.FramesUntil(() => state.KingDefWave == 2, "the second wave kept");
 
         // Left during its second wave, the defence resumes at its wave; its earlier waves are taken as fought.
         GameSession.Tap("UIFight/BtnExit");

@@ -108,7 +108,7 @@ public class GuideTests
         Build("Timber Store");
         ReadWords("Your castle can rise again. Raise it to level 3.");
         Taps("b_castle(Clone)", "GameObjectHandle/ThreeButtonNormalBase/LevelUPButton", "BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
-        Assert.True(State.Buildings[0].LevelUpTime > 0);
+        GameSession.FramesUntil(() => State.Buildings[0].LevelUpTime > 0, "the castle rising to level 3");
         Assert.All(new[] { 60301, 60401, 61201, 61301 }, id => Assert.Contains(State.Buildings, b => b.DataId == id));
         Assert.Equal(10101UL, State.ResPoints[0].dataid);
 

@@ -65,7 +65,9 @@ namespace Common.Base
         {
             if (mInstance == this)
             {
+                // Still the instance (found again after a logout dropped it): its set-up goes with it.
                 OnSingletonDestroy();
+                OnUninitSingleton();
                 mInstance = null;
                 SingletonManager.sSingletons.Remove(this);
             }
@@ -93,7 +95,8 @@ namespace Common.Base
         }
 
         /// <summary>
-        /// Called when SingletonManager drops the singletons (logout); undo what the instance set up.
+        /// Called when SingletonManager drops the singletons (logout), or when the instance is destroyed; undo what the
+        /// instance set up.
         /// </summary>
         public virtual void OnUninitSingleton()
         {
