@@ -383,7 +383,7 @@ public class SocketNetwork
             }
             else
             {
-                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE && mCurState != SocketState.AUTONOMOUSLY_DISCONNECT && mTimerId == 0)
+                if (mCurState != SocketState.CONNECTING && mCurState != SocketState.UNABLE && mCurState != SocketState.AUTONOMOUSLY_DISCONNECT && mCurState != SocketState.CONNECT_AGAIN && mTimerId == 0)
                 {
                     mTimerId = TimerManager.AddTimer(0, 0, ReconnectServer);
                 }
