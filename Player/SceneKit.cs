@@ -158,10 +158,7 @@ namespace Player
         /// <summary>The steps of a guide's group, as an agent's list in the scene file holds them.</summary>
         public static GuideStepInfo[] GuideSteps(GuideGroupEnum group, params int[] steps)
         {
-            GuideStepInfo[] infos = new GuideStepInfo[steps.Length];
-            for (int i = 0; i < steps.Length; i++)
-                infos[i] = GuideStep(group, steps[i]);
-            return infos;
+            return System.Array.ConvertAll(steps, step => GuideStep(group, step));
         }
 
         /// <summary>A panel canvas of the scene, hidden until opened.</summary>

@@ -233,13 +233,9 @@ public class GuideTests
         while (Armies() > left)
         {
             int before = Armies();
+            // Once the guide points, its army's button is the only one that takes taps.
             if (pick)
-            {
-                // Once the guide points, its army's button is the only one that takes taps.
-                string[] pointed = new string[0];
-                GameSession.FramesUntil(() => (pointed = GameSession.Lines(kArmies, " [tap]")).Length == 1, "the guide's army");
-                GameSession.Tap(pointed[0].Substring(0, pointed[0].Length - " [tap]".Length));
-            }
+                TapArmy(taking => taking == 1, "the guide's army");
             Land(before);
         }
     }
@@ -250,11 +246,17 @@ public class GuideTests
     {
         for (int before = Armies(); before > 0; before--)
         {
-            string[] armies = new string[0];
-            GameSession.FramesUntil(() => (armies = GameSession.Lines(kArmies, " [tap]")).Length > 0, "an army to land");
-            GameSession.Tap(armies[0].Substring(0, armies[0].Length - " [tap]".Length));
+            TapArmy(taking => taking > 0, "an army to land");
             Land(before);
         }
+    }
+
+    /// <summary>Once the number of army buttons that take taps is as asked, taps the first of them.</summary>
+    static void TapArmy(System.Func<int, bool> asked, string what)
+    {
+        string[] armies = new string[0];
+        GameSession.FramesUntil(() => asked((armies = GameSession.Lines(kArmies, " [tap]")).Length), what);
+        GameSession.Tap(armies[0].Substring(0, armies[0].Length - " [tap]".Length));
     }
 
     /// <summary>Taps the landing area until the chosen army has landed (of the armies before).</summary>
