@@ -15,7 +15,8 @@ namespace Player
             EventSystem();
             Config(SceneType.INIT);
 
-            GameObject mono = new GameObject("MonoSingleton");
+            // One kept object: a script that asked for a singleton as the last scene went (after a logout) made it already.
+            GameObject mono = GameObject.Find("MonoSingleton") ?? new GameObject("MonoSingleton");
             VersionManager version = Add<VersionManager>(mono);
             Add<InitController>(mono);
             Add<MapDataManager>(mono);

@@ -329,6 +329,7 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
+                go.mDying = true;
                 foreach (Transform child in go.transform.mChildren.ToArray())
                     DestroyNow(child.gameObject);
                 // As in Unity, all of the object's scripts are disabled before any is destroyed.

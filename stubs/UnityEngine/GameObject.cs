@@ -12,6 +12,8 @@ namespace UnityEngine
         /// <summary>True for a prefab held as an asset (from Resources): not in the scene, no life cycle.</summary>
         internal bool mIsAsset;
         internal bool mKeepOnLoad;
+        /// <summary>Set while the object's scripts are being destroyed.</summary>
+        internal bool mDying;
 
         public string tag = "Untagged";
         public int layer;

@@ -39,6 +39,12 @@ namespace UnityEngine
         {
             if (p == mParent)
                 return;
+            if (p != null && p.gameObject.mDying)
+            {
+                // As in Unity, an object being destroyed takes no new child.
+                Debug.LogError("Cannot set the parent of the GameObject \"" + gameObject.name + "\" while its new parent \"" + p.gameObject.name + "\" is being destroyed");
+                return;
+            }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;

@@ -209,6 +209,8 @@ public class GuideTests
         GameSession.Tap("SetCanvas/BtLogOut");
         GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "login", "the login screen");
+        // Only the new start's map data stands: one of an ended session, found again, threw on the next start's broadcast.
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MapDataManager)));
         GameSession.NewServer();
     }
 

@@ -50,4 +50,32 @@ public class LifeCycleTests : EngineScene
             Object.DestroyImmediate(next);
         }
     }
+
+    /// <summary>A logout destroys the singletons' root, and with it the message queue and the handlers of its session
+    /// (NetController never removes its own). A script under the root that asks for the queue as it goes
+    /// (ProtocolReceiveManager's OnDestroy) makes none: a copy left behind kept each session's handlers, so every later
+    /// login was answered once more per logout.</summary>
+    [Fact]
+    public void AHandlerOfASessionThatALogoutEndedAnswersNoLaterMessage()
+    {
+        int answers = 0;
+        for (int session = 0; session < 2; session++)
+        {
+            NetMsgQueue.AddHandler(1100, (sender, e) => answers++);
+            Common.Base.MonoSingleton<ProtocolReceiveManager>.GetInstance();
+            EngineHost.Frame();
+            Object.Destroy(GameObject.Find("MonoSingleton"));
+            Common.Base.SingletonManager.DestroySingletons();
+            Common.Base.SingletonManager.sSingletons.Clear();
+            EngineHost.Frame();
+        }
+        NetPackage login = new NetPackage();
+        login.SetProtoData(1100, new NetProto.msg_l2c_login());
+        Common.Base.MonoSingleton<NetMsgQueue>.GetInstance().AddMsg(new EventArgsNetPackage(login));
+        EngineHost.Frame();
+        Assert.Equal(0, answers);
+        Object.DestroyImmediate(GameObject.Find("MonoSingleton"));
+        Common.Base.SingletonManager.DestroySingletons();
+        Common.Base.SingletonManager.sSingletons.Clear();
+    }
 }

@@ -32,6 +32,13 @@ namespace Common.Base
                     }
                     GameObject go = new GameObject(typeof(T).Name);
                     go.transform.SetParent(root.transform);
+                    if (go.transform.parent == null)
+                    {
+                        // The root is being destroyed (the end of a logout's frame): none is made for the session
+                        // that ends, and the caller gets null.
+                        Destroy(go);
+                        return null;
+                    }
                     // Awake makes it the instance.
                     found = go.AddComponent<T>();
                 }
