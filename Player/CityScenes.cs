@@ -320,7 +320,14 @@ namespace Player
         static UIBuildingUpgradesList Buildings(Camera uiCamera)
         {
             UIBuildingUpgradesList list = Panel<UIBuildingUpgradesList>(uiCamera, "BuildingUpgradesCanvas");
-            Add<BuildingNamePanel>(list.BuildingNamePanel);
+            // A building's page: its six attribute rows, each with its name, value and icon.
+            BuildingNamePanel info = Add<BuildingNamePanel>(list.BuildingNamePanel);
+            foreach (string field in new string[] { "Attributes", "AttributeNames", "AttributeValues", "AttributeIcons" })
+                Slots(info, field, 6);
+            for (int i = 0; i < 6; i++)
+                Nest(info.Attributes[i], info.AttributeNames[i], info.AttributeValues[i], info.AttributeIcons[i]);
+            // The close, which takes the panel back to its lists and brings the main canvas back.
+            EventTriggerManager.SetClickHandler(Child(list.gameObject, "BtClose"), list.CloseUI);
             // The lists' rows, at which the guide points by their place (the tower first of the defence buildings; the
             // hall, map room, interior hall, treasury and timber store at theirs in GameConfig's function buildings).
             BuildingListPanel rows = Add<BuildingListPanel>(list.ListContainerPanel);

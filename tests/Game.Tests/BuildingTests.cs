@@ -90,6 +90,26 @@ public class BuildingTests
     }
 
     [Fact]
+    public void ABuildingsInfoPageShowsItsAttributesAndTheBuildingPanelCloses()
+    {
+        const string kInfo = "BuildingUpgradesCanvas/BuildingNamePanel/";
+        Select("b_tower(Clone)", "TwoButtonNormalLU/InfoButton");
+        GameSession.Tap(kTips + "TwoButtonNormalLU/InfoButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kInfo + "Attributes0/AttributeNames0 \"Life\""), "the tower's page");
+        string page = PlayerHost.Run("show");
+        Assert.Contains(kInfo + "Attributes3/AttributeValues3 \"100\"", page);
+        // The tower has five attributes: the sixth row stays hidden.
+        Assert.DoesNotContain(kInfo + "Attributes5", page);
+        GameSession.Tap("BuildingUpgradesCanvas/BtClose");
+        // The list, which hides the main canvas, closes too and brings it back.
+        GameSession.Tap("MainCanvas/BuildButton");
+        GameSession.FramesUntil(() => !GameSession.Shows("MainCanvas/BuildButton"), "the main canvas hidden");
+        GameSession.Tap("BuildingUpgradesCanvas/BtClose");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/BuildButton [tap]"), "the main canvas back");
+        Assert.DoesNotContain("BuildingUpgradesCanvas/", PlayerHost.Run("show"));
+    }
+
+    [Fact]
     public void AnUpgradeKeepsTheBuilderBusyUntilItsTimeIsUp()
     {
         uint gold = Money(SourceType.Gold);
