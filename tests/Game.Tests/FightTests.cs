@@ -14,6 +14,7 @@ using Xunit;
 public class FightTests
 {
     const string kRival = "MapRoot/MapPlane/Map/Map_PVPPoint(Clone)";
+    const string kSelf = "MapRoot/MapPlane/Map/Map_SelfPoint(Clone)/CanClickArea";
 
     public FightTests()
     {
@@ -199,7 +200,8 @@ public class FightTests
         const string ui = "UIFight/ActivityKingDefenseUI/";
         const string magic = ui + "mMagicAdditionPanel/";
         GameSession.Tap("MainCanvas/MapButton");
-        GameSession.Tap("MapRoot/mKingDefBtn");
+        GameSession.Tap(kSelf);
+        GameSession.Tap("UIMapCanvas/DefenseNotInProgress(Clone)/DefenseButton");
         GameSession.Tap("MapRoot/KingDefensePanel/mDefenseBtn0");
         GameSession.FramesUntil(() => GameSession.Shows(magic + "mGrid/MagicAdditionItem(Clone)/mName \"Skill power +2\""), "the magic");
         GameSession.Tap(magic + "mGrid/MagicAdditionItem(Clone)/mBuyBtn");
@@ -215,7 +217,8 @@ public class FightTests
         GameSession.Tap("UIFight/BtnExit");
         GameSession.FramesUntil(() => EngineHost.ActiveSceneName == "map" && GameSession.Shows("MapRoot/mKingDefBtn [tap]"), "the map");
         state.KingDefWave = 15;
-        GameSession.Tap("MapRoot/mKingDefBtn");
+        GameSession.Tap(kSelf);
+        GameSession.Tap("UIMapCanvas/DefenseInProgress(Clone)/DefenseButton");
         GameSession.FramesUntil(() => GameSession.Shows(ui + "ActivityKingDefenseAttackLevel \"Wave 15/15\""), "the last wave");
         GameSession.Tap(magic + "mOkbtn");
         GameSession.Tap(ui + "mStarDefBtn");

@@ -31,6 +31,7 @@ public class MapTests
         // The open cloud is gone from over the map; the closed one shows its name and cost.
         Assert.DoesNotContain("BigMap/1 ", map);
         Assert.Contains("BigMap/2/Text \"1000\"", map);
+        Assert.Contains("BigMap/100002/Text \"Needs the Map Room at level 1\"", map);
         GameSession.Tap("MapRoot/BtMain");
     }
 
@@ -82,6 +83,17 @@ public class MapTests
         GameSession.FramesUntil(() => GameSession.Shows("MapRoot/TextWoodCount \"<color=#ffffff>" + state.Money[(int)SourceType.Wood] + "</color>\""), "the wood on the bar");
         // The gold mines stand in castles that their bosses still hold.
         Assert.Equal(gold, state.Money[PlayerState.kGold]);
+        GameSession.Tap("MapRoot/BtMain");
+    }
+
+    [Fact]
+    public void ALockedMineAndASmallCastleTellWhatTheyGive()
+    {
+        GameSession.Tap("MainCanvas/MapButton");
+        GameSession.Tap(kMap + "Map_BigCastlePoint(Clone)/CanClickArea");
+        GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/BossPointTipWhenLock(Clone)/Content \"This point's Gold is yours once its cloud's bosses are beaten.\""), "the mine's tip");
+        GameSession.Tap(kMap + "Map_SmallCastlePoint1(Clone)#2/CanClickArea");
+        GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/SmallCastleTip(Clone)/ProdeceSpeed \"0\""), "the small castle's tip");
         GameSession.Tap("MapRoot/BtMain");
     }
 
