@@ -71,6 +71,9 @@ namespace Player
             defence.mMagicAdditionPanel.SetActive(false);
             Add<AttackingSideInfoPanel>(defence.mAttackingSideInfoPanel).ItemTemplate.gameObject.SetActive(false);
             defence.mAttackingSideInfoPanel.SetActive(false);
+            // The king defence's rewards at its difficulty, a row a reward.
+            Add<DefenseRewardPanel>(defence.DefenseRewardPanel);
+            defence.DefenseRewardPanel.SetActive(false);
             ui.RevivalCommander.gameObject.AddComponent<Image>();
             // The looked-at player's name, level and cups, with the way back to the city.
             Add<RankLookPlayerInfo>(Child(ui.gameObject, "RankLookPlayerInfo"));

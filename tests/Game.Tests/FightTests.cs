@@ -208,6 +208,12 @@ public class FightTests
         GameSession.FramesUntil(() => state.KingDefBought.Count == 1, "the magic bought");
         Assert.Contains(magic + "mTokenNum \"0\"", PlayerHost.Run("show"));
         GameSession.Tap(magic + "mOkbtn");
+        // The rewards of its difficulty are listed, and closed again.
+        GameSession.Tap(ui + "RewardBtn");
+        GameSession.FramesUntil(() => GameSession.Shows(ui + "DefenseRewardPanel/mGrid/DefenseRewardItem(Clone)/Title \"Hold 15 waves\""), "the rewards");
+        Assert.Contains(ui + "DefenseRewardPanel/mGrid/DefenseRewardItem(Clone)/Reward0/Num \"1000\"", PlayerHost.Run("show"));
+        GameSession.Tap(ui + "DefenseRewardPanel/mCloseBtn");
+        Assert.DoesNotContain(ui + "DefenseRewardPanel", PlayerHost.Run("show"));
         GameSession.Tap(ui + "mStarDefBtn");
         PlayerHost.Run("frames 420");
         GameSession.FramesUntil(() => GameSession.Shows(ui + "ActivityKingDefenseAttackLevel \"Wave 2/15\""), "the second wave");
