@@ -271,12 +271,16 @@ public static class BuildingHandlers
         return PayColumns(s, Buildings, dataId, "upgradecosttype", "upgradecostnumber");
     }
 
-    /// <summary>Pays a table row's cost: what the player lacks of a resource is paid in diamonds, as the client
-    /// offers; nothing is paid when the diamonds don't reach.</summary>
+    /// <summary>Pays a table row's cost.</summary>
     public static bool PayColumns(PlayerState s, TableInfo table, int dataId, string typeColumn, string amountColumn)
     {
-        int[] types = table.GetIntArray(dataId, typeColumn);
-        int[] amounts = table.GetIntArray(dataId, amountColumn);
+        return PayShort(s, table.GetIntArray(dataId, typeColumn), table.GetIntArray(dataId, amountColumn));
+    }
+
+    /// <summary>Pays each amount of its money kind (none for a kind of -1): what the player lacks of a resource is paid
+    /// in diamonds, as the client offers; nothing is paid when the diamonds don't reach.</summary>
+    public static bool PayShort(PlayerState s, int[] types, int[] amounts)
+    {
         int diamonds = 0;
         for (int i = 0; i < types.Length; i++)
         {

@@ -33,7 +33,7 @@ public static class ItemHandlers
     }
 
     /// <summary>count times: a composable item (rightuse 2) takes its necessarypropnum pieces, a used one itself;
-    /// each consumer money is paid; the wupin items are given.</summary>
+    /// each consumer money is paid, the part of it the player lacks in diamonds; the wupin items are given.</summary>
     static msg_g2c_items_compose_and_use ComposeAndUse(PlayerState s, msg_c2g_items_compose_and_use request)
     {
         msg_g2c_items_compose_and_use reply = new msg_g2c_items_compose_and_use();
@@ -44,16 +44,9 @@ public static class ItemHandlers
         if (request.count > 0 && items.HasId(id) && items.GetInt(id, "rightuse") > 0)
         {
             long taken = request.count * (items.GetInt(id, "rightuse") == 2 ? items.GetIntArray(id, "necessarypropnum")[0] : 1);
-            int[] consumers = items.GetIntArray(id, "consumer");
-            int[] costs = items.GetIntArray(id, "consumernum");
-            bool canPay = true;
-            for (int i = 0; i < consumers.Length; i++)
-                canPay &= consumers[i] < 0 || s.Money[consumers[i]] >= (long)costs[i] * request.count;
-            if (canPay && taken <= s.Held(id))
+            int[] costs = Array.ConvertAll(items.GetIntArray(id, "consumernum"), cost => cost * request.count);
+            if (taken <= s.Held(id) && BuildingHandlers.PayShort(s, items.GetIntArray(id, "consumer"), costs))
             {
-                for (int i = 0; i < consumers.Length; i++)
-                    if (consumers[i] >= 0)
-                        s.Pay(consumers[i], (long)costs[i] * request.count);
                 s.Items[id] -= (uint)taken;
                 msg_item del = new msg_item();
                 del.itemid = id;
