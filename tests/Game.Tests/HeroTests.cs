@@ -286,4 +286,51 @@ public class HeroTests
         // The gold set aside is back in the server's state; the game hears of it at its next login.
         State.Money[PlayerState.kGold] += sGoldAside;
     }
+
+    [Fact]
+    public void ATalentLevelShortOfGoldTakesDiamondsForTheRestOnceAccepted()
+    {
+        const string kSure = "HerosListBasePanel/MHeroInformationTopPanel/MHeroUpSkillSurePanel/";
+        const string kBox = "MessageBoxResourcesCanvas(Clone)/";
+        PlayerState.Hero archer = State.Heroes.Find(h => h.DataId / 100 == 100101);
+        // 1000 gold, short of the third level's 2000, and the 101 diamonds that pay the rest, which the game hears of
+        // at a new login.
+        uint goldAside = State.Money[PlayerState.kGold];
+        State.Money[PlayerState.kGold] = 1000;
+        State.Money[PlayerState.kDiamond] += 101;
+        uint diamonds = State.Money[PlayerState.kDiamond];
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap("SetCanvas/BtLogOut");
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.LogInAgain();
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem" + archer.DataId);
+        GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/ButtonTalentUplevel");
+        GameSession.Tap(kSure + "ButtonAdd");
+        GameSession.Tap(kSure + "Container/UpSkillStoneItem(Clone)");
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentSuccessRate \"100%\""), "the stone chosen");
+
+        // Refused, nothing is paid and the level waits.
+        GameSession.Tap(kSure + "ButtonOk");
+        GameSession.FramesUntil(() => GameSession.Shows(kBox + "TextShort \"Gold x1000\""), "the gold short");
+        Assert.Contains(kBox + "TextDiamond \"101\"", PlayerHost.Run("show"));
+        GameSession.Tap(kBox + "btnCancel");
+        PlayerHost.Run("frames 30");
+        Assert.Equal(2u, archer.SkillLevel);
+        Assert.Equal(1000u, State.Money[PlayerState.kGold]);
+        Assert.Equal(diamonds, State.Money[PlayerState.kDiamond]);
+
+        // Accepted, the gold and the diamonds are paid and the talent rises.
+        GameSession.Tap(kSure + "ButtonOk");
+        GameSession.Tap(kBox + "btnOK");
+        GameSession.FramesUntil(() => archer.SkillLevel == 3, "the talent at level 3");
+        Assert.Equal(0u, State.Money[PlayerState.kGold]);
+        Assert.Equal(diamonds - 101, State.Money[PlayerState.kDiamond]);
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "TextTalentNowLevel \"Lv.3\""), "the new level shown");
+        GameSession.Tap(kSure + "ButtonCancel");
+        GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/BtClose");
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+        State.Money[PlayerState.kGold] += goldAside;
+    }
 }
