@@ -89,6 +89,7 @@ namespace Player
             Add<CameraController>(camera.gameObject);
             Add<MainCamera>(camera.gameObject);
             Camera uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+            Add<UICamera>(uiCamera.gameObject);
             EventSystem();
             // From 3000 units back it sees the whole building grid (40 cells of 100 about the origin).
             Config(type).CameraDefaultPos = new Vector3(0f, 2100f, -2100f);
@@ -180,6 +181,8 @@ namespace Player
             intrusion.mBeginDefBtn.AddComponent<Image>();
             intrusion.gameObject.SetActive(false);
             Add<TaskShortcut>(Child(canvas, "TaskShortcut"));
+            // The left menu's fold, unfolded: a task's guide to a menu button asks it how long the menu takes to unfold.
+            Add<MainLeftToggle>(Child(canvas, "MainLeftToggle")).BtUp.SetActive(false);
             // The GM command box: its toggle shows the field and the send button, as the scene wires them.
             CmdToggle cmd = Add<CmdToggle>(Child(canvas, "CmdToggle"));
             cmd.MToggle.isOn = false;

@@ -28,7 +28,6 @@ namespace Player
             Slots(enemy, "ObtainResourceNormalCount", 4);
             enemy.ReturnBtn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(enemy.OnBack);
             enemy.AttackBtn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(enemy.OnAttack);
-            Add<UICamera>(uiCamera.gameObject);
             UIFight ui = Add<UIFight>(Canvas("UIFight", uiCamera));
             ScaleCanvas(ui.gameObject);
             // The guided attack points at the armies' buttons in turn.

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Player;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -73,6 +74,21 @@ public class RewardTests
         GameSession.FramesUntil(() => GameSession.Shows(kRow + "txtBtn \"Go\""), "the achievement under way");
         Assert.Contains(kRow + "txtNum \"1/2\"", PlayerHost.Run("show"));
         GameSession.Tap("TasksCanvas/goClose");
+    }
+
+    [Fact]
+    public void AnUnfinishedTasksGuidePointsAtItsTargetWhoseTapGoesOn()
+    {
+        // The shortcut's task, the castle's upgrade, is under way: its guide selects the castle and points at its
+        // level-up button, whose tap opens the castle's upgrade and ends the guide.
+        GameSession.Tap("MainCanvas/TaskShortcut");
+        // The guide's dark panels no longer cover the whole screen once they leave the target's place open.
+        GameSession.FramesUntil(() => GameObject.Find("TaskGuideCanvas(Clone)/go/rtUp").GetComponent<RectTransform>().sizeDelta != new Vector2(Screen.width, Screen.height), "the guide's hole");
+        Assert.Contains("GameObjectHandle/NamePanel/NameText \"Castle\"", PlayerHost.Run("show"));
+        GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/LevelUPButton");
+        GameSession.FramesUntil(() => GameSession.Shows("BuildingUpgradesCanvas/mainBaseBuildingUpgrade/NameText \"Castle to level 2\""), "the castle's upgrade");
+        Assert.DoesNotContain("TaskGuideCanvas(Clone)/go", PlayerHost.Run("show"));
+        GameSession.Tap("BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtnClose");
     }
 
     [Fact]
