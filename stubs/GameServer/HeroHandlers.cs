@@ -5,6 +5,7 @@
 // with a skill stone (talent and items tables).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NetProto;
 
 public static class HeroHandlers
@@ -26,8 +27,9 @@ public static class HeroHandlers
 
     /// <summary>
     /// A hero at his row's maxlv with his talent at its maxlv rises a grade at his level, for the next grade's row's
-    /// upgradecostgold, the gold short in diamonds (its item and hero costs, which the client checks, are none in the
-    /// stand-in's rows).
+    /// upgradecostgold (the gold short in diamonds), its upgradecostitemamount of each upgradecostitemtype (-1 none) and
+    /// its upgradecostheronum of the heroes the request offers, of its upgradecostheroid and neither fighting nor
+    /// defending; the items and heroes taken go back in the reply.
     /// </summary>
     static msg_g2c_hero_gp RaiseGrade(PlayerState s, msg_c2g_hero_gp request)
     {
@@ -36,13 +38,40 @@ public static class HeroHandlers
         PlayerState.Hero hero = s.Heroes.Find(h => h.Id == request.heroid);
         TableInfo heroes = GameData.Table("heroes");
         int next = hero == null ? 0 : hero.FirstLevelRow + 100;
-        reply.result = msg_g2c_hero_gp.status.failed;
-        if (hero != null && heroes.HasId(next) && hero.Level == heroes.GetInt(hero.FirstLevelRow, "maxlv")
-            && hero.SkillLevel == GameData.Table("talent").GetInt(heroes.GetInt(hero.FirstLevelRow, "talent"), "maxlv")
-            && PayGold(s, heroes.GetInt(next, "upgradecostgold")))
+        if (hero == null)
+            reply.result = msg_g2c_hero_gp.status.invalid_id;
+        else if (!heroes.HasId(next) || hero.Level != heroes.GetInt(hero.FirstLevelRow, "maxlv")
+            || hero.SkillLevel != GameData.Table("talent").GetInt(heroes.GetInt(hero.FirstLevelRow, "talent"), "maxlv"))
+            reply.result = msg_g2c_hero_gp.status.can_not_upgrade;
+        else
         {
-            hero.DataId += 100;
-            reply.result = msg_g2c_hero_gp.status.success;
+            int wanted = heroes.GetInt(next, "upgradecostheronum");
+            List<PlayerState.Hero> used = s.Heroes.FindAll(h => h != hero && request.useid.Contains((uint)h.Id)
+                && h.DataId == heroes.GetInt(next, "upgradecostheroid") && !h.InBattle && h.DefenceBarrackId == 100000);
+            int[] items = heroes.GetIntArray(next, "upgradecostitemtype");
+            int[] amounts = heroes.GetIntArray(next, "upgradecostitemamount");
+            int kinds = items[0] == -1 ? 0 : items.Length;
+            if (used.Count < wanted)
+                reply.result = msg_g2c_hero_gp.status.hero_unenough;
+            else if (Enumerable.Range(0, kinds).Any(i => s.Held(items[i]) < amounts[i]))
+                reply.result = msg_g2c_hero_gp.status.item_unenough;
+            else if (!PayGold(s, heroes.GetInt(next, "upgradecostgold")))
+                reply.result = msg_g2c_hero_gp.status.res_unenough;
+            else
+            {
+                for (int i = 0; i < kinds; i++)
+                {
+                    s.Items[items[i]] -= (uint)amounts[i];
+                    reply.del_item.Add(new msg_item { itemid = items[i], count = (uint)amounts[i] });
+                }
+                foreach (PlayerState.Hero eaten in used.GetRange(0, wanted))
+                {
+                    s.Heroes.Remove(eaten);
+                    reply.del_id.Add((uint)eaten.Id);
+                }
+                hero.DataId += 100;
+                reply.result = msg_g2c_hero_gp.status.success;
+            }
         }
         Server.Log("hero {0}'s grade up: {1}", request.heroid, reply.result);
         if (hero != null)

@@ -333,4 +333,41 @@ public class HeroTests
         GameSession.Tap("HerosListBasePanel/CloseBtn");
         State.Money[PlayerState.kGold] += goldAside;
     }
+
+    [Fact]
+    public void AFirstGradeHeroRisesAGradeForASkillStoneAndASecondOfHim()
+    {
+        const string kSure = "HerosListBasePanel/MHeroUpgradeSurePanel/";
+        // Two tavern-drawn archers at level 10 with their talent at its top, and a skill stone; the game hears of them
+        // (and of the gold set aside) at its next login.
+        State.AddHero(10010010, 10, false).SkillLevel = 3;
+        State.AddHero(10010010, 10, false).SkillLevel = 3;
+        State.Items[100005] = 1;
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap("SetCanvas/BtLogOut");
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.LogInAgain();
+
+        GameSession.Tap("MainCanvas/HeroButton");
+        GameSession.Tap("HerosListBasePanel/BtnUpGrade");
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10010010");
+        // The grade takes the stone and the other archer, and 100 gold.
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "UpgradeCostContainer/HeroUpGradeNeedHeroPrefab(Clone)/TextNeedCountPerAll \"1/1\""), "the grade's hero");
+        Assert.Contains(kSure + "UpgradeCostContainer/HeroUpGradeNeedItemPrefab(Clone)/TextNeedCountPerAll \"1/1\"", PlayerHost.Run("show"));
+        uint gold = State.Money[PlayerState.kGold];
+        GameSession.Tap(kSure + "ButtonOk");
+        GameSession.FramesUntil(() => State.Heroes.Exists(h => h.DataId == 10010110), "the archer a grade up");
+        Assert.DoesNotContain(State.Heroes, h => h.DataId == 10010010);
+        Assert.Equal(0u, State.Held(100005));
+        Assert.Equal(gold - 100, State.Money[PlayerState.kGold]);
+        GameSession.Tap("HerosListBasePanel/MHeroUpgradeSuccessPanel/ButtonSure");
+
+        // The knight graded before opens his next grade's page, which reads the grade after it.
+        GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10020210");
+        GameSession.FramesUntil(() => GameSession.Shows(kSure + "UpgradeCostContainer/HeroUpGradeNeedSourcePrefab(Clone)/TextNeedCountPerAll"), "the knight's next grade");
+        Assert.DoesNotContain("HeroListItem10010010", PlayerHost.Run("show"));
+        GameSession.Tap(kSure + "ButtonCancel");
+        GameSession.Tap("HerosListBasePanel/CloseBtn");
+    }
 }
