@@ -142,6 +142,7 @@ public class CaptainShowPanel :UIPanel
             item.dataID = captain.heroID;
             item.type = GetObjType.Captain;
             MonoSceneSingleton<GeneralGetObjsCanvas>.GetInstance().ShowHeroOrCap(item, null);
+            Singleton<CommanderHeroManager>.GetInstance().SetCommanderRead(captain.heroID / 100);
         }
     }
 

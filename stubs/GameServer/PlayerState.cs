@@ -72,9 +72,11 @@ public class PlayerState
     public const int kMaxNameLength = 16;
 
     /// <summary>The server's number above the player's serial number: the client's short guid
-    /// (PlayerManager.GetShortGuid) reads more than 12 hex digits.</summary>
-    public ulong Guid = (1UL << 48) | kSerial;
+    /// (PlayerManager.GetShortGuid) reads more than 12 hex digits. A fresh server stand-in of the run has a new player,
+    /// with the next serial number (the game keeps a player's marks on the device by his guid).</summary>
+    public ulong Guid = (1UL << 48) | sNextSerial++;
     public const uint kSerial = 10001;
+    static uint sNextSerial = kSerial;
     public string Uid = string.Empty;
     /// <summary>A new player's name holds '#', which makes the client show the name screen.</summary>
     public string Name;

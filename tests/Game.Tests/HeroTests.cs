@@ -70,6 +70,14 @@ public class HeroTests
         Assert.Equal(0u, State.Items[100004]);
         GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Stone Dragon\""), "the Stone Dragon up");
         GameSession.Tap(kPanel + "BtnClose");
+
+        // Each dragon's new-dragon page showed once, with his first sight: the leading one's shows no more.
+        GameSession.Tap("GeneralGetObjsCanvas/MGeneralGetCaptainPanel/goBg");
+        GameSession.SelectBuilding("b_castle(Clone)", "Castle");
+        GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/EnterButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kPanel + "mLivePanel/TextCaptainName \"Frost Dragon\""), "the leading commander again");
+        Assert.DoesNotContain("MGeneralGetCaptainPanel", PlayerHost.Run("show"));
+        GameSession.Tap(kPanel + "BtnClose");
     }
 
     [Fact]
