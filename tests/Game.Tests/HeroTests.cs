@@ -33,6 +33,16 @@ public class HeroTests
         }, "the heroes' pages");
     }
 
+    /// <summary>The player logs out and in again: the game hears of the server's state anew.</summary>
+    static void LogOutAndIn()
+    {
+        GameSession.Tap("MainCanvas/SetButton");
+        GameSession.Tap("SetCanvas/BtLogOut");
+        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
+        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
+        GameSession.LogInAgain();
+    }
+
     /// <summary>The gold the talent's test sets aside for the grade's, which gives it back.</summary>
     static uint sGoldAside;
 
@@ -307,11 +317,7 @@ public class HeroTests
         State.Money[PlayerState.kGold] = 1000;
         State.Money[PlayerState.kDiamond] += 101;
         uint diamonds = State.Money[PlayerState.kDiamond];
-        GameSession.Tap("MainCanvas/SetButton");
-        GameSession.Tap("SetCanvas/BtLogOut");
-        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
-        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.LogInAgain();
+        LogOutAndIn();
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem" + archer.DataId);
         GameSession.Tap("HerosListBasePanel/MHeroInformationTopPanel/ButtonTalentUplevel");
@@ -351,11 +357,7 @@ public class HeroTests
         State.AddHero(10010010, 10, false).SkillLevel = 3;
         State.AddHero(10010010, 10, false).SkillLevel = 3;
         State.Items[100005] = 1;
-        GameSession.Tap("MainCanvas/SetButton");
-        GameSession.Tap("SetCanvas/BtLogOut");
-        GameSession.Tap("MessageBoxCanvas(Clone)/btnOK");
-        GameSession.FramesUntil(() => UnityEngine.EngineHost.ActiveSceneName == "login", "the login screen");
-        GameSession.LogInAgain();
+        LogOutAndIn();
 
         GameSession.Tap("MainCanvas/HeroButton");
         GameSession.Tap("HerosListBasePanel/BtnUpGrade");
