@@ -134,13 +134,7 @@ public static class HeroHandlers
     /// too.</summary>
     static bool PayGold(PlayerState s, long cost)
     {
-        long gold = Math.Min(cost, s.Money[PlayerState.kGold]);
-        int diamonds = GameData.Diamonds("gold", cost - gold);
-        if (s.Money[PlayerState.kDiamond] < diamonds)
-            return false;
-        s.Pay(PlayerState.kGold, gold);
-        s.Pay(PlayerState.kDiamond, diamonds);
-        return true;
+        return BuildingHandlers.PayShort(s, new int[] { PlayerState.kGold }, new int[] { (int)cost });
     }
 
     /// <summary>One hero's missing soldiers trained at once for their gold, the shortfall in diamonds.</summary>
