@@ -329,8 +329,9 @@ namespace Player
                 Slots(info, field, 6);
             for (int i = 0; i < 6; i++)
                 Nest(info.Attributes[i], info.AttributeNames[i], info.AttributeValues[i], info.AttributeIcons[i]);
-            // The close, which takes the panel back to its lists and brings the main canvas back.
+            // The closes (the canvas's and the page's own), which take the panel back to its lists and bring the main canvas back.
             EventTriggerManager.SetClickHandler(Child(list.gameObject, "BtClose"), list.CloseUI);
+            EventTriggerManager.SetClickHandler(info.CloseUIBtn.gameObject, list.CloseUI);
             // The lists' rows, at which the guide points by their place (the tower first of the defence buildings; the
             // hall, map room, interior hall, treasury and timber store at theirs in GameConfig's function buildings).
             BuildingListPanel rows = Add<BuildingListPanel>(list.ListContainerPanel);
@@ -542,6 +543,8 @@ namespace Player
             Nest(heroes.MHeroRepatriatePanel, heroes.MHeroRepatriatePanel.ButtonOk, heroes.MHeroRepatriatePanel.ButtonCancel);
             // A hero's page: the three talents his grade unlocks, and the skill level-up's page with its button.
             HeroInformationTopPanel info = heroes.MHeroInformationTopPanel;
+            // The soldiers' training: its cost and button, which the page hides once no soldier is missing.
+            Nest(info.ContainerTroopsQuantity, info.ButtonSoldierSpeedTraning, info.TextTrangningCostPromt, info.TextTrangningCostValue);
             foreach (string field in new string[] { "GoPositiveTalents", "ImagePositiveTalentBg1s", "ImagePositiveTalentBg0s", "ImagePositiveTalentIcons", "TextPositiveTalentNames", "TextPositiveTalentUnlockPmts", "TextPositiveTalenDeses" })
                 Slots(info, field, 3);
             foreach (GameObject talent in info.GoPositiveTalents)

@@ -40,13 +40,11 @@ namespace Player
                         return "no active object " + rest + "\n";
                     if (SendMouseEvents.TakesPointer(target))
                     {
-                        SendMouseEvents.Press(target);
-                        RunFrames(1);
-                        SendMouseEvents.Release(target);
-                        RunFrames(1);
+                        RunFrames(1, () => SendMouseEvents.Press(target));
+                        RunFrames(1, () => SendMouseEvents.Release(target));
                     }
                     else
-                        EventSystem.Click(target);
+                        RunFrames(1, () => EventSystem.Click(target));
                     return "";
                 case "drag":
                     string[] args = rest.Split(' ');
@@ -105,13 +103,19 @@ namespace Player
             SendMouseEvents.Release(target);
         }
 
-        /// <summary>Frames at the player's pace (1/30 s each), so that the network has the time it has on a device.</summary>
         static void RunFrames(int n)
+        {
+            RunFrames(n, null);
+        }
+
+        /// <summary>Frames at the player's pace (1/30 s each), so that the network has the time it has on a device; the
+        /// input (a tap) comes in the first.</summary>
+        static void RunFrames(int n, System.Action input)
         {
             Stopwatch watch = Stopwatch.StartNew();
             for (int i = 0; i < n; i++)
             {
-                EngineHost.Frame();
+                EngineHost.Frame(i == 0 ? input : null);
                 int wait = (int)((i + 1) * 1000L / 30 - watch.ElapsedMilliseconds);
                 if (wait > 0)
                     Thread.Sleep(wait);

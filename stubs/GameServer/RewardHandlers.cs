@@ -1,5 +1,6 @@
-// Stand-in for the game server's rewards: the monthly sign-in, the tasks with their liveness boxes and the seven days
-// with their completion boxes, by the sign, task, activitybox, newtarget and newprogress tables the client reads.
+// Stand-in for the game server's rewards: the monthly sign-in, the tasks (each pushed as it is done) with their liveness
+// boxes and the seven days with their completion boxes, by the sign, task, activitybox, newtarget and newprogress tables
+// the client reads.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -75,6 +76,28 @@ public static class RewardHandlers
                 task.CurrStep = s.SignedOn == DateTime.Today ? 1u : 0u;
             }
             task.State = (uint)(task.CurrStep >= task.TotalStep ? TaskState.FINISHED : TaskState.UN_FINISHED);
+        }
+    }
+
+    /// <summary>The tasks under way before a request is handled.</summary>
+    public static List<PlayerState.Task> Unfinished(PlayerState s)
+    {
+        Progress(s);
+        return s.Tasks.FindAll(t => t.State == (uint)TaskState.UN_FINISHED);
+    }
+
+    /// <summary>Each of the tasks that were under way and that the request made done (a building built or raised to
+    /// its level, the day's sign-in) is pushed to the game (QUEST_COMPLETED, with the task).</summary>
+    public static void PushDone(Connection conn, PlayerState s, List<PlayerState.Task> unfinished)
+    {
+        Progress(s);
+        foreach (PlayerState.Task task in unfinished.FindAll(t => t.State == (uint)TaskState.FINISHED))
+        {
+            msg_g2c_quest_completed push = new msg_g2c_quest_completed();
+            push.result = msg_g2c_quest_completed.status.err_no;
+            push.completed = GateHandlers.ToMessages(new List<PlayerState.Task> { task })[0];
+            conn.Send((int)G2C.QUEST_COMPLETED, push);
+            Server.Log("task {0} done: pushed", task.DataId);
         }
     }
 

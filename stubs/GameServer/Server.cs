@@ -187,7 +187,10 @@ public class Server
         Log("{0}: request {1}", conn.Name, package.Id);
         lock (State)
         {
+            List<PlayerState.Task> unfinished = RewardHandlers.Unfinished(State);
             handler(conn, package);
+            if (handlers == mGateHandlers)
+                RewardHandlers.PushDone(conn, State, unfinished);
         }
     }
 }

@@ -97,6 +97,13 @@ namespace UnityEngine
         /// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
         public static void Frame()
         {
+            Frame(null);
+        }
+
+        /// <summary>Runs one frame whose input (a player's tap) comes after Start and before the updates, as Unity
+        /// reads its input: what the input creates has its first Update in the next frame.</summary>
+        public static void Frame(Action input)
+        {
             sInFrame = true;
             try
             {
@@ -111,6 +118,8 @@ namespace UnityEngine
                     if (routine != null)
                         mb.StartCoroutine(routine);
                 }
+                if (input != null)
+                    input();
                 CallAll("FixedUpdate");
                 CallAll("Update");
                 Scheduler.RunInvokes();
@@ -123,6 +132,7 @@ namespace UnityEngine
             finally
             {
                 Input.sButtonDown = Input.sButtonUp = false;
+                EventSystems.EventSystem.EndTap();
                 sInFrame = false;
             }
             if (sPendingScene != null)

@@ -100,7 +100,9 @@ public class BuildingTests
         Assert.Contains(kInfo + "Attributes3/AttributeValues3 \"100\"", page);
         // The tower has five attributes: the sixth row stays hidden.
         Assert.DoesNotContain(kInfo + "Attributes5", page);
-        GameSession.Tap("BuildingUpgradesCanvas/BtClose");
+        // The page's own close closes it.
+        GameSession.Tap(kInfo + "CloseUIBtn");
+        GameSession.FramesUntil(() => !GameSession.Shows(kInfo), "the page closed");
         // The list, which hides the main canvas, closes too and brings it back.
         GameSession.Tap("MainCanvas/BuildButton");
         GameSession.FramesUntil(() => !GameSession.Shows("MainCanvas/BuildButton"), "the main canvas hidden");

@@ -165,9 +165,11 @@ public class HeroTests
         GameSession.Tap("HerosListBasePanel/ListContainer/HeroListItem10010102");
         GameSession.Tap(kPage + "ButtonSoldierAttribute");
         GameSession.FramesUntil(() => GameSession.Shows(kPage + "TextCarrySoldierCount \"10/12\""), "the soldiers missing");
-        Assert.Contains(kPage + "TextTrangningCostValue \"4\"", PlayerHost.Run("show"));
-        GameSession.Tap(kPage + "ButtonSoldierSpeedTraning");
+        Assert.Contains(kPage + "ContainerTroopsQuantity/TextTrangningCostValue \"4\"", PlayerHost.Run("show"));
+        GameSession.Tap(kPage + "ContainerTroopsQuantity/ButtonSoldierSpeedTraning");
         GameSession.FramesUntil(() => GameSession.Shows(kPage + "TextCarrySoldierCount \"12/12\""), "the soldiers trained");
+        // None missing: the training's cost and button are gone.
+        Assert.DoesNotContain(kPage + "ContainerTroopsQuantity", PlayerHost.Run("show"));
         Assert.Equal(12u, archer.SoldierCount);
         Assert.Equal(gold - 4, State.Money[PlayerState.kGold]);
         GameSession.Tap(kPage + "BtClose");

@@ -87,13 +87,25 @@ public class MapTests
     }
 
     [Fact]
-    public void ALockedMineAndASmallCastleTellWhatTheyGive()
+    public void ALockedMineAndASmallCastleTellWhatTheyGiveAndTipsCloseAtATapElsewhere()
     {
         GameSession.Tap("MainCanvas/MapButton");
+        // The city's tip stays while its button is tapped, and goes at a tap on the panel it opened.
+        GameSession.Tap(kMap + "Map_SelfPoint(Clone)/CanClickArea");
+        GameSession.Tap("UIMapCanvas/DefenseNotInProgress(Clone)/DefenseButton");
+        GameSession.FramesUntil(() => GameSession.Shows("MapRoot/KingDefensePanel/mCloseBtn [tap]"), "the defence's panel");
+        Assert.Contains("UIMapCanvas/DefenseNotInProgress(Clone)/DefenseButton", PlayerHost.Run("show"));
+        GameSession.Tap("MapRoot/KingDefensePanel/mCloseBtn");
+        GameSession.FramesUntil(() => !GameSession.Shows("UIMapCanvas/DefenseNotInProgress"), "the city's tip closed");
+
         GameSession.Tap(kMap + "Map_BigCastlePoint(Clone)/CanClickArea");
         GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/BossPointTipWhenLock(Clone)/Content \"This point's Gold is yours once its cloud's bosses are beaten.\""), "the mine's tip");
         GameSession.Tap(kMap + "Map_SmallCastlePoint1(Clone)#2/CanClickArea");
         GameSession.FramesUntil(() => GameSession.Shows("UIMapCanvas/SmallCastleTip(Clone)/ProdeceSpeed \"0\""), "the small castle's tip");
+        Assert.DoesNotContain("UIMapCanvas/BossPointTipWhenLock", PlayerHost.Run("show"));
+        // A tap on the world (a cloud that opens nothing) closes it.
+        GameSession.Tap("BigMap/100002");
+        GameSession.FramesUntil(() => !GameSession.Shows("UIMapCanvas/SmallCastleTip"), "the small castle's tip closed");
         GameSession.Tap("MapRoot/BtMain");
     }
 
@@ -131,6 +143,8 @@ public class MapTests
         PlayerHost.Run("frames 10");
         Assert.NotEqual(0UL, state.AttackCdEnd);
 
+        // The box's tap closed the rival's panel; his point opens it again.
+        GameSession.Tap(kMap + "Map_PVPPoint(Clone)/CanClickArea");
         GameSession.Tap("UIMapCanvas/EnemyStrongholdPanelSimple(Clone)/BtAttack");
         GameSession.Tap("MessageBoxSelectAddIconCanvas(Clone)/btnOK");
         GameSession.FramesUntil(() => state.AttackCdEnd == 0, "the cool-down ended");

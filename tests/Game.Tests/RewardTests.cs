@@ -77,7 +77,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void AnUnfinishedTasksGuidePointsAtItsTargetWhoseTapGoesOn()
+    public void AnUnfinishedTasksGuidePointsAtItsTargetWhoseTapGoesOnAndItsDoneTaskIsRewarded()
     {
         // The shortcut's task, the castle's upgrade, is under way: its guide selects the castle and points at its
         // level-up button, whose tap opens the castle's upgrade and ends the guide.
@@ -88,7 +88,14 @@ public class RewardTests
         GameSession.Tap("GameObjectHandle/ThreeButtonNormalBase/LevelUPButton");
         GameSession.FramesUntil(() => GameSession.Shows("BuildingUpgradesCanvas/mainBaseBuildingUpgrade/NameText \"Castle to level 2\""), "the castle's upgrade");
         Assert.DoesNotContain("TaskGuideCanvas(Clone)/go", PlayerHost.Run("show"));
-        GameSession.Tap("BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtnClose");
+        // The upgrade done, the server's push tells the shortcut, whose tap takes the task's reward.
+        uint diamonds = State.Money[(int)SourceType.Diamond];
+        GameSession.Tap("BuildingUpgradesCanvas/mainBaseBuildingUpgrade/BtUpgradeTime");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TaskShortcut/txtTips \"Tap to claim\""), "the task done", 30);
+        GameSession.Tap("MainCanvas/TaskShortcut");
+        GameSession.FramesUntil(() => State.Tasks.Exists(t => t.DataId == 1002 && t.State == (uint)TaskState.DONE), "the task's reward");
+        Assert.Equal(diamonds + 20, State.Money[(int)SourceType.Diamond]);
+        GameSession.CloseRewards();
     }
 
     [Fact]

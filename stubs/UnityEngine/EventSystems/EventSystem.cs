@@ -11,7 +11,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         private static List<EventSystem> mSystems = new List<EventSystem>();
-        // The object under the pointer while a tap is being delivered; null between taps.
+        // The object under the pointer in the frame of a tap; null between taps.
         private static GameObject mPointerTarget;
 
         private GameObject mCurrentSelected;
@@ -33,8 +33,8 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>
-        /// Lists the UI objects under the pointer. Without a screen, only the object that a tap is being delivered to
-        /// lies under the pointer, so this is empty between taps.
+        /// Lists the UI objects under the pointer. Without a screen, only the object tapped in this frame lies under
+        /// the pointer, so this is empty between taps and for a tap on a scene object.
         /// </summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
@@ -89,8 +89,9 @@ namespace UnityEngine.EventSystems
 
         /// <summary>
         /// What a player's tap on the object does: pointer down, up and click to its handlers (Button, Toggle and the
-        /// game's own handlers among them). Nothing happens when the object is inactive or a raycast filter on it or
-        /// a parent refuses the point.
+        /// game's own handlers among them); for the rest of the frame the object lies under the pointer and the left
+        /// button is up there (Input). Nothing happens when the object is inactive or a raycast filter on it or a
+        /// parent refuses the point.
         /// </summary>
         public static void Click(GameObject target)
         {
@@ -108,35 +109,35 @@ namespace UnityEngine.EventSystems
             PointerEventData data = new PointerEventData(system);
             data.position = position;
 
-            GameObject previousTarget = mPointerTarget;
             mPointerTarget = target;
-            try
+            Input.sMousePosition = position;
+            Input.sButtonUp = true;
+            // A press on something that can't be selected clears the selection; a Selectable selects itself on
+            // its pointer down.
+            if (system != null && GetEventHandler<Selectable>(target) != system.currentSelectedGameObject)
             {
-                // A press on something that can't be selected clears the selection; a Selectable selects itself on
-                // its pointer down.
-                if (system != null && GetEventHandler<Selectable>(target) != system.currentSelectedGameObject)
-                {
-                    system.SetSelectedGameObject(null);
-                }
-                GameObject pressed = ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data));
-                if (pressed == null)
-                {
-                    pressed = GetEventHandler<IPointerClickHandler>(target);
-                }
-                if (pressed == null)
-                {
-                    return;
-                }
-                Execute<IPointerUpHandler>(pressed, h => h.OnPointerUp(data));
-                if (GetEventHandler<IPointerClickHandler>(target) == pressed)
-                {
-                    Execute<IPointerClickHandler>(pressed, h => h.OnPointerClick(data));
-                }
+                system.SetSelectedGameObject(null);
             }
-            finally
+            GameObject pressed = ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            if (pressed == null)
             {
-                mPointerTarget = previousTarget;
+                pressed = GetEventHandler<IPointerClickHandler>(target);
             }
+            if (pressed == null)
+            {
+                return;
+            }
+            Execute<IPointerUpHandler>(pressed, h => h.OnPointerUp(data));
+            if (GetEventHandler<IPointerClickHandler>(target) == pressed)
+            {
+                Execute<IPointerClickHandler>(pressed, h => h.OnPointerClick(data));
+            }
+        }
+
+        /// <summary>The tap's frame is over: nothing lies under the pointer until the next tap.</summary>
+        internal static void EndTap()
+        {
+            mPointerTarget = null;
         }
 
         /// <summary>
