@@ -187,9 +187,9 @@ public class Server
         Log("{0}: request {1}", conn.Name, package.Id);
         lock (State)
         {
-            List<PlayerState.Task> unfinished = RewardHandlers.Unfinished(State);
+            List<PlayerState.Task> unfinished = handlers == mGateHandlers ? RewardHandlers.Unfinished(State) : null;
             handler(conn, package);
-            if (handlers == mGateHandlers)
+            if (unfinished != null)
                 RewardHandlers.PushDone(conn, State, unfinished);
         }
     }
