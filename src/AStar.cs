@@ -369,6 +369,7 @@ public class AStar : MonoBehaviour
             // An empty heap means the target cannot be reached.
             if (NumberOfItems <= 1)
             {
+                SetTargetBuildingBlock(targetBuilding, true);
                 return false;
             }
             CurGrid = RemoveFromOpenList();
@@ -419,6 +420,7 @@ public class AStar : MonoBehaviour
 
             if (NumberOfItems <= 1)
             {
+                SetTargetBuildingBlock(targetBuilding, true);
                 return false;
             }
             CurGrid = RemoveFromOpenList();
