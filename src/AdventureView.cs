@@ -14,6 +14,7 @@ public class AdventureView : MonoBehaviour
     public GameObject goHelp;
     public Transform tfGrid;
     List<AdventureViewItem> mCacheList;
+    bool mHeroOpen, mTrapOpen, mTreaOpen;
     public AdventureChooseView adventureChooseView;
     public void Show(uint hero_times, uint trea_times, uint trap_times,ulong time)
     {
@@ -22,8 +23,7 @@ public class AdventureView : MonoBehaviour
         EventTriggerManager.SetClickHandler(goHelp, OnHelp);
         uint totalTimes = 0;
         // The weekday and level checks run only when the items are built. A later Show on an open
-        // view updates only the counts, so RightTime and totalTimes stay as they were and
-        // totalTimes is stored as 0.
+        // view updates only the counts and takes totalTimes from the open state kept at build time.
         if (mCacheList == null)
         {
             ShowList();
@@ -84,6 +84,13 @@ public class AdventureView : MonoBehaviour
             }
             goldVo.CallBack = OnClickItem;
             mCacheList[2].Init(goldVo);
+            mHeroOpen = heroVo.RightTime;
+            mTrapOpen = trapVo.RightTime;
+            mTreaOpen = goldVo.RightTime;
+        }
+        else
+        {
+            totalTimes = (mHeroOpen ? hero_times : 0u) + (mTrapOpen ? trap_times : 0u) + (mTreaOpen ? trea_times : 0u);
         }
         // The slot order here must match the Init calls above: 0 hero, 1 trap, 2 treasure.
         mCacheList[0].Init((int)hero_times); 
