@@ -17,19 +17,19 @@ public class AnimationController : MonoBehaviour
 {
     /// <summary>
     /// PlayAnimationByName casts a name's index here to AnimationState, so this order sets each
-    /// name's state.
+    /// name's state. Names past the last state play as move.
     /// </summary>
     public static string[] AnimationNames = new string[]
 	{
 		"idle",
 		"walk",
-		"run",
-        "hurt",
 		"death",
+        "hurt",
 		"attack",
 		"skill",
         "show",
         "sleep",
+		"run",
 	};
     private AnimationState m_state;
     private AnimationState m_stateBeforeHurt;
@@ -100,7 +100,10 @@ public class AnimationController : MonoBehaviour
                 break;
             case AnimationState.hurt:
                 // Remembered so AnimaHurtEnd can return to the state the hit interrupted.
-                m_stateBeforeHurt = m_state;
+                if (m_state != AnimationState.hurt)
+                {
+                    m_stateBeforeHurt = m_state;
+                }
                 mAnimator.Play("hurt", -1, 0.0f);
                 break;
             case AnimationState.attack:
@@ -217,7 +220,7 @@ public class AnimationController : MonoBehaviour
         {
             if (AnimationNames[i] == name)
             {
-                SetState((AnimationState)i);
+                SetState(i <= (int)AnimationState.sleep ? (AnimationState)i : AnimationState.move);
                 return;
             }
         }
