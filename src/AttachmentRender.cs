@@ -802,9 +802,8 @@ public class AttachmentRender : MonoBehaviour
             return;
         }
         mPassTimeFormLastRefresh = 0;
-        // Flag and Snare buildings never show a countdown bar. The data is not null-checked here,
-        // unlike in the barrack check below.
-        if (BuildingComponent != null && BuildingComponent.GetBuildingData().type != MapBuildingType.Flag && BuildingComponent.GetBuildingData().type != MapBuildingType.Snare)
+        // Flag and Snare buildings never show a countdown bar.
+        if (BuildingComponent != null && BuildingComponent.GetBuildingData() != null && BuildingComponent.GetBuildingData().type != MapBuildingType.Flag && BuildingComponent.GetBuildingData().type != MapBuildingType.Snare)
         {
             RefreshBuildingRemainTime();
         }
@@ -2218,6 +2217,11 @@ public class AttachmentRender : MonoBehaviour
     /// </summary>
     public static bool IsOverlap(GridIndex G1, int Dimension1X, int Dimension1Z, GridIndex G2, int Dimension2X, int Dimension2Z)
     {
+        // Cross case: the ranges intersect on both axes even when no corner lies inside the other.
+        if (G1.XIndex < G2.XIndex + Dimension2X && G2.XIndex < G1.XIndex + Dimension1X && G1.ZIndex < G2.ZIndex + Dimension2Z && G2.ZIndex < G1.ZIndex + Dimension1Z)
+        {
+            return true;
+        }
         //G1 Start, G2 start
         if (G1.XIndex <= G2.XIndex && ((G1.XIndex + Dimension1X) > G2.XIndex) && (G1.ZIndex <= G2.ZIndex && ((G1.ZIndex + Dimension1Z) > G2.ZIndex)))
         {
