@@ -29,6 +29,11 @@ public class BarrackGenerateProgress : MonoBehaviour
     {
     }
 
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("NOTIFY_BARRACK_PROGRESS_FLASH", FlashForUserGuide);
+    }
+
     Vector3 mOriginScale = Vector3.zero;
     public void FlashForUserGuide()
     {
