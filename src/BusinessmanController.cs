@@ -217,6 +217,7 @@ public class BusinessmanController : MonoBehaviour {
         {
             // If any merchant is already selected, a click only clears the selection and does not
             // select this one.
+            Messenger.Broadcast("UNSELECT_BUSINESSMAN");
             bIsSelected = false;
             BuildingEditor.GetInstance().SetCurSelectedBusinessman(null);
             GameObjectHandle.OneButtonPub.SetActive(false);
