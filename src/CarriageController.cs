@@ -41,7 +41,10 @@ public class CarriageController : MonoBehaviour
         Messenger.AddListener("CAMERAL_STRETCH", OnCameraStretch);
         Messenger.AddListener("UNSELECT_CARRIAGE", OnUnSelectCarriage);
 
-        CanClickTipShow();
+        if (!PlayerManager.GetInstance().BindFacebok)
+        {
+            CanClickTipShow();
+        }
 
         mAnimationController = gameObject.GetComponent<AnimationController>();
         mMaterialChange = gameObject.GetComponent<MaterialChange>();
