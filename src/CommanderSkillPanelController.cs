@@ -85,6 +85,7 @@ public class CommanderSkillPanelController : MonoBehaviour {
     {
         Messenger.RemoveListener<bool>("CAPTAINSKILLTIP", OnCaptainTipChange);
         Messenger.RemoveListener<bool>("NOTIFY_COMMANDER_SKILLBTN_TOGGLE", OnToggleForGuide);
+        Messenger.RemoveListener("NOTIFY_SHOW_COMMANDER_SKILL_GUIDE_ANIMATION_TO_BTN", OnShowAnimationForUserGuide);
     }
 
     //touch
