@@ -48,7 +48,7 @@ namespace Common.Tools
                 // the current material.
                 if (!material.name.Equals("UIAlphaBlend"))
                 {
-                    material = Util.LoadResource<Material>("Materials/UIAlphaBlend");
+                    material = new Material(Util.LoadResource<Material>("Materials/UIAlphaBlend")) { name = "UIAlphaBlend" };
                 }
                 material.SetTexture("_AlphaTex", Util.LoadResource<Texture>("Textures/{0}_a", value));
                 sprite = Util.LoadResource<Sprite>("Textures/{0}_rgb", value);
