@@ -16,7 +16,8 @@ public class ComponentDynamicAdd : UnityEngine.MonoBehaviour {
             }
 			// Components are added in array order, so a later one can rely on an earlier one being
 			// present.
-			this.gameObject.AddComponent(componentType);
+			if(componentType != null)
+				this.gameObject.AddComponent(componentType);
 		}
 	}
 }
