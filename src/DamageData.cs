@@ -61,11 +61,11 @@ public class DamageData
 
         float criticalFactor = from.GetCriticalFactor();			// 取得暴击系数
         float blockFactor = GetBlockFactor(from);                   // 取得格挡系数
-        // Bonuses are keyed by this defender's own owner type, not the attacker's.
-        float increaseValue = !AttackIncreaseParameter.ContainsKey((int)FightObjectTypeOfOwner) ? 
-            0 : AttackIncreaseParameter[(int)FightObjectTypeOfOwner];               
-        float decreaseValue = !AttackDecreaseParameter.ContainsKey((int)FightObjectTypeOfOwner) ?
-            0 : AttackDecreaseParameter[(int)FightObjectTypeOfOwner];                      
+        // The attacker's bonuses are keyed by this defender's own owner type.
+        float increaseValue = !from.AttackIncreaseParameter.ContainsKey((int)FightObjectTypeOfOwner) ? 
+            0 : from.AttackIncreaseParameter[(int)FightObjectTypeOfOwner];               
+        float decreaseValue = !from.AttackDecreaseParameter.ContainsKey((int)FightObjectTypeOfOwner) ?
+            0 : from.AttackDecreaseParameter[(int)FightObjectTypeOfOwner];                      
 
         if (from.Type == DamageType.Physical)
         {
