@@ -159,7 +159,7 @@ public class DebrisComposePanel : UIPanel
 
     public void OnPlusButtonClick(GameObject obj, PointerEventData eventData)
     {
-        if (composeCount < mItemData.GetItemCount()/mItemData.necessarypropnum[0])
+        if (composeCount < GetNecessaryItemCount()/mItemData.necessarypropnum[0])
         {
             isPlusButtonPressed = true;
         }
@@ -179,7 +179,7 @@ public class DebrisComposePanel : UIPanel
     /// </summary>
     public void OnPlusButtonUp(GameObject obj, PointerEventData eventData)
     {
-        if (composeCount < mItemData.GetItemCount()/mItemData.necessarypropnum[0])
+        if (composeCount < GetNecessaryItemCount()/mItemData.necessarypropnum[0])
         {
             composeCount++;
             TextComposeCount.text = composeCount.ToString();
@@ -202,9 +202,15 @@ public class DebrisComposePanel : UIPanel
     /// </summary>
     public void OnMaxButtonClick(GameObject obj, PointerEventData eventData)
     {
-        composeCount = mItemData.GetItemCount() / mItemData.necessarypropnum[0];
+        composeCount = GetNecessaryItemCount() / mItemData.necessarypropnum[0];
         TextComposeCount.text =  composeCount.ToString();
         ComputeWillGet();
+    }
+
+    /// <summary>The held count of the first necessarypropsid item.</summary>
+    int GetNecessaryItemCount()
+    {
+        return Singleton<ItemManager>.GetInstance().GetSpecialItemNumber((long)mItemData.necessarypropsid[0]);
     }
 
     /// <summary>
@@ -212,17 +218,17 @@ public class DebrisComposePanel : UIPanel
     /// </summary>
     void ComputeWillGet()
     {
-        if (mItemData.GetItemCount() < composeCount * mItemData.necessarypropnum[0])
+        if (GetNecessaryItemCount() < composeCount * mItemData.necessarypropnum[0])
         { 
             TextObjCount.text =
                 string.Format(Lang.GetUIString(212803),
-                "<color=red>"+mItemData.GetItemCount()+"</color>",composeCount * mItemData.necessarypropnum[0]);
+                "<color=red>"+GetNecessaryItemCount()+"</color>",composeCount * mItemData.necessarypropnum[0]);
         }
         else
         {
             TextObjCount.text =
                 string.Format(Lang.GetUIString(212803),
-                mItemData.GetItemCount(), composeCount * mItemData.necessarypropnum[0]);
+                GetNecessaryItemCount(), composeCount * mItemData.necessarypropnum[0]);
         }
         TextComposeCostCount.text = (composeCount * mItemData.consumernum[0]).ToString();
         // Red also when the money exactly equals the cost, although IsUseThisItemSourceOk accepts
@@ -407,15 +413,14 @@ public class DebrisComposePanel : UIPanel
     }
 
     /// <summary>
-    /// Every required count is checked against the count of this panel's own item, not against the
-    /// matching necessarypropsid entry.
+    /// Every required count is checked against the count of the matching necessarypropsid entry.
     /// </summary>
     bool IsUseThisItemItemOk()
     {
         for (int i = 0; i < mItemData.necessarypropsid.Length; i++)
         {
-            if (mItemData.necessarypropnum[i] != -1&&
-                Singleton<ItemManager>.GetInstance().GetSpecialItemNumber((long)mItemData.itemID) < (mItemData.necessarypropnum[i] * composeCount) )
+            if (mItemData.necessarypropnum[i] != -1&& mItemData.necessarypropsid[i] != -1&&
+                Singleton<ItemManager>.GetInstance().GetSpecialItemNumber((long)mItemData.necessarypropsid[i]) < (mItemData.necessarypropnum[i] * composeCount) )
             {
 
                 return false;
