@@ -220,7 +220,7 @@ public class DefenseFightScriptManager : MonoSceneSingleton<DefenseFightScriptMa
             }
 
 			ScriptEnemyData enemyData = new ScriptEnemyData ();
-			enemyData.AppearTime = int.Parse (cols [0]);
+			enemyData.AppearTime = float.Parse (cols [0], System.Globalization.CultureInfo.InvariantCulture);
 			enemyData.AppearPosition = new GridIndex (int.Parse (cols [1]), int.Parse (cols [2]));
 			enemyData.ScriptArmyData = MakeArmyData (int.Parse (cols [3]), int.Parse (cols [4]), int.Parse (cols [5]), 1);
 

@@ -9,7 +9,7 @@ public struct ScriptEnemyData
     /// AppearTime and AppearPosition give when and on which grid cell ScriptArmyData appears. A
     /// default value has AppearTime 0.
     /// </summary>
-    public int AppearTime;
+    public float AppearTime;
     public GridIndex AppearPosition;
     public ArmyData ScriptArmyData;
 }
