@@ -36,8 +36,7 @@ public class FightCommandPlaceArmy : FightCommand
     public msg_FightCommondPlaceArmy PlaceArmyCommond = new msg_FightCommondPlaceArmy();
 
     /// <summary>
-    /// data.hero is never set here, so the offset reads fail unless the commander path is taken
-    /// elsewhere.
+    /// data.hero is never set here, so the army's position and offset are worked out only for a hero.
     /// </summary>
     public override void Excute()
     {
@@ -51,9 +50,11 @@ public class FightCommandPlaceArmy : FightCommand
             FightManager.GetInstance().InitHeroDamageFactor(data, data.hero.talentID);
 
         PlaceArmyArea area = FightCommandPlayer.GetInstance().GetPlaceArmyAreaDictionary()[PlaceArmyCommond.PlaceArmyAreaID];
-        area.CalculateArmyPos(data);
-        data.startPos = data.hero.offset;
-        data.hero.offset = Vector3.zero;
+        if (data.hero != null) {
+            area.CalculateArmyPos(data);
+            data.startPos = data.hero.offset;
+            data.hero.offset = Vector3.zero;
+        }
         if (PlaceArmyCommond.SoldierID < 0) {
             data.isCommander = true;
             Excute1();
