@@ -128,6 +128,7 @@ public class FightCommandPlayer : MonoSingleton<FightCommandPlayer>
             {
                 mFightCommands[index].Excute();
                 mFightCommands.RemoveAt(index);
+                index--;
             }
         }
     }
