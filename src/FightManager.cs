@@ -702,8 +702,7 @@ public class FightManager : MonoSceneSingleton<FightManager>
             ArmyData tempArmyData = new ArmyData();
             if (MonoSingleton<MapDataManager>.Instance.GetEnterMapModle() == EnterMapModle.DEFENSE
                 || MonoSingleton<MapDataManager>.Instance.GetEnterMapModle() == EnterMapModle.ACTIVITY_KING_DEFENSE
-                || MonoSingleton<MapDataManager>.Instance.GetEnterMapModle() == EnterMapModle.INTRUSION_KING_DEFENSE
-                || MonoSingleton<MapDataManager>.Instance.GetEnterMapModle() == EnterMapModle.FIGHT_VIDEO_REPLAY)
+                || MonoSingleton<MapDataManager>.Instance.GetEnterMapModle() == EnterMapModle.INTRUSION_KING_DEFENSE)
             {
                 tempArmyData.mSide = ArmySide.Defend;
                 // The army id is the position in heroIDs, not a count of created armies. A skipped
