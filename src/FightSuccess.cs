@@ -205,9 +205,8 @@ public class FightSuccess : UIPanel {
             go.transform.FindChild("Text").gameObject.GetComponent<Text>().text = rewardAmount[i].ToString();
         }
 
-        // Starts at index 1, so the first exp entry is never shown; rewardExpAmount must align
-        // index for index with rewardExpType.
-        for (int i = 1; i < rewardExpType.Length; i++)
+        // rewardExpAmount must align index for index with rewardExpType.
+        for (int i = 0; i < rewardExpType.Length; i++)
         {
             if (rewardExpType[i] < 0)
                 break;
