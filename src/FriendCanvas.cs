@@ -858,7 +858,7 @@ public class FriendCanvas : UIPanel
 			MoreContainer.gameObject.SetActive(false);
 			mCurShowFrd = null;
 		}
-		if (this.gameObject.activeSelf)
+		if (this.gameObject.activeSelf && (0 == showType))
 		{
 			DeleteAItem(arg1);
 		}
