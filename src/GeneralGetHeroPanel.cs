@@ -71,7 +71,7 @@ public class GeneralGetHeroPanel : UIPanel
     protected override void AddEventHandlers()
     {
         EventTriggerManager.SetClickHandler(goBg, CloseThis);
-        EventTriggerManager.SetClickHandler(ButtonShare.gameObject, CloseThis);
+        EventTriggerManager.SetClickHandler(ButtonShare.gameObject, OnShare);
     }
 
     protected override void RemoveEventHandlers()
@@ -242,12 +242,13 @@ public class GeneralGetHeroPanel : UIPanel
     {
         if (ifCanClose)
         {
+            ifCanClose = false;
             transform.DOScale(0, 0.3f).OnComplete(DoCloseThis);
         }
     }
 
     /// <summary>
-    /// The flag is cleared first so a second tap during the close cannot run this twice. The close
+    /// The flag is cleared on the first tap so a second tap during the close cannot run this twice. The close
     /// is broadcast so the item row can continue.
     /// </summary>
     void DoCloseThis()
