@@ -160,6 +160,7 @@ public class GeneralGetObjsCanvas : MonoSceneSingleton<GeneralGetObjsCanvas>
         {
             showOver = true;
             TextClickPmt.gameObject.SetActive(true);
+            TextClickPmt.DOKill();
             TextClickPmt.DOFade(0, 0.9f).OnComplete(DoFlicker);
             return;
         }
