@@ -84,13 +84,13 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
     /// </summary>
     private void InitShareGlobalConfigs()
     {
-        // float.Parse and int.Parse use the current culture, so a locale with a comma decimal
-        // separator can misread values such as "0.5".
+        // int.Parse uses the current culture; the ratios are parsed with the invariant culture so
+        // dotted decimals such as "0.5" read the same under any locale.
         this.Random_heroes_count = int.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100001, "value"));
-        this.S_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100002, "value"));
-        this.A_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100003, "value"));
-        this.B_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100004, "value"));
-        this.C_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100005, "value"));
+        this.S_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100002, "value"), System.Globalization.CultureInfo.InvariantCulture);
+        this.A_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100003, "value"), System.Globalization.CultureInfo.InvariantCulture);
+        this.B_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100004, "value"), System.Globalization.CultureInfo.InvariantCulture);
+        this.C_repart_ratio = float.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100005, "value"), System.Globalization.CultureInfo.InvariantCulture);
         this.RecruitmentcostSourceType = int.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100006, "value"));
         this.RecruitCHeroCostSourceNumber = int.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100007, "value"));
         this.RecruitBHeroCostSourceNumber = int.Parse(TableDataManager.GetInstance().shareconfigTable.GetString(100008, "value"));
@@ -153,7 +153,7 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     LoginServerPort = int.Parse(tStrings[1]);
                     break;                
                 case "BarrackCheckBattleInterval":
-                    BarrackCheckBattleInterval = float.Parse(tStrings[1]);
+                    BarrackCheckBattleInterval = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "MaxPathFindCountPerFrame":
                     MaxPathFindCountPerFrame = int.Parse(tStrings[1]);
@@ -162,19 +162,19 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     MaxSearchEnemyCountPerFrame = int.Parse(tStrings[1]);
                     break;
                 case "FightSpeedUpmultiple":
-                    FightSpeedUpmultiple = float.Parse(tStrings[1]);
+                    FightSpeedUpmultiple = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "CaptainRotateSpeed":
-                    this.CaptainRotateSpeed = float.Parse(tStrings[1]);
+                    this.CaptainRotateSpeed = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "NormalPawnRotateSpeed":
-                    this.NormalPawnRotateSpeed = float.Parse(tStrings[1]);
+                    this.NormalPawnRotateSpeed = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "RefreshPathInterval":
-                    this.RefreshPathInterval = float.Parse(tStrings[1]);
+                    this.RefreshPathInterval = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "SearchEnemyInterval":
-                    this.SearchEnemyInterval = float.Parse(tStrings[1]);
+                    this.SearchEnemyInterval = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "GridSizeForBuilding":
                     this.GridSizeForBuilding = int.Parse(tStrings[1]);
@@ -189,10 +189,10 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.TotalProduceAbility = int.Parse(tStrings[1]);
                     break;
                 case "SceneGridPlaneYOffset":
-                    this.SceneGridPlaneYOffset = float.Parse(tStrings[1]);
+                    this.SceneGridPlaneYOffset = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "BuildingGridPlaneYOffset":
-                    this.BuildingGridPlaneYOffset = float.Parse(tStrings[1]);
+                    this.BuildingGridPlaneYOffset = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "EnemyFlagScale":
                     this.EnemyFlagScale = int.Parse(tStrings[1]);
@@ -201,13 +201,13 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.RoleGridCostMultiple = int.Parse(tStrings[1]);
                     break;
                 case "RoleGridCostMultipleAdd":
-                    this.RoleGridCostMultipleAdd = float.Parse(tStrings[1]);
+                    this.RoleGridCostMultipleAdd = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "RoleAreaCostMultiple":
                     this.RoleAreaCostMultiple = int.Parse(tStrings[1]);
                     break;
                 case "RoleAreaCostMultipleAdd":
-                    this.RoleAreaCostMultipleAdd = float.Parse(tStrings[1]);
+                    this.RoleAreaCostMultipleAdd = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "WidthForPlaceArmySide":
                     this.WidthForPlaceArmySide = int.Parse(tStrings[1]);
@@ -222,7 +222,7 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.HightForPlaceArmyMiddle = int.Parse(tStrings[1]);
                     break;
                 case "RestoreRate":
-                    this.RestoreRate = float.Parse(tStrings[1]);
+                    this.RestoreRate = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 // The file key is upper case while the field is not; renaming either side must
                 // keep this spelling.
@@ -230,13 +230,13 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.Injured_power = int.Parse(tStrings[1]);
                     break;
                 case "MinPowerForBattle":
-                    this.MinPowerForBattle = float.Parse(tStrings[1]);
+                    this.MinPowerForBattle = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "PowerSubFactorForBattleSuccess":
-                    this.PowerSubFactorForBattleSuccess = float.Parse(tStrings[1]);
+                    this.PowerSubFactorForBattleSuccess = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "PowerSubFactorForBattleFail":
-                    this.PowerSubFactorForBattleFail = float.Parse(tStrings[1]);
+                    this.PowerSubFactorForBattleFail = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "FightTimePerRound":
                     this.FightTimePerRound = int.Parse(tStrings[1]);
@@ -245,10 +245,10 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.MainBasePositionInMap = int.Parse(tStrings[1]);
                     break;
                 case "CameraFocusXPositionForFight":
-                    this.CameraFocusXPositionForFight = float.Parse(tStrings[1]);
+                    this.CameraFocusXPositionForFight = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "CameraFocusZPositionForFight":
-                    this.CameraFocusZPositionForFight = float.Parse(tStrings[1]);
+                    this.CameraFocusZPositionForFight = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "MainSceneName":
                     this.MainSceneName = tStrings[1];
@@ -295,7 +295,7 @@ public class GlobalConfig : Common.Base.Singleton<GlobalConfig>
                     this.PreStartGameTime = int.Parse(tStrings[1]);
                     break;
                 case "DamageCalculateFactor":
-                    this.DamageCalculateFactor = float.Parse(tStrings[1]);
+                    this.DamageCalculateFactor = float.Parse(tStrings[1], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 default:
                     break;
