@@ -38,9 +38,12 @@ public class GuideAgentContainerController : MonoBehaviour
     void OnDisable()
     {
         Messenger.RemoveListener<GuideStepInfo, int>("NOTIFY_GUIDE_AGENT_CONTAINER", OnNotify);
+        ifOpen = true;
+        Delay01();
     }
     private void OnNotify(GuideStepInfo id, int index)
     {
+        ifOpen = true;
         for (int i = 0; i < Ids.Length; i++)
         {
             if (Ids[i].Group == id.Group && Ids[i].Step == id.Step)
@@ -89,7 +92,7 @@ public class GuideAgentContainerController : MonoBehaviour
             ScrollRect TempScrollRect = parentTran.GetComponent<ScrollRect>();
             if (TempScrollRect != null)
             {
-                // Once a step has matched, ifOpen stays false; nothing here sets it back to true.
+                // ifOpen is false only while the latest broadcast matched a step of this container.
                 TempScrollRect.horizontal = ifOpen;
                 TempScrollRect.vertical = ifOpen;
             }
