@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Common.Tools;
+using System.Globalization;
 
 /// <summary>
 /// 引导界面控制组件
@@ -188,21 +189,21 @@ public class GuideCanvasController : Common.Base.MonoSingleton<GuideCanvasContro
                     }
                 }
                 if (vals[0] == "isx")
-                    iScale.x = float.Parse(vals[1]);
+                    iScale.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "isy")
-                    iScale.y = float.Parse(vals[1]);
+                    iScale.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "ipx")
-                    iPos.x = float.Parse(vals[1]);
+                    iPos.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "ipy")
-                    iPos.y = float.Parse(vals[1]);
+                    iPos.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "wsx")
-                    wScale.x = float.Parse(vals[1]);
+                    wScale.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "wsy")
-                    wScale.y = float.Parse(vals[1]);
+                    wScale.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "wpx")
-                    wPos.x = float.Parse(vals[1]);
+                    wPos.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "wpy")
-                    wPos.y = float.Parse(vals[1]);
+                    wPos.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 if (vals[0] == "wimg")
                 {
                     WordBack.spriteName = vals[1];
