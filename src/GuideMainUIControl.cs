@@ -36,7 +36,7 @@ public class GuideMainUIControl : MonoBehaviour
                 ControlUIs[i].SetActive(!ifCloseOrOpen);
 
         for (int i = 0; i < uis.Length; i++)
-			if (ControlUIs [i] != null && ControlUIs [(int)uis [i]] != null)
+			if ((int)uis [i] < ControlUIs.Length && ControlUIs [(int)uis [i]] != null)
                 ControlUIs[(int)uis[i]].SetActive(ifCloseOrOpen);
 		
     }
