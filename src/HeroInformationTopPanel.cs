@@ -313,7 +313,7 @@ public class HeroInformationTopPanel : UIPanel
             TextSoldierArmorValue.text = solider.damage.guard.ToString();
             TextSoldierAttackValue.text = solider.damage.baseDamage.ToString();
             TextSoldierMagicResistValue.text = solider.damage.magicalDamageDec.ToString();
-            TextSoldierAttackSpeedValue.text = string.Format("+{0}s", solider.moveAI.MoveSpeed * 1.0f / 1000.0f);
+            TextSoldierAttackSpeedValue.text = string.Format("+{0}s", solider.attack.ainterval * 1.0f / 1000.0f);
             TextSoldierRangeValue.text = solider.attack.arange.ToString();
 			TextSoldierMoveSpeedValue.text = solider.moveAI.MoveSpeed.ToString();
 
