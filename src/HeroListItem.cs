@@ -284,9 +284,8 @@ public class HeroListItem : MonoBehaviour
 	void OnRepatriateDone(int arg1)
 	{
 		if (!ifHave || mHeroData == null) return;
-		// Any owned Upgrade-list item destroys itself on any repatriation, not only the one
-		// matching arg1.
-		if (itemType == HeroListItemType.Upgrade)
+		// An owned Upgrade-list item destroys itself when the repatriated hero matches arg1.
+		if (itemType == HeroListItemType.Upgrade && arg1 == mHeroData.id)
 		{
 			GameObject.DestroyImmediate(gameObject);
 		}

@@ -99,7 +99,7 @@ public class HeroRepatriatePanel : UIPanel
 				ItemManager.GetInstance().SetItemsFormServer(proto.item, false,Lang.GetUIString(211602));
 			AudioPlayer.GetInstance().PlayAudio("snd_hero_return");
 			ClosePanel(null,null);
-			// Upgrade-list items destroy themselves in response to this broadcast.
+			// The repatriated hero's Upgrade-list item destroys itself in response to this broadcast.
 			Messenger.Broadcast<int>("HERO_REPATRIATE_DONE",mHeroData.id);
 			//播放互动表现
 			Queue<GetObj> getobj_queue = UIHellper.GetDataQueue(new object[]{proto.item});
