@@ -261,13 +261,28 @@ public class HeroUpgradeSurePanel : UIPanel
 		msg_c2g_hero_gp tHeroUpGrade = new msg_c2g_hero_gp();
 		tHeroUpGrade.guid = PlayerManager.GetInstance().guid;
 		tHeroUpGrade.heroid = (uint)mHeroData.id;
-		// The first upgradecostheronum candidates, again skipping the hero itself, are listed to
-		// be consumed; this matches the count checked in OnBtnOkClick.
+		// The chosen cost card, while it is still a candidate, is listed first, then the other
+		// candidates, again skipping the hero itself, up to upgradecostheronum; this matches the
+		// count checked in OnBtnOkClick.
 		List<ArmyHeroData> canBeDevouredHeroList = ArmyHeroManager.GetInstance().GetCanUpGradeByDataID(mHeroData.upgradecostheroid);
 		int heroNumHaveBeenDevour = 0;
+		bool chooseCostHeroSent = false;
 		for (int i = 0; i < canBeDevouredHeroList.Count; i++)
 		{
-			if (heroNumHaveBeenDevour < mHeroData.upgradecostheronum && canBeDevouredHeroList[i].id != mHeroData.id)
+			if (mHeroData.upgradecostheronum > 0 && canBeDevouredHeroList[i].id == chooseCostHeroID && chooseCostHeroID != mHeroData.id)
+			{
+				tHeroUpGrade.useid.Add((uint)chooseCostHeroID);
+				heroNumHaveBeenDevour++;
+				chooseCostHeroSent = true;
+			}
+		}
+		if (!chooseCostHeroSent)
+		{
+			chooseCostHeroID = -1;
+		}
+		for (int i = 0; i < canBeDevouredHeroList.Count; i++)
+		{
+			if (heroNumHaveBeenDevour < mHeroData.upgradecostheronum && canBeDevouredHeroList[i].id != mHeroData.id && canBeDevouredHeroList[i].id != chooseCostHeroID)
 			{
 				tHeroUpGrade.useid.Add((uint)canBeDevouredHeroList[i].id);
 				heroNumHaveBeenDevour++;
