@@ -70,6 +70,7 @@ public class KingDefenseCanvas : UIPanel
 
         NetMsgQueue.AddHandler(21407, OnKingdefenceResponse);
         Messenger.AddListener("KINGDEF_NWXT_WAVE", SendStarAttack);
+        Messenger.RemoveListener("SHOW_KING_SETELEMENT", ShowSettlementPanel);
         Messenger.AddListener("SHOW_KING_SETELEMENT", ShowSettlementPanel);
         // Resume path: level, magic, tokens and skill power are restored from the values saved in
         // MapDataManager instead of being reset.
@@ -155,7 +156,8 @@ public class KingDefenseCanvas : UIPanel
     }
 
     /// <summary>
-    /// The settlement listener is removed only here, when the object is destroyed.
+    /// OnOpenPanel replaces its earlier settlement listener; it is removed for good here, when the
+    /// object is destroyed.
     /// </summary>
     private void OnDestroy()
     {
