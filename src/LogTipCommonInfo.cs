@@ -17,12 +17,12 @@ public class LogTipCommonInfo : MonoBehaviour {
     private msg_LogInfos mLogInfo;
 
     /// <summary>
-    /// Init only stores the record; the panel is drawn in InitUIInfo, which is private and not
-    /// called from Init.
+    /// Init stores the record and draws the panel through InitUIInfo.
     /// </summary>
     public void Init(msg_LogInfos logInfo)
     {
         mLogInfo = logInfo;
+        InitUIInfo();
     }
 
     private void InitUIInfo()
