@@ -29,6 +29,8 @@ public class MailCanvas : UIPanel
 
 	private MailCanvasItemVo mOpenTheMailData;
 
+	private Coroutine mShowListRoutine;
+
 	protected override void OnOpenPanel ()
 	{
         if (tabs[0].isOn)
@@ -202,7 +204,8 @@ public class MailCanvas : UIPanel
                 }
             }
 
-            mailOpenView.Show(mOpenTheMailData);
+            if (mOpenTheMailData != null)
+                mailOpenView.Show(mOpenTheMailData);
             // Players see the reward popup only after the granted resources are applied locally.
             this.ReceiveAttachmentHandler(msgData.money, msgData.hero, msgData.item, msgData.trap, msgData.treasure, msgData.captain);
             // This queue starts with the hero list, while the single-claim path puts reward_res
@@ -322,6 +325,7 @@ public class MailCanvas : UIPanel
 						}
 					}
 					mailOpenView.Hide();
+					mOpenTheMailData = null;
 				}
 			}
 		
@@ -455,7 +459,11 @@ public class MailCanvas : UIPanel
 		
 		// Rows are added by a coroutine, one every 0.05 s, so mCaheList is still filling when the
 		// first mail opens below.
-		StartCoroutine (ShowListHandler(list));
+		if(mShowListRoutine != null)
+		{
+			StopCoroutine(mShowListRoutine);
+		}
+		mShowListRoutine = StartCoroutine (ShowListHandler(list));
 		TextEmptyListPmt.gameObject.SetActive(list.Count == 0);
 		mailOpenView.GoIngos.SetActive(list.Count != 0);
 		if(list.Count > 0)
@@ -489,6 +497,11 @@ public class MailCanvas : UIPanel
 	/// </summary>
 	private void DoRemove()
 	{
+		if(mShowListRoutine != null)
+		{
+			StopCoroutine(mShowListRoutine);
+			mShowListRoutine = null;
+		}
 		if(mCaheList == null)
 		{
 			mCaheList = new List<MailCanvasItem>();
@@ -564,14 +577,15 @@ public class MailCanvas : UIPanel
 					int writerId = int.Parse(c[1].ToString());
 					c[1] = '0';
 					item.Id = int.Parse(new string(c));
-					// Rounding down to the hundred gives the table row, so the last two digits
-					// fall away; Quality below therefore reads 0 for every treasure.
+					// Rounding down to the hundred gives the table row; the last two digits are
+					// kept first as the quality.
+					int quality = item.Id % 100;
 					item.Id = item.Id / 100 * 100;
 					TableInfo treasureTable = TableDataManager.GetInstance().treasureTable;
 					item.MyAtlas = Util.LoadResource<Atlas>("Atlas/Teasure");
 					item.Icon = treasureTable.GetString(item.Id, "icon");
 					item.Name = treasureTable.GetString(item.Id, "name");
-					item.Quality = item.Id % 100;
+					item.Quality = quality;
 					item.Desc = treasureTable.GetString(item.Id, "remarks");
 				}
 				else if(assetType == MailItem.AssetType.EAT_ITEM)
@@ -629,6 +643,7 @@ public class MailCanvas : UIPanel
 			{
 				mailOpenView = GameObject.Find("MailOpenView").GetComponent<MailOpenView>();
 			}
+			mOpenTheMailData = data;
 			mailOpenView.Show(data);
 		}
 		else
@@ -645,9 +660,12 @@ public class MailCanvas : UIPanel
 
 	protected override void OnClosePanel()
 	{
-		// Stopping by name only works for a coroutine started by name, and ShowListHandler was
-		// started from an IEnumerator.
-		StopCoroutine ("ShowListHandler");
+		// The row-building coroutine is stopped through its stored handle.
+		if(mShowListRoutine != null)
+		{
+			StopCoroutine(mShowListRoutine);
+			mShowListRoutine = null;
+		}
 		DoRemove();
 		mailOpenView.OnDispose();
 		mOpenTheMailData = null;
