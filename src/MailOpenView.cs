@@ -100,8 +100,8 @@ public class MailOpenView : MonoBehaviour
         EventTriggerManager.SetClickHandler(goGet, OnGetMailAccessory);
         mData = data;
         txtTime.text = string.Format(Lang.GetUIString(214803), TimeFmt((long)mData.Msg.send_tm));
-        // The context is "id#param1#param2...". Without a '#' the id stays 0 and the text is read
-        // from strArr[1], which needs at least one '#'.
+        // The context is "id#param1#param2...". Without a '#' the id stays 0 and the whole context
+        // is used as the text.
         string[] strArr = mData.Msg.context.Split('#');
         int id = 0;
         if (strArr.Length > 1)
@@ -132,7 +132,7 @@ public class MailOpenView : MonoBehaviour
         }
         else
         {
-            content = strArr[1];
+            content = strArr.Length > 1 ? strArr[1] : strArr[0];
             sender = data.Msg.sender;
             title = data.Msg.title;
         }
