@@ -2227,8 +2227,9 @@ public class MapDataManager : MonoSingleton<MapDataManager>
                 mAttendCommanderInfo.dataid = (uint)CommanderHeroManager.GetInstance().GetCurBattleCommander().heroID;
                 mAttendCommanderInfo.state = (uint)1;
             }
-            // Counts are not cleared first, so heroes left from an earlier fight stay. A repeated
+            // Counts are cleared first, so no hero from an earlier fight stays. A repeated
             // id keeps its first value.
+            mMyAttendBattleSoldiersCount.Clear();
             for (int i = 0; i < msg.HeroInfo.Count; i++)
             {
                 if (mMyAttendBattleSoldiersCount.ContainsKey((int)msg.HeroInfo[i].hero_id))
@@ -2585,7 +2586,7 @@ public class MapDataManager : MonoSingleton<MapDataManager>
     {
         foreach (KeyValuePair<int, DigPointStruct> digPoint in MapPointCollect.DigPoints)
         {
-            if (digPoint.Value.Info.digtm == digPoint.Value.Info.dig_deep)
+            if (digPoint.Value.Info.digtm == 0 && digPoint.Value.Info.dig_deep > 0)
             {
                 return true;
             }
