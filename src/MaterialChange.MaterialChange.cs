@@ -39,20 +39,22 @@ public class MaterialChange : MonoBehaviour
         {
             for (int i = 0; i < Material.Length; i++)
             {
-                ormaterials[i] = new Material[Material[i].materials.Length];
-                // Renderer.materials returns a copy, so assigning into its elements does not reach
-                // the renderer; only the material assignment below takes effect.
-                for (int j = 0; j < Material[i].materials.Length; j++)
+                Material[] mats = Material[i].materials;
+                ormaterials[i] = new Material[mats.Length];
+                // Renderer.materials returns a copy, so the edited array is assigned back to the
+                // renderer below.
+                for (int j = 0; j < mats.Length; j++)
                 {
-                    ormaterials[i][j] = Material[i].materials[j];
-                    Material[i].materials[j] = material;
+                    ormaterials[i][j] = mats[j];
+                    mats[j] = material;
                 }
+                Material[i].materials = mats;
                 Material[i].material = material;
             }
         }
-        // Set even when the material failed to load, so ResetMaterial still restores the saved
-        // arrays.
-        isChanged = true;
+        // Set only when the material loaded, so ResetMaterial always has saved arrays to restore.
+        if (material != null)
+            isChanged = true;
     }
 
     public void ResetMaterial()
@@ -62,8 +64,8 @@ public class MaterialChange : MonoBehaviour
             for (int i = 0; i < Material.Length; i++)
             {
                 Material[i].materials = ormaterials[i];
-                // Restores the first slot as well, since the change replaced only the main
-                // material.
+                // Restores the first slot as well, matching the main material assignment in the
+                // change.
                 if (ormaterials[i].Length > 0)
                     Material[i].material = ormaterials[i][0];
             }
