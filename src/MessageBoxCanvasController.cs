@@ -21,6 +21,7 @@ public class MessageBoxCanvasController : MonoBehaviour
     {
         if (string.IsNullOrEmpty(context))
         {
+            mHandler = handler;
             OnSubmit(true);
             return;
         }
