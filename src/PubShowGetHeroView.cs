@@ -197,6 +197,7 @@ public class PubShowGetHeroView : MonoBehaviour
     private PubShowGetHeroViewItem ShowItem(PubShowGetHeroViewItemVo vo, Callback callBack = null)
     {
         PubShowGetHeroViewItem item = mPool.GetObject();
+        item.transform.SetParent(tfGrid);
         item.curGameObject.SetActive(true);
         item.Init(vo, callBack);
         mList.Add(item);
@@ -222,7 +223,7 @@ public class PubShowGetHeroView : MonoBehaviour
         item = null;
     }
     /// <summary>
-    /// Hides the shown items and moves them out of the grid. It clears the result list passed to
+    /// Hides the shown items, moves them out of the grid and returns them to the pool. It clears the result list passed to
     /// Init, which is the caller's list, and then drops this view's reference to it.
     /// </summary>
     public void OnRemove()
@@ -236,8 +237,10 @@ public class PubShowGetHeroView : MonoBehaviour
             {
                 mList[i].curGameObject.SetActive(false);
                 mList[i].transform.parent = this.transform;
+                mPool.DisposeObject(mList[i]);
             }
         }
+        mList.Clear();
         if (mListData != null)
         {
             mListData.Clear();
