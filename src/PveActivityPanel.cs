@@ -98,6 +98,7 @@ public class PveActivityPanel : UIPanel {
 		EventTriggerManager.SetClickHandler(mCloseRefreshBtn, OnCloseRefreshBtn);
 		EventTriggerManager.SetClickHandler(mOkRefreshBtn, OnOkRefreshBtn);
 		EventTriggerManager.SetClickHandler(mStartFughtBtn, OnStartFightBtn);
+		EventTriggerManager.SetClickHandler(mHowtoplayBtn, OnHowToPlayBtn);
 		EventTriggerManager.SetClickHandler(mPveHowToPlayPanel, OnCloseHowToPlayBtn);
         EventTriggerManager.SetClickHandler(mAddNumBtn, OnBuyBtn);
         EventTriggerManager.SetClickHandler(mBuyNumOkBtn, OnBuyOkBtn);
@@ -125,6 +126,7 @@ public class PveActivityPanel : UIPanel {
 		EventTriggerManager.SetClickHandler(mCloseRefreshBtn, null);
 		EventTriggerManager.SetClickHandler(mOkRefreshBtn, null);
 		EventTriggerManager.SetClickHandler(mStartFughtBtn, null);
+		EventTriggerManager.SetClickHandler(mHowtoplayBtn, null);
 		EventTriggerManager.SetClickHandler(mPveHowToPlayPanel, null);
 		EventTriggerManager.SetClickHandler(mAddNumBtn, null);
 		EventTriggerManager.SetClickHandler(mBuyNumOkBtn, null);
