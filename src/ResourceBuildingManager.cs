@@ -169,6 +169,10 @@ public class ResourceBuildingManager : Singleton<ResourceBuildingManager>
                         }
                     }
                 }//资源
+                else
+                {
+                    mResourceBuildingDic.Remove(pair.Value.Info.pos);
+                }
             }
         }
     }
