@@ -146,7 +146,7 @@ public class ResourcePointPanel : MonoBehaviour
             {
                 collectOver = true;
                 // When the remainder is smaller than the building count, the even share rounds to
-                // zero and buildings are filled whole in key order instead.
+                // zero and buildings are filled in key order with what remains instead.
                 int averageCount = (int)((canCollectResourceCount * 1.0f) / count);
                 if(averageCount == 0)
                 {
@@ -159,12 +159,20 @@ public class ResourcePointPanel : MonoBehaviour
                             continue;
                         }
                         collectOver = false;
-                        canCollectResourceCount-= dicResourceBuilding[id].MaxStore - dicResourceBuilding[id].CurStore ;
-                        // This copy is not written back, so the building stays unfull in the
-                        // dictionary.
+                        int fill = Mathf.Min(dicResourceBuilding[id].MaxStore - dicResourceBuilding[id].CurStore, canCollectResourceCount);
+                        canCollectResourceCount -= fill;
+                        // The copy is written back so the dictionary holds the new amount.
                         ResourceBuilding building1 = dicResourceBuilding[id];
-                        building1.CurStore = building1.MaxStore ;
-                        count--;
+                        building1.CurStore += fill;
+                        dicResourceBuilding[id] = building1;
+                        if (building1.CurStore == building1.MaxStore)
+                        {
+                            count--;
+                        }
+                        if (canCollectResourceCount <= 0)
+                        {
+                            break;
+                        }
                     }
                 }
                 else
@@ -173,6 +181,10 @@ public class ResourcePointPanel : MonoBehaviour
                     keys.AddRange(dicResourceBuilding.Keys);
                     foreach(int id in keys)
                     {
+                        if (dicResourceBuilding[id].MaxStore == dicResourceBuilding[id].CurStore)
+                        {
+                            continue;
+                        }
                         if (dicResourceBuilding[id].MaxStore - dicResourceBuilding[id].CurStore >= averageCount)
                         {
                             collectOver = false;
