@@ -101,6 +101,8 @@ public class SetCanvas : UIPanel
 	/// </summary>
 	private string mPlatformCode;
 
+	private bool mSdkLoginListening;
+
 	private void Start()
 	{
 		// Runs before the fixed handlers so the Google button gets its handler, or none, from the
@@ -215,6 +217,11 @@ public class SetCanvas : UIPanel
 		ScrollbarAudioVolume.onValueChanged.RemoveListener(AudioVolumeScrollBarValueChange);
 		ScrollbarPushToggle.onValueChanged.RemoveListener(PushToggleScrollBarValueChange);
 		NetMsgQueue.RemoveHandler(20007, OnBindThirdPartyUid);
+		if (mSdkLoginListening)
+		{
+			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			mSdkLoginListening = false;
+		}
 	}
 
 	/// <summary>
@@ -391,9 +398,13 @@ public class SetCanvas : UIPanel
 		if (ok)
 		{
 			mPlatformCode = "101";
-			// The listener is added on every confirm but removed only after a successful login.
-			// After a failed login it stays, so the next confirm adds a second one.
-			Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			// The listener is added once and removed after a successful login or when the panel
+			// is destroyed. After a failed login it stays, so the next confirm reuses it.
+			if (!mSdkLoginListening)
+			{
+				Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+				mSdkLoginListening = true;
+			}
 			SDKFactory.GetInterface.Login(string.Empty);
 		}
 	}
@@ -403,7 +414,11 @@ public class SetCanvas : UIPanel
 		if (ok)
 		{
 			mPlatformCode = "100";
-			Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			if (!mSdkLoginListening)
+			{
+				Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+				mSdkLoginListening = true;
+			}
 			FaceBookSDK.InitAndLogin();
 		}
 	}
@@ -419,6 +434,7 @@ public class SetCanvas : UIPanel
 			msg_c2g_bind_uid.uid = Singleton<PlayerManager>.GetInstance().Uid;
 			NetController.Send<msg_c2g_bind_uid>(10007, msg_c2g_bind_uid);
 			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			mSdkLoginListening = false;
 			DranoNexRestApi.FacebookConnect();
 		}
 	}
