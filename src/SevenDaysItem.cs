@@ -156,6 +156,8 @@ public class SevenDaysItem : MonoBehaviour
 	{
 		// 奖励为资源
 		int count = 0;
+		for (int i = 0; i < 4; i++)
+			mFream[i].gameObject.SetActive(true);
 		// Resource ids may be 0, so the check is > -1. Only the first id is checked, and the count
 		// arrays must match the id arrays in length.
 		if (mData.resourceid.Length > 0 && mData.resourceid[0] > -1)
@@ -237,7 +239,7 @@ public class SevenDaysItem : MonoBehaviour
 		//剩余的框先隐藏
 		if (count < 4)
 		{
-			// Unused slots are hidden but never shown again here.
+			// Unused slots are hidden; all slots are shown again at the start of each refresh.
 			for (int i = count; i < 4; i++)
 				mFream[i].gameObject.SetActive(false);
 		}
