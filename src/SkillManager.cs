@@ -43,6 +43,8 @@ public class SkillManager : Singleton<SkillManager>
                 // quality level can map to a different skill row.
                 int skill = dungeonTreasureData.skillid[dungeonTreasureData.quality];
                 mSkillDatas[i] = MakeSkillData(i, (SkillKind)dungeonTreasureData.type, skill, dungeonTreasureData.quality);
+                if (mSkillDatas[i] == null)
+                    continue;
                 // Power costs are read from the base row of the treasure's group: dataId / 100 *
                 // 100 drops the last two digits, e.g. 30517 reads row 30500.
                 mSkillDatas[i].SkillNeedPowerBase = TableDataManager.GetInstance().treasureTable.GetInt(dungeonTreasureData.dataId / 100 * 100, "initpoint");
