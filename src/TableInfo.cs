@@ -363,7 +363,7 @@ public class TableInfo
                     case "FLOAT":
                         try
                         {
-                            tempRowInfo.FloatDataList.Add(float.Parse(RowData[tep]));
+                            tempRowInfo.FloatDataList.Add(float.Parse(RowData[tep], System.Globalization.CultureInfo.InvariantCulture));
                         }
                         catch (Exception ex)
                         {
