@@ -43,9 +43,9 @@ public class TaskGuideHandler : Common.Base.Singleton<TaskGuideHandler>
         {
             for(int i = 0; i < queue.Count; i++)
             {
-                // Building ids are compared by their last two digits only, so any building whose
-                // dataId shares id % 100 counts as a match (e.g. 60301 and 70301 both give 1).
-                if(queue[i].dataId % 100 == id % 100)
+                // Building ids are compared in full, so only a building whose dataId equals id
+                // counts as a match.
+                if(queue[i].dataId == id)
                 {
                     b = true;
                     break;
