@@ -337,6 +337,7 @@ public class TasksCanvas : UIPanel
                     mCacheList[i].OnDispose();
                     mCacheList[i].gameObject.SetActive(false);
                     mPool.DisposeObject(mCacheList[i]);
+                    mCacheList.RemoveAt(i);
                 }
                 break;
             }
@@ -417,6 +418,7 @@ public class TasksCanvas : UIPanel
     private void ShowList(List<TaskData> list)
     {
         RemoveItem();
+        StopCoroutine("ShowListHandler");
         if (!mFirst)
         {
             int len = list.Count;
@@ -451,10 +453,10 @@ public class TasksCanvas : UIPanel
         {
             mFirst = false;
             // The string overload of StopCoroutine only stops coroutines started by that name.
-            // StartCoroutine here is given an IEnumerator, so an earlier run may keep going.
+            // StartCoroutine here is given the name, so an earlier run is stopped.
             StopCoroutine("ShowListHandler");
             Messenger.Broadcast("NOTIFY_HIDE_FINGER");
-            StartCoroutine(ShowListHandler(list));
+            StartCoroutine("ShowListHandler", list);
         }
     }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour mOwner;
+        internal string mMethodName;
         internal IEnumerator mRoutine;
         internal readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
         internal object mWait;

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: MonoBehaviour, a game script with its life cycle, coroutines and Invoke.
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,11 +13,21 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine); }
 
+        /// <summary>Starts the named coroutine method of this script with its one argument; StopCoroutine(name) stops it.</summary>
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine c = Scheduler.Start(this, (IEnumerator)method.Invoke(this, new object[] { value }));
+            if (c != null)
+                c.mMethodName = methodName;
+            return c;
+        }
+
         public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, routine); }
 
-        /// <summary>Stops only coroutines started by name; no script here starts one by name, so none stops.</summary>
-        public void StopCoroutine(string methodName) { }
+        /// <summary>Stops only the coroutines started by that name.</summary>
+        public void StopCoroutine(string methodName) { Scheduler.Stop(this, methodName); }
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
         public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1f); }

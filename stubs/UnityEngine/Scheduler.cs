@@ -126,6 +126,15 @@ namespace UnityEngine
             }
         }
 
+        public static void Stop(MonoBehaviour owner, string methodName)
+        {
+            foreach (Coroutine c in sCoroutines)
+            {
+                if (c.mOwner == owner && c.mMethodName == methodName)
+                    c.mDone = true;
+            }
+        }
+
         public static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine c in sCoroutines)
