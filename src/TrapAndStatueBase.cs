@@ -139,9 +139,8 @@ public class TrapAndStatueBase : MapBuilding
     {
         get
         {
-            // dataId always has its last two digits cleared by both initialisers, so this is 0
-            // after either of them.
-            int level = dataId % 100;
+            // The level digits of the data id, stored in LevelNum by both initialisers.
+            int level = LevelNum;
             return level; 
         }
     }
@@ -177,9 +176,9 @@ public class TrapAndStatueBase : MapBuilding
         DifferentType = Util.GetHighestBitOfPitfallOrTotemID(iDataId);
         LevelNum = iDataId %10000 / 100;
         TableInfo info = Singleton<TableDataManager>.GetInstance().triggerTable;
-        // Presence is checked with the full id but all reads use the truncated dataId; if the full
-        // id is absent every stat keeps its previous value.
-        if (info != null && info.HasId(iDataId))
+        // Presence and all reads use the truncated dataId; if it is absent every stat keeps its
+        // previous value.
+        if (info != null && info.HasId(dataId))
         {
             Name = info.GetString(dataId, "name");
             TriggerRange = info.GetInt(dataId, "triggerrange");
@@ -353,7 +352,7 @@ public class TrapAndStatueBase : MapBuilding
                 }
 
                 ImpactData data = new ImpactData();
-                // Impacts are built with Level, the last two digits of dataId.
+                // Impacts are built with Level, the level digits of the data id.
                 data.InitById(mImpacts[i][Quality], Level);
                 impactCm.AddImpact(data);
             }
