@@ -61,6 +61,8 @@ public class TrapAndTotemEvoluItem : MonoBehaviour
                 mSelectedObj.SetActive(false);
             }
 
+            mItemIconImg.gameObject.SetActive(true);
+            mLevelText.gameObject.SetActive(true);
             mNullImg.SetActive(false);
             
         }
