@@ -61,7 +61,6 @@ public class TrapListPanel : MonoBehaviour
     {
         Messenger.AddListener<MapBuilding>("TRAP_ITEM_SELECTED", OnGameObjectInfoDetail);
 		Messenger.AddListener<OpenTrapListType, TrapAndStatueBase>("SET_TOTEM_UPLEVELOREVOLUTION", OnSetCurBuilding);
-		Messenger.AddListener<TrapAndStatueBase>("SHOW_TE_JIANGPU_LIST", OnShowThisPanel);
         Messenger.AddListener<TrapAndStatueBase>("RECOVERY_TRAP_TOTEM", OnRecovery);
 
 		EventTriggerManager.SetClickHandler(mTotemBtn.gameObject, OnTotemBtnClick);
@@ -76,6 +75,16 @@ public class TrapListPanel : MonoBehaviour
         NetMsgQueue.AddHandler(20803, OnSpeedLevelUpResponse);
     }
 
+    void Awake()
+    {
+        Messenger.AddListener<TrapAndStatueBase>("SHOW_TE_JIANGPU_LIST", OnShowThisPanel);
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener<TrapAndStatueBase>("SHOW_TE_JIANGPU_LIST", OnShowThisPanel);
+    }
+
     void OnShowThisPanel(TrapAndStatueBase dat)
     {
         gameObject.SetActive(true);
@@ -85,7 +94,6 @@ public class TrapListPanel : MonoBehaviour
 	{
 		Messenger.RemoveListener<MapBuilding>("TRAP_ITEM_SELECTED", OnGameObjectInfoDetail);
 		Messenger.RemoveListener<OpenTrapListType, TrapAndStatueBase>("SET_TOTEM_UPLEVELOREVOLUTION", OnSetCurBuilding);
-		Messenger.RemoveListener<TrapAndStatueBase>("SHOW_TE_JIANGPU_LIST", OnShowThisPanel);
         Messenger.RemoveListener<TrapAndStatueBase>("RECOVERY_TRAP_TOTEM", OnRecovery);
 
 		EventTriggerManager.SetClickHandler (mTotemBtn.gameObject, null);
