@@ -157,13 +157,14 @@ public class TreasureManager : Singleton<TreasureManager>
         return target;
     }
     /// <summary>
-    /// Works on mTreasureList, the list GetTreasures fills. If the UID is missing, the index falls
-    /// back to 0 and that entry is overwritten.
+    /// Works on mTreasureList, the list GetTreasures fills. If the UID is missing, nothing is
+    /// changed.
     /// </summary>
     public void UpdateWhenATreasureChange(TreasureData tempTreasureData)
     {
         int index = GetTreasureIndexOfList(tempTreasureData.equipid);
-        mTreasureList[index] = tempTreasureData;
+        if (index < mTreasureList.Count && mTreasureList[index].equipid == tempTreasureData.equipid)
+            mTreasureList[index] = tempTreasureData;
     }
     /// <summary>
     /// Rebuilds mTreasureList without every entry matching the UID. A match at any index other than
