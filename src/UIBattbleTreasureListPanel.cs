@@ -21,6 +21,7 @@ public class UIBattbleTreasureListPanel : UIPanel
     private int BachelorHallLevel = 0;//单身公寓等级
     private int CurSlotTreasureNumber = 0;//单身公寓等级对应的可上阵宝物数量
     private List<int> cacheBattleTreasureIDs = new List<int>();
+    private Coroutine listLoadCoroutine;
     /// <summary>
     /// The number of slots comes from the bachelor building's level, which is the last two digits
     /// of its id, read from building row 60500 + level. A level of 0 is treated as 1, so the lookup
@@ -97,6 +98,10 @@ public class UIBattbleTreasureListPanel : UIPanel
             BachelorHallLevel = 1;
         }
         CurSlotTreasureNumber = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(60500 + BachelorHallLevel, "heroslots")[0];
+        if (listLoadCoroutine != null)
+        {
+            StopCoroutine(listLoadCoroutine);
+        }
         foreach (var item in Container.GetComponentsInChildren<BattleTreasureListItem>())
         {
             Destroy(item.gameObject);
@@ -105,7 +110,7 @@ public class UIBattbleTreasureListPanel : UIPanel
         // In-battle treasures sort first, then by quality and level, with equipid as the last key.
         List<TreasureData> newlist = Util.AutoSort(valuelist, new MemberInfoStringBool("ifInBattle", true), new MemberInfoStringBool("quality", true), new MemberInfoStringBool("level", true), new MemberInfoStringBool("equipid", false));
         GameObject temp = Util.LoadResource<GameObject>("Prefab/Control/BattleTreasureListItem");
-        StartCoroutine(IEBatttleTreasureListLoad(type, newlist, temp));
+        listLoadCoroutine = StartCoroutine(IEBatttleTreasureListLoad(type, newlist, temp));
         TextTreasureLimit.text = cacheBattleTreasureIDs.Count.ToString() + "/" + CurSlotTreasureNumber.ToString();
 
     }
