@@ -278,13 +278,9 @@ public class UIFight : MonoBehaviour
 
     void CheckIfEnableRevivalCommanderBtn(GameObject obj)
     {
-        // The two checks together return for every mode, since one mode cannot equal both values;
-        // the revive code below is never reached.
-        if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.ACTIVITY_KING_DEFENSE)
-        {
-            return;
-        }
-        if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.INTRUSION_KING_DEFENSE)
+        // Only the two king-defence modes go on to the revive code below.
+        if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.ACTIVITY_KING_DEFENSE
+            && MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.INTRUSION_KING_DEFENSE)
         {
             return;
         }
