@@ -1187,9 +1187,16 @@ public class UIHellper
                 match.Icon = treasure.GetString(id, "icon");
                 match.grade = list3[i].qt;
                 match.num = 1;
-                // Each treasure id may appear only once, because Dictionary.Add throws
-                // ArgumentException on a repeat. Grade comes from the message, not from the table.
-                dic.Add(id, match);
+                // Repeats of a treasure id only raise the count. Grade comes from the message, not
+                // from the table, and is that of the first entry with that id.
+                if (dic.ContainsKey(id))
+                {
+                    dic[id].num += 1;
+                }
+                else
+                {
+                    dic.Add(id, match);
+                }
 
                
             }
