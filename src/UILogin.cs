@@ -25,6 +25,7 @@ public class UILogin : MonoBehaviour {
     private bool IsRead = false;
     private bool bBuildingDataReceived = false;
     private int ProtocolCounter = 0;
+    private bool mSdkLoginListenerAdded = false;
 
 
     public GameObject goNormal;
@@ -213,9 +214,13 @@ public class UILogin : MonoBehaviour {
         if (sdk != null)
         {
             Singleton<LockCanvasManager>.GetInstance().LockScreen(false);
-            // A listener is added on each call, so choosing a platform several times registers
-            // OnLoginSDKResult several times.
-            Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnLoginSDKResult);
+            // The listener is added only once, so choosing a platform several times registers
+            // OnLoginSDKResult a single time.
+            if (!mSdkLoginListenerAdded)
+            {
+                Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnLoginSDKResult);
+                mSdkLoginListenerAdded = true;
+            }
             LogInPanel.SetActive(false);
             // The cached guest uid is cleared before every SDK login, so guests are not kept on
             // the same uid across logins.
@@ -341,8 +346,7 @@ public class UILogin : MonoBehaviour {
         Destroy(gameObject);
     }
     /// <summary>
-    /// Handlers are removed so replies after the scene changes do not reach a destroyed panel. The
-    /// task handler (21800) is not removed here.
+    /// Handlers are removed so replies after the scene changes do not reach a destroyed panel.
     /// </summary>
     void OnDestroy()
     {
@@ -358,6 +362,7 @@ public class UILogin : MonoBehaviour {
         NetMsgQueue.RemoveHandler(20900, OnGetCaptain);
         NetMsgQueue.RemoveHandler(21000, OnGetPlayerExpandInfo);
         NetMsgQueue.RemoveHandler(20003, OnGCreatPlayerNameDatas);
+        NetMsgQueue.RemoveHandler(21800, OnLoadTaskInfosResponse);
 
         Messenger.RemoveListener("G2CLOGIN_CHECK_OK", OnG2CLoginCheckOK);
         Messenger.RemoveListener<ServerInfo>("SETSELECT_SERVER", SetSelcetServerInfo);
