@@ -196,10 +196,10 @@ public class UIMain : MonoSceneSingleton<UIMain>
             {
                 leftTime = isTimeToTriggerTime - startTime;//倒计时
             }
-            // Any remaining time under 1000 seconds is treated as already elapsed. For example,
+            // Any remaining time under 1 second is treated as already elapsed. For example,
             // with a begin time of 5000, a total of 3600 and a current time of 8000, 600 seconds
-            // are left, so the button shows the finished text.
-            if (leftTime < 1000)
+            // are left, so the countdown is shown.
+            if (leftTime < 1)
             {
                 leftTime = 0;
             }
