@@ -685,6 +685,7 @@ public  class UIMap : MonoSceneSingleton<UIMap>
         }
         else
         {
+            goWood.SetActive(true);
             goWood.GetComponentInChildren<Slider>().value = 1.0f * PlayerManager.GetInstance().GetMoney(SourceType.Wood) /
                                                             PlayerManager.GetInstance().GetMoneyMax(SourceType.Wood);
             WoodMaxText.text = string.Format("/{0}", PlayerManager.GetInstance().GetMoneyMax(SourceType.Wood).ToString());
@@ -695,6 +696,7 @@ public  class UIMap : MonoSceneSingleton<UIMap>
         }
         else
         {
+            goStone.SetActive(true);
             goStone.GetComponentInChildren<Slider>().value = 1.0f * PlayerManager.GetInstance().GetMoney(SourceType.Stone) /
                                                              PlayerManager.GetInstance().GetMoneyMax(SourceType.Stone);
             StoneMaxText.text = string.Format("/{0}", PlayerManager.GetInstance().GetMoneyMax(SourceType.Stone).ToString());
@@ -705,6 +707,7 @@ public  class UIMap : MonoSceneSingleton<UIMap>
         }
         else
         {
+            goMonsterCrystal.SetActive(true);
             goMonsterCrystal.GetComponentInChildren<Slider>().value = 1.0f * PlayerManager.GetInstance().GetMoney(SourceType.Obsidian) /
                                                                       PlayerManager.GetInstance().GetMoneyMax(SourceType.Obsidian);
             MonsterMaxText.text = string.Format("/{0}", PlayerManager.GetInstance().GetMoneyMax(SourceType.Obsidian).ToString());
