@@ -72,7 +72,7 @@ public class UIPanel : MonoBehaviour
             OnOpenPanel();
             return;
 		}
-		else if (!IsShow && !gameObject.activeSelf)
+		else
 		{
 			IsShow = true;
 			InitData(data);
@@ -104,14 +104,15 @@ public class UIPanel : MonoBehaviour
 
 		IsShow = false;
 
-        // Callback is cleared after use so it runs at most once per open.
+		mDialogData = null;
+        // Callback is cleared before it runs so it runs at most once per open.
         if (CloseCallBack != null)
         {
-            CloseCallBack();
+            Callback callBack = CloseCallBack;
             CloseCallBack = null;
+            callBack();
         }
 
-		mDialogData = null;
         if(BasePanel==true && FullScreen==true)
         {
             Messenger.Broadcast<UIPanel>("CLOSE_PANEL_HANDLER", this);
