@@ -18,6 +18,7 @@ public class UISplash : MonoBehaviour
 
     void Start()
     {
+        mStarted = true;
     }
 
     void Update()
