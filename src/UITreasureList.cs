@@ -185,9 +185,9 @@ public class UITreasureList : UIPanel
                                                 controlNum++;
                                                 break;
                                         }
-                                // _getBtnType never returns Treatment, so this branch is never
-                                // reached and TreatNum always shows 0 against /0.
-                                case (int)TreasureEnum.Treatment:
+                                // Auxiliary treasures fold into Auxiliary_And_Treament and are
+                                // counted under TreatNum.
+                                case (int)TreasureEnum.Auxiliary_And_Treament:
                                         {
                                                 if(list[i].equipid != 0)
                                                 {
