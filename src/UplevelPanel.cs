@@ -293,6 +293,8 @@ public class UplevelPanel : MonoBehaviour
             mUplevelTimeText.text = string.Format(Lang.GetUIString(212812), AttachmentRender.FormatTimeStr(leavetime));
             needdia = DiamondManeger.GetInstance().GetNeedDiamondOneSource(Mathf.CeilToInt(leavetime / 1000f), SourceType.Time);
             mUplevelDiamondNumText.text = needdia.ToString();
+            mUplevelDiaImg.SetActive(true);
+            mUplevelDiamondNumText.gameObject.SetActive(true);
             mImmediateleBtn.SetActive(false);
             mUpLevelBtnText.text = Lang.GetUIString(212813);
 
