@@ -106,7 +106,7 @@ public class Util
         {
             if (Digit == -1)
             {
-                return (NumberOrigin / 10) * 10;
+                return ((int)NumberOrigin / 10) * 10;
             }
             else
             {
