@@ -106,14 +106,14 @@ public class VersionManager : MonoSingleton<VersionManager>
     {
         if (ok)
         {
-            DoQuitGameHandler();
-        }
-        else
-        {
             if (SDKFactory.GetInterface != null)
             {
                 SDKFactory.GetInterface.OpenWifiSetting();
             }
+        }
+        else
+        {
+            DoQuitGameHandler();
         }
     }
 
@@ -165,7 +165,7 @@ public class VersionManager : MonoSingleton<VersionManager>
             if (string.Compare(Application.version, version) < 0)
             {
                 ShowMessageBox(TableDataManager.GetInstance().rawTextTable.GetString(10031, "helpremarks"), OnGoVersionUpgrade, TableDataManager.GetInstance().rawTextTable.GetString(10032, "helpremarks"), TableDataManager.GetInstance().rawTextTable.GetString(10033, "helpremarks"));
-                yield return null;
+                yield break;
             }
             else
             {
