@@ -80,12 +80,16 @@ public class VideoReplay : MonoBehaviour
         // Reloading the entry scene restarts the replay; the building layout is handed to the
         // player first so the reloaded scene starts from the defenders' layout: the PVP video
         // layout, or otherwise the ranked player's buildings.
+        SetPlaySpeed(1);
+        mCurrentPlaySpeedMultiple = 1;
         Singleton<SceneManager>.GetInstance().LoadScene(MonoSingleton<MapDataManager>.GetInstance().GetEnterSceneName());
     }
 
     public void OnBack()
     {
         MonoSingleton<FightCommandPlayer>.GetInstance().EndReplay();
+        SetPlaySpeed(1);
+        mCurrentPlaySpeedMultiple = 1;
         Singleton<SceneManager>.GetInstance().LoadScene("map");
     }
 
