@@ -121,6 +121,8 @@ public class WarehouseItemInformation : UIPanel
             ButtonComposeItem.gameObject.SetActive(false);
             ButtonSellItem.gameObject.SetActive(true);
             ChangeButtonState(ButtonSellItem, true);
+            ifUseOk = false;
+            ifSellOk = false;
             TextNoItemsPmt.gameObject.SetActive(true);
             TextItemRemarks.text = string.Empty;
             ImageItemIcon.gameObject.SetActive(false);
