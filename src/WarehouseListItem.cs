@@ -52,8 +52,8 @@ public class WarehouseListItem : MonoBehaviour
             ChoseNode.SetActive(false);
 
             imageItemIcon.spriteName = mData.icon;
-            // The icon is never turned back on here, so a slot that was once shown empty keeps its
-            // icon hidden when reused for a real item.
+            imageItemIcon.gameObject.SetActive(true);
+            // A real item shows its icon, also in a slot that showed empty before.
             if (goNull.activeSelf) goNull.SetActive(false);
         }
         else
