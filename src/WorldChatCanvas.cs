@@ -80,7 +80,7 @@ public class WorldChatCanvas : MonoBehaviour
         EventTriggerManager.SetClickHandler(gameObject, ClosePanel);
         EventTriggerManager.SetClickHandler(ImageBgFront.gameObject, OnImageBgFrontClick);
         EventTriggerManager.SetClickHandler(ButtonPublic.gameObject, OnButtonPublicClick);
-        EventTriggerManager.SetClickHandler(ButtonPublic.gameObject, OnButtonFamilyClick);
+        EventTriggerManager.SetClickHandler(ButtonFamily.gameObject, OnButtonFamilyClick);
         EventTriggerManager.SetClickHandler(ButtonSendChat.gameObject, OnButtonSendChatClick);
         // Dragging is handled by hand on the container rather than by a ScrollRect, so the
         // position and direction bookkeeping below must stay in step with the items' ScrollState.
@@ -142,7 +142,7 @@ public class WorldChatCanvas : MonoBehaviour
         EventTriggerManager.SetClickHandler(gameObject, null);
         EventTriggerManager.SetClickHandler(ImageBgFront.gameObject, null);
         EventTriggerManager.SetClickHandler(ButtonPublic.gameObject, null);
-        EventTriggerManager.SetClickHandler(ButtonPublic.gameObject, null);
+        EventTriggerManager.SetClickHandler(ButtonFamily.gameObject, null);
         EventTriggerManager.SetClickHandler(ButtonSendChat.gameObject, null);
 
         EventTriggerManager.SetClickHandler(ButtonCheckBase.gameObject, null);
