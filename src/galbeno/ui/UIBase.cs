@@ -51,10 +51,14 @@ namespace galbeno.ui
 		{
             // OnHide runs before the panel is destroyed, so subclasses can still reach it.
             OnHide();
-			// With IsCloseDel false the panel is kept as it is and reused by the next Show.
+			// With IsCloseDel false the panel is deactivated and reused by the next Show.
 			if (IsCloseDel && NowUIPanel != null)
             {
                 DelPanel();
+            }
+            else if (NowUIPanel != null)
+            {
+                NowUIPanel.SetActive(false);
             }
             if (OnHideCallback != null)
 		    {
