@@ -217,6 +217,7 @@ public class GeneralGetHeroPanel : UIPanel
 
 
         // The hint fades out over 0.9 s, then DoFlicker keeps toggling it.
+        TextClickPmt.DOKill();
         TextClickPmt.DOFade(0, 0.9f).OnComplete(DoFlicker);
         // Taps do nothing for the first second, so the reveal cannot be dismissed by mistake.
         Invoke("Func01", 1.0f);

@@ -123,6 +123,7 @@ public class PubShowGetHeroView : MonoBehaviour
             }
             // Fades the tap prompt out, and DoFlicker then keeps alternating it between visible
             // and hidden.
+            TextClickPmt.DOKill();
             TextClickPmt.DOFade(0, 0.9f).OnComplete(DoFlicker);
         }
     }
