@@ -5,6 +5,7 @@ using DG.Tweening;
 using Common.Base;
 using Common.Tools;
 using UnityEngine.EventSystems;
+using System.Globalization;
 
 /// <summary>
 /// Queued dialogue lines; each click shows the next one, and a click once the queue is empty
@@ -117,21 +118,21 @@ public class GuideWordController : MonoBehaviour {
                     }
                 }
                 else if (vals[0] == "isx")
-                    iScale.x = float.Parse(vals[1]);
+                    iScale.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "isy")
-                    iScale.y = float.Parse(vals[1]);
+                    iScale.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "ipx")
-                    iPos.x = float.Parse(vals[1]);
+                    iPos.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "ipy")
-                    iPos.y = float.Parse(vals[1]);
+                    iPos.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "wsx")
-                    wScale.x = float.Parse(vals[1]);
+                    wScale.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "wsy")
-                    wScale.y = float.Parse(vals[1]);
+                    wScale.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "wpx")
-                    wPos.x = float.Parse(vals[1]);
+                    wPos.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "wpy")
-                    wPos.y = float.Parse(vals[1]);
+                    wPos.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 else if (vals[0] == "wimg")
                 {
                     WordBack.spriteName = vals[1];
@@ -146,19 +147,19 @@ public class GuideWordController : MonoBehaviour {
                 }
                 else if (vals[0] == "titlerw")
                 {
-                    titleSize.x = float.Parse(vals[1]);
+                    titleSize.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 }
                 else if (vals[0] == "titlerh")
                 {
-                    titleSize.y = float.Parse(vals[1]);
+                    titleSize.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 }
                 else if (vals[0] == "titlepx")
                 {
-                    titlePos.x = float.Parse(vals[1]);
+                    titlePos.x = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 }
                 else if (vals[0] == "titlepy")
                 {
-                    titlePos.y = float.Parse(vals[1]);
+                    titlePos.y = float.Parse(vals[1], CultureInfo.InvariantCulture);
                 }
             }
 
