@@ -46,7 +46,7 @@ public class HoldedBigCastlePointTip : MonoBehaviour
         int ResourceType = Singleton<TableDataManager>.GetInstance().resourseBuildingTable.GetInt(TempDataID, "producetype");
         ResourceIcon.spriteName = UIHellper.GetSpriteNameDependOnSource(ResourceType);
 
-        float TempRewardDegradation = float.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100095, "value")); 
+        float TempRewardDegradation = float.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100095, "value"), System.Globalization.CultureInfo.InvariantCulture); 
         int TempRewardTimes = Singleton<TableDataManager>.GetInstance().exploreTable.GetIntArray(mCloudID, "bosspoint").Length - 1; 
         // The output drops by the config percent for each boss point after the first, truncated,
         // e.g. production 1000, percent 10 and 3 boss points give 1000 × 0.8 = 800.

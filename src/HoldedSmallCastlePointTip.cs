@@ -35,7 +35,7 @@ public class HoldedSmallCastlePointTip : MonoBehaviour
         int TempDataID = Singleton<TableDataManager>.GetInstance().resourcepointTable.GetInt(TempPointID, "resourcebuildingid");
         int ResourceType = Singleton<TableDataManager>.GetInstance().resourseBuildingTable.GetInt(TempDataID, "producetype");
         ResourceIcon.spriteName = UIHellper.GetSpriteNameDependOnSource(ResourceType);
-        float TempRewardDegradation = float.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100095, "value")); 
+        float TempRewardDegradation = float.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100095, "value"), System.Globalization.CultureInfo.InvariantCulture); 
         // The output is the config percent of full production, truncated, e.g. 1000 at 10 gives
         // 100.
         ProdeceSpeed.text = ((int)(Singleton<TableDataManager>.GetInstance().resourseBuildingTable.GetInt(TempDataID, "production") * TempRewardDegradation / 100 ) ).ToString();
