@@ -157,6 +157,8 @@ public class CompletionDegreeItem : MonoBehaviour
 	{
 		// 奖励为资源
 		int count = 0;
+		for (int i = 0; i < 4; i++)
+			mFream[i].gameObject.SetActive(true);
 		// Resource ids start at 0, so the check is > -1; the other reward kinds use > 0. Only the
 		// first id is tested, and the count arrays must be at least as long as the id arrays.
 		if (mData.resourceid.Length > 0 && mData.resourceid[0] > -1)
@@ -241,8 +243,7 @@ public class CompletionDegreeItem : MonoBehaviour
 		//剩余的框先隐藏
 		if (count < 4)
 		{
-			// Slots are only hidden here and never shown again, so one item reused for fewer
-			// rewards and then more would keep slots hidden.
+			// Unused slots are hidden; all slots are shown again at the start of each refresh.
 			for (int i = count; i < 4; i++)
 				mFream[i].gameObject.SetActive(false);
 		}
