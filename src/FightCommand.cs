@@ -135,7 +135,8 @@ public class FightCommandUseSkill : FightCommand
         int level = (UseSkillCommand.treasureID % 10000) % 100;
         int dataId = UseSkillCommand.treasureID / 10000; // Since the last two bits are skill level
         SkillTreasureData skillData = SkillManager.MakeSkillData(0, (SkillKind)kind, dataId, level);
-        skillData.Enable = true;
+        if (skillData != null)
+            skillData.Enable = true;
         SkillManager.GetInstance().AddSkill(
             new Vector3(UseSkillCommand.pos_x, UseSkillCommand.pos_y, UseSkillCommand.pos_z), 
             skillData, WhereForClick.LAND);

@@ -279,6 +279,8 @@ public class MapDataManager : MonoSingleton<MapDataManager>
                 // qt indexes the treasure's skill list directly. A qt outside that list throws.
                 int skillId = treasure.skillid[msgAttackLoadStatus.fight_treasure[i].qt];
                 data = SkillManager.MakeSkillData(i, (SkillKind)treasure.type, skillId, msgAttackLoadStatus.fight_treasure[i].qt);
+                if (data == null)
+                    continue;
                 // Integer division and then multiplication drop the last two decimal digits, so
                 // every variant of a treasure reads the same row. For example, dataId 30512
                 // becomes 30500.
