@@ -767,6 +767,7 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
         mKingDeathPitfallAndTotem.Clear();
 
         Messenger.RemoveListener<GameObject>("BUILDING_DEATH_BY_ATTACK", OnObjectDestory);
+        Messenger.RemoveListener("KINGDEF_NWXT_WAVE", KingDefenseClearBuilding);
 
         NetMsgQueue.RemoveHandler((int)S2CMsgID._MSG_G2C_BUILDING_LEVELUP_COMPLETED, OnG2CNormalBuildingLeveUPCompleted);
         NetMsgQueue.RemoveHandler((int)S2CMsgID._MSG_G2C_CANCEL_BUILDING_LEVELUP, OnG2CCancelNormalBuildingLevelUP);

@@ -18,8 +18,12 @@ public class PartitionItem : MonoBehaviour
     void Start()
     {
         EventTriggerManager.SetClickHandler(this.gameObject, OnClickItem);
-        // The listener is added here and never removed in the code shown.
         Messenger.AddListener<PartitionItem>("SET_SHOP_CUR_PARTITION", SetCurItem);
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener<PartitionItem>("SET_SHOP_CUR_PARTITION", SetCurItem);
     }
 
     void Update()
