@@ -157,6 +157,7 @@ public class HandleButtonControl : MonoBehaviour
 
     void OnDestroy()
     {
+        Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
     }
 
     void OnBindGoogle(GameObject obj, PointerEventData data)
@@ -204,6 +205,7 @@ public class HandleButtonControl : MonoBehaviour
             // The platform code must be set before the login starts; OnSDKLoginResult and
             // OnBindThirdPartyUid read it.
             mPlatformCode = "101";
+            Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
             Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
             SDKFactory.GetInterface.Login(string.Empty);
         }
@@ -214,14 +216,15 @@ public class HandleButtonControl : MonoBehaviour
         if (ok == true)
         {
             mPlatformCode = "100";
+            Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
             Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
             FaceBookSDK.InitAndLogin();
         }
     }
 
     /// <summary>
-    /// The listener is removed only after a successful login; after a failed one it stays attached
-    /// for the next try.
+    /// The listener is removed after a successful login or when the control is destroyed; after a
+    /// failed one it stays attached for the next try, which replaces it.
     /// </summary>
     private void OnSDKLoginResult(bool result)
     {
