@@ -24,6 +24,7 @@ public class UIBattleHerosListPanel : UIPanel
     private int mCurrentHeroId;
 
     private List<int> mCacheBattleHeroIDs = new List<int>();
+    private Coroutine listLoadCoroutine;
 
     protected override void OnOpenPanel()
     {
@@ -99,6 +100,10 @@ public class UIBattleHerosListPanel : UIPanel
     public void RefreshList(int type = 0)
     {
         int i;
+        if (listLoadCoroutine != null)
+        {
+            StopCoroutine(listLoadCoroutine);
+        }
         // Rows are destroyed immediately, backwards, so childCount stays valid and old rows are
         // gone before new ones are added.
         for (i = Container.transform.childCount - 1; i >= 0; i--)
@@ -110,7 +115,7 @@ public class UIBattleHerosListPanel : UIPanel
         List<ArmyHeroData> newlist = Util.AutoSort(valuelist, new MemberInfoStringBool("grade", true)
             , new MemberInfoStringBool("level", true), new MemberInfoStringBool("type", true));
         GameObject temp = Util.LoadResource<GameObject>("Prefab/Control/BattleHeroListItem");
-        StartCoroutine(IEBattleHeroListLoad(type, newlist, temp));
+        listLoadCoroutine = StartCoroutine(IEBattleHeroListLoad(type, newlist, temp));
         HeroHallLevel = Singleton<PlayerData>.GetInstance().GetKnightsHallLevel();
         if (HeroHallLevel == 0)
         {
