@@ -161,9 +161,15 @@ public class GiftBagForPanel : UIPanel
                 tempObj.Icon = tableInfo.GetString(id, "icon");
                 tempObj.grade = tempMsg.treasure[i].qt;
                 tempObj.num = 1;
-                // Unlike the other groups, treasures are added without a duplicate check, so a
-                // repeated treasureid makes Dictionary.Add throw.
-                tempDic.Add(id, tempObj);
+                // Repeats of a treasure id only raise the count; the grade is the first entry's.
+                if (tempDic.ContainsKey(id))
+                {
+                    tempDic[id].num += 1;
+                }
+                else
+                {
+                    tempDic.Add(id, tempObj);
+                }
             }
             var enter = tempDic.GetEnumerator();
             while (enter.MoveNext())
