@@ -47,8 +47,8 @@ public class TrapAndTotemEvoluItem : MonoBehaviour
                 mFramerImg.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((QualityEnum)mPData.Quality);
                 mItemIconImg.spriteName = mPData.Icon;
 
-                // Level is the last two digits of dataId, e.g. 2305 shows "LV.5".
-                mLevelText.text = "LV."+(mPData.dataId % 100).ToString();
+                // Level is the data id's level digits, e.g. 10010300 shows "LV.3".
+                mLevelText.text = "LV."+mPData.Level.ToString();
                 mSelectedObj.SetActive(false);
             }
             else if (Util.GetHighestBitOfPitfallOrTotemID(mData.dataId) == 2)
@@ -57,7 +57,7 @@ public class TrapAndTotemEvoluItem : MonoBehaviour
                 mFramerImg.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((QualityEnum)mPData.Quality);
                 mItemIconImg.spriteName = mPData.Icon;
 
-                mLevelText.text = "LV." + (mPData.dataId % 100).ToString();
+                mLevelText.text = "LV." + mPData.Level.ToString();
                 mSelectedObj.SetActive(false);
             }
 
