@@ -60,10 +60,17 @@ public class FightTests
     {
         PlayerState state = GameSession.Server.State;
         uint gold = state.Money[PlayerState.kGold];
+        // The attack before sent both heroes; this fight's reply names one of them, and only he fights.
+        PlayerState.Hero benched = state.Heroes.Find(h => h.InBattle && h.SoldierCount > 0);
+        benched.InBattle = false;
         GameSession.Tap("MainCanvas/MapButton");
         GameSession.Tap("MapRoot/BtLog");
         GameSession.Tap("MapRoot/LogPanel/MapLogContainer/Log(Clone)#2");
         GameSession.Tap("MapRoot/LogPanel/mPvpPointFaildPanel/mFCBtn");
+        GameSession.FramesUntil(() => EngineHost.ActiveSceneName.StartsWith("fight_base")
+            && GameSession.Lines("UIFight/herosContainer/ArmyButton", " [tap]").Length > 0, "the fight's armies");
+        Assert.DoesNotContain("UIFight/herosContainer/ArmyButton" + benched.Id + " [tap]", PlayerHost.Run("show"));
+        benched.InBattle = true;
         LandAll(false);
         GameSession.FramesUntil(() => GameSession.Shows("UIFight/SuccessCanves/ReturnBtn [tap]"), "the win");
         Assert.Contains("UIFight/SuccessCanves/RewardContainer/RewardIcon(Clone)/Text \"120\"", PlayerHost.Run("show"));

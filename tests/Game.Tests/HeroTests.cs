@@ -103,7 +103,24 @@ public class HeroTests
         GameSession.Tap(kHome + "pubSummons0/goExploreOne");
         GameSession.FramesUntil(() => State.Heroes.Count == heroes + 1, "the free hero");
         Assert.Equal(prestige, State.Money[(int)SourceType.PRESTIGE]);
-        CloseHeroPages(null);
+        // Its page, tapped twice while it shrinks away, closes once.
+        const string kPage = "GeneralGetObjsCanvas/MGeneralGetHeroPanel/goBg";
+        int closes = 0;
+        Callback<GetObj> onClose = shown => closes++;
+        Messenger.AddListener<GetObj>("OnShowHeroOrCaptainClose", onClose);
+        try
+        {
+            GameSession.FramesUntil(() => GameSession.Shows(kPage + " [tap]"), "the hero's page");
+            PlayerHost.Run("frames 40");
+            PlayerHost.Run("click " + kPage);
+            PlayerHost.Run("click " + kPage);
+            PlayerHost.Run("frames 30");
+        }
+        finally
+        {
+            Messenger.RemoveListener<GetObj>("OnShowHeroOrCaptainClose", onClose);
+        }
+        Assert.Equal(1, closes);
         GameSession.FramesUntil(() => GameSession.Shows(kHome + "pubSummons0/TextLeftTime \"Free 0/1\""), "the free summon used");
 
         // Ten for 250 diamonds.

@@ -78,4 +78,29 @@ public class LifeCycleTests : EngineScene
         Common.Base.SingletonManager.DestroySingletons();
         Common.Base.SingletonManager.sSingletons.Clear();
     }
+
+    /// <summary>On a device whose locale writes decimals with a comma, the config and the tables still read their
+    /// dotted decimals as written.</summary>
+    [Fact]
+    public void TheConfigAndTheTablesReadTheirDecimalsUnderACommaLocale()
+    {
+        EngineHost.ResourcesRoot = Player.Program.FindResources();
+        if (!PlayerPrefs.HasKey("language"))
+            PlayerPrefs.SetString("language", ELanguage.CHINESE.ToString());
+        System.Globalization.CultureInfo saved = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+        try
+        {
+            GlobalConfig config = new GlobalConfig();
+            config.InitGlobalConfigs();
+            Assert.Equal(0.1f, config.S_repart_ratio);
+            Assert.Equal(0.5f, config.SearchEnemyInterval);
+            // impacts, row 2: parameter1 is 0.1.
+            Assert.Equal(0.1f, new TableInfo("impacts").GetFloat(2, "parameter1"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = saved;
+        }
+    }
 }

@@ -44,14 +44,19 @@ public class SocialTests
         GameSession.FramesUntil(() => State.Mails.Count == 2, "the letter deleted");
         GameSession.FramesUntil(() => !GameSession.Shows("MailCanvas/tfGrid/MailCanvasItem(Clone)#3"), "the letter gone from the list");
 
-        // Take all takes the wood of the mail not yet opened (the panel shows no money it takes so); delete all then
+        // Opened again, the newest mail is read already and opens without a request. Take all takes the wood of the
+        // mail not yet opened (the panel shows no money it takes so), and the top bar shows it; delete all then
         // empties the list.
+        GameSession.Tap("MailCanvas/goClose");
+        GameSession.Tap("MainCanvas/MailButton");
+        GameSession.FramesUntil(() => GameSession.Shows(kOpen + "txtTitel \"Welcome\""), "the first mail again");
         GameSession.Tap("MailCanvas/goAllGet");
         GameSession.FramesUntil(() => State.Money[(int)SourceType.Wood] == wood + 500, "the wood taken");
         GameSession.Tap("MailCanvas/goAllClear");
         GameSession.FramesUntil(() => State.Mails.Count == 0, "the mails deleted");
         GameSession.FramesUntil(() => !GameSession.Shows("MailCanvas/tfGrid/MailCanvasItem(Clone)"), "the empty list");
         GameSession.Tap("MailCanvas/goClose");
+        GameSession.FramesUntil(() => GameSession.Shows("MainCanvas/TopBar/TextWoodCount \"" + (wood + 500) + "\""), "the wood on the client");
     }
 
     [Fact]
