@@ -84,7 +84,7 @@ public class WorldChatCanvas : MonoBehaviour
         EventTriggerManager.SetClickHandler(ButtonSendChat.gameObject, OnButtonSendChatClick);
         // Dragging is handled by hand on the container rather than by a ScrollRect, so the
         // position and direction bookkeeping below must stay in step with the items' ScrollState.
-        EventTriggerManager.SetDragHandler(ChatGroupsContainer.gameObject, PPPPP);
+        EventTriggerManager.SetDragHandler(ChatGroupsContainer.gameObject, Drag);
         EventTriggerManager.SetBeginDragHandler(ChatGroupsContainer.gameObject, BeginDrag);
         EventTriggerManager.SetEndDragHandler(ChatGroupsContainer.gameObject, EndDrag);
 
@@ -248,7 +248,7 @@ public class WorldChatCanvas : MonoBehaviour
     }
     private void BeginDrag(GameObject go, PointerEventData eventData)
     {
-        // Start point for the per-event delta applied in PPPPP; it is advanced after every applied
+        // Start point for the per-event delta applied in Drag; it is advanced after every applied
         // move.
         Pos = eventData.position;
 
@@ -262,7 +262,7 @@ public class WorldChatCanvas : MonoBehaviour
     /// Drag handler: works out the direction, notifies listeners only when it changes, then moves
     /// the container by the pointer's y delta.
     /// </summary>
-    private void PPPPP(GameObject go, PointerEventData eventData)
+    private void Drag(GameObject go, PointerEventData eventData)
     {
         Vector2 temp = eventData.position;
         // Screen y grows upward, so a pointer moving up gives direction 0.
