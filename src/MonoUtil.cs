@@ -11,7 +11,7 @@ public class MonoUtil : MonoSingleton<MonoUtil>
     private string mDeviceID = string.Empty;
     private string mClientVersion = string.Empty;
 
-    public List<GuideAgentHelper> HHHHHHHList = new List<GuideAgentHelper>();
+    public List<GuideAgentHelper> PendingGuideAgents = new List<GuideAgentHelper>();
     private float timer;
     public MonoUtil()
     {
@@ -127,20 +127,20 @@ public class MonoUtil : MonoSingleton<MonoUtil>
 
     private void CheckGuideInfos()
     {
-        if (HHHHHHHList.Count == 0)
+        if (PendingGuideAgents.Count == 0)
             return;
         else
         {
             // Sends only when exactly one entry is queued; with two or more, nothing goes out. The
             // message repeats each check while the entry stays in the list.
-            if(HHHHHHHList.Count == 1)
+            if(PendingGuideAgents.Count == 1)
             {
                 // Type 0 packs value into z of a Vector3, and type 1 sends it as an int. Other
                 // types send nothing.
-                if (HHHHHHHList[0].type == 0)
-                    Messenger.Broadcast<GuideStepInfo,Vector3>("NOTIFY_GUIDE_AGENT", HHHHHHHList[0].info, new Vector3(0, 0, HHHHHHHList[0].value));
-                else if (HHHHHHHList[0].type == 1)
-                    Messenger.Broadcast<GuideStepInfo, int>("NOTIFY_GUIDE_AGENT_CONTAINER", HHHHHHHList[0].info, HHHHHHHList[0].value);
+                if (PendingGuideAgents[0].type == 0)
+                    Messenger.Broadcast<GuideStepInfo,Vector3>("NOTIFY_GUIDE_AGENT", PendingGuideAgents[0].info, new Vector3(0, 0, PendingGuideAgents[0].value));
+                else if (PendingGuideAgents[0].type == 1)
+                    Messenger.Broadcast<GuideStepInfo, int>("NOTIFY_GUIDE_AGENT_CONTAINER", PendingGuideAgents[0].info, PendingGuideAgents[0].value);
             }
            
         }

@@ -3915,11 +3915,11 @@ public class UserGuideManager : Singleton<UserGuideManager>
 	void SendGuideStepBase(GuideStepInfo info, int agentValue, int agentType)
 	{
 		GuideAgentHelper pp = new GuideAgentHelper(info, agentValue, agentType);
-		// A helper is recorded only while HHHHHHHList is empty, so at most one entry is pending;
+		// A helper is recorded only while PendingGuideAgents is empty, so at most one entry is pending;
 		// sends made while one is pending are still broadcast but not recorded.
-		if (MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList.Count == 0)
+		if (MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents.Count == 0)
 		{
-			MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList.Add(pp);
+			MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents.Add(pp);
 			MonoSingleton<MonoUtil>.GetInstance().SetTimerToNow();
 		}
 		if (agentType == 0)
@@ -3947,12 +3947,12 @@ public class UserGuideManager : Singleton<UserGuideManager>
 	/// </summary>
 	void CancelClockInfo(GuideStepInfo info)
 	{
-		for (int i = 0; i < MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList.Count; i++)
+		for (int i = 0; i < MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents.Count; i++)
 		{
-			if (MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList[i].info.Group == info.Group
-				&& MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList[i].info.Step == info.Step)
+			if (MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents[i].info.Group == info.Group
+				&& MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents[i].info.Step == info.Step)
 			{
-				MonoSingleton<MonoUtil>.GetInstance().HHHHHHHList.Clear();
+				MonoSingleton<MonoUtil>.GetInstance().PendingGuideAgents.Clear();
 				break;
 			}
 		}
