@@ -37,7 +37,7 @@ public class FlyingExpPointControler : MonoSceneSingleton<FlyingExpPointControle
         GameObject FlyingExpPoint = ResourceLoader.LoadResource<GameObject>("Prefab/UIFight/FlyingExpPoint");
         // Radius 500 around the building at the same height. The list always has n entries, so
         // vectors[i] exists for every i.
-        List<Vector3> vectors = Singleton<RandomControler>.GetInstance().GetAVector03(go.transform.position, 500.0f, n);
+        List<Vector3> vectors = Singleton<RandomControler>.GetInstance().GetSpreadPointsInDisc(go.transform.position, 500.0f, n);
         for (int i = 0; i < n; i++)
         {
             GameObject FlyingExpPointObj = Instantiate(FlyingExpPoint);

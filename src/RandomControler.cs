@@ -26,7 +26,7 @@ public class RandomControler : Singleton<RandomControler>
         return UnityEngine.Random.Range(a, b);
     }
 
-    public Vector3 GetAVect0r3(Vector3 centre, float radius)
+    public Vector3 GetARandomPointInDisc(Vector3 centre, float radius)
     {
         float r = GetARandomValue(0.0f, radius);
         // Uses the int overload, so the angle is a whole degree from 0 to 359.
@@ -45,7 +45,7 @@ public class RandomControler : Singleton<RandomControler>
     /// Spreads points over eight buckets, four quadrants in an inner disc and four in an outer
     /// ring, so they do not bunch together.
     /// </summary>
-    public List<Vector3> GetAVector03(Vector3 centre, float radius, int number)
+    public List<Vector3> GetSpreadPointsInDisc(Vector3 centre, float radius, int number)
     {
         List<Vector3> pointsList = new List<Vector3>();
         // Each bucket gets number/8+1 slots, so the slots always outnumber the points. With 5
