@@ -749,9 +749,9 @@ public class Building : MonoBehaviour, IPointerUpHandler {
 
     public MapBuilding GetBuildingData() { return m_Data; }
     public GridIndex GetDragingGridIndex() { return DragingGridIndex; }
-    public void SetDragingGridIndex(GridIndex GempGI) {
-        DragingGridIndex.XIndex = GempGI.XIndex;
-        DragingGridIndex.ZIndex = GempGI.ZIndex;
+    public void SetDragingGridIndex(GridIndex gridIndex) {
+        DragingGridIndex.XIndex = gridIndex.XIndex;
+        DragingGridIndex.ZIndex = gridIndex.ZIndex;
     }
     public void SetBuildingGridPos(GridIndex TempGrid) {
         m_Data.GridPosIndexForPlace.XIndex = TempGrid.XIndex;

@@ -275,10 +275,10 @@ public class BuildingTipUIController : Common.Base.MonoSceneSingleton<BuildingTi
 		{
 			// Reads the row for dataId + 1, the next level, to get the player level needed to
 			// upgrade the base.
-			int @int = Singleton<TableDataManager>.GetInstance().commonTable.GetInt(buildingData.dataId + 1, "playerlvl");
-			if (Singleton<PlayerManager>.GetInstance().GetPlayerLevel() < @int)
+			int requiredPlayerLevel = Singleton<TableDataManager>.GetInstance().commonTable.GetInt(buildingData.dataId + 1, "playerlvl");
+			if (Singleton<PlayerManager>.GetInstance().GetPlayerLevel() < requiredPlayerLevel)
 			{
-				MonoSceneSingleton<AlertMessage>.GetInstance().ShowAlert(string.Format(Lang.GetUIString(11366), @int), MessageAlertType.CENTRE);
+				MonoSceneSingleton<AlertMessage>.GetInstance().ShowAlert(string.Format(Lang.GetUIString(11366), requiredPlayerLevel), MessageAlertType.CENTRE);
 				return;
 			}
 			uIBuildingUpgradesList.mainBaseBuildingUpgrade.InitBuildingUpgrade(buildingData);

@@ -46,7 +46,7 @@ public class EnemyUI : MonoBehaviour
     void Start()
     {
         //配置界面
-        var avatorHudel = gameObject.transform.FindChild("UIPanel").gameObject;
+        var uiPanel = gameObject.transform.FindChild("UIPanel").gameObject;
 
         // Only these entry modes show the enemy panel; any other mode hides it and skips resource
         // setup.
@@ -60,7 +60,7 @@ public class EnemyUI : MonoBehaviour
             && MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.ACTIVITY_EXPLORE_HAR_DETECT
             && MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() != EnterMapModle.ACTIVITY_EXPEDITION_DETECT)
         {
-            avatorHudel.SetActive(false);
+            uiPanel.SetActive(false);
             return;
         }
 
@@ -88,14 +88,14 @@ public class EnemyUI : MonoBehaviour
             // SetActive below.
             InitPanelGForPvpPoint();
 
-            avatorHudel.SetActive(true);
+            uiPanel.SetActive(true);
             return;
         }
         else if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.FIGHT_BACK_PVP)
         {
             InitPanelForBackOtherInfo();
 
-            avatorHudel.SetActive(true);
+            uiPanel.SetActive(true);
             return;
         }
         else if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.ACTIVITY_ATTACK_PVP)
@@ -103,7 +103,7 @@ public class EnemyUI : MonoBehaviour
             //活动pvp行动
             InitPanelForActiviTyInfo(); 
 
-            avatorHudel.SetActive(true);
+            uiPanel.SetActive(true);
             return;
         }
         else if (MonoSingleton<MapDataManager>.GetInstance().GetEnterMapModle() == EnterMapModle.DETECT_FROM_RANK)
@@ -111,7 +111,7 @@ public class EnemyUI : MonoBehaviour
             InitFromRank();
         }
 
-        avatorHudel.SetActive(true);
+        uiPanel.SetActive(true);
     }
 
     /// <summary>

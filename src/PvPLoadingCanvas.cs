@@ -72,15 +72,15 @@ public class PvPLoadingCanvas : MonoBehaviour
         // Drop table rows are keyed by 10100 plus the base building level, for example level 5
         // reads row 10105.
         int pointId = 10100 + Singleton<PlayerData>.GetInstance().GetBaseBuildingLevel();
-        int[] iids = Singleton<TableDataManager>.GetInstance().pvpdropTable.GetIntArray(pointId, "itemtype");
+        int[] itemTypes = Singleton<TableDataManager>.GetInstance().pvpdropTable.GetIntArray(pointId, "itemtype");
         // ImageRandomGetIcons must be at least as long as ImageRandomGetBgs; drops beyond the slot
         // count are not shown.
         for (int i = 0; i < ImageRandomGetBgs.Length; ++i)
         {
-            if (i < iids.Length)
+            if (i < itemTypes.Length)
             {
                 ImageRandomGetBgs[i].gameObject.SetActive(true);
-                ImageRandomGetIcons[i].spriteName = Singleton<TableDataManager>.GetInstance().itemsTable.GetString(iids[i],"icon");
+                ImageRandomGetIcons[i].spriteName = Singleton<TableDataManager>.GetInstance().itemsTable.GetString(itemTypes[i],"icon");
             }
             else
             {
@@ -89,11 +89,11 @@ public class PvPLoadingCanvas : MonoBehaviour
         }
         // Background width is set only for 2 or 3 drops; other counts keep whatever width it had
         // before.
-        if(iids.Length == 2)
+        if(itemTypes.Length == 2)
         {
             ImageCanGetBg.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 365);
         }
-        else if (iids.Length == 3)
+        else if (itemTypes.Length == 3)
         {
             ImageCanGetBg.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 450);
         }

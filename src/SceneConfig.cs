@@ -79,8 +79,8 @@ public class SceneConfig : MonoSceneSingleton<SceneConfig>
             GameObject m = Object.Instantiate(Util.LoadResourceForMapEditor<GameObject>("Assets/Res/MapEditor/BuildingLevelSelect.prefab")) as GameObject;
             Common.Base.Singleton<MapEditor>.GetInstance().BuildingLevelSelectCanvas = m;
 
-            GameObject bb = Object.Instantiate(Util.LoadResourceForMapEditor<GameObject>("Assets/Res/Scene/BuildingUpgradesCanvas.prefab")) as GameObject;
-            Common.Base.Singleton<MapEditor>.GetInstance().BuildingUpgradesCanvas = bb;
+            GameObject buildingUpgradesCanvas = Object.Instantiate(Util.LoadResourceForMapEditor<GameObject>("Assets/Res/Scene/BuildingUpgradesCanvas.prefab")) as GameObject;
+            Common.Base.Singleton<MapEditor>.GetInstance().BuildingUpgradesCanvas = buildingUpgradesCanvas;
 
             const string name1 = "CreateBuildingConfirmCanvas";
             GameObject createBuildingConfirmCanvas = GameObject.Find(name1);
@@ -98,7 +98,7 @@ public class SceneConfig : MonoSceneSingleton<SceneConfig>
             const string name5 = "MainCanvas";
             GameObject mainCanvas = GameObject.Find(name5);
             mainCanvas.GetComponent<Canvas>().worldCamera = GameObject.Find("UICamera").GetComponent<Camera>() as Camera;
-            mainCanvas.GetComponent<UIMain>().SetUIPanel(PanelName.Building, bb.GetComponent<UIBuildingUpgradesList>());
+            mainCanvas.GetComponent<UIMain>().SetUIPanel(PanelName.Building, buildingUpgradesCanvas.GetComponent<UIBuildingUpgradesList>());
 
             Object.Instantiate(Util.LoadResourceForMapEditor<GameObject>("Assets/Res/MapEditor/AudioPlayer.prefab"));
             Common.Base.Singleton<MapEditor>.GetInstance().MainCanvas = mainCanvas;

@@ -286,12 +286,12 @@ public class ShowNowSettingPnl : UIPanel
 	{
 		// Base-building level at which the commander slot unlocks; the tutorial forces it to 0 so
 		// the slot is always open there.
-		int @int = int.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100072, "value"));
+		int commanderUnlockLevel = int.Parse(Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100072, "value"));
 		if (Singleton<CommanderHeroManager>.GetInstance().ifGuideFaleData)
 		{
-			@int = 0;
+			commanderUnlockLevel = 0;
 		}
-		if (@int <= Singleton<PlayerData>.GetInstance().GetBaseBuildingLevel())
+		if (commanderUnlockLevel <= Singleton<PlayerData>.GetInstance().GetBaseBuildingLevel())
 		{
 			CommanderHeroData curBattleCommander = Singleton<CommanderHeroManager>.GetInstance().GetCurBattleCommander();
 			// No commander chosen: show the add button and skip the countdown and icon setup.
@@ -603,9 +603,9 @@ public class ShowNowSettingPnl : UIPanel
 	{
 		if (Tempb)
 		{
-			int @int = Singleton<TableDataManager>.GetInstance().characterTable.GetInt(100000 + Singleton<PlayerManager>.GetInstance().GetPlayerLevel(), "cost");
+			int fightCost = Singleton<TableDataManager>.GetInstance().characterTable.GetInt(100000 + Singleton<PlayerManager>.GetInstance().GetPlayerLevel(), "cost");
 			// The cost is re-read here because gold may have changed since SetShowType.
-			int needDiamondOneSource = Singleton<DiamondManeger>.GetInstance().GetNeedDiamondOneSource(@int - Singleton<PlayerManager>.GetInstance().GetMoney(SourceType.Gold), SourceType.Gold);
+			int needDiamondOneSource = Singleton<DiamondManeger>.GetInstance().GetNeedDiamondOneSource(fightCost - Singleton<PlayerManager>.GetInstance().GetMoney(SourceType.Gold), SourceType.Gold);
 			if (needDiamondOneSource > Singleton<PlayerManager>.GetInstance().GetMoney(SourceType.Diamond))
 			{
 				Singleton<MessageBoxManager>.GetInstance().ShowMessageBoxSelect(Lang.GetUIString(214102), OnBuyDiamondCheck, Lang.GetUIString(214104), string.Empty);

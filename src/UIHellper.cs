@@ -636,8 +636,8 @@ public class UIHellper
                 var list1 = Singleton<TableDataManager>.GetInstance().exploreTable.GetIDList();
                 for (int i = 0; i < list1.Count; i++)
                 {
-                    var aa = Singleton<TableDataManager>.GetInstance().exploreTable.GetInt(list1[i], "reqradar");
-                    if (aa <= radar)
+                    var requiredRadar = Singleton<TableDataManager>.GetInstance().exploreTable.GetInt(list1[i], "reqradar");
+                    if (requiredRadar <= radar)
                     {
                         str = i.ToString();
                     }

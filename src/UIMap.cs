@@ -572,7 +572,7 @@ public  class UIMap : MonoSceneSingleton<UIMap>
     /// </summary>
     private void DoMoveLeft(Transform tf, Vector3 pos,int time = 3)
     {
-        float tary = pos.x - time * 10;
+        float targetX = pos.x - time * 10;
         // When the count drops below zero the icon snaps back to rest, which ends the chain.
         time -= 1;
         if (time < 0)
@@ -580,7 +580,7 @@ public  class UIMap : MonoSceneSingleton<UIMap>
             tf.position = pos;
             return;
         }
-        tf.DOMoveX(tary, 0.1f).OnComplete(() =>
+        tf.DOMoveX(targetX, 0.1f).OnComplete(() =>
         {
             DoMoveRight(tf, pos, time);
         }
@@ -589,8 +589,8 @@ public  class UIMap : MonoSceneSingleton<UIMap>
 
     private void DoMoveRight(Transform tf, Vector3 pos,int time)
     {
-        float tary = pos.x + time * 10;
-        tf.DOMoveX(tary, 0.1f).OnComplete(() =>
+        float targetX = pos.x + time * 10;
+        tf.DOMoveX(targetX, 0.1f).OnComplete(() =>
         {
             DoMoveLeft(tf, pos, time);
         }

@@ -123,8 +123,8 @@ public class UISignInList : UIPanel
             }
 
             // The popup queue is built from items, money and heroes in that order.
-            Queue<GetObj> aa = UIHellper.GetDataQueue(new object[] { package.add_item,package.add_money,package.add_hero});
-            MonoSceneSingleton<GeneralGetObjsCanvas>.GetInstance().StartShow(aa, null);
+            Queue<GetObj> gains = UIHellper.GetDataQueue(new object[] { package.add_item,package.add_money,package.add_hero});
+            MonoSceneSingleton<GeneralGetObjsCanvas>.GetInstance().StartShow(gains, null);
 
             //修改本地数据
             SignInManager.GetInstance().TodayFlag = 1;

@@ -33,20 +33,20 @@ public class UIButtonSignal : MonoBehaviour
         switch(ShowBtnType)
         {
             case BtnType.BlueToSellotaped:
-                foreach (UIButtonSignal grictrans in butTrans)
+                foreach (UIButtonSignal signal in butTrans)
                 {
-                    grictrans.GetComponent<AtlasImage>().spriteName = "btn_hero02";         
+                    signal.GetComponent<AtlasImage>().spriteName = "btn_hero02";         
                 }
                 GetComponent<AtlasImage>().spriteName = "btn_hero01";
             break;
 
             case BtnType.HighToShort:
-                foreach (UIButtonSignal grictrans in butTrans)
+                foreach (UIButtonSignal signal in butTrans)
                 {
-                    grictrans.GetComponent<AtlasImage>().spriteName = "hero_fenye02";
+                    signal.GetComponent<AtlasImage>().spriteName = "hero_fenye02";
                     // HighToShort also resizes: unselected tabs take height low, the selected one
                     // height high.
-                    grictrans.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, low);
+                    signal.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, low);
                 }
                 GetComponent<AtlasImage>().spriteName = "hero_fenye03";
                 GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, high);
@@ -102,18 +102,18 @@ public class UIButtonSignal : MonoBehaviour
         switch (ShowBtnType)
         {
             case BtnType.BlueToSellotaped:
-                foreach (UIButtonSignal grictrans in butTrans)
+                foreach (UIButtonSignal signal in butTrans)
                 {
-                    grictrans.GetComponent<AtlasImage>().spriteName = "btn_hero02";
+                    signal.GetComponent<AtlasImage>().spriteName = "btn_hero02";
                 }
 
                 break;
 
             case BtnType.HighToShort:
-                foreach (UIButtonSignal grictrans in butTrans)
+                foreach (UIButtonSignal signal in butTrans)
                 {
-                    grictrans.GetComponent<AtlasImage>().spriteName = "hero_fenye02";
-                    grictrans.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, low);
+                    signal.GetComponent<AtlasImage>().spriteName = "hero_fenye02";
+                    signal.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, low);
                 }
 
                 break;

@@ -402,8 +402,8 @@ public class VersionManager : MonoSingleton<VersionManager>
                 && PlayerPrefs.HasKey("TUICHUYOUXI_JITINGIDBNG"))
             {
 				if(Application.loadedLevel > 1){
-                    long lofft = long.Parse(PlayerPrefs.GetString("TUICHUYOUXI_JITINGIDBNG"));
-					if (long.Parse(Util.GetTimeStamp()) - lofft > 60 * 1000) {
+                    long exitTime = long.Parse(PlayerPrefs.GetString("TUICHUYOUXI_JITINGIDBNG"));
+					if (long.Parse(Util.GetTimeStamp()) - exitTime > 60 * 1000) {
 						NetController.GetInstance().OnDisconnected();
 					}
 				}

@@ -427,17 +427,17 @@ public class WorldChatCanvas : MonoBehaviour
             return;
         }
         //若有滚动状态为5的条目 则返回
-        bool ifKCQ = false;
+        bool hasScrollState5 = false;
         LinkedList<ChatWorldListItem>.Enumerator temp2 = tempLinkedList.GetEnumerator();
         while (temp2.MoveNext())
         {
             if (temp2.Current.ScrollState == 5)
             {//
-                ifKCQ = true;
+                hasScrollState5 = true;
                 break;
             }
         }
-        if (ifKCQ)
+        if (hasScrollState5)
         {
             return;
         }
