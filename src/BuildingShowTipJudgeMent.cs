@@ -66,23 +66,22 @@ public class BuildingShowTipJudgeMent : Singleton<BuildingShowTipJudgeMent>
         bool flag = false;
         // The last two digits of dataID pick the buildings row 50100+n, and element 0 of its
         // heroslots is the slot count.
-        int num = dataID % 100;
-        int num2 = buildID;
-        int num3 = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(50100 + num, "heroslots")[0];
-        Dictionary<long, List<int>> dictionary = Singleton<ArmyHeroManager>.GetInstance().GetDefenceHeroInfosByPos();
-        int number1 = 0;
-        if (dictionary.ContainsKey(num2))
+        int level = dataID % 100;
+        int heroSlots = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(50100 + level, "heroslots")[0];
+        Dictionary<long, List<int>> heroesByPos = Singleton<ArmyHeroManager>.GetInstance().GetDefenceHeroInfosByPos();
+        int heroesHere = 0;
+        if (heroesByPos.ContainsKey(buildID))
         {
-            number1 = dictionary[num2].Count;
+            heroesHere = heroesByPos[buildID].Count;
         }
-        int number2 = 0;
-        // 0x186a0 is 100000. The hint needs free heroes under that key and fewer heroes at this
-        // building than its slots.
-        if (dictionary.ContainsKey(0x186a0))
+        int freeHeroes = 0;
+        // The hint needs free heroes under key 100000 and fewer heroes at this building than its
+        // slots.
+        if (heroesByPos.ContainsKey(100000))
         {
-            number2 = dictionary[0x186a0].Count;
+            freeHeroes = heroesByPos[100000].Count;
         }
-        if ((number1 < num3) && (number2 > 0))
+        if ((heroesHere < heroSlots) && (freeHeroes > 0))
         {
             flag = true;
         }

@@ -426,21 +426,21 @@ public class BuildingTipUIController : Common.Base.MonoSceneSingleton<BuildingTi
 	/// </summary>
 	private int GetDiamondCountForRemove(MapBuilding TempM)
 	{
-		int[] intArray = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(TempM.dataId, "movecosttype");
-		int[] intArray2 = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(TempM.dataId, "movecostamount");
-		int num = 0;
-		for (int i = 0; i < intArray.Length; i++)
+		int[] costTypes = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(TempM.dataId, "movecosttype");
+		int[] costAmounts = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(TempM.dataId, "movecostamount");
+		int diamonds = 0;
+		for (int i = 0; i < costTypes.Length; i++)
 		{
-			if (intArray[i] < 0)
+			if (costTypes[i] < 0)
 			{
 				continue;
 			}
-			if (Singleton<PlayerManager>.GetInstance().GetMoney((SourceType)intArray[i]) < intArray2[i])
+			if (Singleton<PlayerManager>.GetInstance().GetMoney((SourceType)costTypes[i]) < costAmounts[i])
 			{
-				num += Singleton<DiamondManeger>.GetInstance().GetNeedDiamondOneSource(intArray2[i] - Singleton<PlayerManager>.GetInstance().GetMoney((SourceType)intArray[i]), (SourceType)intArray[i]);
+				diamonds += Singleton<DiamondManeger>.GetInstance().GetNeedDiamondOneSource(costAmounts[i] - Singleton<PlayerManager>.GetInstance().GetMoney((SourceType)costTypes[i]), (SourceType)costTypes[i]);
 			}
 		}
-		return num;
+		return diamonds;
 	}
 
 	private void OnRemoveCheck(bool tempb)
@@ -471,34 +471,34 @@ public class BuildingTipUIController : Common.Base.MonoSceneSingleton<BuildingTi
 		Building component = Singleton<BuildingEditor>.GetInstance().GetCurSelectedBuilding().GetComponent<Building>();
 		// Removal needs the base level from the first baselvl entry of the building's current row,
 		// not the next one.
-		int num = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "baselvl")[0];
+		int requiredBaseLevel = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "baselvl")[0];
 		int baseBuildingLevel = Singleton<PlayerData>.GetInstance().GetBaseBuildingLevel();
-		if (baseBuildingLevel < num)
+		if (baseBuildingLevel < requiredBaseLevel)
 		{
-			MonoSceneSingleton<AlertMessage>.GetInstance().ShowAlert(string.Format(Lang.GetUIString(210101), num), MessageAlertType.CENTRE);
+			MonoSceneSingleton<AlertMessage>.GetInstance().ShowAlert(string.Format(Lang.GetUIString(210101), requiredBaseLevel), MessageAlertType.CENTRE);
 			return;
 		}
-		int[] intArray = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movecosttype");
-		int[] intArray2 = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movecostamount");
-		int[] intArray3 = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movegaintype");
-		int[] intArray4 = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movegainamount");
+		int[] costTypes = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movecosttype");
+		int[] costAmounts = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movecostamount");
+		int[] gainTypes = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movegaintype");
+		int[] gainAmounts = Singleton<TableDataManager>.GetInstance().buildingsTable.GetIntArray(component.GetBuildingData().dataId, "movegainamount");
 		string text = Lang.GetUIString(210102);
 		// Listing stops at the first negative type, whereas the gem calculation skips negative
 		// entries and continues.
-		for (int i = 0; i < intArray.Length && !(intArray[i] < 0); i++)
+		for (int i = 0; i < costTypes.Length && !(costTypes[i] < 0); i++)
 		{
-			text += intArray2[i];
-			text = text + " " + Singleton<TableDataManager>.GetInstance().resource.GetString(intArray[i], "name");
+			text += costAmounts[i];
+			text = text + " " + Singleton<TableDataManager>.GetInstance().resource.GetString(costTypes[i], "name");
 			text += ",";
 		}
 		// Drops the trailing comma left by the loop.
 		text = text.Remove(text.Length - 1, 1);
 		text += "\r\n";
 		text += Lang.GetUIString(210103);
-		for (int j = 0; j < intArray3.Length && !(intArray3[j] < 0); j++)
+		for (int j = 0; j < gainTypes.Length && !(gainTypes[j] < 0); j++)
 		{
-			text += intArray4[j];
-			text = text + " " + Singleton<TableDataManager>.GetInstance().resource.GetString(intArray3[j], "name");
+			text += gainAmounts[j];
+			text = text + " " + Singleton<TableDataManager>.GetInstance().resource.GetString(gainTypes[j], "name");
 			text += ",";
 		}
 		text = text.Remove(text.Length - 1, 1);
@@ -573,7 +573,7 @@ public class BuildingTipUIController : Common.Base.MonoSceneSingleton<BuildingTi
 		if (Singleton<BuildingEditor>.GetInstance().GetCurSelectedBuilding() != null)
 		{
 			string text = Lang.GetUIString(210710);
-			string text2 = string.Empty;
+			string title = string.Empty;
 			string tips = string.Empty;
 			MapBuilding buildingData = Singleton<BuildingEditor>.GetInstance().GetCurSelectedBuilding().GetComponent<Building>().GetBuildingData();
 			// A level-up time equal to the creation time selects the first text. Any other case,
@@ -581,19 +581,19 @@ public class BuildingTipUIController : Common.Base.MonoSceneSingleton<BuildingTi
 			if (buildingData.LevelUPTime > 0 && buildingData.CreateTime == buildingData.LevelUPTime)
 			{
 				text += Lang.GetUIString(210711);
-				text2 = Lang.GetUIString(210051);
+				title = Lang.GetUIString(210051);
 				tips = Lang.GetUIString(210711);
 			}
 			else
 			{
 				text += Lang.GetUIString(210713);
-				text2 = Lang.GetUIString(210051);
+				title = Lang.GetUIString(210051);
 				tips = Lang.GetUIString(210713);
 			}
 			// RestoreRate is a fraction shown as a percentage. For example, 0.5 is shown as 50.
 			text += string.Format(Lang.GetUIString(210715), Singleton<GlobalConfig>.GetInstance().RestoreRate * 100f);
-			string tips2 = $"<color=#FFFFFFFF><size=30>{text2}?</size></color>\n<color=#5FD2EFFF><size=24>{text}</size></color>";
-			Singleton<MessageBoxManager>.GetInstance().ShowMessageBoxSelect(tips2, OnCheckLevelUPCancel, text2, tips);
+			string tips2 = $"<color=#FFFFFFFF><size=30>{title}?</size></color>\n<color=#5FD2EFFF><size=24>{text}</size></color>";
+			Singleton<MessageBoxManager>.GetInstance().ShowMessageBoxSelect(tips2, OnCheckLevelUPCancel, title, tips);
 		}
 	}
 

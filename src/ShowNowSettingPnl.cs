@@ -239,26 +239,26 @@ public class ShowNowSettingPnl : UIPanel
 
 	private int CalculateSupplySoldierNeedGold()
 	{
-		int num = 0;
-		int num2 = 0;
+		int totalGold = 0;
+		int goldPerSoldier = 0;
 		List<int> curBattleHeroIds = Singleton<ArmyHeroManager>.GetInstance().GetCurBattleHeroIds();
 		for (int i = 0; i < curBattleHeroIds.Count; i++)
 		{
-			ArmyHeroData aHeroFromList = Singleton<ArmyHeroManager>.GetInstance().GetAHeroFromList(curBattleHeroIds[i]);
+			ArmyHeroData hero = Singleton<ArmyHeroManager>.GetInstance().GetAHeroFromList(curBattleHeroIds[i]);
 			// Ids with no hero data are skipped and add nothing to the cost.
-			if (aHeroFromList != null)
+			if (hero != null)
 			{
-				int num3 = aHeroFromList.heroID % 100;
-				int costgrowth = Singleton<SoldiersManager>.GetInstance().GetSoldier(aHeroFromList.soliderid).costgrowth;
+				int heroLevel = hero.heroID % 100;
+				int costgrowth = Singleton<SoldiersManager>.GetInstance().GetSoldier(hero.soliderid).costgrowth;
 				// Per-soldier cost grows linearly with the hero's level, taken as heroID % 100:
 				// creatcost 10, costgrowth 2, level 5 gives 10 + 2*4 = 18 gold per soldier.
-				num2 = Singleton<SoldiersManager>.GetInstance().GetSoldier(aHeroFromList.soliderid).creatcost + costgrowth * (num3 - 1);
+				goldPerSoldier = Singleton<SoldiersManager>.GetInstance().GetSoldier(hero.soliderid).creatcost + costgrowth * (heroLevel - 1);
 				// Only missing soldiers are charged: 18 gold each with 20 total and 14 alive adds
 				// 18*6 = 108.
-				num += num2 * (aHeroFromList.GetTotalSoldierNumber() - aHeroFromList.GetCurSoldierCount());
+				totalGold += goldPerSoldier * (hero.GetTotalSoldierNumber() - hero.GetCurSoldierCount());
 			}
 		}
-		return num;
+		return totalGold;
 	}
 
 	private void CountDownTime()

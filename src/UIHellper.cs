@@ -1064,63 +1064,63 @@ public class UIHellper
         Queue<GetObj> queue = new Queue<GetObj>();
         // Empty lists stand in for any type not passed, so the sections below are simply skipped
         // for it.
-        List<msg_item> list1 = new List<msg_item>();
-        List<msg_Heros> list2 = new List<msg_Heros>();
-        List<msg_treasure> list3 = new List<msg_treasure>();
-        List<msg_TrapTotem> list4 = new List<msg_TrapTotem>();
-        List<msg_RewardRes> list5 = new List<msg_RewardRes>();
-        List<msg_Captain> list6 = new List<msg_Captain>();
+        List<msg_item> itemList = new List<msg_item>();
+        List<msg_Heros> heroList = new List<msg_Heros>();
+        List<msg_treasure> treasureList = new List<msg_treasure>();
+        List<msg_TrapTotem> trapTotemList = new List<msg_TrapTotem>();
+        List<msg_RewardRes> rewardList = new List<msg_RewardRes>();
+        List<msg_Captain> captainList = new List<msg_Captain>();
         for (int i = 0; i < getLists.Length; i++)
         {
-            if (getLists[i].GetType() == list1.GetType())
+            if (getLists[i].GetType() == itemList.GetType())
             {
-                list1 = (List<msg_item>)getLists[i];
+                itemList = (List<msg_item>)getLists[i];
             }
-            if (getLists[i].GetType() == list2.GetType())
+            if (getLists[i].GetType() == heroList.GetType())
             {
-                list2 = (List<msg_Heros>)getLists[i];
+                heroList = (List<msg_Heros>)getLists[i];
             }
-            if (getLists[i].GetType() == list3.GetType())
+            if (getLists[i].GetType() == treasureList.GetType())
             {
-                list3 = (List<msg_treasure>)getLists[i];
+                treasureList = (List<msg_treasure>)getLists[i];
             }
-            if (getLists[i].GetType() == list4.GetType())
+            if (getLists[i].GetType() == trapTotemList.GetType())
             {
-                list4 = (List<msg_TrapTotem>)getLists[i];
+                trapTotemList = (List<msg_TrapTotem>)getLists[i];
             }
-            if (getLists[i].GetType() == list5.GetType())
+            if (getLists[i].GetType() == rewardList.GetType())
             {
-                list5 = (List<msg_RewardRes>)getLists[i];
+                rewardList = (List<msg_RewardRes>)getLists[i];
             }
-            if (getLists[i].GetType() == list6.GetType())
+            if (getLists[i].GetType() == captainList.GetType())
             {
-                list6 = (List<msg_Captain>)getLists[i];
+                captainList = (List<msg_Captain>)getLists[i];
             }
 
 
         }
 
-        if (list1 != null && list1.Count > 0)
+        if (itemList != null && itemList.Count > 0)
         {
                 Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-            var len = list1.Count;
+            var len = itemList.Count;
             var items = Singleton<TableDataManager>.GetInstance().itemsTable;
             for (int i = 0; i < len; i++)
             {
                 var match = new GetObj();
 
-                var id = list1[i].itemid;
+                var id = itemList[i].itemid;
                 match.type = GetObjType.Item;
                 // Repeats of an item id add their counts into the first entry. Name, icon and
                 // quality come from the item table once per id.
                 if (dic.ContainsKey(id))
                 {
-                    dic[id].num += (int) list1[i].count;
+                    dic[id].num += (int) itemList[i].count;
                 }
                 else
                 {
-                    match.num = (int) list1[i].count;
-                    match.dataID = list1[i].itemid;
+                    match.num = (int) itemList[i].count;
+                    match.dataID = itemList[i].itemid;
                     match.name = items.GetString(id, "name");
                     match.Icon = items.GetString(id, "icon");
                     match.grade = items.GetInt(id, "quality");
@@ -1137,16 +1137,16 @@ public class UIHellper
             dic.Clear();
         }
 
-        if (list2 != null && list2.Count > 0)
+        if (heroList != null && heroList.Count > 0)
         {
                 Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-                var len = list2.Count;
+                var len = heroList.Count;
             var heroes = Singleton<TableDataManager>.GetInstance().heroesTable;
             for (int i = 0; i < len; i++)
             {
                 var match = new GetObj();
                 match.type = GetObjType.Hero;
-                var id = (int) list2[i].dataid;
+                var id = (int) heroList[i].dataid;
                 // Each hero entry counts as one, so duplicates of a dataid add up to the number of
                 // heroes.
                 if (dic.ContainsKey(id))
@@ -1173,19 +1173,19 @@ public class UIHellper
             
         }
 
-        if (list3 != null && list3.Count > 0)
+        if (treasureList != null && treasureList.Count > 0)
         {
             Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-            var len = list3.Count;
+            var len = treasureList.Count;
             var treasure = Singleton<TableDataManager>.GetInstance().treasureTable;
             for (int i = 0; i < len; i++)
             {
                 var match = new GetObj();
                 match.type = GetObjType.Treasure;
-                var id = list3[i].treasureid;
+                var id = treasureList[i].treasureid;
                 match.name = treasure.GetString(id, "name");
                 match.Icon = treasure.GetString(id, "icon");
-                match.grade = list3[i].qt;
+                match.grade = treasureList[i].qt;
                 match.num = 1;
                 // Repeats of a treasure id only raise the count. Grade comes from the message, not
                 // from the table, and is that of the first entry with that id.
@@ -1209,16 +1209,16 @@ public class UIHellper
             dic.Clear();
         }
 
-        if (list4 != null && list4.Count > 0)
+        if (trapTotemList != null && trapTotemList.Count > 0)
         {
             Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-            var len = list4.Count;
+            var len = trapTotemList.Count;
             var trigger = Singleton<TableDataManager>.GetInstance().triggerTable;
             for (int i = 0; i < len; i++)
             {
                 var match = new GetObj();
                 match.type = GetObjType.Trigger;
-                var id = (int) list4[i].data_id;
+                var id = (int) trapTotemList[i].data_id;
                 // Duplicates only raise the count. The quality shown is the quality of the first
                 // entry with that id.
                 if (dic.ContainsKey(id))
@@ -1229,7 +1229,7 @@ public class UIHellper
                 {
                     match.name = trigger.GetString(id, "name");
                     match.Icon = trigger.GetString(id, "listpic");
-                    match.grade = (int) list4[i].quality;
+                    match.grade = (int) trapTotemList[i].quality;
                     match.num = 1;
                     dic.Add(id, match);
                   
@@ -1245,15 +1245,15 @@ public class UIHellper
             dic.Clear();
         }
 
-        if (list5 != null && list5.Count > 0)
+        if (rewardList != null && rewardList.Count > 0)
         {
                 Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-            var len = list5.Count;
+            var len = rewardList.Count;
             var resource = Singleton<TableDataManager>.GetInstance().resource;
             var manage = Singleton<PlayerManager>.GetInstance();
             for (int i = 0; i < len; i++)
             {
-                var gd = list5[i];
+                var gd = rewardList[i];
                 // Entries with zero or negative amounts are left out, so a resource type with no
                 // positive amount gets no entry.
                 if (gd.res_num > 0)
@@ -1287,15 +1287,15 @@ public class UIHellper
         }
             
 
-        if (list6 != null && list6.Count > 0)
+        if (captainList != null && captainList.Count > 0)
         {
                 Dictionary<int, GetObj> dic = new Dictionary<int, GetObj>();
-            var len = list6.Count;
+            var len = captainList.Count;
             var captain = Singleton<TableDataManager>.GetInstance().captainTable;
             var manage = Singleton<CommanderHeroManager>.GetInstance();
             for (int i = 0; i < len; i++)
             {
-                var gd = list6[i];
+                var gd = captainList[i];
                 // Null captain entries are skipped. Each dataid may appear only once, because
                 // Dictionary.Add throws on a repeat.
                 if (gd != null)
