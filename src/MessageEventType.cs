@@ -133,11 +133,7 @@ public class MessageEventType
 
     public const string OPEN_TREASURELIST_PANEL = "OPEN_TREASURELIST_PANEL";  //打开宝物详情
     public const string OPEN_TREASUREUP_PANEL = "OPEN_TREASUREUP_PANEL";  //打开宝物信息的布阵界面
-    /// <summary>
-    /// The field name says OHTER_VIEW but the value is OPEN_ACTIVITY_HELP_VIEW. Listeners match on
-    /// the value, so renaming the field alone changes nothing at runtime.
-    /// </summary>
-    public const string OPEN_ACTIVITY_OHTER_VIEW = "OPEN_ACTIVITY_HELP_VIEW";
+    public const string OPEN_ACTIVITY_HELP_VIEW = "OPEN_ACTIVITY_HELP_VIEW";
     /// <summary>
     /// Marked as retired. The same rule about reusing the string applies.
     /// </summary>
@@ -400,11 +396,7 @@ public class MessageEventType
     public const string NOTIFY_SET_CAPTAIN_PANEL_CLOSE = "NOTIFY_SET_CAPTAIN_PANEL_CLOSE"; //关闭设置船长
 
 
-    /// <summary>
-    /// The field name is spelled CREATM but the value reads NOTIFY_CAMERA_DRAWROOM_INGUIDE1. Keep
-    /// the value when renaming the field.
-    /// </summary>
-    public const string NOTIFY_CREATM_DRAWROOM_INGUIDE1 = "NOTIFY_CAMERA_DRAWROOM_INGUIDE1"; //建造酒馆的第一个步骤
+    public const string NOTIFY_CAMERA_DRAWROOM_INGUIDE1 = "NOTIFY_CAMERA_DRAWROOM_INGUIDE1"; //建造酒馆的第一个步骤
     public const string NOTIFY_OPEN_NEIZHENGDATING = "NOTIFY_OPEN_NEIZHENGDATING"; //打开内政大厅
     public const string NOTIFY_OPEN_CLOUD = "NOTIFY_OPEN_CLOUD"; //打开浮岛
     public const string NOTIFY_CLICK_CLOUD = "NOTIFY_CLICK_CLOUD"; //点击浮岛

@@ -682,19 +682,19 @@ public class UIFight : MonoBehaviour
 
     void CacheSummonArmy(SkillSummonData summonData, ArmySide side)
     {
-        ArmyData testSummonArmyData = Singleton<SkillManager>.GetInstance().MakeSummonArmyData(summonData);
-        testSummonArmyData.mSide = side;
+        ArmyData summonArmyData = Singleton<SkillManager>.GetInstance().MakeSummonArmyData(summonData);
+        summonArmyData.mSide = side;
         // Each cached army needs a fresh id from the fight manager so it never clashes with real
         // armies.
-        testSummonArmyData.id = MonoSceneSingleton<FightManager>.GetInstance().GenerateArmyID(testSummonArmyData.mSide);
-        MonoSceneSingleton<ArmyFactory>.GetInstance().GenerateArmyForCache(testSummonArmyData);
-        MonoSceneSingleton<FightManager>.GetInstance().AddInitiativeSummonSkillArmyID(summonData.Id, testSummonArmyData.id);
+        summonArmyData.id = MonoSceneSingleton<FightManager>.GetInstance().GenerateArmyID(summonArmyData.mSide);
+        MonoSceneSingleton<ArmyFactory>.GetInstance().GenerateArmyForCache(summonArmyData);
+        MonoSceneSingleton<FightManager>.GetInstance().AddInitiativeSummonSkillArmyID(summonData.Id, summonArmyData.id);
 
         // Together with the first one this caches seven summon armies, each with its own generated
         // id, all registered under the skill id.
         for (int i = 0; i < 6; i ++)
         {   
-            ArmyData copyArmyData = Util.DeepCopy<ArmyData>(testSummonArmyData);
+            ArmyData copyArmyData = Util.DeepCopy<ArmyData>(summonArmyData);
             copyArmyData.id = MonoSceneSingleton<FightManager>.GetInstance().GenerateArmyID(copyArmyData.mSide);
             MonoSceneSingleton<ArmyFactory>.GetInstance().GenerateArmyForCache(copyArmyData);
             MonoSceneSingleton<FightManager>.GetInstance().AddInitiativeSummonSkillArmyID(summonData.Id, copyArmyData.id);

@@ -416,10 +416,10 @@ public class Util
     /// 按列表中实体成员变量的多少来进行降序排序，优先级依次根据填写的参数顺序来确定
     /// </summary>
     /// <typeparam name="T">对象类</typeparam>
-    /// <param name="testList">排序列表</param>
+    /// <param name="list">排序列表</param>
     /// <param name="members">降序排序的变量名，优先级按此参数的列表顺序来定,若需要将某个变量正序，则顺序排在这个变量前</param>
 
-    public static System.Collections.Generic.List<T> AutoSort<T>(System.Collections.Generic.List<T> testList, params MemberInfoStringBool[] members)
+    public static System.Collections.Generic.List<T> AutoSort<T>(System.Collections.Generic.List<T> list, params MemberInfoStringBool[] members)
 
     {
         System.Collections.Generic.List<T> tempReturnList = new System.Collections.Generic.List<T>();
@@ -429,7 +429,7 @@ public class Util
         // Maxima start at 0, so the combined key assumes values that are not negative.
         long[] tempMaxNumber = new long[members.Length];
 
-        for (int i = 0; i < testList.Count; i++)
+        for (int i = 0; i < list.Count; i++)
 
         {
 
@@ -437,11 +437,11 @@ public class Util
 
             // Null entries are skipped. In the array overload this leaves default slots at the end
             // of the result.
-            if (testList[i] == null)
+            if (list[i] == null)
 
                 continue;
 
-            tempClass.tempT = testList[i];
+            tempClass.tempT = list[i];
 
             tempClass.numbers = new long[members.Length];
 
@@ -453,7 +453,7 @@ public class Util
 
                 // Each named field must be a public instance field whose value text parses as a
                 // long. Otherwise GetField returns null, or Parse throws.
-                long tempLongValue = long.Parse(field.GetValue(testList[i]).ToString());
+                long tempLongValue = long.Parse(field.GetValue(list[i]).ToString());
 
                 tempClass.numbers[j] = tempLongValue;
 
@@ -505,27 +505,27 @@ public class Util
     }
 
 
-    public static T[] AutoSort<T>(T[] testList, params MemberInfoStringBool[] members)
+    public static T[] AutoSort<T>(T[] list, params MemberInfoStringBool[] members)
 
     {
 
-        T[] tempReturnList = new T[testList.Length];
+        T[] tempReturnList = new T[list.Length];
 
         System.Collections.Generic.List<SortTempClass<T>> tempSortList = new System.Collections.Generic.List<SortTempClass<T>>();
 
         long[] tempMaxNumber = new long[members.Length];
 
-        for (int i = 0; i < testList.Length; i++)
+        for (int i = 0; i < list.Length; i++)
 
         {
 
             SortTempClass<T> tempClass = new SortTempClass<T>();
 
-            if (testList[i] == null)
+            if (list[i] == null)
 
                 continue;
 
-            tempClass.tempT = testList[i];
+            tempClass.tempT = list[i];
 
             tempClass.numbers = new long[members.Length];
 
@@ -535,7 +535,7 @@ public class Util
 
                 System.Reflection.FieldInfo field = typeof(T).GetField(members[j].fieldName);
 
-                long tempLongValue = long.Parse(field.GetValue(testList[i]).ToString());
+                long tempLongValue = long.Parse(field.GetValue(list[i]).ToString());
 
                 tempClass.numbers[j] = tempLongValue;
 
