@@ -280,7 +280,7 @@ public class Attackable : MonoBehaviour
         // where no bar is created.
         if (HpMax > 0)
         {
-            m_hp.GetComponent<HpBarController>().SetHpPercent((float)Hp / (float)HpMax);
+            m_hp.GetComponent<HpBarController>().SetHpPercent(Hp / (float)HpMax);
         }
     }
 

@@ -352,7 +352,7 @@ public class BigMap : MonoBehaviour {
                 Temp.Info = BaseData.BoxPointArr[i];
                 Temp.PointGameObject = null;
                 // Keyed by pos; a duplicate pos in one reply throws.
-                TempBPS.Add((int)BaseData.BoxPointArr[i].pos, Temp);
+                TempBPS.Add(BaseData.BoxPointArr[i].pos, Temp);
             }
             for (int i = 0; i < BaseData.PvpPointArr.Count; i++)
             {

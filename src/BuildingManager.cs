@@ -242,17 +242,17 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
 
             if (tBuildType == MapBuildingCreateableType.HuiTuShi)
             {
-                int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
+                int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
                 Common.Base.Singleton<PlayerData>.GetInstance().SetRadarLevel(lv);
             }
             else if (tBuildType == MapBuildingCreateableType.TanXianXueHui)
             {
-                int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
+                int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
                 Common.Base.Singleton<PlayerData>.GetInstance().SetDiggerLevel(lv);
             }
             else if (tBuildType == MapBuildingCreateableType.NeiZhengDaTing)
             {
-                int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
+                int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(dict[TempID].dataId, "level");
                 Common.Base.Singleton<PlayerData>.GetInstance().SetHomeHallLevel(lv);
                 Messenger.Broadcast<int>("BUILDING_CREATE", dict[TempID].dataId);
             }
@@ -301,7 +301,7 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
             if (dict.ContainsKey(TempID))
             {
                 //生成建筑物
-                MapBuilding temp = MapParser.InitMapBuildingData((int)TempID, dict[TempID].dataId + 1, dict[TempID].GridPosIndexForPlace.XIndex, dict[TempID].GridPosIndexForPlace.ZIndex, false);
+                MapBuilding temp = MapParser.InitMapBuildingData(TempID, dict[TempID].dataId + 1, dict[TempID].GridPosIndexForPlace.XIndex, dict[TempID].GridPosIndexForPlace.ZIndex, false);
                 temp.CreateTime = Common.Base.Singleton<ServerTimer>.GetInstance().GetServerTime();
                 // LevelUPTime 0 marks the new record as idle; NeedDiamondNumForSpeedUP and the
                 // construction check both treat 0 as "not in progress".
@@ -316,7 +316,7 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
                     }
                 }
 
-                BuildingAdd((int)TempID, tempGo, temp.type);
+                BuildingAdd(TempID, tempGo, temp.type);
 
                 // The old record is removed before the new one is added, because both share TempID
                 // as key.
@@ -329,17 +329,17 @@ public class BuildingManager : Common.Base.MonoSceneSingleton<BuildingManager>
                 }
                 else if (temp.CreateableType == MapBuildingCreateableType.HuiTuShi)
                 {
-                    int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
+                    int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
                     Common.Base.Singleton<PlayerData>.GetInstance().SetRadarLevel(lv);
                 }
                 else if (temp.CreateableType == MapBuildingCreateableType.TanXianXueHui)
                 {
-                    int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
+                    int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
                     Common.Base.Singleton<PlayerData>.GetInstance().SetDiggerLevel(lv);
                 }
                 else if (temp.CreateableType == MapBuildingCreateableType.NeiZhengDaTing)
                 {
-                    int lv = (int)Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
+                    int lv = Common.Base.Singleton<TableDataManager>.GetInstance().buildingsTable.GetInt(temp.dataId, "level");
                     Common.Base.Singleton<PlayerData>.GetInstance().SetHomeHallLevel(lv);
                 }
                 else if (temp.CreateableType == MapBuildingCreateableType.XueShiTa)

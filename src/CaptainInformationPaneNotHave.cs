@@ -100,7 +100,7 @@ public class CaptainInformationPaneNotHave : UIPanel
         // The reply is parsed by its message type; any other package type makes the cast yield
         // null and this line throws before the screen is unlocked.
         msg_g2c_captain_buy msgData = (pk as EventArgsNetPackage).package.GetProtoData<msg_g2c_captain_buy>();
-        if (msgData.result == (int)ErrorCode.ERR_OK)
+        if (msgData.result == ErrorCode.ERR_OK)
         {
             // The server reports the new balance, so it is set directly rather than subtracting
             // the price locally.

@@ -83,7 +83,7 @@ public class CaptainInformationPanelDead : UIPanel
     private void OnReliveCallBack(object sender, EventArgs pk)
     {
         msg_g2c_captain_recover_speed msgData = (pk as EventArgsNetPackage).package.GetProtoData<msg_g2c_captain_recover_speed>();
-        if (msgData.result == (int)ErrorCode.ERR_OK)
+        if (msgData.result == ErrorCode.ERR_OK)
         {
             mCaptainData.ifAlive = true;
             mCaptainData.diedTime = 0;

@@ -217,7 +217,7 @@ public class CommanderHeroManager : Singleton<CommanderHeroManager>
         CommanderHeroData result = null;
         foreach (CommanderHeroData items in mCommandersList)
         {
-            if ((int)(items.heroID / 100) == (int)(dataid / 100))
+            if ((items.heroID / 100) == (dataid / 100))
             {
                 result = items;
             }

@@ -357,7 +357,7 @@ public class CreateBuildingConfirm : MonoSceneSingleton<CreateBuildingConfirm>
             {
                 if (!((TrapAndStatueBase)curBuilding.GetBuildingData()).IsSet)
                 {
-                    PlayerData.GetInstance().InitPitfallOrTotemCreateTime((int)msg.id, curBuilding.GetBuildingData().dataId, ServerTimer.GetInstance().GetServerTime());
+                    PlayerData.GetInstance().InitPitfallOrTotemCreateTime(msg.id, curBuilding.GetBuildingData().dataId, ServerTimer.GetInstance().GetServerTime());
                     bCreateInNewPos = true;
                 }
             }
@@ -368,7 +368,7 @@ public class CreateBuildingConfirm : MonoSceneSingleton<CreateBuildingConfirm>
             {
                 if (!((TrapAndStatueBase)curBuilding.GetBuildingData()).IsSet)
                 {
-                    BuildingManager.GetInstance().BuildingRemove((int)msg.id, true);
+                    BuildingManager.GetInstance().BuildingRemove(msg.id, true);
                     AttachmentRender ar = curBuildingGo.GetComponent<AttachmentRender>();
                     if (ar != null)
                     {

@@ -210,8 +210,8 @@ public class EnemyStrongholdPanel : MonoBehaviour
                 break;
             }
             ObtainResourceList[nIdx].atlas = mPropItemAtlas;
-            ObtainResourceList[nIdx].spriteName = UIHellper.GetSpriteNameDependOnSource(( int )i);
-            ObtainTextList[nIdx].text = ObtainRes[( int )i].ToString();
+            ObtainResourceList[nIdx].spriteName = UIHellper.GetSpriteNameDependOnSource(i);
+            ObtainTextList[nIdx].text = ObtainRes[i].ToString();
             nIdx++;
         }
         for ( int i = nIdx; i < ObtainResourceList.Count; ++i )

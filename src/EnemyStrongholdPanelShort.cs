@@ -157,7 +157,7 @@ public class EnemyStrongholdPanelShort : MonoBehaviour
                 break;
             }
 
-            ObtainResourceList[nIdx].GetComponent<AtlasImage>().spriteName = UIHellper.GetSpriteNameDependOnSource((int)i);
+            ObtainResourceList[nIdx].GetComponent<AtlasImage>().spriteName = UIHellper.GetSpriteNameDependOnSource(i);
 
             Transform t = ObtainResourceList[nIdx].transform.FindChild("Text");
             if (t != null)

@@ -352,7 +352,7 @@ public class FightSuccess : UIPanel {
             mCommanderExpSlider.value = 0;
             // Progress fraction, e.g. 250 / 500 = 0.5. A requiredexp of 0 gives infinity or NaN,
             // not an exception.
-            float mValue = (float)(1.0f * iCurExp / cData.requiredexp);
+            float mValue = (1.0f * iCurExp / cData.requiredexp);
 
             // Resets to 0 first, then tweens over 0.3 s so the bar visibly fills to the new value.
             DOTween.To(() => mCommanderExpSlider.value, value => mCommanderExpSlider.value = value, mValue, 0.3f);

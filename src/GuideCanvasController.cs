@@ -133,7 +133,7 @@ public class GuideCanvasController : Common.Base.MonoSingleton<GuideCanvasContro
         // Screen offsets are divided into a 960x640 reference layout: height decides the ratio, or
         // width on screens narrower than 3:2. E.g. 1280x720 gives 720/640 = 1.125.
         float ratio = (float)Screen.height / 640;
-        if ((float)(Screen.width / (float)Screen.height) < 1.5f)
+        if ((Screen.width / (float)Screen.height) < 1.5f)
             ratio = (float)Screen.width / 960;
 
         ArrowImage.anchoredPosition = new Vector2(posX/ratio,posY/ratio);

@@ -223,7 +223,7 @@ public class HeroUpgradeSurePanel : UIPanel
 			SendUpgradeToServer();
 		}
 		else {
-			var tcostDiamond = DiamondManeger.GetInstance().GetNeedDiamondOneSource((int)mHeroData.upgradecostGoldNumber - PlayerManager.GetInstance().GetMoney(SourceType.Gold),SourceType.Gold);
+			var tcostDiamond = DiamondManeger.GetInstance().GetNeedDiamondOneSource(mHeroData.upgradecostGoldNumber - PlayerManager.GetInstance().GetMoney(SourceType.Gold),SourceType.Gold);
 			MessageBoxManager.GetInstance().ShowMessageBoxSelectAddIcon(Lang.GetUIString(211512), OnSureUseDiamond, SourceType.Diamond,tcostDiamond);
 		}
 
@@ -234,7 +234,7 @@ public class HeroUpgradeSurePanel : UIPanel
 		MessageBoxManager.GetInstance().CloseMessageBox();
 		// The diamond price is recomputed on confirmation rather than reused, so it reflects the
 		// gold held at that moment.
-		int diamondcost = DiamondManeger.GetInstance().GetNeedDiamondOneSource((int)mHeroData.upgradecostGoldNumber - PlayerManager.GetInstance().GetMoney(SourceType.Gold), SourceType.Gold);
+		int diamondcost = DiamondManeger.GetInstance().GetNeedDiamondOneSource(mHeroData.upgradecostGoldNumber - PlayerManager.GetInstance().GetMoney(SourceType.Gold), SourceType.Gold);
 		if (arg1)
 		{
 			if (diamondcost <= PlayerManager.GetInstance().GetMoney(SourceType.Diamond))

@@ -85,8 +85,8 @@ public class KingDefenseCanvas : UIPanel
             {
                 mAttackingSideInfoPanel.GetComponent<AttackingSideInfoPanel>().Init(MonoSingleton<MapDataManager>.GetInstance().GetDefenseFightID());
             }
-            MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().SetToken((int)MonoSingleton<MapDataManager>.GetInstance().magic_coin);
-            MonoSceneSingleton<FightSkillPowerManager>.GetInstance().SetCurSkillPower((int)MonoSingleton<MapDataManager>.GetInstance().skill_point);
+            MonoSceneSingleton<ActivityKingDefenseFightScriptManager>.GetInstance().SetToken(MonoSingleton<MapDataManager>.GetInstance().magic_coin);
+            MonoSceneSingleton<FightSkillPowerManager>.GetInstance().SetCurSkillPower(MonoSingleton<MapDataManager>.GetInstance().skill_point);
             UpSoldierpos();
             Messenger.Broadcast<bool>("SHOW_SKILLBTNS", false);
             Updata();

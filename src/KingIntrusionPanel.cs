@@ -198,7 +198,7 @@ public class KingIntrusionPanel : MonoBehaviour
         int upTime = (int)(Singleton<ServerTimer>.GetInstance().GetServerTime() / 1000L);
         // Remaining wait is openTime minus the seconds elapsed since the cooldown reference point.
         // Example: openTime 3600, upTime 10000, mCD 9000 gives 3600 - 1000 = 2600 seconds left.
-        int leftTime = openTime - ((int)upTime - mCD);
+        int leftTime = openTime - (upTime - mCD);
         // Clamped so a cooldown that has already passed reads as zero instead of a negative count.
         leftTime = Math.Max(leftTime, 0);
         if (leftTime >= 1)

@@ -69,7 +69,7 @@ public class MailOpenView : MonoBehaviour
 
     private string TimeFmt(Int64 unix)
     {
-        var t = Util.GetDateTimeFromServerTimeStamps((long)unix);
+        var t = Util.GetDateTimeFromServerTimeStamps(unix);
 
         // Each date part gets a leading zero below 10, so 2024-03-07 09:05:02 prints as
         // "2024-03-07  09:05:02", with two spaces before the time.

@@ -52,7 +52,7 @@ public class Map_BossPoint : MonoBehaviour
     void InitInfoPanel()
     {
         PointIcon.spriteName = TableDataManager.GetInstance().bosspointTable.GetString((int)BossPoint.dataid, "pointimag");
-        Name.text = TableDataManager.GetInstance().mapidTable.GetString((int)mMapID, "name");
+        Name.text = TableDataManager.GetInstance().mapidTable.GetString(mMapID, "name");
     }
 
     /// <summary>

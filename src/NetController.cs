@@ -40,7 +40,7 @@ public class NetController : Singleton<NetController>
     private void OnReconnectNetResponse(object sender, EventArgs pk)
     {
         NetPackage package = (pk as EventArgsNetPackage).package;
-        msg_g2c_reconnect msg = (msg_g2c_reconnect)package.GetProtoData<msg_g2c_reconnect>();
+        msg_g2c_reconnect msg = package.GetProtoData<msg_g2c_reconnect>();
         if (msg.result == msg_g2c_reconnect.ret_status.success)
         {
             if (mReconnectNetCallBack != null)
@@ -195,7 +195,7 @@ public class NetController : Singleton<NetController>
     //app登录
     private void OnLoginResponse(object sender, EventArgs pk)
     {
-        msg_l2c_login msg = (msg_l2c_login)(pk as EventArgsNetPackage).package.GetProtoData<msg_l2c_login>();
+        msg_l2c_login msg = (pk as EventArgsNetPackage).package.GetProtoData<msg_l2c_login>();
         GLogger.LogInformation(DebugFilter.Information1, "network", "登录信息： guid = " + msg.guid + ", L2C.ip = " + msg.ip + ", L2C.port = " + msg.port + ", L2C.status = " + msg.status);
         if (msg.status == msg_l2c_login.ret_status.success)
         {
@@ -310,7 +310,7 @@ public class NetController : Singleton<NetController>
     private void OnGateCheckResponse(object sender, EventArgs pk)
     {
         NetPackage package = (pk as EventArgsNetPackage).package;
-        msg_g2c_login_check msg = (msg_g2c_login_check)package.GetProtoData<msg_g2c_login_check>();
+        msg_g2c_login_check msg = package.GetProtoData<msg_g2c_login_check>();
         if (msg.result == msg_g2c_login_check.ret_status.success)
         {
             GLogger.LogInformation(DebugFilter.Information1, "network", "检查登录信息成功");

@@ -35,7 +35,7 @@ public class NewtargetData
     {
         TableInfo info = TableDataManager.GetInstance().newtargetTable;
         id = dataid;
-        days = (int)info.GetInt(id, "days");
+        days = info.GetInt(id, "days");
         taskawardinformation =info.GetString(id,"taskawardinformation") ;
 
         resourceid = info.GetIntArray(id, "resourceid");

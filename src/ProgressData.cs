@@ -55,7 +55,7 @@ public class ProgressData
         TableInfo info = TableDataManager.GetInstance().newprogressTable;
         id = dataid;
         // The same column is read both as the integer threshold and as the display string.
-        parameter = (int)info.GetInt(id, "completeinformation");
+        parameter = info.GetInt(id, "completeinformation");
         completeinformation = info.GetString(id, "completeinformation");
 
         resourceid = info.GetIntArray(id, "resourceid");

@@ -368,7 +368,7 @@ public class ProtocolReceiveManager : MonoSingleton<ProtocolReceiveManager>
             // The queue is emptied once the upgrade has finished. GetResourceUpLevelQueue rebuilds
             // it first, then the result is cleared.
             Singleton<ResourceBuildingManager>.GetInstance().GetResourceUpLevelQueue().Clear();
-            Messenger.Broadcast(RsBuildingEvent.RSBUILDING_UPLEVEL_TIME_OVER, (int)message.res_info.pos);
+            Messenger.Broadcast(RsBuildingEvent.RSBUILDING_UPLEVEL_TIME_OVER, message.res_info.pos);
             Messenger.Broadcast("ShowTipChange");
         }
         else

@@ -215,7 +215,7 @@ public class TaskShortcut : MonoBehaviour
         var p = ((EventArgsNetPackage)pk).package;
         msg_g2c_quest_reward protoData = p.GetProtoData<msg_g2c_quest_reward>();
 
-        if (protoData.result == (int)ErrorCode.ERR_SUCCEED)
+        if (protoData.result == ErrorCode.ERR_SUCCEED)
         {
             TaskManager taskMgr= TaskManager.GetInstance();
             ReceiveAttachmentHandler(protoData.money, protoData.reward_hero, protoData.reward_item, protoData.reward_trap_totem, protoData.reward_treasure);

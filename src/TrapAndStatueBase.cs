@@ -296,7 +296,7 @@ public class TrapAndStatueBase : MapBuilding
         {
             // Max level comes from config row 100035 plus Quality, parsed as an int; a non-numeric
             // value throws.
-            int iMaxLevel = int.Parse(Singleton<TableDataManager>.GetInstance().configTable.GetString(100035 + (int)Quality, "value"));
+            int iMaxLevel = int.Parse(Singleton<TableDataManager>.GetInstance().configTable.GetString(100035 + Quality, "value"));
 
             // A row at dataId + 100 means a next level exists: 1 if still under the configured
             // cap, 2 if at or over it, 3 if no next row.

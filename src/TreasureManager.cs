@@ -248,7 +248,7 @@ public class TreasureManager : Singleton<TreasureManager>
     {
         NetMsgQueue.RemoveHandler(20502, OnGGetTreasures);
         NetPackage package = (pk as EventArgsNetPackage).package;
-        msg_g2c_treasures_sync_info msg = (msg_g2c_treasures_sync_info)package.GetProtoData<msg_g2c_treasures_sync_info>();
+        msg_g2c_treasures_sync_info msg = package.GetProtoData<msg_g2c_treasures_sync_info>();
         GetTreasuresFormServer(msg);
     }
     #endregion

@@ -584,7 +584,7 @@ public class UIBuildingScience : UIPanel
             // the queue and gets a timer task.
             if (Package.levelTM == 0)
             {
-                Messenger.Broadcast("RSBUILDING_UPLEVEL_COMPETE_DONE", (int)Package.res_info.pos);
+                Messenger.Broadcast("RSBUILDING_UPLEVEL_COMPETE_DONE", Package.res_info.pos);
             }
             else
             {
@@ -597,7 +597,7 @@ public class UIBuildingScience : UIPanel
                 // start stamp.
                 var tempresLevelUpTimeTask = new ResLevelUpTimeTask(mRsSelectBuildingData.requiretime, Package.levelTM, (uint)mRsSelectBuildingData.pos, mRsSelectBuildingData.level);
                 TimeTaskManager.GetInstance().AddCommand(tempresLevelUpTimeTask);
-                Messenger.Broadcast("RSBUILDING_UPLEVEL_TIME_BACK_PACK", (int)Package.res_info.pos);
+                Messenger.Broadcast("RSBUILDING_UPLEVEL_TIME_BACK_PACK", Package.res_info.pos);
             }
             Messenger.Broadcast<MainQueueType>("MAIN_QUEUE", MainQueueType.INTERIOR_QUEUE);
         }
@@ -673,7 +673,7 @@ public class UIBuildingScience : UIPanel
             PlayerManager.GetInstance().SetPlayerLevel((int)Package.user_level);
             // A successful speed-up empties the whole queue, not just its head.
             tempUpLevelQueue.Clear();
-            Messenger.Broadcast("RSBUILDING_UPLEVEL_TIME_SPEED_UP", (int)Package.res_info.pos);
+            Messenger.Broadcast("RSBUILDING_UPLEVEL_TIME_SPEED_UP", Package.res_info.pos);
             Messenger.Broadcast<MainQueueType>("MAIN_QUEUE", MainQueueType.INTERIOR_QUEUE);
         }
     }

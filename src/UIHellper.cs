@@ -457,11 +457,11 @@ public class UIHellper
                 // other buildings use the building level.
                 if (data.type == MapBuildingType.Flag || data.type == MapBuildingType.Snare)
                 {
-                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel(data.dataId);
                 }
                 else
                 {
-                    value = paremeter_1 + coffi * Util.GetBuildingLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetBuildingLevel(data.dataId);
                 }
                 str = string.Format("{0}", value);
                 break;
@@ -469,9 +469,9 @@ public class UIHellper
                 value = 0;
                 if (data.type == MapBuildingType.Flag || data.type == MapBuildingType.Snare) 
                 {
-                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel(data.dataId);
                 } else {
-                    value = paremeter_1 + coffi * Util.GetBuildingLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetBuildingLevel(data.dataId);
                 }
                 // The table value is in milliseconds, so 1500 shows as "1.5/s".
                 str = string.Format("{0}/s", value / 1000);
@@ -486,11 +486,11 @@ public class UIHellper
                 value = 0;
                 if (data.type == MapBuildingType.Flag || data.type == MapBuildingType.Snare)
                 {
-                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetTrapAndTotemLevel(data.dataId);
                 }
                 else
                 {
-                    value = paremeter_1 + coffi * Util.GetBuildingLevel((int)data.dataId);
+                    value = paremeter_1 + coffi * Util.GetBuildingLevel(data.dataId);
                 }
                 // Stored as a fraction, so 0.25 shows as "25 %".
                 str = string.Format("{0} %", value * 100);

@@ -786,7 +786,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
         }
 
         // The cost row key is 100000 plus the player level. For example, level 7 reads row 100007.
-        int cost = TableDataManager.GetInstance().characterTable.GetInt((int)100000 + PlayerManager.GetInstance().GetPlayerLevel(), "cost");
+        int cost = TableDataManager.GetInstance().characterTable.GetInt(100000 + PlayerManager.GetInstance().GetPlayerLevel(), "cost");
         int money = PlayerManager.GetInstance().GetMoney(SourceType.Gold);
         if (cost > money)
         {
@@ -808,7 +808,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
             return;
         }
 
-        int cost = TableDataManager.GetInstance().characterTable.GetInt((int)100000 + PlayerManager.GetInstance().GetPlayerLevel(), "cost");
+        int cost = TableDataManager.GetInstance().characterTable.GetInt(100000 + PlayerManager.GetInstance().GetPlayerLevel(), "cost");
         int money = PlayerManager.GetInstance().GetMoney(SourceType.Gold);
         // The shortfall is recomputed here, because gold may have changed while the message box
         // was open.

@@ -116,7 +116,7 @@ public class UISailingItemsCanvas : UIPanel
                 Singleton<LockCanvasManager>.GetInstance().UnlockScreen();
                 NetMsgQueue.RemoveHandler(20400, OnSellItemsResponse);
                 var netPak = pk as EventArgsNetPackage;
-                msg_g2c_items_sale mMsg = (msg_g2c_items_sale)netPak.package.GetProtoData<msg_g2c_items_sale>();
+                msg_g2c_items_sale mMsg = netPak.package.GetProtoData<msg_g2c_items_sale>();
                 if (mMsg.result == msg_g2c_items_sale.status.success)
                 {
                         // The reply counts only if it is for the item shown; the local count is

@@ -39,11 +39,11 @@ public class WorldChatsManager : Singleton<WorldChatsManager>
             WordChatData newMsg = new WordChatData();
             newMsg.msg = data[i].msg;
             // Keeps the high 32 bits of send_tm and drops the low 32.
-            newMsg.send_tm = (ulong)data[i].send_tm >> 32;//需要把低位去掉
-            newMsg.photo = (uint)data[i].photo;
+            newMsg.send_tm = data[i].send_tm >> 32;//需要把低位去掉
+            newMsg.photo = data[i].photo;
             newMsg.name = data[i].name;
             newMsg.ChatFrom = 1;
-            newMsg.lv=(uint)data[i].lv;
+            newMsg.lv=data[i].lv;
             newMsg.guid = data[i].guid;
             chatsList.Insert(0, newMsg);
         }
