@@ -132,8 +132,7 @@ public class ActivityKingDefenseFightScriptManager : MonoSceneSingleton<Activity
     /// </summary>
     public void SetKingDefImpack(int type, GuardItem data)
     {
-        int impacttarget = type;
-        switch (impacttarget)
+        switch (type)
         {
             // Type 1 targets buildings and type 2 targets heroes. Any other value is dropped
             // without notice.

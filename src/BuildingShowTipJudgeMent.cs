@@ -127,8 +127,7 @@ public class BuildingShowTipJudgeMent : Singleton<BuildingShowTipJudgeMent>
 
     private bool JudgeXueShiTaTipIfShow()
     {
-        bool flag = false;
-        return flag;
+        return false;
     }
 
 

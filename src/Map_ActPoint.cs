@@ -228,8 +228,7 @@ public class Map_ActPoint : MonoBehaviour
 			mName.text = Singleton<TableDataManager>.GetInstance().activitypointTable.GetString((int)FightPoint.Info.dataid, "remarks");
 		}
 
-		int temppoint = pos;
-		Util.SetMapPointPos(gameObject, temppoint);
+		Util.SetMapPointPos(gameObject, pos);
 
 		// Only type 4 points keep the guide agent; other types remove it.
 		if (type != 4)

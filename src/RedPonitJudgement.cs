@@ -81,8 +81,7 @@ public class RedPonitJudgement : Singleton<RedPonitJudgement>
 
     public int JudgeMapRedPoint()
     {
-        int towReturn = 0;
-        return towReturn;
+        return 0;
     }
 
     /// <summary>
@@ -350,8 +349,7 @@ public class RedPonitJudgement : Singleton<RedPonitJudgement>
     }
     public int JudgeMailRedPoint()
     {
-        int toReturn = 0;
-        return toReturn;
+        return 0;
     }
 
 }

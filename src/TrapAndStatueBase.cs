@@ -140,8 +140,7 @@ public class TrapAndStatueBase : MapBuilding
         get
         {
             // The level digits of the data id, stored in LevelNum by both initialisers.
-            int level = LevelNum;
-            return level; 
+            return LevelNum;
         }
     }
 

@@ -1324,8 +1324,7 @@ public class UIHellper
 
     public static string GetEnglishMontn(int month)
     {
-        string str = string.Empty;
-        return str;
+        return string.Empty;
     }
 
     /// <summary>

@@ -980,8 +980,7 @@ public class Util
 
     public static float RecursionGetValueByValue(int level, string FirstValuecolumnName, string growthCoefficient)
     {
-        float result = 0;
-        return result;
+        return 0;
     }
 
     public static T DeepCopy<T>(T realObject)
