@@ -72,7 +72,7 @@ public class EnemyStrongholdPanelShort : MonoBehaviour
             mAttTextObj.SetActive(false);
             mCd.gameObject.SetActive(true);
             mRun = true;
-            mCd.text = AttachmentRender.FormatTimeStr(sec * 1000);
+            mCd.text = AttachmentRender.FormatTimeStr(sec * Constant.S_TO_MS);
         }
     }
 

@@ -213,7 +213,7 @@ public class KingDefensePanel : UIPanel
         remainTime = Math.Max(remainTime, 0);
         if (remainTime >= 1)
         {
-            mTime.text = AttachmentRender.FormatTimeStr(remainTime * 1000);
+            mTime.text = AttachmentRender.FormatTimeStr(remainTime * Constant.S_TO_MS);
             // The slider fills as time passes. With 3000 of 3600 seconds left it shows about 0.17.
             mTimeSlider.value = 1 - remainTime * 1.0f / totalTime;
         }

@@ -203,7 +203,7 @@ public class KingIntrusionPanel : MonoBehaviour
         leftTime = Math.Max(leftTime, 0);
         if (leftTime >= 1)
         {
-            string ss = AttachmentRender.FormatTimeStr(leftTime * 1000);
+            string ss = AttachmentRender.FormatTimeStr(leftTime * Constant.S_TO_MS);
             mTimeInfoText.text = string.Format(Lang.GetUIString(17505), ss);
         }
         else

@@ -240,7 +240,7 @@ public class PveActivityPanel : UIPanel {
 			mBtnText.SetActive(false);
 			mCDText.gameObject.SetActive(true);
 			mRun = true;
-			mCDText.text = AttachmentRender.FormatTimeStr(time * 1000);
+			mCDText.text = AttachmentRender.FormatTimeStr(time * Constant.S_TO_MS);
 		}
 	}
 	

@@ -274,7 +274,7 @@ public class ShowNowSettingPnl : UIPanel
 		// The int cast happens before the multiply, so fractional seconds are dropped; on the tick
 		// where mLeftTime has just gone to zero or below, this still renders that value once after
 		// the invoke is cancelled.
-		txtDeathDesc.text = AttachmentRender.FormatTimeStr((int)mLeftTime * 1000);
+		txtDeathDesc.text = AttachmentRender.FormatTimeStr((int)mLeftTime * Constant.S_TO_MS);
 		// Fills from 0 to 1 as time elapses: with 60 s total and 45 s left the bar shows
 		// (60-45)/60 = 0.25. mTotalTime comes from RecoverTime, so a zero recover time would
 		// divide by zero.

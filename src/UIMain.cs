@@ -287,7 +287,7 @@ public class UIMain : MonoSceneSingleton<UIMain>
         time = Math.Max(time, 0);
         if (time >= 1)
         {
-            mIntrusionTime.text = AttachmentRender.FormatTimeStr(time * 1000);
+            mIntrusionTime.text = AttachmentRender.FormatTimeStr(time * Constant.S_TO_MS);
         }
         else
         {
