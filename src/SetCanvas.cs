@@ -101,8 +101,6 @@ public class SetCanvas : UIPanel
 	/// </summary>
 	private string mPlatformCode;
 
-	private bool mSdkLoginListening;
-
 	private void Start()
 	{
 		// Runs before the fixed handlers so the Google button gets its handler, or none, from the
@@ -217,11 +215,7 @@ public class SetCanvas : UIPanel
 		ScrollbarAudioVolume.onValueChanged.RemoveListener(AudioVolumeScrollBarValueChange);
 		ScrollbarPushToggle.onValueChanged.RemoveListener(PushToggleScrollBarValueChange);
 		NetMsgQueue.RemoveHandler(20007, OnBindThirdPartyUid);
-		if (mSdkLoginListening)
-		{
-			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
-			mSdkLoginListening = false;
-		}
+		Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
 	}
 
 	/// <summary>
@@ -398,13 +392,10 @@ public class SetCanvas : UIPanel
 		if (ok)
 		{
 			mPlatformCode = "101";
-			// The listener is added once and removed after a successful login or when the panel
-			// is destroyed. After a failed login it stays, so the next confirm reuses it.
-			if (!mSdkLoginListening)
-			{
-				Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
-				mSdkLoginListening = true;
-			}
+			// The listener replaces an earlier one and is removed after a successful login or when
+			// the panel is destroyed.
+			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
 			SDKFactory.GetInterface.Login(string.Empty);
 		}
 	}
@@ -414,11 +405,8 @@ public class SetCanvas : UIPanel
 		if (ok)
 		{
 			mPlatformCode = "100";
-			if (!mSdkLoginListening)
-			{
-				Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
-				mSdkLoginListening = true;
-			}
+			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
+			Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
 			FaceBookSDK.InitAndLogin();
 		}
 	}
@@ -434,7 +422,6 @@ public class SetCanvas : UIPanel
 			msg_c2g_bind_uid.uid = Singleton<PlayerManager>.GetInstance().Uid;
 			NetController.Send<msg_c2g_bind_uid>(10007, msg_c2g_bind_uid);
 			Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnSDKLoginResult);
-			mSdkLoginListening = false;
 			DranoNexRestApi.FacebookConnect();
 		}
 	}

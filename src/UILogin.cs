@@ -25,7 +25,6 @@ public class UILogin : MonoBehaviour {
     private bool IsRead = false;
     private bool bBuildingDataReceived = false;
     private int ProtocolCounter = 0;
-    private bool mSdkLoginListenerAdded = false;
 
 
     public GameObject goNormal;
@@ -214,13 +213,10 @@ public class UILogin : MonoBehaviour {
         if (sdk != null)
         {
             Singleton<LockCanvasManager>.GetInstance().LockScreen(false);
-            // The listener is added only once, so choosing a platform several times registers
+            // An earlier listener is replaced, so choosing a platform several times registers
             // OnLoginSDKResult a single time.
-            if (!mSdkLoginListenerAdded)
-            {
-                Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnLoginSDKResult);
-                mSdkLoginListenerAdded = true;
-            }
+            Messenger.RemoveListener<bool>("SDK_LOGIN_RESULT", OnLoginSDKResult);
+            Messenger.AddListener<bool>("SDK_LOGIN_RESULT", OnLoginSDKResult);
             LogInPanel.SetActive(false);
             // The cached guest uid is cleared before every SDK login, so guests are not kept on
             // the same uid across logins.
