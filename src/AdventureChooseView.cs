@@ -87,9 +87,9 @@ public class AdventureChooseView : MonoBehaviour
     private void AdventureAttack()
     {
         LockCanvasManager.GetInstance().LockScreen(true);
-        // Only the character guid is filled in on the fight request.
         msg_c2g_adventure_fight send = new msg_c2g_adventure_fight();
         send.charguid = PlayerManager.GetInstance().guid;
+        send.pos = (int)mAttackId;
         NetController.Send((ushort)Protocol.CMSG_ADVENTURE_CHALLENGE_MONSTERS, send, true);
     }
 
