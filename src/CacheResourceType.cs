@@ -7,14 +7,11 @@ public enum CacheResourceType
     AUDIO_CLIP = 0,
     SKILL_GAMEOBJECT = 1,
     MATERIAL = 2,
-    /// <summary>
-    /// SKILL_PRE_EFFECT is also 3, so it equals CIRCLE_USE, and EFFECT then follows as 4.
-    /// </summary>
     CIRCLE_USE = 3,
     /// <summary>
     /// 技能入场预特效
     /// </summary>
-    SKILL_PRE_EFFECT = 3,
+    SKILL_PRE_EFFECT = 4,
     /// <summary>
     /// 特效
     /// </summary>
