@@ -101,6 +101,7 @@ public class EnemyStrongholdPanelSimple : MonoBehaviour
         mIsPVE = isPVE;
         FightPoint = point;
         Position = point.pos;
+        mTargetGuidForPVP = point.enemy_info.guid;
         mIsChange = iscanChange;
         mInfoText.text = string.Format(Lang.GetUIString(13018), Singleton<TableDataManager>.GetInstance().shareconfigTable.GetString(100095, "value"));
 

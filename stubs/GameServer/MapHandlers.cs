@@ -115,11 +115,12 @@ public static class MapHandlers
         return reply;
     }
 
-    /// <summary>Spying on a rival's city on the map shows its buildings (a base and an arrow tower) and what a win takes.</summary>
+    /// <summary>Spying on a rival's city on the map (the point's rival, named by the request's dataid) shows its
+    /// buildings (a base and an arrow tower) and what a win takes.</summary>
     static msg_g2c_map_detect Detect(PlayerState s, msg_c2g_map_detect request)
     {
         msg_g2c_map_detect reply = new msg_g2c_map_detect();
-        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos);
+        msg_PvpPoint point = s.PvpPoints.Find(p => p.pos == request.pos && p.enemy_info.guid == request.dataid);
         reply.result = point == null ? msg_g2c_map_detect.status.failed : msg_g2c_map_detect.status.map_detect_ok;
         if (point != null)
         {
