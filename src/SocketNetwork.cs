@@ -60,7 +60,7 @@ public class SocketNetwork
         mIp = ip;
         mPort = (int)port;
 
-        // If the text is not a literal address, the endpoint stays null and Connect falls back to
+        // If the text is not a literal address, the endpoint is null and Connect falls back to
         // resolving the host name with the port.
         if (IPAddress.TryParse(ip, out mIPAddress))
         {
@@ -68,6 +68,7 @@ public class SocketNetwork
         }
         else
         {
+            mIPEndPoint = null;
             GLogger.LogError("SocketNetwork ip:{0}    port:{1}", ip, mPort);
         }
 
