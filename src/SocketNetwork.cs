@@ -76,6 +76,7 @@ public class SocketNetwork
         // was left in CONNECTING.
         mCurState = SocketState.UNABLE;
         mConnetctTimes = 0;
+        mSocketErrorCode = 0;
         AgainSocket();
 
         if (mReceiveThread == null)
