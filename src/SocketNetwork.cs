@@ -93,8 +93,8 @@ public class SocketNetwork
     }
 
     /// <summary>
-    /// Gives up after two failed attempts: mConnetctTimes is raised only by ReconnectServer, so the
-    /// third call reports a disconnect instead of connecting.
+    /// Gives up after two failed attempts: mConnetctTimes is raised by ReconnectServer and by a
+    /// connect that throws, so the third call reports a disconnect instead of connecting.
     /// </summary>
     private void AgainSocket()
     {
@@ -169,6 +169,8 @@ public class SocketNetwork
         {
             GLogger.LogError("SocketNetwork Connect:{0}", e.Message);
             mSocket = null;
+            mCurState = SocketState.UNABLE;
+            mConnetctTimes++;
             AgainSocket();
         }
     }
