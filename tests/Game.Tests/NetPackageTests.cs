@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using NetProto;
 using Xunit;
 
@@ -59,5 +61,32 @@ public class NetPackageTests
         NetPackage received = new NetPackage();
         Assert.Equal(bytes.Length, received.InitWithNetBytes(buffer));
         Assert.Equal("Merlin", received.GetProtoData<msg_c2g_change_name>().name);
+    }
+
+    /// <summary>A connect to a host name after one to a literal address goes to that host's port, not to the
+    /// earlier server.</summary>
+    [Fact]
+    public void ASocketConnectsToAHostNameAfterALiteralAddress()
+    {
+        TcpListener login = new TcpListener(IPAddress.Loopback, 0);
+        TcpListener gate = new TcpListener(IPAddress.Loopback, 0);
+        login.Start();
+        gate.Start();
+        SocketNetwork network = new SocketNetwork();
+        System.Threading.SemaphoreSlim connects = new System.Threading.SemaphoreSlim(0);
+        try
+        {
+            network.Connect("127.0.0.1", (uint)((IPEndPoint)login.LocalEndpoint).Port, connected => connects.Release());
+            Assert.True(connects.Wait(5000));
+            network.Connect("localhost", (uint)((IPEndPoint)gate.LocalEndpoint).Port, connected => connects.Release());
+            Assert.True(connects.Wait(5000));
+            Assert.True(gate.Pending());
+        }
+        finally
+        {
+            network.Dispose();
+            login.Stop();
+            gate.Stop();
+        }
     }
 }
