@@ -112,15 +112,13 @@ public class UIBarracksList : UIPanel
 
        var ret = Common.Base.Singleton<ArmyHeroManager>.GetInstance().GetDefenceHeroInfosByPos();
         mCacheBarracksHeroList = new List<ArmyHeroData>();
+        mBarracksSettingShowHerosLength = barracksSettingShowHeros.Length;
         if (ret.ContainsKey(barracksUID))
         {
 
             thisBarrackHaveHeros = Common.Base.Singleton<ArmyHeroManager>.GetInstance().GetDefenceHeroInfosByPos()[barracksUID];
             var tempList = Common.Base.Singleton<ArmyHeroManager>.GetInstance().GetDefenceHeroInfosByPos()[barracksUID];
 
-            // The slot count used by the drag logic is only set when this barracks already has
-            // heroes; with none it stays at its earlier value, 0 on first open.
-            mBarracksSettingShowHerosLength = barracksSettingShowHeros.Length;
             for (int i = 0; i < tempList.Count; i++)
             {
                 mCacheBarracksHeroList.Add(Common.Base.Singleton<ArmyHeroManager>.GetInstance().GetAHeroFromList(tempList[i]));
