@@ -15,7 +15,7 @@ public class FightCommand : IComparable
     {
         FightCommand other = obj as FightCommand;
 
-        if (other.time > this.time) {
+        if (other.time < this.time) {
             return 1;
         } else if (other.time == this.time) {
             return 0;
