@@ -38,7 +38,7 @@ public class GuideWordController : MonoBehaviour {
     {
         if (mDatas.Count > 0)
         {
-            ShowData();
+            ShowData(mFlyingPointInfo);
         }
         else
         {
