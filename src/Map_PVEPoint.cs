@@ -51,6 +51,7 @@ public class Map_PVEPoint : MonoBehaviour
         mDefensePoint = tempDefensePoint;
         if (PointType == MapPointType.Monster)
         {
+            Position = FightPoint.pos;
         }
         else if (PointType == MapPointType.Rob)
         {
