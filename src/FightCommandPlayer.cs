@@ -252,12 +252,12 @@ public class FightCommandPlayer : MonoSingleton<FightCommandPlayer>
             }
             else
             {
-                if (typeID == 1)
+                if (Util.GetHighestBitOfPitfallOrTotemID((int)info.dataId) == 1)
                 {
                     building = new PitfallBuilding();
                     building.InitById(info.buildingId, (int)info.dataId);
                 }
-                else if (typeID == 2)
+                else if (Util.GetHighestBitOfPitfallOrTotemID((int)info.dataId) == 2)
                 {
                     building = new TotemBuilding();
                     building.InitById(info.buildingId, (int)info.dataId);
