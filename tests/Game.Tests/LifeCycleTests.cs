@@ -103,4 +103,28 @@ public class LifeCycleTests : EngineScene
             System.Globalization.CultureInfo.CurrentCulture = saved;
         }
     }
+
+    /// <summary>A server address that the socket can't even start a connect to is tried twice and then told to the
+    /// player as a lost connection, instead of leaving the socket connecting for ever.</summary>
+    [Fact]
+    public void AConnectToABadAddressEndsInTheDisconnectBox()
+    {
+        EngineHost.ResourcesRoot = Player.Program.FindResources();
+        if (!PlayerPrefs.HasKey("language"))
+            PlayerPrefs.SetString("language", ELanguage.CHINESE.ToString());
+        SocketNetwork network = new SocketNetwork();
+        try
+        {
+            network.Connect("::1", 18000, connected => { });
+            Assert.True(GameObject.Find("MessageBoxCanvas(Clone)") != null);
+        }
+        finally
+        {
+            network.Dispose();
+            Common.Base.TimerManager.Clear();
+            Object.DestroyImmediate(GameObject.Find("MonoSingleton"));
+            Common.Base.SingletonManager.DestroySingletons();
+            Common.Base.SingletonManager.sSingletons.Clear();
+        }
+    }
 }
