@@ -39,9 +39,7 @@ public class GiftBagView : MonoBehaviour
             item.transform.SetParent(tfGrid);
             item.transform.localPosition = Vector3.zero;
             item.transform.localScale = Vector3.one;
-            item.txtName.text = list[i].Name;
-            item.imgQuality.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((QualityEnum)list[i].Quality);
-            item.imgIcon.spriteName = list[i].IconUrl;
+            item.Init(list[i]);
             mCacheList.Add(item);
         }
     }

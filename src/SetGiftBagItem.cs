@@ -13,7 +13,10 @@ public class SetGiftBagItem : MonoBehaviour
 
 	public UnityEngine.UI.Text txtName;
 
-	public void Init()
+	public void Init(SetGiftBagItemVo vo)
 	{
+		txtName.text = vo.Name;
+		imgQuality.spriteName = UIHellper.GetSpriteKuangOnePixNameDependOnGrade((QualityEnum)vo.Quality);
+		imgIcon.spriteName = vo.IconUrl;
 	}
 }
